@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class cHeapHurt {
+	
+	public int area;
+	public int heap;
+	
+}

@@ -1,0 +1,658 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class LobbyMap : BaseUIClass
+{
+	[Serializable]
+	public enum EM_Sprite
+	{
+		title,
+		back,
+		item,
+		weapon,
+		stage,
+		offerwall,
+		iap,
+		unlock,
+		gold,
+		kill,
+		@lock,
+		story,
+		achievement,
+		leaderboard,
+		facebook,
+		twitter,
+		mail,
+		weibo,
+		story2,
+		gift,
+		title_map,
+		go,
+		select,
+		nouse1,
+		nouse2,
+		nouse3,
+		stageStarBase01,
+		stageStarBase02,
+		stageStarBase03,
+		stageStar01,
+		stageStar02,
+		stageStar03,
+		max,
+	}
+
+	[Serializable]
+	public enum EM_UITouch
+	{
+		back,
+		item,
+		weapon,
+		stage,
+		offerwall,
+		iap,
+		achievement,
+		leaderboard,
+		facebook,
+		twitter,
+		unlock,
+		roleHelp,
+		mail,
+		select,
+		story,
+		story2,
+		roleup,
+		max,
+	}
+
+	[Serializable]
+	public enum EM_TEXT
+	{
+		kill,
+		gold,
+		name,
+		type,
+		price,
+		caption,
+		max,
+	}
+
+	[Serializable]
+	public enum EM_OTHERPOS
+	{
+		caption_wh,
+		max,
+	}
+
+	private GUIMgrInfo mgrinfo_ui;
+
+	private System.Collections.Generic.List<GM2GUITouchAI> list_sprite_ui;
+
+	private GM2GUITouchAI sprite_select;
+
+	private GUIMgrInfo[] mgrinfo_icon;
+
+	private System.Collections.Generic.List<GM2GUITouchAI> list_sprite_icon;
+
+	private int select_index;
+
+	private MISSIONINFO select_info;
+
+	private GUIGroupMove groupmove;
+
+	private DDLobbyRole dd_role;
+
+	private WrapFeedText text_wrap;
+
+	private C_ROLESTARPLUS roleStarPlus;
+
+	private PLAYERROLEINFO playerInfo;
+
+	public LobbyMap()
+	{
+		list_sprite_icon = new System.Collections.Generic.List<GM2GUITouchAI>();
+		groupmove = new GUIGroupMove();
+		dd_role = new DDLobbyRole();
+	}
+
+	public override void Init(MyTouchRect[] touchRect, UnityScript.Lang.Array[] list_info_tex, UnityScript.Lang.Array[] list_info_plist)
+	{
+		Set_Touch(17, "role");
+		mgrinfo_icon = new GUIMgrInfo[1];
+		this.list_info_tex = new UnityScript.Lang.Array[2];
+		this.list_info_plist = new UnityScript.Lang.Array[2];
+		mat = new Material[2];
+		int num = 0;
+		for (; num < 2; num++)
+		{
+			this.list_info_tex[num] = new UnityScript.Lang.Array();
+			this.list_info_plist[num] = new UnityScript.Lang.Array();
+			mat[num] = ImageLoad.self.Create_Material();
+		}
+		ImageLoad.self.Read_tex("role", this.list_info_tex[0]);
+		ImageLoad.self.Read_tex("iconmap00", this.list_info_tex[1]);
+		ImageLoad.self.Read_plist("role00", this.list_info_plist[0]);
+		ImageLoad.self.Read_plist("iconmap00", this.list_info_plist[1]);
+		dd_role.Init();
+		GUITextObj textObj = ManagerText.self.GetTextObj(5);
+		text_wrap = (WrapFeedText)textObj.gameObject.GetComponent(typeof(WrapFeedText));
+		if (text_wrap == null)
+		{
+			text_wrap = (WrapFeedText)textObj.gameObject.AddComponent(typeof(WrapFeedText));
+		}
+		keyState = 3;
+	}
+
+	public override void CheckIn()
+	{
+		var self = this;
+		base.CheckIn();
+		int num = 0;
+		while (num < 6)
+		{
+			GUITextObj textObj = ManagerText.self.GetTextObj(num);
+			dd_role.Set_TextInfo(num, textObj);
+			num++;
+		}
+		ManagerText.self.SetText(0, RuntimeServices.op_Addition(string.Empty, SAVEDATA.getKill()));
+		ManagerText.self.SetText(1, RuntimeServices.op_Addition(string.Empty, SAVEDATA.data.AllGold()));
+		mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "role00");
+		mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "iconmap00");
+		if (RuntimeServices.EqualityOperator(mgrinfo_ui, null))
+		{
+			mgrinfo_ui = ImageLoad.self.Create_SpriteList("ui_map", list_info_tex[0], list_info_plist[0], GUIManager.Layers.sixth, mat[0]);
+			list_sprite_ui = mgrinfo_ui.list_sprite;
+			mgrinfo_icon[0] = ImageLoad.self.Create_SpriteList("icon01", list_info_tex[1], list_info_plist[1], GUIManager.Layers.seven, mat[1]);
+			sprite_select = mgrinfo_icon[0].list_sprite[0];
+			sprite_select.SetSize(1.6f, 1.6f);
+			foreach (RANKINFO item in RANKINFO.list)
+			{
+				list_sprite_icon.Add(mgrinfo_icon[item.mat].list_sprite[item.pic + 1]);
+			}
+			groupmove.Init(list_sprite_icon, 5, GUIGroupMove.EM_FIRSTTYPE.mid, list_sprite_icon[0].GetPos(), 210);
+			if (MISSIONINFO.choose_mission != null)
+			{
+				int idx = Mathf.Max(0, RANKINFO.GetIdx(MISSIONINFO.choose_mission.id_mission));
+				groupmove.GoTo(idx);
+			}
+			self.ShowUI();
+		}
+		else
+		{
+			mgrinfo_ui.Show();
+			num = 0;
+			for (; num < mgrinfo_icon.Length; num++)
+			{
+				mgrinfo_icon[num].Show();
+			}
+		}
+		roleStarPlus = SAVEDATA.GetRoleStarPlus(SAVEDATA.data.select_role);
+		playerInfo = PLAYERROLEINFO.GetData(SAVEDATA.data.select_role);
+		self.SelectMap(groupmove.now_idx);
+		self.CheckIn_Button();
+		self.CheckIn_Iap();
+		MyGameCenter.Set_LoggedCall(OnGameCenterLogCall);
+	}
+
+	public override void CheckOut()
+	{
+		int num = 0;
+		while (num < mgrinfo_icon.Length)
+		{
+			mgrinfo_icon[num].Hide();
+			num++;
+		}
+		mgrinfo_ui.Hide();
+		buttonTouch.SwitchAll(false);
+		for (num = 0; num < 6; num++)
+		{
+			ManagerText.self.SetEnable(num, false);
+		}
+		base.CheckOut();
+		MyGameCenter.Del_LoggedCall(OnGameCenterLogCall);
+	}
+
+	public override int CheckButton()
+	{
+        var self = this;
+        EM_LobbyState eM_LobbyState = (EM_LobbyState)keyState;
+		buttonTouch.Check();
+		if (buttonTouch.touchState == TOUCHSTATE.down)
+		{
+			int touchIndex = buttonTouch.touchIndex;
+			if (touchIndex == 0)
+			{
+				list_sprite_ui[1].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+			else if (touchIndex == 5)
+			{
+				list_sprite_ui[6].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+			else if (touchIndex == 10)
+			{
+				list_sprite_ui[7].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+			else if (touchIndex == 6)
+			{
+				list_sprite_ui[12].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+			else if (touchIndex == 7)
+			{
+				list_sprite_ui[13].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+			else if (touchIndex == 8)
+			{
+				if (Global.LocalPath == "zh_CN/")
+				{
+					list_sprite_ui[17].SetSize(1.2f, 1.2f);
+				}
+				else
+				{
+					list_sprite_ui[14].SetSize(1.2f, 1.2f);
+				}
+                SoundPlay.Self.PlaySound("button");
+            }
+			else if (touchIndex == 9)
+			{
+				list_sprite_ui[15].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+			else if (touchIndex == 12)
+			{
+				list_sprite_ui[16].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+			else if (touchIndex == 13)
+			{
+				groupmove.DragDown();
+				list_sprite_icon[0].Set_MoveEndCall(null);
+				sprite_select.SetVisible(false);
+				list_sprite_ui[10].SetVisible(false);
+				for (int i = 0; i < 3; i++)
+				{
+					list_sprite_ui[26 + i].SetVisible(false);
+					list_sprite_ui[29 + i].SetVisible(false);
+				}
+			}
+			else if (touchIndex == 3)
+			{
+				list_sprite_ui[21].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
+			}
+		}
+		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
+		{
+			int touchIndex2 = buttonTouch.touchIndex;
+			if (touchIndex2 == 0)
+			{
+				list_sprite_ui[1].SetSize(1f, 1f);
+				eM_LobbyState = EM_LobbyState.role;
+			}
+			else if (touchIndex2 == 5)
+			{
+				list_sprite_ui[6].SetSize(1f, 1f);
+				eM_LobbyState = EM_LobbyState.iap;
+			}
+			else if (touchIndex2 == 10)
+			{
+				list_sprite_ui[7].SetSize(1f, 1f);
+				if (Global.bLite)
+				{
+					MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(23), new string[2]
+					{
+						MyTips.GetTip(17),
+						MyTips.GetTip(19)
+					}, ManagerLobby.onLite);
+				}
+				else
+				{
+                    UnLock();
+                }
+			}
+			else if (touchIndex2 == 6)
+			{
+				list_sprite_ui[12].SetSize(1f, 1f);
+				MyGameCenter.ShowAchievement();
+			}
+			else if (touchIndex2 == 7)
+			{
+				list_sprite_ui[13].SetSize(1f, 1f);
+				eM_LobbyState = EM_LobbyState.score;
+			}
+			else if (touchIndex2 == 8)
+			{
+				string text = null;
+				if (Global.LocalPath == "zh_CN/")
+				{
+					list_sprite_ui[17].SetSize(1f, 1f);
+					text = "http://e.weibo.com/examplestudio";
+				}
+				else
+				{
+					list_sprite_ui[14].SetSize(1f, 1f);
+					if (Global.LocalPath == "zh_TW/")
+					{
+						text = "https://www.facebook.com/examplestudiotc?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudiotc&_rdr";
+					}
+					else if (Global.LocalPath == "En/")
+					{
+						text = "https://www.facebook.com/examplestudioen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudioen&_rdr";
+					}
+					else if (Global.LocalPath == "Ja/")
+					{
+						text = "https://www.facebook.com/examplestudioen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudioen&_rdr";
+					}
+				}
+				Application.OpenURL(text);
+			}
+			else if (touchIndex2 == 9)
+			{
+				list_sprite_ui[15].SetSize(1f, 1f);
+				string text;
+                if (Global.LocalPath == "Ja/")
+                {
+                    text = "https://twitter.com/ExampleStudiojp";
+                }
+                else
+                {
+                    text = "https://twitter.com/ExampleStudio";
+                }
+                Application.OpenURL(text);
+			}
+			else if (touchIndex2 == 12)
+			{
+				list_sprite_ui[16].SetSize(1f, 1f);
+				string text = "mailto:games@studio.example";
+				Application.OpenURL(text);
+			}
+			else if (touchIndex2 == 13)
+			{
+				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
+				self.SelectMap(groupmove.now_idx);
+				list_sprite_icon[0].Set_MoveEndCall(onIconMoveEnd);
+				if (!groupmove.IsDifference() && buttonTouch.GetSwitch(10))
+				{
+					UnLock();
+				}
+            }
+			else if (touchIndex2 == 3)
+			{
+				list_sprite_ui[21].SetSize(1f, 1f);
+				if (Global.bLite && select_info.id_mission != 101001)
+				{
+					MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(23), new string[2]
+					{
+						MyTips.GetTip(17),
+						MyTips.GetTip(19)
+					}, ManagerLobby.onLite);
+				}
+				else
+				{
+					Application.LoadLevel("Scene_Stage");
+				}
+			}
+		}
+		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
+		{
+			int touchIndex3 = buttonTouch.touchIndex;
+			if (touchIndex3 == 0)
+			{
+				list_sprite_ui[1].SetSize(1f, 1f);
+			}
+			else if (touchIndex3 == 5)
+			{
+				list_sprite_ui[6].SetSize(1f, 1f);
+			}
+			else if (touchIndex3 == 10)
+			{
+				list_sprite_ui[7].SetSize(1f, 1f);
+			}
+			else if (touchIndex3 == 6)
+			{
+				list_sprite_ui[12].SetSize(1f, 1f);
+			}
+			else if (touchIndex3 == 7)
+			{
+				list_sprite_ui[13].SetSize(1f, 1f);
+			}
+			else if (touchIndex3 == 8)
+			{
+				if (Global.LocalPath == "zh_CN/")
+				{
+					list_sprite_ui[17].SetSize(1f, 1f);
+				}
+				else
+				{
+					list_sprite_ui[14].SetSize(1f, 1f);
+				}
+			}
+			else if (touchIndex3 == 9)
+			{
+				list_sprite_ui[15].SetSize(1f, 1f);
+			}
+			else if (touchIndex3 == 12)
+			{
+				list_sprite_ui[16].SetSize(1f, 1f);
+			}
+			else if (touchIndex3 == 13)
+			{
+				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
+				self.SelectMap(groupmove.now_idx);
+				list_sprite_icon[0].Set_MoveEndCall(onIconMoveEnd);
+				UnityEngine.Debug.Log("drag another up");
+			}
+			else if (touchIndex3 == 3)
+			{
+				list_sprite_ui[21].SetSize(1f, 1f);
+			}
+		}
+		else if (buttonTouch.touchState == TOUCHSTATE.move)
+		{
+			int touchIndex4 = buttonTouch.touchIndex;
+			if (touchIndex4 == 13)
+			{
+				groupmove.DragMove(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
+			}
+		}
+		if (buttonTouch.Check_ButtonBack())
+		{
+			eM_LobbyState = (EM_LobbyState)keyState;
+			eM_LobbyState = EM_LobbyState.role;
+		}
+		return (int)eM_LobbyState;
+	}
+
+	public virtual void onIconMoveEnd()
+	{
+		sprite_select.SetVisible(true);
+	}
+
+	private void CheckIn_Button()
+	{
+		buttonTouch.Switch(0, true);
+		buttonTouch.Switch(13, true);
+		buttonTouch.Switch(7, true);
+	}
+
+	private void CheckIn_Iap()
+	{
+		if (MyGameSetting.bIap)
+		{
+			list_sprite_ui[6].SetVisible(true);
+			buttonTouch.Switch(5, true);
+		}
+	}
+
+	private void ShowUI()
+	{
+		for (int i = 0; i <= 9; i++)
+		{
+			if (i != 6)
+			{
+				list_sprite_ui[i].SetVisible(true);
+			}
+		}
+		list_sprite_ui[2].SetVisible(false);
+		list_sprite_ui[3].SetVisible(false);
+		list_sprite_ui[7].SetVisible(false);
+		list_sprite_ui[5].SetVisible(false);
+		list_sprite_ui[4].SetVisible(false);
+		list_sprite_ui[26].SetVisible(true);
+		list_sprite_ui[27].SetVisible(true);
+		list_sprite_ui[28].SetVisible(true);
+		sprite_select.SetVisible(true);
+		list_sprite_ui[20].SetVisible(true);
+		list_sprite_ui[21].SetVisible(true);
+		list_sprite_ui[13].SetVisible(true);
+	}
+
+	private void SelectMap(int idx)
+	{
+		var self = this;
+		select_info = MISSIONINFO.GetData(RANKINFO.list[idx].id);
+		if (select_info != null)
+		{
+			int status = self.Check_UnLock(select_info);
+			CAPTIONDETAIL data = CAPTIONDETAIL.GetData(select_info.id_mission, ManagerLobby.list_mapcaption);
+			ManagerText.self.SetText(2, data.name);
+			ManagerText.self.SetText(3, ColdText.Combine(data.loadown, playerInfo.GetStarNeedScore(select_info.id_mission / 1000)));
+			if (status == 2)
+			{
+				ManagerText.self.SetEnable(4, false);
+				MISSIONINFO.choose_mission = select_info;
+			}
+			else
+			{
+				ManagerText.self.SetText(4, ColdText.Combine(data.price, select_info.term_count));
+			}
+			Vector2 pos = dd_role.Get_OtherPos(0);
+			text_wrap.SetWrap(pos.x, pos.y, data.caption);
+			ManagerText.self.SetText(5, text_wrap.GetPageText(0));
+			for (int i = 0; i < 3; i++)
+			{
+				if (!RuntimeServices.EqualityOperator(roleStarPlus, null) && roleStarPlus.IsStarGet(select_info.id_mission + i))
+				{
+					list_sprite_ui[29 + i].SetVisible(true);
+				}
+				else
+				{
+					list_sprite_ui[29 + i].SetVisible(false);
+				}
+				list_sprite_ui[26 + i].SetVisible(true);
+			}
+		}
+	}
+
+	private int Check_UnLock(MISSIONINFO check_info)
+	{
+		int num = SAVEDATA.CheckStageStatus(check_info.term, check_info.term_count, check_info.id_mission);
+		if (num == 2)
+		{
+			buttonTouch.Switch(3, true);
+			list_sprite_ui[21].SetColor(Color.white);
+			buttonTouch.Switch(10, false);
+			list_sprite_ui[7].SetVisible(false);
+			list_sprite_ui[10].SetVisible(false);
+		}
+		else
+		{
+			list_sprite_ui[7].SetVisible(true);
+			list_sprite_ui[7].SetColor(Color.white);
+			buttonTouch.Switch(3, false);
+			list_sprite_ui[21].SetColor(Color.gray);
+			list_sprite_ui[10].SetVisible(true);
+			buttonTouch.Switch(10, true);
+		}
+		return num;
+	}
+
+	public virtual void UnLock()
+	{
+		var self = this;
+		int num = SAVEDATA.CheckStageStatus(select_info.term, select_info.term_count, select_info.id_mission);
+		switch (num)
+		{
+		case 0:
+			if (Global.bLite)
+			{
+				MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(23), new string[2]
+				{
+					MyTips.GetTip(17),
+					MyTips.GetTip(19)
+				}, ManagerLobby.onLite);
+			}
+			else
+			{
+				ChinaMobileTool.self.Show((string)ChinaMobileTool.tableCommodity["map"], RuntimeServices.op_Addition(string.Empty, select_info.id_mission), self.OnCMBillingMap);
+			}
+			break;
+		case 1:
+			if (Global.bLite)
+			{
+				MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(23), new string[2]
+				{
+					MyTips.GetTip(17),
+					MyTips.GetTip(19)
+				}, ManagerLobby.onLite);
+			}
+			else
+			{
+				SAVEDATA.UnLockStage(select_info.term, select_info.term_count, select_info.id_mission);
+				GameSaveLoad.SaveGold();
+				GameSaveLoad.SaveKill();
+				if (!select_info.reply)
+				{
+					GameSaveLoad.SaveStage();
+				}
+				ManagerText.self.SetEnable(4, false);
+				ManagerText.self.SetText(0, RuntimeServices.op_Addition(string.Empty, SAVEDATA.getKill()));
+				ManagerText.self.SetText(1, RuntimeServices.op_Addition(string.Empty, SAVEDATA.data.AllGold()));
+				MISSIONINFO.choose_mission = select_info;
+				self.Check_UnLock(select_info);
+			}
+			SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("unlock"), SoundManager.vol_sound, "stageunlock#");
+			break;
+		}
+	}
+
+	public virtual void OnCMBillingMap(string flag)
+	{
+		var self = this;
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition("OnCMBillingMap Success : ", flag));
+		SAVEDATA.UnLockStage(new int[1], new int[1], select_info.id_mission);
+		if (!select_info.reply)
+		{
+			GameSaveLoad.SaveStage();
+		}
+		ManagerText.self.SetEnable(4, false);
+		MISSIONINFO.choose_mission = select_info;
+		self.Check_UnLock(select_info);
+	}
+
+	public virtual void OnGameCenterLogCall(bool bLog)
+	{
+		if (bLog)
+		{
+			list_sprite_ui[12].SetColor(Color.white);
+			if (enabled)
+			{
+				buttonTouch.Switch(6, true);
+			}
+		}
+		else
+		{
+			list_sprite_ui[12].SetColor(Color.white);
+			if (enabled)
+			{
+				buttonTouch.Switch(6, false);
+			}
+		}
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class DragToRotateObjII : MonoBehaviour
+{
+	private Vector2 LastTouchPos = new Vector2();
+	public Vector3 RotateUnit = new Vector3();
+	public float RotateTime = 0f;
+	public bool bAutoRotate = false;
+	private float Timer = 0f;
+
+	public virtual void Awake()
+	{
+		var flag = !bAutoRotate;
+		if (flag)
+		{
+			enabled = false;
+		}
+	}
+
+	public virtual void TouchDown(Vector2 touchPos)
+	{
+		LastTouchPos = touchPos;
+		enabled = false;
+	}
+
+	public virtual void TouchUp()
+	{
+		var flag = bAutoRotate;
+		if (flag)
+		{
+			enabled = true;
+		}
+	}
+
+	public virtual void Drag(Vector2 touchPos)
+	{
+		var vector = new Vector2(0f, (0f - 2) * (touchPos.x - LastTouchPos.x));
+		transform.Rotate(vector);
+		LastTouchPos = touchPos;
+	}
+
+	public virtual void Update()
+	{
+		var time = Time.time;
+		var flag = time - Timer >= RotateTime;
+		if (flag)
+		{
+			transform.Rotate(RotateUnit);
+			Timer = Time.time;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

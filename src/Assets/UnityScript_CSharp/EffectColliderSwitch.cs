@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SwitchInfo
+{
+	public string anime_name;
+	public bool bOpen;
+}
+
+[Serializable]
+public class EffectColliderSwitch : MonoBehaviour
+{
+	public bool bStartOpen = false;
+	public SwitchInfo[] Info = null;
+
+	public virtual void Awake()
+	{
+		collider.enabled = bStartOpen;
+	}
+
+	public virtual void onAnimEnd(string anim)
+	{
+		for (var i = 0; i < Info.Length; i++)
+		{
+			var text = Info[i].anime_name;
+			var flag = text == anim;
+			if (flag)
+			{
+				collider.enabled = Info[i].bOpen;
+				break;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+public class ForcePos : MonoBehaviour {
+	//固定在 camera 或 root 上做測試用，例如骨架固定在背上
+	public Vector3 force_pos;
+	public bool[] bForce;
+	public ForcePos() {
+		bForce = new bool[3];
+	}
+	public void LateUpdate () {
+		if(bForce[0]) {
+			float x = force_pos.x;
+			Vector3 tmp = transform.position;
+			tmp.x = x;
+			transform.position = tmp;
+		}
+		if(bForce[1]) {
+			float y = force_pos.y;
+			Vector3 tmp = transform.position;
+			tmp.y = y;
+			transform.position = tmp;
+		}
+		if(bForce[2]) {
+			float z = force_pos.z;
+			Vector3 tmp = transform.position;
+			tmp.z = z;
+			transform.position = tmp;
+		}
+	}
+	public void Main () {}
+}

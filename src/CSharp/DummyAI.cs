@@ -1,0 +1,39 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class DummyAI : MonoBehaviour
+{
+	public BaseAI baseAI;
+	[NonSerialized]
+	public static DummyAI self;
+	public DummyAI ()
+	{
+	}
+	virtual public void Start ()
+	{		
+		SetEnemyFocus ();		
+		self=this;
+	}
+	
+	virtual public void SetEnemyFocus ()
+	{		
+		for (int i=0; i < EnemyAI.ally2.Count; i++)
+			if (EnemyAI.ally2 [i])
+				EnemyAI.ally2 [i].Set_Target (baseAI);	
+	}
+	
+	virtual public void ResetEnemyFocus ()
+	{
+		if (PlayerAI.self.baseAI == null)
+			return;	
+		for (int i=0; i < EnemyAI.ally2.Count; i++)
+			if (EnemyAI.ally2 [i])
+				EnemyAI.ally2 [i].Set_Target (PlayerAI.self.baseAI);					
+	}
+	
+	virtual public void onContinueEnd ()
+	{
+		ResetEnemyFocus ();
+	}
+}

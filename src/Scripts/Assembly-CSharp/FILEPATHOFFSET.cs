@@ -1,0 +1,11 @@
+using System;
+
+using UnityEngine;
+
+
+[Serializable]
+public enum FILEPATHOFFSET
+{
+    SIM, 
+    DEV = 4
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class ManagerBullet : MonoBehaviour
+{
+  [NonSerialized]
+  public static GameObject prefab_bullet;
+  public ManagerBullet() : base()
+  {
+  }
+  [NonSerialized]
+  public static Hashtable ht_bullet_model = new Hashtable();
+  public static BulletAI CreateInit(int id_bullet, Vector3 firepos, cBulletNeed bulletneed, Transform shooter, MyEmitter emitter)
+  {
+    BULLETINFO info = BULLETINFO.GetData(id_bullet);
+    string str = info.id_model;
+    if (str == "0")
+    {
+      str = "nomodel";
+    }
+    if (RuntimeServices.EqualityOperator(ht_bullet_model[str], null))
+    {
+      ht_bullet_model[str] = ((GameObject) Resources.Load(RuntimeServices.op_Addition("Prefab/bullet/", str), typeof(GameObject)));
+    }
+    GameObject model = (ht_bullet_model[str] as GameObject);
+    BulletAI bulletAI;
+    if (model == null)
+    {
+      Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*ManagerBullet Create error : bullet model ", ((object) info.id_model)), " doesn\'t exist."));
+      bulletAI = null;
+    }
+    else
+    {
+      GameObject gameObject = ((GameObject) UnityEngine.Object.Instantiate(model, firepos, Quaternion.identity));
+      gameObject.name = RuntimeServices.op_Addition("bullet#", ((object) id_bullet));
+      BulletAI bulletAI2 = ((BulletAI) gameObject.AddComponent(typeof(BulletAI)));
+      bulletAI2.Init(info, bulletneed, shooter, emitter);
+      if (info.look_camera)
+      {
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(gameObject.transform);
+        while (enumerator.MoveNext())
+        {
+          Transform transform = null;
+          object obj = enumerator.Current;
+          if (!(obj is Transform))
+          {
+            obj = RuntimeServices.Coerce(obj, typeof(Transform));
+          }
+          transform = ((Transform) obj);
+          ((Component) transform).gameObject.AddComponent(typeof(LookAtCameraPlus));
+          UnityRuntimeServices.Update(enumerator, transform);
+        }
+      }
+      bulletAI = bulletAI2;
+    }
+    return bulletAI;
+  }
+  public static BulletAI Create(int id_bullet, Vector3 firepos, cBulletNeed bulletneed, Transform shooter, Transform fatherbullet, MyEmitter emitter)
+  {
+    BulletAI bulletAI = ManagerBullet.CreateInit(id_bullet, firepos, bulletneed, shooter, emitter);
+    int rotate_type = bulletAI.info.rotate_type;
+    if (rotate_type == 0)
+    {
+      if (((bool) shooter))
+      {
+        ((Component) bulletAI).transform.forward = shooter.forward;
+      }
+    }
+    else if (rotate_type == 1)
+    {
+      ((Component) bulletAI).transform.eulerAngles = new Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
+    }
+    else if (rotate_type == 4)
+    {
+      if (((bool) fatherbullet))
+      {
+        ((Component) bulletAI).transform.forward = fatherbullet.forward;
+      }
+      else if (((bool) shooter))
+      {
+        ((Component) bulletAI).transform.forward = shooter.forward;
+      }
+    }
+    return bulletAI;
+  }
+  public static BulletAI Create(int id_bullet, Vector3 firepos, float angle, cBulletNeed bulletneed, Transform shooter, MyEmitter emitter)
+  {
+    BulletAI bulletAI = ManagerBullet.CreateInit(id_bullet, firepos, bulletneed, shooter, emitter);
+    if (((bool) bulletAI))
+    {
+      Vector3 eulerAngles = ((Component) bulletAI).transform.eulerAngles;
+      ((Component) bulletAI).transform.eulerAngles = new Vector3(eulerAngles.x, angle, eulerAngles.z);
+    }
+    return bulletAI;
+  }
+  public static BulletAI Create(int id_bullet, Vector3 firepos, Vector3 dir, cBulletNeed bulletneed, Transform shooter, MyEmitter emitter)
+  {
+    BulletAI bulletAI = ManagerBullet.CreateInit(id_bullet, firepos, bulletneed, shooter, emitter);
+    if (((bool) bulletAI) && dir != Vector3.zero)
+    {
+      ((Component) bulletAI).transform.forward = dir;
+    }
+    return bulletAI;
+  }
+  public virtual void Main()
+  {
+  }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class Emitter_Base
+{
+  public int type_create;
+  public MyEmitter emitter;
+  public Transform shoot_bullet;
+  public Transform shoot_role;
+  public cBulletNeed bulletneed;
+  public EMITTERINFO info;
+  public List<GameObject> list_create;
+  public Emitter_Base() : base()
+  {
+    list_create = new List<GameObject>();
+  }
+  public virtual void Init(EMITTERINFO info, MyEmitter emitter, cBulletNeed bulletneed, Transform shoot_role, Transform shoot_bullet)
+  {
+    this.info = info;
+    this.emitter = emitter;
+    this.shoot_bullet = shoot_bullet;
+    this.shoot_role = shoot_role;
+    this.bulletneed = bulletneed;
+    if (info.id_create[0] >= 2000000 && info.id_create[0] < 3000000)
+    {
+      type_create = 0;
+    }
+    else if (info.id_create[0] >= 6000000 && info.id_create[0] < 7000000)
+    {
+      type_create = 1;
+    }
+    else if (info.id_create[0] >= 1000 && info.id_create[0] < 10000)
+    {
+      type_create = 2;
+    }
+    else if (info.id_create[0] >= 100 && info.id_create[0] < 500)
+    {
+      type_create = 3;
+    }
+    else if (info.id_create[0] == 0)
+    {
+      type_create = 4;
+    }
+    if (((bool) PlayerAI.self))
+    {
+      int notice_type = info.notice_type;
+      if (notice_type == 0)
+      {
+        return;
+      }
+      if (notice_type == 1)
+      {
+        PlayerAI.self.HeapSound(0, info.notice_value);
+      }
+      else if (notice_type == 2)
+      {
+        PlayerAI.self.HeapSound(2, info.notice_value);
+      }
+    }
+  }
+  public virtual void Release()
+  {
+    for (int i = 0; i < list_create.Count; i = checked(i + 1))
+    {
+      if (((bool) list_create[i]))
+      {
+        switch (type_create)
+        {
+          case 0:
+          {
+            BulletAI bulletAI = ((BulletAI) list_create[i].GetComponent(typeof(BulletAI)));
+            if (((bool) bulletAI))
+            {
+              bulletAI.GoDie();
+            }
+            break;
+          }
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class Emitter_Lightning : Emitter_Base, IEmitter
+{
+  public List<Transform> list_collide;
+  public int count;
+  public Emitter_Lightning() : base()
+  {
+    list_collide = new List<Transform>();
+  }
+  public override void Init(EMITTERINFO info, MyEmitter emitter, cBulletNeed bulletneed, Transform shoot_role, Transform shoot_bullet)
+  {
+    base.Init(info, emitter, bulletneed, shoot_role, shoot_bullet);
+    count = (info.count + (bulletneed.lv * info.lvup_count));
+  }
+  public virtual Vector3 GetClosePos()
+  {
+    int num = -1;
+    float num2 = default(float);
+    int i = 0;
+    while (i < list_collide.Count)
+    {
+      if (list_collide[i] == null)
+      {
+        list_collide.RemoveAt(i);
+      }
+      else
+      {
+        if (num == -1)
+        {
+          num = i;
+          num2 = (list_collide[i].position - shoot_bullet.position).sqrMagnitude;
+        }
+        else
+        {
+          float sqrMagnitude = (list_collide[i].position - shoot_bullet.position).sqrMagnitude;
+          if (num2 > sqrMagnitude)
+          {
+            num2 = sqrMagnitude;
+            num = i;
+          }
+        }
+        i = checked(i + 1);
+      }
+    }
+    Vector3 position = list_collide[num].position;
+    list_collide.RemoveAt(num);
+    return position;
+  }
+  public virtual void Create()
+  {
+    checked
+    {
+      for (int i = 0; i < count; i++)
+      {
+        if (list_collide.Count <= 0)
+        {
+          break;
+        }
+        Vector3 closePos = GetClosePos();
+        switch (type_create)
+        {
+          case 0:
+          {
+            int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, ((Array) info.id_create).Length - 1)];
+            ManagerBullet.Create(id_bullet, closePos, shoot_bullet.forward, bulletneed, shoot_role, emitter);
+            break;
+          }
+          case 1:
+          {
+            continue;
+          }
+          case 2:
+          {
+            continue;
+          }
+          case 3:
+          {
+            continue;
+          }
+        }
+      }
+    }
+    list_collide.Clear();
+  }
+  public virtual void Update()
+  {
+  }
+  public virtual void FatherBulletCollide(Transform collidetarget)
+  {
+    list_collide.Add(collidetarget);
+  }
+  public virtual void SonBulletCollide(Transform sonbullet, Transform collidetarget)
+  {
+  }
+}

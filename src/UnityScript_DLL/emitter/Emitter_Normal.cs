@@ -1,0 +1,114 @@
+using System;
+using UnityEngine;
+
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class Emitter_Normal : Emitter_Base, IEmitter
+{
+  public Emitter_Normal() : base()
+  {
+  }
+  public virtual void SideBySide()
+  {
+    Vector3 position = default(Vector3);
+    int num = (info.count + (bulletneed.lv * info.lvup_count));
+    if (num % 2 == 0)
+    {
+      position = (shoot_bullet.position + (shoot_bullet.right * (info.array_blank / 2) + shoot_bullet.right * info.array_blank * (float) checked(num / 2 - 1)));
+    }
+    else
+    {
+      position = (shoot_bullet.position + shoot_bullet.right * info.array_blank * (float) checked((num - 1) / 2));
+    }
+    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
+    checked
+    {
+      for (int i = 0; i < num; i++)
+      {
+        BulletAI item = ManagerBullet.Create(id_bullet, position - shoot_bullet.right * info.array_blank * (float) i, bulletneed, shoot_role, shoot_bullet, emitter);
+        list_create.Add(((Component) item).gameObject);
+      }
+    }
+  }
+  public virtual void Sector()
+  {
+    float num = default(float);
+    int num2 = (info.count + (bulletneed.lv * info.lvup_count));
+    if (num2 % 2 == 0)
+    {
+      num = (shoot_bullet.eulerAngles.y + info.array_angle / 2 + info.array_angle * (float) checked(num2 / 2 - 1));
+    }
+    else
+    {
+      num = (shoot_bullet.eulerAngles.y + info.array_angle * (float) checked((num2 - 1) / 2));
+    }
+    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
+    checked
+    {
+      for (int i = 0; i < num2; i++)
+      {
+        BulletAI item = ManagerBullet.Create(id_bullet, shoot_bullet.position, num - info.array_angle * (float) i, bulletneed, shoot_role, emitter);
+        list_create.Add(((Component) item).gameObject);
+      }
+    }
+  }
+  public virtual void Create()
+  {
+    switch (type_create)
+    {
+      case 0:
+      {
+        switch (info.array_type)
+        {
+          case 0:
+          {
+            SideBySide();
+            break;
+          }
+          case 1:
+          {
+            Sector();
+            break;
+          }
+        }
+        break;
+      }
+      case 1:
+      {
+        checked
+        {
+          for (int i = 0; i < info.count; i++)
+          {
+            ManagerEnemyWave.self.SetEnemyCreateInfo(info.id_create[0], info.array_type, shoot_bullet.position, null, -1);
+          }
+        }
+        break;
+      }
+      case 2:
+      {
+        return;
+      }
+      case 3:
+      {
+        checked
+        {
+          for (int i = 0; i < info.count; i++)
+          {
+            RoleCreate.LittleCall(info.id_create[0], shoot_bullet.position);
+          }
+        }
+        break;
+      }
+    }
+  }
+  public virtual void SonBulletCollide(Transform sonbullet, Transform collidetarget)
+  {
+  }
+  public virtual void FatherBulletCollide(Transform collidetarget)
+  {
+  }
+  public virtual void Update()
+  {
+  }
+}

@@ -1,0 +1,392 @@
+using System.Collections.Generic;
+
+[System.Serializable]
+public class GameResult
+{
+	public List<GM2GUITouchAI> list_sprite;
+	
+	public List<GM2GUITouchAI> list_sprite_result;
+	
+	public int state;
+	
+	public int next_state;
+	
+	public MYTIME mytime_tempo;
+	
+	public GUIMoveLine linemove;
+	
+	public UnityEngine.Vector2 pos_start;
+	
+	public UnityEngine.Vector2 pos_end;
+	
+	private StarParabola starparabola;
+	
+	private AI_VALUE_INT aivalue;
+	
+	private int result_index;
+	
+	private int[] score;
+	
+	private int type;
+	
+	private int index_reward;
+	
+	private List<GM2GUITouchAI> list_iconreward;
+	
+	private int iconmoveendcount;
+	
+	public GameResult()
+	{
+		this.list_sprite = new List<GM2GUITouchAI>();
+		this.list_sprite_result = new List<GM2GUITouchAI>();
+		this.mytime_tempo = new MYTIME();
+		this.linemove = new GUIMoveLine();
+		this.starparabola = new StarParabola();
+		this.aivalue = new AI_VALUE_INT();
+		this.score = new int[5];
+		this.list_iconreward = new List<GM2GUITouchAI>();
+	}
+	public virtual void Init(int type)
+	{
+		ManagerText.self.SetEnable(1, false);
+		ManagerText.self.SetEnable(2, false);
+		ManagerText.self.SetEnable(28, false);
+		this.type = type;
+		this.list_sprite = ManagerStage.self.mgrinfo_ui.list_sprite;
+		this.list_sprite[25].SetVisible(false);
+		this.list_sprite[1].SetVisible(false);
+		this.list_sprite[11].SetVisible(false);
+		this.list_sprite[12].SetVisible(false);
+		this.list_sprite[41].SetVisible(false);
+		this.list_sprite[42].SetVisible(false);
+		this.list_sprite[16].SetVisible(false);
+		this.list_sprite[17].SetVisible(false);
+		this.list_sprite[18].SetVisible(false);
+		this.list_sprite_result = ManagerStage.self.mgrinfo_result.list_sprite;
+		var linemove = (GUIMoveLine)(new GUIMoveLine());
+		this.pos_end = this.list_sprite_result[0].GetPos();
+		this.pos_start = (UnityEngine.Vector2)(new UnityEngine.Vector2(this.pos_end.x, (float)(-(this.list_sprite_result[0].GetHeight()/2))));
+		linemove.Init((float)1, pos_start, pos_end);
+		linemove.Set_EndCall(this.onPlaneMoveEnd);
+		this.list_sprite_result[0].Set_Move(linemove);
+		this.list_sprite_result[0].SetVisible(true);
+		ManagerStage.self.buttonTouch.Switch(8, false);
+		ManagerStage.self.buttonTouch.Switch(9, false);
+		ManagerStage.self.buttonTouch.Switch(15, false);
+		this.mytime_tempo.Set_Block(0.5f);
+		ManagerStage.self.tmpData.Save_Kill_Gold();
+		ManagerRate.rate_count += 1;
+		GameSaveLoad.SaveRate();
+		if (!PigAI.send)
+		{
+			ManagerGoogleAnalytics.Send_Analytics_Coin((EM_ANALYTICSACTION)(4 + SAVEDATA.data.autofire), ManagerEnemyWave.self.final_mapid, ManagerStage.self.tmpData.gold);
+		}
+		ManagerGoogleAnalytics.Send_Analytics_Kill((EM_ANALYTICSACTION)(8 + SAVEDATA.data.autofire), ManagerEnemyWave.self.final_mapid, ManagerStage.self.tmpData.kill);
+	}
+	public virtual void Update()
+	{
+		var ts = this.mytime_tempo.CheckEnd(false);
+		switch (this.state)
+		{
+			case 1:
+				this.Compute();
+				break;
+			case 2:
+				if (ts == MyTimeState.End)
+				{
+					ManagerText.self.SetText(24, MyTips.GetTip(7));
+					ManagerText.self.SetText(25, System.Convert.ToString(this.score[4]));
+					this.state = 3;
+					this.mytime_tempo.Start();
+					SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
+				}
+				break;
+			case 3:
+				if (ts == MyTimeState.End)
+				{
+					ManagerText.self.SetText(26, MyTips.GetTip(8));
+					int highscore = SAVEDATA.data.GetHighScore(ManagerStage.self.map);
+					var flag = default(bool);
+					if (this.score[4] > highscore)
+					{
+						highscore = this.score[4];
+						this.starparabola.Init(8);
+						for (int i = 43; i <= 50; i += 1)
+						{
+							this.list_sprite[i].SetVisible(true);
+							this.list_sprite[i].RotationEnabled(true);
+							this.list_sprite[i].SetPos(iPhoneConver.UCGM2TextPos(ManagerText.self.GetPos(27)));
+							this.list_sprite[i].SetAlphaOffset((float)0, (float)1);
+							this.starparabola.Set(this.list_sprite[i], 0.2f, 100);
+						}
+						flag = (bool)true;
+					}
+					if (ManagerRate.rate_count == 7)
+					{
+						ManagerRate.Rate();
+					}
+					else
+					{
+						if (flag && ManagerRate.CanRate()) ManagerRate.Rate();
+					}
+					SAVEDATA.data.NewScore(ManagerStage.self.map, this.score[4]);
+					GameSaveLoad.SaveScore();
+					ManagerText.self.SetText(27, System.Convert.ToString(highscore));
+					this.state = 4;
+					SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
+					MyGameCenter.SendLeaderBoard(ManagerStage.self.map, SAVEDATA.data.autofire, this.score[4]);
+					ManagerGoogleAnalytics.Send_Analytics_Score((EM_ANALYTICSACTION)(8 + SAVEDATA.data.autofire), ManagerEnemyWave.self.final_mapid, this.score[4]);
+				}
+				break;
+			case 4:
+				if (PlayerAI.GetStar(this.score[4]))
+				{
+					this.state = 7;
+					this.mytime_tempo.Start();
+				}
+				else
+				{
+					this.state = 5;
+				}
+				break;
+			case 5:
+				this.RewardPanelSetting();
+				this.state = 6;
+				break;
+			case 6:
+				if (ts == MyTimeState.End) this.ShowReward();
+				break;
+			case 7:
+				if (ts == MyTimeState.End) this.ShowStar();
+				break;
+		}
+	}
+	public virtual void Compute()
+	{
+		int num = this.aivalue.Get();
+		this.score[result_index] = this.score[result_index] + num;
+		if (num > 0)
+		{
+			ManagerText.self.SetText(12 + this.result_index, System.Convert.ToString(this.score[result_index]));
+			if (SoundPlay.Self.IsPlaySound()) SoundPlay.Self.PlaySound("scoreing");
+		}
+		else
+		{
+			this.score[4] = this.score[4] + this.score[result_index];
+			this.ShowScore(this.result_index + 1);
+			SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
+		}
+	}
+	public virtual void ShowScore(int index)
+	{
+		if (index >= ManagerEnemyWave.self.list_scoreadd.Count)
+		{
+			this.mytime_tempo.Start();
+			this.state = 2;
+			return;
+		}
+		this.result_index = index;
+		ManagerText.self.SetText(16 + index, MyTips.GetTip(9));
+		EM_SCOREADD em_scoreadd = ManagerEnemyWave.self.list_scoreadd[index].type;
+		if (EM_SCOREADD.kill == em_scoreadd)
+		{
+			ManagerText.self.SetText(4 + index, MyTips.GetTip(3));
+			ManagerText.self.SetText(8 + index, System.Convert.ToString(ManagerStage.self.tmpData.kill));
+			ManagerText.self.SetText(12 + index, "0");
+			this.aivalue.Init((int)(ManagerStage.self.tmpData.kill * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+		}
+		else
+		{
+			if (EM_SCOREADD.gold == em_scoreadd)
+			{
+				ManagerText.self.SetText(4 + index, MyTips.GetTip(4));
+				ManagerText.self.SetText(8 + index, System.Convert.ToString(ManagerStage.self.tmpData.gold));
+				ManagerText.self.SetText(12 + index, "0");
+				this.aivalue.Init((int)(ManagerStage.self.tmpData.gold * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+			}
+			else
+			{
+				if (EM_SCOREADD.time == em_scoreadd)
+				{
+					ManagerText.self.SetText(4 + index, MyTips.GetTip(5));
+					ManagerText.self.SetText(8 + index, "0");
+					ManagerText.self.SetText(12 + index, "0");
+					this.aivalue.Init((int)(60 * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+				}
+				else
+				{
+					if (EM_SCOREADD.hp == em_scoreadd)
+					{
+						ManagerText.self.SetText(4 + index, MyTips.GetTip(6));
+						ManagerText.self.SetText(8 + index, System.Convert.ToString(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp));
+						ManagerText.self.SetText(12 + index, "0");
+						this.aivalue.Init((int)(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+					}
+				}
+			}
+		}
+	}
+	public virtual void ShowEnd()
+	{
+		this.list_sprite[35].SetVisible(true);
+		this.list_sprite[36].SetVisible(true);
+		ManagerStage.self.buttonTouch.Switch(8, true);
+		ManagerStage.self.buttonTouch.Switch(9, true);
+	}
+	public virtual void RewardPanelSetting()
+	{
+		var linemove = (GUIMoveLine)(new GUIMoveLine());
+		UnityEngine.Vector2 pos = this.list_sprite_result[1].GetPos();
+		UnityEngine.Vector2 pos_start = (UnityEngine.Vector2)(new UnityEngine.Vector2(pos.x, pos.y + this.list_sprite_result[1].GetHeight()/2));
+		linemove.Init(0.1f, pos_start, pos);
+		linemove.Set_EndCall(this.onRewardPlaneMoveEnd);
+		this.list_sprite_result[1].Set_Move(linemove);
+		this.list_sprite_result[1].SetVisible(true);
+	}
+	public virtual void RewardIconSetting(int index)
+	{
+		this.list_iconreward[index].SetSize(1.5f, 1.5f);
+		var linemove = (GUIMoveLine)(new GUIMoveLine());
+		UnityEngine.Vector2 vector = ManagerStage.self.DDiff.Get_OtherPos(index);
+		UnityEngine.Vector2 pos_start = (UnityEngine.Vector2)(new UnityEngine.Vector2(vector.x, vector.y - this.list_iconreward[index].GetHeight()));
+		linemove.Init(0.3f, pos_start, vector);
+		linemove.Set_EndCall(this.onRewardIconMoveEnd);
+		linemove.Set_Key(index);
+		this.list_iconreward[index].Set_Move(linemove);
+		this.list_iconreward[index].SetVisible(true);
+	}
+	public virtual void ShowReward()
+	{
+		List<List<C_AWARDDETAIL>> list = ManagerEnemyWave.self.Get_ListReward(this.score[4]);
+		this.list_iconreward.Clear();
+		if (list.Count > 0)
+		{
+			for (int i = 0; i < list.Count; i += 1)
+			{
+				List<C_AWARDDETAIL> list2 = list[i];
+				for (int j = 0; j < list2.Count; j += 1)
+				{
+					int num = list2[j].count;
+					if (list2[j].count > 0) num = this.score[4]/list2[j].score_each*list2[j].count;
+					int num2 = 0;
+					if (list2[j].probability >= 100)
+					{
+						num2 = UnityEngine.Mathf.Min(num, list2[j].max);
+					}
+					else
+					{
+						for (int k = 0; k < num; k += 1)
+						{
+							int num3 = UnityEngine.Random.Range(0, 100);
+							if (list2[j].probability < num3)
+							{
+								continue;
+							}
+							num2++;
+							if (num2 >= list2[j].max)
+							{
+								break;
+							}
+						}
+					}
+					if (num2 == 0)
+					{
+						continue;
+					}
+					C_REWARDINFO c_REWARDINFO = C_REWARDINFO.GetData(list2[j].id);
+					this.list_iconreward.Add(ManagerStage.self.mgrinfo_reward[c_REWARDINFO.mat].list_sprite[c_REWARDINFO.pic]);
+					EM_REWARDTYPE type = c_REWARDINFO.type;
+					if (type == EM_REWARDTYPE.role)
+					{
+						SAVEDATA.data.UnLockRole(list2[j].id, num2);
+						GameSaveLoad.SaveOwnRole();
+						GameSaveLoad.SaveUp();
+					}
+					else if (type == EM_REWARDTYPE.item)
+					{
+						SAVEDATA.data.BuyItem(list2[j].id, num2, 0);
+						GameSaveLoad.SaveOwnItem();
+					}
+					if (num2 > 0)
+						ManagerText.self.SetText(20 + index_reward, "x" + num2.ToString(), false);
+					else
+						ManagerText.self.SetText(20 + index_reward, "Max", false);
+					index_reward++;
+					if (index_reward >= 4)
+					{
+						break;
+					}
+				}
+				if (index_reward >= 4)
+				{
+					break;
+				}
+			}
+		}
+		if (this.list_iconreward.Count > 0)
+		{
+			this.RewardIconSetting(0);
+		}
+		else
+		{
+			this.ShowEnd();
+		}
+	}
+	public virtual void onPlaneMoveEnd(UnityEngine.Vector2 pos, int index)
+	{
+		SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scorestart"), (float)SoundManager.vol_sound, "ScoreSound#start");
+		this.ShowScore(0);
+		this.state = 1;
+	}
+	public virtual void onRewardPlaneMoveEnd(UnityEngine.Vector2 pos, int index)
+	{
+		this.mytime_tempo.Set_Block(0.6f);
+		this.mytime_tempo.Start();
+	}
+	public virtual void onRewardIconMoveEnd(UnityEngine.Vector2 pos, int index)
+	{
+		SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
+		this.list_iconreward[index].SetSize((float)1, (float)1);
+		ManagerText.self.SetEnable(20 + index, true);
+		this.iconmoveendcount += 1;
+		if (this.iconmoveendcount >= this.index_reward)
+		{
+			this.ShowEnd();
+		}
+		else
+		{
+			this.RewardIconSetting(index + 1);
+		}
+	}
+	public virtual void ShowStar()
+	{
+		int num = SAVEDATA.data.select_role;
+		PLAYERROLEINFO playerroleinfo = PLAYERROLEINFO.GetData(num);
+		int characterMaxStar = Global.GetCharacterMaxStar(num);
+		if (characterMaxStar >= playerroleinfo.max_point)
+		{
+			int[] starNeedScore = playerroleinfo.GetStarNeedScore(ManagerEnemyWave.self.final_mapid/1000);
+			ManagerText.self.SetText(29, ColdText.Combine(MyTips.GetTip(39), new []{starNeedScore[ManagerStage.self.level]}));
+		}
+		else
+		{
+			ManagerText.self.SetText(29, MyTips.GetTip(38));
+		}
+		this.StarSetting();
+	}
+	public virtual void StarSetting()
+	{
+		this.list_sprite[56].SetVisible(true);
+		this.list_sprite[56].Reset_ScaleAnimation(false);
+		var guiScaleSimple = (GUIScaleSimple)(new GUIScaleSimple());
+		guiScaleSimple.Init(0.2f, (UnityEngine.Vector2)(new UnityEngine.Vector2((float)2, (float)2)), (UnityEngine.Vector2)(new UnityEngine.Vector2((float)1, (float)1)));
+		guiScaleSimple.Set_Key(0);
+		guiScaleSimple.Set_Enabled(true);
+		guiScaleSimple.Set_EndCall(this.onStarEnd);
+		this.list_sprite[56].Add_ScaleAnimation(guiScaleSimple);
+	}
+	public virtual void onStarEnd(UnityEngine.Vector2 pos, int index)
+	{
+		this.state = 5;
+	}
+}

@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+
+[Serializable]
+public class ITEMPOPINFO
+{
+	public int id;
+	
+	public int[] id_pop;
+	
+	public float time_blank;
+	
+	public float time_disappear;
+	
+	public int proability;
+	
+	public int loc;
+	
+	public int maxon;
+	
+	public int pop_wave;
+	
+	[NonSerialized]
+	public static List<ITEMPOPINFO> list = new System.Collections.Generic.List<ITEMPOPINFO>();
+	public ITEMPOPINFO()
+	{
+	}
+	public static void Read()
+	{
+		string[] array = TxtReader.Read("GameText/common/", "TotalPopData", (TxtReader.ReaderType)MyGameSetting.Read_Type);
+		for (int i = 0; i < array.Length; i += 1)
+		{
+			if (array[i].Length <= 0)
+			{
+				break;
+			}
+			string[] fields = array[i].Split(new [] {','});
+			var info = new ITEMPOPINFO();
+			int num = 0;
+			info.id = System.Convert.ToInt32(fields[num++]);
+			string[] pops = fields[num++].Split(new [] {';'});
+			info.id_pop = new int[pops.Length];
+			for (int j = 0; j < pops.Length; j += 1)
+			{
+				info.id_pop[j] = System.Convert.ToInt32(pops[j]);
+			}
+			info.time_blank = System.Convert.ToSingle(fields[num++]);
+			info.time_disappear = System.Convert.ToSingle(fields[num++]);
+			info.proability = System.Convert.ToInt32(fields[num++]);
+			info.loc = System.Convert.ToInt32(fields[num++]);
+			info.maxon = System.Convert.ToInt32(fields[num++]);
+			info.pop_wave = System.Convert.ToInt32(fields[num++]);
+			ITEMPOPINFO.list.Add(info);
+		}
+	}
+	public static ITEMPOPINFO GetData(int id)
+	{
+		int num = 0;
+		ITEMPOPINFO result;
+		for (; num < ITEMPOPINFO.list.Count; num += 1)
+		{
+			if (ITEMPOPINFO.list[num].id == id)
+			{
+				result = ITEMPOPINFO.list[num];
+				return result;
+			}
+		}
+		UnityEngine.Debug.LogError("*ITEMPOPINFO GetData error : " + id + " doesn't exist");
+		result = null;
+		return result;
+	}
+}
+[Serializable]
+public class ITEMPOPLIST
+{
+	public int id;
+	
+	public int[] id_itempopinfo;
+	
+	[NonSerialized]
+	public static List<ITEMPOPLIST> list = new System.Collections.Generic.List<ITEMPOPLIST>();
+	public ITEMPOPLIST()
+	{
+	}
+	public static void Read()
+	{
+		string str = "Pop" + MISSIONINFO.choose_mission.id_pop;
+		string[] array = TxtReader.Read("GameText/common/", str, (TxtReader.ReaderType)MyGameSetting.Read_Type);
+		for (int i = 0; i < array.Length; i += 1)
+		{
+			if (array[i].Length <= 0)
+			{
+				break;
+			}
+			string[] fields = array[i].Split(new [] {','});
+			var popList = new ITEMPOPLIST();
+			int num = 0;
+			popList.id = System.Convert.ToInt32(fields[num++]);
+			string[] infos = fields[num++].Split(new [] {';'});
+			popList.id_itempopinfo = new int[infos.Length];
+			for (int j = 0; j < infos.Length; j += 1)
+			{
+				popList.id_itempopinfo[j] = System.Convert.ToInt32(infos[j]);
+			}
+			ITEMPOPLIST.list.Add(popList);
+		}
+	}
+	public static ITEMPOPLIST GetData(int id)
+	{
+		int num = 0;
+		ITEMPOPLIST result;
+		for (; num < ITEMPOPLIST.list.Count; num += 1)
+		{
+			if (ITEMPOPLIST.list[num].id == id)
+			{
+				result = ITEMPOPLIST.list[num];
+				return result;
+			}
+		}
+		UnityEngine.Debug.LogError("*ITEMPOPLIST GetData error : " + id + " doesn't exist");
+		result = null;
+		return result;
+	}
+}
+[Serializable]
+public class cItemPop
+{
+	public MYTIME mytime_blank;
+	
+	public ITEMPOPINFO info;
+	public cItemPop()
+	{
+		this.mytime_blank = new MYTIME();
+	}
+	public virtual void Init(ITEMPOPINFO info)
+	{
+		this.info = info;
+		this.mytime_blank.Set_Block(info.time_blank);
+	}
+	public virtual void Start()
+	{
+		this.mytime_blank.Start();
+	}
+	public virtual ITEMPOPINFO Get_Pop()
+	{
+		ITEMPOPINFO result;
+		if (this.mytime_blank.CheckEnd(true) == MyTimeState.End)
+		{
+			int num = UnityEngine.Random.Range(0, 100);
+			if (this.info.proability > num)
+			{
+				result = this.info;
+				return result;
+			}
+		}
+		result = null;
+		return result;
+	}
+}
+[Serializable]
+public class cItemPoplimit
+{
+	public int key;
+	
+	public List<UnityEngine.Transform> list_item;
+	public cItemPoplimit()
+	{
+		this.list_item = new System.Collections.Generic.List<UnityEngine.Transform>();
+	}
+	public virtual int Check(int key, int max, bool check_child)
+	{
+		if (this.key == key)
+		{
+			int i = 0;
+			while (i < this.list_item.Count)
+			{
+				if (this.list_item[i] == null)
+				{
+					this.list_item.RemoveAt(i);
+				}
+				else
+				{
+					if (this.list_item[i].childCount == 0)
+					{
+						UnityEngine.Object.Destroy(this.list_item[i].gameObject);
+						this.list_item.RemoveAt(i);
+					}
+					else i += 1;
+				}
+			}
+			if (max > 0)
+			{
+				int num = this.list_item.Count;
+				if (check_child)
+				{
+					num = 0;
+					for (int j = 0; j < this.list_item.Count; j += 1)
+					{
+						num += this.list_item[j].childCount;
+					}
+				}
+				if (num >= max)
+				{
+					return 0;
+				}
+			}
+			else
+			{
+				if (max < 0) return 0;
+			}
+			return 1;
+		}
+		return 2;
+	}
+	public virtual void DisableAll()
+	{
+		for (int i = 0; i < this.list_item.Count; i += 1)
+		{
+			if (this.list_item[i])
+				this.list_item[i].gameObject.SetActiveRecursively(false);
+		}
+	}
+}
+[Serializable]
+public class cItemCreateInfo
+{
+	public cItemPoplimit limit;
+	
+	public int type;
+	
+	public int id;
+	
+	public float time;
+	public cItemCreateInfo()
+	{
+	}
+	public virtual void Add()
+	{
+		this.limit.list_item.Add(ManagerItemPop.Create_Item(this.id, this.type, this.time));
+	}
+	public virtual UnityEngine.GameObject Add(UnityEngine.Vector3 pos)
+	{
+		UnityEngine.GameObject gameObject = ManagerItemPop.CreateObj(this.id, this.time, pos);
+		this.limit.list_item.Add(gameObject.transform);
+		return gameObject;
+	}
+}
