@@ -1,0 +1,50 @@
+// Stand-in for Unity's rendering types (Renderer, Material, Texture, Texture2D, Mesh, MeshFilter, RenderSettings, Font): they hold values; nothing is drawn.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        Material mat;
+
+        public Material material { get => mat ??= new Material(); set => mat = value; }
+    }
+
+    public class Material : Object
+    {
+        public Texture mainTexture;
+
+        public Material() { }
+        public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; internal set; } = 256;
+        public int height { get; internal set; } = 256;
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class Mesh : Object
+    {
+        public Vector2[] uv { get; set; } = { new Vector2(0, 0), new Vector2(1, 0), new Vector2(0, 1), new Vector2(1, 1) };
+    }
+
+    public class MeshFilter : Component
+    {
+        Mesh m;
+
+        public Mesh mesh { get => m ??= new Mesh(); set => m = value; }
+    }
+
+    public static class RenderSettings
+    {
+        public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1);
+    }
+
+    public class Font : Object
+    {
+    }
+}
