@@ -40,7 +40,6 @@ namespace UnityEngine
 
         public AnimationClip clip => clipRef;
         public float length => clipRef.length;
-        public float normalizedTime { get => time / length; set => time = value * length; }
 
         internal AnimationState Copy() => (AnimationState)MemberwiseClone();
 
