@@ -1,0 +1,44 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TEXFILESTRUCT
+{
+    public int[] AnimationIndex;
+    public float LocationX;
+    public float LocationY;
+    public bool bShowBegain;
+    public int parentIndex;
+}
+
+// Reads the sprite layouts (TexFile) and touch rectangles of Resources/<path>.txt, one entry a line, up to the first empty line.
+public class ReadFile
+{
+    // A sprite a line: "frames,x,y,show,parent": its plist frames (';' between them), its centre in GM2 coordinates
+    // (origin top-left, y down), shown from the start (1/0), the index of the sprite it moves with (-1: none).
+    public static void ReadTexFile(string path, UnityScript.Lang.Array info_tex)
+    {
+        string[] lines = ((TextAsset)Resources.Load(path, typeof(TextAsset))).text.Replace("\r", "").Split('\n');
+        for (int i = 0; i < lines.Length && lines[i].Length > 0; i++)
+        {
+            string[] values = lines[i].Split(',');
+            TEXFILESTRUCT tex = new TEXFILESTRUCT();
+            tex.AnimationIndex = System.Array.ConvertAll(values[0].Split(';'), int.Parse);
+            tex.LocationX = float.Parse(values[1]);
+            tex.LocationY = float.Parse(values[2]);
+            tex.bShowBegain = int.Parse(values[3]) != 0;
+            tex.parentIndex = int.Parse(values[4]);
+            info_tex.Add(tex);
+        }
+    }
+
+    // A touch rectangle a line: "x,y,w,h" in screen pixels, (x,y) its bottom-left corner, origin bottom-left (Unity's screen rect).
+    public static void ReadtTouchInfoFile(string path, Rect[] rects)
+    {
+        string[] lines = ((TextAsset)Resources.Load(path, typeof(TextAsset))).text.Replace("\r", "").Split('\n');
+        for (int i = 0; i < rects.Length; i++)
+        {
+            string[] values = lines[i].Split(',');
+            rects[i] = new Rect(float.Parse(values[0]), float.Parse(values[1]), float.Parse(values[2]), float.Parse(values[3]));
+        }
+    }
+}
