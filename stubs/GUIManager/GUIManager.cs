@@ -1,6 +1,7 @@
 // Stands in for the sprite GUI package's GUIManager: the layers, the GM2 screen size, its texts, and the listing of what would be drawn.
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 public class GUIManager : MonoBehaviour
@@ -58,14 +59,11 @@ public class GUIManager : MonoBehaviour
             if (!t.Enabled || !t.gameObject.active || string.IsNullOrEmpty(t.Text))
                 continue;
             string[] rows = t.Text.Split('\n');
-            int chars = 0;
-            foreach (string row in rows)
-                chars = Mathf.Max(chars, row.Length);
+            int chars = rows.Max(r => r.Length);
             float size = GUITextObj.GlyphHeight * t.TextObj.characterSize;
             float w = chars * size / 2, h = rows.Length * size * t.TextObj.lineSpacing;
-            TextAnchor a = t.TextObj.anchor;
-            float x = t.Location.x - (a == TextAnchor.UpperLeft || a == TextAnchor.MiddleLeft || a == TextAnchor.LowerLeft ? 0 : a == TextAnchor.UpperRight || a == TextAnchor.MiddleRight || a == TextAnchor.LowerRight ? w : w / 2);
-            float y = t.Location.y - (a == TextAnchor.UpperLeft || a == TextAnchor.UpperCenter || a == TextAnchor.UpperRight ? 0 : a == TextAnchor.LowerLeft || a == TextAnchor.LowerCenter || a == TextAnchor.LowerRight ? h : h / 2);
+            int a = (int)t.TextObj.anchor; // Upper/Middle/Lower x Left/Center/Right
+            float x = t.Location.x - w * (a % 3) / 2, y = t.Location.y - h * (a / 3) / 2;
             lines.Add("text " + Box(x, y, w, h) + " " + t.Text.Replace("\n", "\\n"));
         }
         return lines;
