@@ -13,21 +13,16 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
 
-        public AudioSource audio => GetComponent<AudioSource>();
-        public Renderer renderer => GetComponent<Renderer>();
-        public Collider collider => GetComponent<Collider>();
-        public Camera camera => GetComponent<Camera>();
-        public Animation animation => GetComponent<Animation>();
+        public AudioSource audio => go.GetComponent<AudioSource>();
+        public Renderer renderer => go.GetComponent<Renderer>();
+        public Collider collider => go.GetComponent<Collider>();
+        public Camera camera => go.GetComponent<Camera>();
+        public Animation animation => go.GetComponent<Animation>();
 
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public T GetComponent<T>() where T : Component => go.GetComponent<T>();
         public Component GetComponent(string type) => go.GetComponent(type);
         public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
-        public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
 
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
 
         internal void Wake()

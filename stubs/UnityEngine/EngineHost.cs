@@ -83,9 +83,9 @@ namespace UnityEngine
 
         // Input for the coming frames, one change a frame: a tap is a touch (and mouse button) down, then up the next frame.
         public static void Tap(float x, float y) { Down(x, y); Up(); }
-        public static void Down(float x, float y) => input.Enqueue(('d', new Vector2(x, y), KeyCode.None));
-        public static void Move(float x, float y) => input.Enqueue(('m', new Vector2(x, y), KeyCode.None));
-        public static void Up() => input.Enqueue(('u', default, KeyCode.None));
+        public static void Down(float x, float y) => input.Enqueue(('d', new Vector2(x, y), default));
+        public static void Move(float x, float y) => input.Enqueue(('m', new Vector2(x, y), default));
+        public static void Up() => input.Enqueue(('u', default, default));
         public static void KeyDown(KeyCode key) => input.Enqueue(('k', default, key));
 
         static void ApplyInput()

@@ -68,8 +68,6 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
         public Component AddComponent(string className) => AddComponent(EngineHost.FindType(className));
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c));
@@ -90,11 +88,7 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type) => InChildren(type).FirstOrDefault();
 
-        public T GetComponentInChildren<T>() where T : Component => (T)GetComponentInChildren(typeof(T));
-
         public T[] GetComponentsInChildren<T>() where T : Component => InChildren(typeof(T)).Cast<T>().ToArray();
-
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 

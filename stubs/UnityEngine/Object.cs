@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public virtual string name { get => objName; set => objName = value; }
 
-        public override string ToString() => name + " (" + GetType().Name + ")";
-
         static bool Dead(Object o) => o is null || o.destroyed;
 
         public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
@@ -30,8 +28,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keep = true;
+            ((GameObject)target).transform.root.gameObject.keep = true;
         }
 
         public static Object Instantiate(Object original) => Instantiate(original, null, null);
