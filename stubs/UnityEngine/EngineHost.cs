@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static bool loadingAsset;
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly Queue<(char kind, Vector2 pos, KeyCode key)> input = new Queue<(char, Vector2, KeyCode)>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         internal static string pendingLevel;
 
         public static string DataFolder = Directory.GetCurrentDirectory();
@@ -50,7 +50,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds && !Quit; t += 1f / 30) Step();
+            for (int frames = (int)Math.Round(seconds * 30); frames > 0 && !Quit; frames--) Step();
         }
 
         public static void Step()
@@ -109,16 +109,24 @@ namespace UnityEngine
                 if (mb.started && mb.enabled && !mb.destroyed && mb.go.active) Call(mb, method, null);
         }
 
+        // The level being loaded counts as pending (Application.isLoadingLevel) while the old objects go and the new ones are built.
         static void Load(string name)
         {
-            pendingLevel = null;
-            Action build = scenes.First(s => s.name == name).build;
+            pendingLevel = name;
+            Action build = scenes.FirstOrDefault(s => s.name == name).build;
+            if (build == null)
+            {
+                pendingLevel = null;
+                Debug.LogError("Level '" + name + "' couldn't be loaded because it is not in the scene table");
+                return;
+            }
             foreach (GameObject g in objects.ToArray())
                 if (g.Live && g.transform.root.gameObject.keep == false) DestroyNow(g);
             int first = objects.Count;
             loadingScene = true;
             try { build(); }
             finally { loadingScene = false; }
+            pendingLevel = null;
             foreach (GameObject g in objects.Skip(first).ToArray())
                 if (g.Live && g.active) g.WakeAll();
             SceneLoaded?.Invoke(name);
@@ -156,13 +164,13 @@ namespace UnityEngine
         internal static bool Call(Component target, string name, object value)
         {
             Type type = target.GetType();
-            if (!methods.TryGetValue((type, name), out MethodInfo m))
+            if (!methods.TryGetValue((type, name, value == null), out MethodInfo m))
             {
                 for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                     m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition)
                         .OrderBy(x => x.GetParameters().Length == (value == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
-                methods[(type, name)] = m;
+                methods[(type, name, value == null)] = m;
             }
             if (m == null) return false;
             try { m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value }); }

@@ -88,7 +88,7 @@ namespace UnityEngine
         }
 
         // The field types Unity serializes; fields of other types keep what the constructor made.
-        static bool Kept(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+        internal static bool Kept(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
             || (t.IsArray ? Kept(t.GetElementType()) : t.IsGenericType ? t.GetGenericTypeDefinition() == typeof(List<>) && Kept(t.GetGenericArguments()[0])
             : t.IsSerializable && !t.IsAbstract && !(t.Namespace ?? "").StartsWith("System"));
 

@@ -83,7 +83,7 @@ namespace UnityEngine
                 string[] head = lines[0].text.Split(' ', 2);
                 if (head[0] == "ScriptableObject")
                 {
-                    var so = (Object)Activator.CreateInstance(Type(head[1]), true);
+                    var so = (Object)New(Type(head[1]));
                     so.name = name;
                     at = 1;
                     ReadMembers(so, lines, ref at, lines[0].indent);
@@ -121,6 +121,7 @@ namespace UnityEngine
                     case "scale": t.localScale = (Vector3)Parse(typeof(Vector3), value); break;
                     case "component":
                         Component c = go.AddComponent(Type(value));
+                        if (c is MonoBehaviour) Fill(c, 0);
                         ReadMembers(c, lines, ref at, lines[line].indent);
                         break;
                     default: throw new FormatException("asset line: " + lines[line].text);
@@ -138,10 +139,31 @@ namespace UnityEngine
                 if (kv.Length > 1) { if (target is Component c) c.ReadAssetLine(kv[0], kv[1].Trim()); else SetMember(target, kv[0], kv[1].Trim()); continue; }
                 Type type = Member(target, kv[0], out Action<object> set, out Func<object> get);
                 Type element = Element(type) ?? type;
-                object obj = Activator.CreateInstance(element, true);
+                object obj = New(element);
                 ReadMembers(obj, lines, ref at, lines[line].indent);
                 set(Element(type) == null ? obj : Append(type, get(), new[] { obj }));
             }
+        }
+
+        // As Unity's serializer leaves them: serialized arrays and lists empty rather than null, [Serializable] class fields made (7 levels deep at most).
+        static object New(Type type)
+        {
+            object obj = Activator.CreateInstance(type, true);
+            Fill(obj, 0);
+            return obj;
+        }
+
+        static void Fill(object obj, int depth)
+        {
+            for (Type t = obj.GetType(); depth < 7 && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (!Object.Serialized(f) || !Object.Kept(ft) || f.GetValue(obj) != null || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft)) continue;
+                    object v = ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft, true);
+                    if (Element(ft) == null) Fill(v, depth + 1);
+                    f.SetValue(obj, v);
+                }
         }
 
         // Sets a field or property of a component or [Serializable] object from its text value.
