@@ -31,6 +31,13 @@ namespace UnityEngine
             awoken = true;
             OnEngineAwake();
             if (this is MonoBehaviour) EngineHost.Call(this, "Awake", null);
+            Enabled();
+        }
+
+        // OnEnable: after Awake, and when an enabled script's object or the script itself is switched on.
+        internal void Enabled()
+        {
+            if (this is MonoBehaviour mb && mb.enabled) EngineHost.Call(this, "OnEnable", null);
         }
 
         // Hooks for the built-in components: coming alive, after a memberwise clone, and a line of the asset text form.
@@ -43,7 +50,18 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        internal bool on = true;
+
+        public bool enabled
+        {
+            get => on;
+            set
+            {
+                bool was = on;
+                on = value;
+                if (value && !was && awoken && go.active && go.Live) Enabled();
+            }
+        }
     }
 
     public class MonoBehaviour : Behaviour

@@ -50,8 +50,12 @@ namespace UnityEngine
             get => activeSelf;
             set
             {
+                bool was = activeSelf;
                 activeSelf = value;
-                if (value && Live) WakeAll();
+                if (!value || !Live) return;
+                foreach (Component c in components.ToArray())
+                    if (!c.awoken) c.Wake();
+                    else if (!was) c.Enabled();
             }
         }
 

@@ -83,7 +83,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!script) f.SetValue(dst, Remap(f.GetValue(src), map, false));
                     else if (Serialized(f) && Kept(f.FieldType)) f.SetValue(dst, Remap(f.GetValue(src), map, true));
-            if (src is Behaviour b) ((Behaviour)dst).enabled = b.enabled;
+            if (src is Behaviour b) ((Behaviour)dst).on = b.on;
             if (!script) dst.AfterClone(src);
         }
 
