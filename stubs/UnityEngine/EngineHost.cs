@@ -22,7 +22,12 @@ namespace UnityEngine
         public static bool Quit;
         public static event Action<string> SceneLoaded;
 
-        public static void DefineScene(string name, Action build) => scenes.Add((name, build));
+        // Defining a scene again replaces its build.
+        public static void DefineScene(string name, Action build)
+        {
+            scenes.RemoveAll(s => s.name == name);
+            scenes.Add((name, build));
+        }
 
         public static void Start(string firstScene)
         {
