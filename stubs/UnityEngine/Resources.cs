@@ -18,6 +18,7 @@
 //           arrays and List<T>: items separated by ';'; each further line with the same name appends.
 //       FIELD                       (no value) a [Serializable] class: its own fields follow, indented; for an array or list member it appends one element
 //   ScriptableObject TYPENAME       a ScriptableObject asset: its fields follow, indented, as above.
+//   As in Unity, a script's or ScriptableObject's serialized arrays, lists and [Serializable] class fields are never null after loading (empty if not given).
 //   Type names are looked up in all loaded assemblies (the game's classes by their plain name, engine ones as UnityEngine.NAME or NAME).
 using System;
 using System.Collections;
