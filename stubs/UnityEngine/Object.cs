@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public virtual string name { get => objName; set => objName = value; }
 
-        public override string ToString() => name + " (" + GetType().Name + ")";
-
         static bool Dead(Object o) => o is null || o.destroyed;
 
         public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
@@ -30,8 +28,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keep = true;
+            ((GameObject)target).transform.root.gameObject.keep = true;
         }
 
         public static Object Instantiate(Object original) => Instantiate(original, null, null);
@@ -86,12 +83,12 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!script) f.SetValue(dst, Remap(f.GetValue(src), map, false));
                     else if (Serialized(f) && Kept(f.FieldType)) f.SetValue(dst, Remap(f.GetValue(src), map, true));
-            if (src is Behaviour b) ((Behaviour)dst).enabled = b.enabled;
+            if (src is Behaviour b) ((Behaviour)dst).on = b.on;
             if (!script) dst.AfterClone(src);
         }
 
         // The field types Unity serializes; fields of other types keep what the constructor made.
-        static bool Kept(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+        internal static bool Kept(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
             || (t.IsArray ? Kept(t.GetElementType()) : t.IsGenericType ? t.GetGenericTypeDefinition() == typeof(List<>) && Kept(t.GetGenericArguments()[0])
             : t.IsSerializable && !t.IsAbstract && !(t.Namespace ?? "").StartsWith("System"));
 
