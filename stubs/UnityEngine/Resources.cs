@@ -4,6 +4,7 @@
 //   TextAsset (or no type and <path>.txt exists)  -> <path>.txt as a TextAsset (name = last path part)
 //   GameObject, ScriptableObject (or no type and <path>.asset exists) -> <path>.asset in the text form below
 //   any other type (Texture2D, Material, AudioClip, Mesh, Font...) -> a blank object of that type named after the last path part
+//   no type and a blank <path>.wav -> an AudioClip placeholder
 //   a .txt or .asset file that is not there (or no type and no file) -> null.  Every answer is cached per path and type.
 //
 // The asset text form: one item a line, children indented deeper than their owner (any amount of spaces).
@@ -44,7 +45,8 @@ namespace UnityEngine
         internal static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
         static List<Action<GameObject>> pathRefs;
 
-        public static Object Load(string path) => Load(path, null);
+        // With no type, an art file shipped as a blank placeholder (Resources/Sound/NAME.wav) tells what it is.
+        public static Object Load(string path) => Load(path, File.Exists(Path.Combine(EngineHost.ResourcesFolder, path) + ".wav") ? typeof(AudioClip) : null);
 
         public static Object Load(string path, Type type)
         {
