@@ -8,5 +8,7 @@ public enum EM_WEAPONCATEGORY
 {
     staff = 0, 
     bow = 1, 
+    CG = bow, 
+    GS = staff, 
     max = 2
 }
