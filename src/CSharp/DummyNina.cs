@@ -51,7 +51,7 @@ public class DummyNina : MonoBehaviour
 	
 	virtual public bool  Trace ()
 	{		
-		baseAI.myTarget=EnemyAI.FindClosest (transform.position, EnemyTable.EnemyTableType.Monster);
+		baseAI.myTarget=EnemyAI.FindClosest (transform.position, Mathf.Infinity);
 		if(baseAI.myTarget == null)
 		{
 			if (!baseAI.myanimation.IsPlaying("wait")){
