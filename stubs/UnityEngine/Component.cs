@@ -13,21 +13,16 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
 
-        public AudioSource audio => GetComponent<AudioSource>();
-        public Renderer renderer => GetComponent<Renderer>();
-        public Collider collider => GetComponent<Collider>();
-        public Camera camera => GetComponent<Camera>();
-        public Animation animation => GetComponent<Animation>();
+        public AudioSource audio => go.GetComponent<AudioSource>();
+        public Renderer renderer => go.GetComponent<Renderer>();
+        public Collider collider => go.GetComponent<Collider>();
+        public Camera camera => go.GetComponent<Camera>();
+        public Animation animation => go.GetComponent<Animation>();
 
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public T GetComponent<T>() where T : Component => go.GetComponent<T>();
         public Component GetComponent(string type) => go.GetComponent(type);
         public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
-        public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
 
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
 
         internal void Wake()
@@ -36,6 +31,13 @@ namespace UnityEngine
             awoken = true;
             OnEngineAwake();
             if (this is MonoBehaviour) EngineHost.Call(this, "Awake", null);
+            Enabled();
+        }
+
+        // OnEnable: after Awake, and when an enabled script's object or the script itself is switched on.
+        internal void Enabled()
+        {
+            if (this is MonoBehaviour mb && mb.enabled) EngineHost.Call(this, "OnEnable", null);
         }
 
         // Hooks for the built-in components: coming alive, after a memberwise clone, and a line of the asset text form.
@@ -48,7 +50,18 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        internal bool on = true;
+
+        public bool enabled
+        {
+            get => on;
+            set
+            {
+                bool was = on;
+                on = value;
+                if (value && !was && awoken && go.active && go.Live) Enabled();
+            }
+        }
     }
 
     public class MonoBehaviour : Behaviour

@@ -50,8 +50,12 @@ namespace UnityEngine
             get => activeSelf;
             set
             {
+                bool was = activeSelf;
                 activeSelf = value;
-                if (value && Live) WakeAll();
+                if (!value || !Live) return;
+                foreach (Component c in components.ToArray())
+                    if (!c.awoken) c.Wake();
+                    else if (!was) c.Enabled();
             }
         }
 
@@ -67,8 +71,6 @@ namespace UnityEngine
             if (active && Live) c.Wake();
             return c;
         }
-
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(string className) => AddComponent(EngineHost.FindType(className));
 
@@ -90,11 +92,7 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type) => InChildren(type).FirstOrDefault();
 
-        public T GetComponentInChildren<T>() where T : Component => (T)GetComponentInChildren(typeof(T));
-
         public T[] GetComponentsInChildren<T>() where T : Component => InChildren(typeof(T)).Cast<T>().ToArray();
-
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 

@@ -4,6 +4,7 @@
 //   TextAsset (or no type and <path>.txt exists)  -> <path>.txt as a TextAsset (name = last path part)
 //   GameObject, ScriptableObject (or no type and <path>.asset exists) -> <path>.asset in the text form below
 //   any other type (Texture2D, Material, AudioClip, Mesh, Font...) -> a blank object of that type named after the last path part
+//   no type and a blank <path>.wav -> an AudioClip placeholder
 //   a .txt or .asset file that is not there (or no type and no file) -> null.  Every answer is cached per path and type.
 //
 // The asset text form: one item a line, children indented deeper than their owner (any amount of spaces).
@@ -18,6 +19,7 @@
 //           arrays and List<T>: items separated by ';'; each further line with the same name appends.
 //       FIELD                       (no value) a [Serializable] class: its own fields follow, indented; for an array or list member it appends one element
 //   ScriptableObject TYPENAME       a ScriptableObject asset: its fields follow, indented, as above.
+//   As in Unity, a script's or ScriptableObject's serialized arrays, lists and [Serializable] class fields are never null after loading (empty if not given).
 //   Type names are looked up in all loaded assemblies (the game's classes by their plain name, engine ones as UnityEngine.NAME or NAME).
 using System;
 using System.Collections;
@@ -43,7 +45,8 @@ namespace UnityEngine
         internal static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
         static List<Action<GameObject>> pathRefs;
 
-        public static Object Load(string path) => Load(path, null);
+        // With no type, an art file shipped as a blank placeholder (Resources/Sound/NAME.wav) tells what it is.
+        public static Object Load(string path) => Load(path, File.Exists(Path.Combine(EngineHost.ResourcesFolder, path) + ".wav") ? typeof(AudioClip) : null);
 
         public static Object Load(string path, Type type)
         {
@@ -83,7 +86,7 @@ namespace UnityEngine
                 string[] head = lines[0].text.Split(' ', 2);
                 if (head[0] == "ScriptableObject")
                 {
-                    var so = (Object)Activator.CreateInstance(Type(head[1]), true);
+                    var so = (Object)New(Type(head[1]));
                     so.name = name;
                     at = 1;
                     ReadMembers(so, lines, ref at, lines[0].indent);
@@ -121,6 +124,7 @@ namespace UnityEngine
                     case "scale": t.localScale = (Vector3)Parse(typeof(Vector3), value); break;
                     case "component":
                         Component c = go.AddComponent(Type(value));
+                        if (c is MonoBehaviour) Fill(c, 0);
                         ReadMembers(c, lines, ref at, lines[line].indent);
                         break;
                     default: throw new FormatException("asset line: " + lines[line].text);
@@ -138,10 +142,31 @@ namespace UnityEngine
                 if (kv.Length > 1) { if (target is Component c) c.ReadAssetLine(kv[0], kv[1].Trim()); else SetMember(target, kv[0], kv[1].Trim()); continue; }
                 Type type = Member(target, kv[0], out Action<object> set, out Func<object> get);
                 Type element = Element(type) ?? type;
-                object obj = Activator.CreateInstance(element, true);
+                object obj = New(element);
                 ReadMembers(obj, lines, ref at, lines[line].indent);
                 set(Element(type) == null ? obj : Append(type, get(), new[] { obj }));
             }
+        }
+
+        // As Unity's serializer leaves them: serialized arrays and lists empty rather than null, [Serializable] class fields made (7 levels deep at most).
+        static object New(Type type)
+        {
+            object obj = Activator.CreateInstance(type, true);
+            Fill(obj, 0);
+            return obj;
+        }
+
+        static void Fill(object obj, int depth)
+        {
+            for (Type t = obj.GetType(); depth < 7 && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (!Object.Serialized(f) || !Object.Kept(ft) || f.GetValue(obj) != null || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft)) continue;
+                    object v = ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft, true);
+                    if (Element(ft) == null) Fill(v, depth + 1);
+                    f.SetValue(obj, v);
+                }
         }
 
         // Sets a field or property of a component or [Serializable] object from its text value.
