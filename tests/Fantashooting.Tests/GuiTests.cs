@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GuiTests
+{
+    // The main menu's credits page as ManagerMenu builds it: the GUI object (GUIManager, ImageLoad with the shipped prefabs,
+    // ManagerText with text 0, SoundPlay), menu00's TexFile and plist, the menu's touch rectangles read by ReadFile.
+    static MenuCredit OpenCredits()
+    {
+        EngineHost.Reset();
+        MyGameSetting.Init();
+        MyDevice.DeviceCheck();
+        SoundPlay.Init();
+        GameObject gui = new GameObject("GUI");
+        gui.AddComponent(typeof(GUIManager));
+        ImageLoad load = (ImageLoad)gui.AddComponent(typeof(ImageLoad));
+        load.GUIObj = gui;
+        load.GUIMgrObj = (GameObject)Resources.Load("Prefab/GUI/GUIMgr", typeof(GameObject));
+        load.SpriteObj = (GameObject)Resources.Load("Prefab/GUI/GUISprite", typeof(GameObject));
+        gui.AddComponent(typeof(ManagerText));
+        gui.AddComponent(typeof(SoundPlay));
+        ManagerText.self.CreateTextObj(gui, 12, 0);
+        UnityScript.Lang.Array tex = new UnityScript.Lang.Array(), plist = new UnityScript.Lang.Array();
+        load.Read_tex("menu00", tex);
+        load.Read_plist("menu00", plist);
+        Rect[] rects = new Rect[13];
+        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
+        MenuCredit page = new MenuCredit();
+        page.Init(MyTouchRect.ConverRect(rects), new[] { tex }, new[] { plist });
+        page.CheckIn();
+        return page;
+    }
+
+    static Vector2 Centre(string sprite)
+    {
+        float[] r = GUIManager.Listing().Single(l => l.StartsWith(sprite + " ")).Split(' ').Skip(3).Select(float.Parse).ToArray();
+        return new Vector2(r[0] + r[2] / 2, r[1] + r[3] / 2);
+    }
+
+    [Fact]
+    public void CreditsShowTheirPictureTheBackButtonAndTheVersion()
+    {
+        OpenCredits();
+        List<string> screen = GUIManager.Listing();
+        Assert.Equal(new[] {
+            "sprite bg00 0 0 224 256 256",
+            "sprite credits 0 272 112 256 256",
+            "sprite menu00 5 15 25 110 50",
+            "text 720 0 80 20 Ver. 2.1" }, screen);
+    }
+
+    [Fact]
+    public void ATapReportsTheButtonUnderItAndATapElsewhereNone()
+    {
+        MenuCredit page = OpenCredits();
+        Vector2 back = Centre("sprite menu00 5");
+        EngineHost.Down(back.x, back.y);
+        EngineHost.Step();
+        page.CheckButton();
+        Assert.Equal(4, page.buttonTouch.touchIndex);
+        EngineHost.Up();
+        EngineHost.Step();
+        Assert.Equal((int)EM_MenuState.begin, page.CheckButton());
+
+        // Off this page the play button's rectangle takes no touch; a touch on no button turns to the credit lines.
+        Vector2 play = new Vector2(400, 480 - 250);
+        Assert.Equal(2, page.buttonTouch.touchRect.ToList().FindIndex(r => r.rect.Contains(play)));
+        EngineHost.Down(play.x, play.y);
+        EngineHost.Step();
+        page.CheckButton();
+        Assert.Equal(-1, page.buttonTouch.touchIndex);
+        Assert.Contains("sprite menu00 16 200 303 400 14", GUIManager.Listing());
+        Assert.DoesNotContain(GUIManager.Listing(), l => l.StartsWith("sprite credits "));
+    }
+}
