@@ -144,7 +144,7 @@ public class BaseAI : MonoBehaviour
 	{
 		if ((bool)myanimation)
 		{
-			myanimation.Set_EndCall(0, fun);
+			myanimation.Set_EndCall(0, new AnimationEndCall(fun));
 		}
 	}
 
@@ -676,7 +676,7 @@ public class BaseAI : MonoBehaviour
 			if ((bool)rb)
 			{
 				rb.Init(this, duration);
-				rb.Set_EndCall(new CompilerGenerated.m(Skill_BehaviorEnd));
+				rb.Set_EndCall(new MyDele.m(Skill_BehaviorEnd));
 				ht_rb_skill[behavior] = rb;
 			}
 		}

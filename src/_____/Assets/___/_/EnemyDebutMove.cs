@@ -33,7 +33,7 @@ public class EnemyDebutMove : MonoBehaviour {
 			bc.Init(move_obj.transform.position, ep
 			       ,Random.Range(min_speed,max_speed), height);
 			move_obj.transform.eulerAngles = euler;
-			bc.Set_EndCall(end_call);
+			bc.Set_EndCall(new System.Action(end_call));
 			break;
 		}
 	}
