@@ -232,6 +232,7 @@ public class ManagerItemPop : MonoBehaviour
 	
 	static public Transform GoldPop (int id_pop, float time_disappear)
 	{
+		ManagerObjPool.Add_Pool ("Pop_"+id_pop, 0, "Prefab/item/Pop_"+id_pop);
 		PoolInfo poolinfo=ManagerObjPool.Get_Pool ("Pop_"+id_pop);			
 		//生成金幣專用常用常數	
 		Vector3 p1=MapInfo.self.Get_RandomPos ();				//隨機起始

@@ -29,6 +29,19 @@ public class GraphItemPop : UnityEngine.MonoBehaviour
 		}
 		return list;
 	}
+	// a formation of pooled objects laid out as one of the graphs of GameText/common/GoldPop (a '1' is an object), kept inside the bounds
+	public static cGraphPop Pop(string name, List<string> list_graph, UnityEngine.Vector3 pos, float bound_x, float bound_z, PoolInfo pool)
+	{
+		if (list_graph.Count == 0) list_graph.AddRange(Read("common/GoldPop"));
+		string[] rows = list_graph[UnityEngine.Random.Range(0, list_graph.Count)].Split('#');
+		var graph = (cGraphPop)new UnityEngine.GameObject(name).AddComponent(typeof(cGraphPop));
+		graph.Init(pos, rows[0].Length - 1, rows.Length - 2);
+		graph.Adjust(bound_x, bound_z);
+		for (int row = 0; row < rows.Length - 1; row++)
+			for (int col = 0; col < rows[row].Length; col++)
+				if (rows[row][col] == '1') graph.Set_Child(row, col, pool.Get().transform);
+		return graph;
+	}
 	public virtual void Main()
 	{
 	}

@@ -115,4 +115,10 @@ public class RoleDie_Base : MonoBehaviour
     public virtual void Update()
     {
     }
+    public virtual void onAnimationEnd(int index, string clip_name)
+    {
+    }
+    public virtual void onDieEffect()
+    {
+    }
 }

@@ -63,6 +63,7 @@ public enum EM_ANALYTICSACTION
     daily_number,
     daily_time_of_number,
     weapon,
+    gameover_auto = expert,
 }
 [System.Serializable]
 public enum EM_ANALYTICSCATEGORY
