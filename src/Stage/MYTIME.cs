@@ -37,6 +37,12 @@ public class MYTIME
 		time_start += Time.time - time_pause;
 		time_pause = -1f;
 	}
+	// the running block ends now: the next CheckEnd answers End
+	public virtual void GoEnd()
+	{
+		time_start = Time.time - block;
+		time_pause = -1f;
+	}
 	// the part of the block still to run, 1 at the start and 0 at the end
 	public virtual float Get_TimeScale(float now)
 	{
