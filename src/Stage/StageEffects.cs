@@ -1,18 +1,20 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// When enabled: waits DestroyStartTime, then its fade of DestroyTime, then destroys its object (nothing is drawn here to fade).
+// Once enabled: waits DestroyStartTime, then its fade of DestroyTime, then destroys its object (nothing is drawn here to fade).
 [System.Serializable]
 public class TransparentToDelete : MonoBehaviour
 {
 	public float DestroyTime = 1f;
 	public float DestroyStartTime;
-	private float time_enable;
+	private MYTIME mytime = new MYTIME();
 
-	public virtual void OnEnable() { time_enable = Time.time; }
 	public virtual void Update()
 	{
-		if (Time.time - time_enable >= DestroyStartTime + DestroyTime) Destroy(gameObject);
+		mytime.Set_Block(DestroyStartTime + DestroyTime);
+		MyTimeState state = mytime.CheckEnd(false);
+		if (state == MyTimeState.NoStart) mytime.Start();
+		else if (state == MyTimeState.End) Destroy(gameObject);
 	}
 }
 
