@@ -27,7 +27,7 @@ public class MYTIME
 		if (bEnd) return MyTimeState.NoLoop;
 		if (time_pause >= 0f) now = time_pause;
 		if (now - time_start < block) return MyTimeState.Run;
-		if (loop) time_start = now; else bEnd = true;
+		if (loop) time_start += block; else bEnd = true;
 		return MyTimeState.End;
 	}
 	public virtual void Pause(float now) { if (time_pause < 0f) time_pause = now; }

@@ -51,7 +51,7 @@ public class Emitter_Spread : Emitter_Base, IEmitter
         num2++;
       }
     }
-    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
+    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((System.Array) info.id_create).Length - 1))];
     checked
     {
       num2 = 0;
