@@ -89,6 +89,11 @@ public class MyGameCenter:MonoBehaviour
 		
 	}
 	
+	public static void Del_LoggedCall(FunLoggedCall fun)
+	{
+		List_LoggedCall.Remove(fun);
+	}
+	
 	public static void SendLeaderBoard(int map,int index,int score)
 	{
 		if(Global.bLite)

@@ -13,7 +13,7 @@ public class ChinaMobileTool : MonoBehaviour
     Rect[] before_rect;
 
     string payName, commodity;
-    Action<object> successEvent;
+    Action<string> successEvent;
     Action failEvent;
 
     [NonSerialized]
@@ -53,7 +53,7 @@ public class ChinaMobileTool : MonoBehaviour
         #endregion
     }
 
-    public static void BuyGold(int goldShort, Action<object> successEvent)
+    public static void BuyGold(int goldShort, Action<string> successEvent)
     {
         if (goldShort > 2000)
         {
@@ -101,7 +101,7 @@ public class ChinaMobileTool : MonoBehaviour
             {
                 case 0:
                     Debug.Log("Manual close pay");
-                    OnPayFinish(MMEgamePlugin.RESULT.NONE, "manual close");
+                    OnPayFinish((int)MMEgamePlugin.RESULT.NONE, "manual close");
                     break;
                 case 1:
                     if (MMEgamePlugin.Pay(payName, true, true, OnPayFinish))
@@ -121,7 +121,7 @@ public class ChinaMobileTool : MonoBehaviour
         return true;
     }
 
-    public bool Show(string spriteName, string payName, string commodity, Action<object> successEvent, Action failEvent)
+    public bool Show(string spriteName, string payName, string commodity, Action<string> successEvent, Action failEvent)
     {
         if (!CanPurchase()) return false;
         if (mat == null)
@@ -163,16 +163,16 @@ public class ChinaMobileTool : MonoBehaviour
         return true;
     }
 
-    public bool Show(string payName, string commodity, Action<object> successEvent, Action failEvent)
+    public bool Show(string payName, string commodity, Action<string> successEvent, Action failEvent)
     {
         return Show("panel" + payName, payName, commodity, successEvent, failEvent);
     }
 
-    public bool Show(string payName, string commodity, Action<object> successEvent)
+    public bool Show(string payName, string commodity, Action<string> successEvent)
     {
         return Show(payName, commodity, successEvent, null);
     }
-    public bool DirectPay(string payName, string commodity, Action<object> successEvent, Action failEvent)
+    public bool DirectPay(string payName, string commodity, Action<string> successEvent, Action failEvent)
     {
         if (!CanPurchase()) return false;
         this.payName = payName;
