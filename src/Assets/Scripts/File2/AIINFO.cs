@@ -121,6 +121,14 @@ public class ENEMYAIINFO
 	}
 }
 
+// An AI rule run every time_value seconds, with its timer.
+[Serializable]
+public class TIMEAIINFO
+{
+	public AIINFO info;
+	public MYTIME mytime = new MYTIME();
+}
+
 // A value handed out bit by bit over a time: Get() gives this frame's share, at least 1 while some is left, then 0.
 [Serializable]
 public class AI_VALUE_INT
