@@ -5,14 +5,14 @@ using Xunit;
 
 public class GuiTests
 {
-    // The main menu's credits page as ManagerMenu builds it: the GUI object (GUIManager, ImageLoad with the shipped prefabs,
-    // ManagerText with text 0, SoundPlay), menu00's TexFile and plist, the menu's touch rectangles read by ReadFile.
-    static MenuCredit OpenCredits()
+    // The main menu scene's GUI object: GUIManager, ImageLoad with the shipped prefabs, ManagerText, SoundPlay.
+    static GameObject MenuScene()
     {
         EngineHost.Reset();
         MyGameSetting.Init();
         MyDevice.DeviceCheck();
         SoundPlay.Init();
+        Global.showGiftPack = false;
         GameObject gui = new GameObject("GUI");
         gui.AddComponent(typeof(GUIManager));
         ImageLoad load = (ImageLoad)gui.AddComponent(typeof(ImageLoad));
@@ -20,17 +20,8 @@ public class GuiTests
         load.GUIMgrObj = (GameObject)Resources.Load("Prefab/GUI/GUIMgr", typeof(GameObject));
         load.SpriteObj = (GameObject)Resources.Load("Prefab/GUI/GUISprite", typeof(GameObject));
         gui.AddComponent(typeof(ManagerText));
-        gui.AddComponent(typeof(SoundPlay));
-        ManagerText.self.CreateTextObj(gui, 12, 0);
-        UnityScript.Lang.Array tex = new UnityScript.Lang.Array(), plist = new UnityScript.Lang.Array();
-        load.Read_tex("menu00", tex);
-        load.Read_plist("menu00", plist);
-        Rect[] rects = new Rect[13];
-        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
-        MenuCredit page = new MenuCredit();
-        page.Init(MyTouchRect.ConverRect(rects), new[] { tex }, new[] { plist });
-        page.CheckIn();
-        return page;
+        ((SoundPlay)gui.AddComponent(typeof(SoundPlay))).music_clip = new[] { (AudioClip)Resources.Load("Sound/menu", typeof(AudioClip)) };
+        return gui;
     }
 
     static Vector2 Centre(string sprite)
@@ -40,21 +31,39 @@ public class GuiTests
     }
 
     [Fact]
-    public void CreditsShowTheirPictureTheBackButtonAndTheVersion()
+    public void MainMenuShowsItsButtonsAndItsCreditsButtonOpensTheCredits()
     {
-        OpenCredits();
+        MenuScene().AddComponent(typeof(ManagerMenu));
+        EngineHost.Step();
         List<string> screen = GUIManager.Listing();
+        Assert.Contains("sprite menu00 3 290 190 220 80", screen);
+        Assert.Equal(9, screen.Count(l => l.StartsWith("sprite ")));
+        Assert.DoesNotContain(screen, l => l.StartsWith("text "));
+
+        Vector2 credits = Centre("sprite menu00 1");
+        EngineHost.Tap(credits.x, credits.y);
+        EngineHost.Step();
+        EngineHost.Step();
         Assert.Equal(new[] {
             "sprite bg00 0 0 224 256 256",
-            "sprite credits 0 272 112 256 256",
             "sprite menu00 5 15 25 110 50",
-            "text 720 0 80 20 Ver. 2.1" }, screen);
+            "sprite credits 0 272 112 256 256",
+            "text 720 0 80 20 Ver. 2.1" }, GUIManager.Listing());
     }
 
     [Fact]
     public void ATapReportsTheButtonUnderItAndATapElsewhereNone()
     {
-        MenuCredit page = OpenCredits();
+        GameObject gui = MenuScene();
+        ManagerText.self.CreateTextObj(gui, 12, 0);
+        UnityScript.Lang.Array tex = new UnityScript.Lang.Array(), plist = new UnityScript.Lang.Array();
+        ImageLoad.self.Read_tex("menu00", tex);
+        ImageLoad.self.Read_plist("menu00", plist);
+        Rect[] rects = new Rect[13];
+        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
+        MenuCredit page = new MenuCredit();
+        page.Init(MyTouchRect.ConverRect(rects), new[] { tex }, new[] { plist });
+        page.CheckIn();
         Vector2 back = Centre("sprite menu00 5");
         EngineHost.Down(back.x, back.y);
         EngineHost.Step();
