@@ -10,6 +10,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf = true, keep, isAsset;
         public readonly Transform transform;
+        public GameObject gameObject => this;
         public string tag = "Untagged";
         public int layer;
 
