@@ -32,12 +32,14 @@ public class ReadFile
     }
 
     // A touch rectangle a line: "x,y,w,h" in screen pixels, (x,y) its bottom-left corner, origin bottom-left (Unity's screen rect).
+    // The rectangles are the file's last lines: a page's TexFile holds its sprites, an empty line, then its touch rectangles.
     public static void ReadtTouchInfoFile(string path, Rect[] rects)
     {
-        string[] lines = ((TextAsset)Resources.Load(path, typeof(TextAsset))).text.Replace("\r", "").Split('\n');
+        string[] lines = ((TextAsset)Resources.Load(path, typeof(TextAsset))).text.Replace("\r", "").TrimEnd('\n').Split('\n');
+        int first = lines.Length - rects.Length;
         for (int i = 0; i < rects.Length; i++)
         {
-            string[] values = lines[i].Split(',');
+            string[] values = lines[first + i].Split(',');
             rects[i] = new Rect(float.Parse(values[0]), float.Parse(values[1]), float.Parse(values[2]), float.Parse(values[3]));
         }
     }
