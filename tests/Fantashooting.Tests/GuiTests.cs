@@ -83,4 +83,30 @@ public class GuiTests
         Assert.Contains("sprite menu00 16 200 303 400 14", GUIManager.Listing());
         Assert.DoesNotContain(GUIManager.Listing(), l => l.StartsWith("sprite credits "));
     }
+
+    [Fact]
+    public void GiftPackCoversTheMenuUntilItsCloseButton()
+    {
+        SAVEDATA.Init();
+        GameObject gui = MenuScene();
+        Global.showGiftPack = true;
+        gui.AddComponent(typeof(ManagerMenu));
+        EngineHost.Step();
+        Assert.Equal(5, GUIManager.Listing().Count(l => l.StartsWith("sprite giftpack ")));
+        Vector2 play = Centre("sprite menu00 3");
+        EngineHost.Tap(play.x, play.y);
+        EngineHost.Step();
+        EngineHost.Step();
+        Assert.Contains("sprite giftpack 1 145 225 240 110", GUIManager.Listing());
+
+        EngineHost.Tap(670, 410);
+        EngineHost.Step();
+        EngineHost.Step();
+        Assert.DoesNotContain(GUIManager.Listing(), l => l.StartsWith("sprite giftpack "));
+        Vector2 credits = Centre("sprite menu00 1");
+        EngineHost.Tap(credits.x, credits.y);
+        EngineHost.Step();
+        EngineHost.Step();
+        Assert.Contains("text 720 0 80 20 Ver. 2.1", GUIManager.Listing());
+    }
 }
