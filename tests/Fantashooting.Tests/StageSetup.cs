@@ -19,6 +19,35 @@ public static class StageSetup
 		return ManagerStage.self;
 	}
 
+	// From the help overlay into the battle: both halves closed, then the player walks up into a difficulty gate.
+	public static void ToBattle(ManagerStage stage)
+	{
+		stage.CloseHelp(true);
+		stage.CloseHelp(false);
+		EngineHost.Step();
+		Stick(stage, 41, 0, 0.9f);
+		for (int i = 0; i < 150 && stage.state != EM_STAGESTATE.play; i++)
+			EngineHost.Step();
+		EngineHost.Up();
+		EngineHost.Step();
+	}
+
+	// A touch held on an on-screen stick's sprite, pushed (dx, dy) of its half size from the centre.
+	public static void Stick(ManagerStage stage, int sprite, float dx, float dy)
+	{
+		Rect r = stage.mgrinfo_ui.list_sprite[sprite].GetOrgRect();
+		EngineHost.Down(r.x + dx * r.width / 2, Screen.height - r.y + dy * r.height / 2);
+	}
+
+	// A tap on the centre of one of the stage's touch rectangles.
+	public static void Tap(ButtonTouch buttons, int index)
+	{
+		Rect r = buttons.touchRect[index].rect;
+		EngineHost.Tap(r.x + r.width / 2, r.y + r.height / 2);
+		EngineHost.Step();
+		EngineHost.Step();
+	}
+
 	static T Add<T>(GameObject owner) where T : Component => (T)owner.AddComponent(typeof(T));
 
 	static GameObject Camera(string name)
