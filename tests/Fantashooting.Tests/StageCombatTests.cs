@@ -4,9 +4,9 @@ using Xunit;
 
 public class StageCombatTests
 {
-	static ManagerStage Battle()
+	static ManagerStage Battle(System.Action lobby = null)
 	{
-		ManagerStage stage = StageSetup.Open(101001);
+		ManagerStage stage = StageSetup.Open(101001, lobby);
 		StageSetup.ToBattle(stage);
 		Assert.Equal(EM_STAGESTATE.play, stage.state);
 		return stage;
@@ -43,5 +43,81 @@ public class StageCombatTests
 		Assert.False(enemy);
 		Assert.True(dieEffect);
 		Assert.Equal(10, stage.tmpData.kill);
+	}
+
+	// Job 3: the first wave sends the mission's soldiers; they close in and hurt the player a heart a touch; with no heart
+	// left and the revival offers closed unpaid, the game ends.
+	[Fact]
+	public void WavesSendTheMissionsEnemiesWhoHurtThePlayerUntilTheGameEnds()
+	{
+		ManagerStage stage = Battle();
+		PlayerAI player = PlayerAI.self;
+		EngineHost.Run(1.5f);
+		Assert.NotEmpty(EnemyAI.ally2);
+		Assert.All(EnemyAI.ally2, e => Assert.Equal(7002001, e.baseAI.info_now.id));
+		EnemyAI first = EnemyAI.ally2[0];
+		float far = (first.transform.position - player.transform.position).magnitude;
+		EngineHost.Run(1f);
+		Assert.True((first.transform.position - player.transform.position).magnitude < far - 1);
+		for (int i = 0; i < 900 && player.enabled; i++) EngineHost.Step();
+		Assert.Equal(0, player.baseAI.info_now.list_areainfo[0].hp);
+		Assert.Equal(EM_STAGESTATE.play, stage.state);
+		for (int i = 0; i < 4 && stage.state == EM_STAGESTATE.play; i++)
+			StageSetup.Tap(ChinaMobileTool.self.buttonTouch, 0);
+		Assert.Equal(EM_STAGESTATE.result, stage.state);
+		Assert.False(ManagerEnemyWave.self.enabled);
+	}
+
+	// The move stick held towards a target until it is gone (picked up) or a time has passed.
+	static void WalkTo(ManagerStage stage, GameObject target)
+	{
+		Rect r = stage.mgrinfo_ui.list_sprite[41].GetOrgRect();
+		Vector2 centre = new Vector2(r.x, Screen.height - r.y);
+		EngineHost.Down(centre.x, centre.y);
+		EngineHost.Step();
+		for (int i = 0; i < 300 && target.active; i++)
+		{
+			Vector3 d = (target.transform.position - PlayerAI.self.transform.position).normalized;
+			EngineHost.Move(centre.x + d.x * r.width * 0.4f, centre.y + d.z * r.height * 0.4f);
+			EngineHost.Step();
+		}
+		EngineHost.Up();
+		EngineHost.Step();
+	}
+
+	// Job 4: popped gold is picked up by walking over it and counted; the equipped item's button uses one (a heart back);
+	// the run button spends MP.
+	[Fact]
+	public void GoldIsPickedUpAndCountedTheItemButtonUsesAnItemAndRunSpendsMp()
+	{
+		ManagerStage stage = Battle(() =>
+		{
+			SAVEDATA.data.BuyItem(1007, 3, 0);
+			SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.item, 1007, 3);
+		});
+		ManagerEnemyWave.self.enabled = false;
+		Random.seed = 7;
+		GameObject gold = null;
+		for (int i = 0; i < 1800 && gold == null; i++)
+		{
+			EngineHost.Step();
+			gold = GameObject.Find("Gold#1001");
+		}
+		GameObject coin = ((cGraphPop)gold.GetComponent(typeof(cGraphPop))).list_child[0].gameObject;
+		WalkTo(stage, coin);
+		Assert.False(coin.active);
+		Assert.True(stage.tmpData.gold >= 10);
+		Assert.Equal(0, stage.tmpData.gold % 10);
+
+		PlayerAI player = PlayerAI.self;
+		player.onProcessHp(0, -1, 0, string.Empty, null);
+		Assert.Equal(2, player.baseAI.info_now.list_areainfo[0].hp);
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.Equal(3, player.baseAI.info_now.list_areainfo[0].hp);
+		Assert.Equal(2, stage.tmpData.equip_item[2].count);
+
+		int mp = player.playerroleinfo.mp;
+		StageSetup.Tap(stage.buttonTouch, 3);
+		Assert.Equal(mp - player.playerroleinfo.skill_mp, player.playerroleinfo.mp);
 	}
 }

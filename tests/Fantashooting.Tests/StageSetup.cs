@@ -4,7 +4,7 @@ using UnityEngine;
 // Scene_Stage as the player builds it, entered as the lobby leaves it: the boot's setup done on a fresh save, the mission chosen.
 public static class StageSetup
 {
-	public static ManagerStage Open(int mission)
+	public static ManagerStage Open(int mission, System.Action lobby = null)
 	{
 		EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
 		EngineHost.Reset();
@@ -12,6 +12,7 @@ public static class StageSetup
 		((ManagerBegin)boot.AddComponent(typeof(ManagerBegin))).Start();
 		boot.active = false;
 		MISSIONINFO.choose_mission = MISSIONINFO.GetData(mission);
+		lobby?.Invoke();
 		EngineHost.DefineScene("Scene_Stage", Stage);
 		Application.LoadLevel("Scene_Stage");
 		EngineHost.Step();
