@@ -2,12 +2,16 @@ using System.IO;
 using UnityEngine;
 
 // Scene_Stage as the player builds it, entered as the lobby leaves it: the boot's setup done on a fresh save, the mission chosen.
+// Reset leaves the game's statics: what the boot adds to and what an earlier stage left (its OnDestroy) are emptied first.
 public static class StageSetup
 {
 	public static ManagerStage Open(int mission, System.Action lobby = null)
 	{
 		EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
 		EngineHost.Reset();
+		ChinaMobileTool.tableCommodity.Clear();
+		EnemyAI.Release();
+		ManagerObjPool.Release();
 		GameObject boot = new GameObject("ManagerBegin");
 		((ManagerBegin)boot.AddComponent(typeof(ManagerBegin))).Start();
 		boot.active = false;
