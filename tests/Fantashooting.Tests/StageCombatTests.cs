@@ -120,4 +120,86 @@ public class StageCombatTests
 		StageSetup.Tap(stage.buttonTouch, 3);
 		Assert.Equal(mp - player.playerroleinfo.skill_mp, player.playerroleinfo.mp);
 	}
+
+	static EnemyAI Spawn(Vector3 pos)
+	{
+		ManagerEnemyWave.self.SetEnemyCreateInfo(7002001, 1, pos, null, -1);
+		EngineHost.Step();
+		return EnemyAI.ally2[EnemyAI.ally2.Count - 1];
+	}
+
+	// A player's bullet takes a heart from an enemy on screen and none from one off screen; the kill and its score
+	// come only with the last heart.
+	[Fact]
+	public void BulletsHurtOnlyEnemiesOnScreenAndTheKillComesWithTheLastHeart()
+	{
+		ManagerStage stage = Battle();
+		ManagerEnemyWave.self.enabled = false;
+		PlayerAI player = PlayerAI.self;
+		EnemyAI near = Spawn(player.transform.position + new Vector3(3, 0, 0));
+		EnemyAI far = Spawn(player.transform.position + new Vector3(0, 0, 40));
+		foreach (EnemyAI enemy in new[] { near, far, near, near })
+		{
+			Assert.Equal(0, stage.tmpData.kill);
+			Vector3 at = enemy.baseAI.list_rolearea[0].transform.position + new Vector3(0, 1, 0);
+			ManagerBullet.Create(2000001, at, player.baseAI.Get_BulletNeed(), player.transform, null, null);
+			EngineHost.Step();
+			EngineHost.Step();
+		}
+		Assert.Equal(3, far.baseAI.info_now.list_areainfo[0].hp);
+		Assert.Equal(10, stage.tmpData.kill);
+		EngineHost.Run(1f);
+		Assert.False(near);
+	}
+
+	// A wave ends when all it sends is sent and dead: the next one starts only after the first wave's last enemy dies.
+	[Fact]
+	public void TheNextWaveComesWhenTheLastEnemyOfTheWaveDies()
+	{
+		ManagerStage stage = Battle();
+		ManagerEnemyWave waves = ManagerEnemyWave.self;
+		int killed = 0;
+		for (int i = 0; i < 900 && waves.wave_index == 0; i++)
+		{
+			EngineHost.Step();
+			foreach (EnemyAI enemy in EnemyAI.ally2.ToArray())
+			{
+				Assert.Equal(0, waves.wave_index);
+				enemy.onProcessHp(0, -9, 0, string.Empty, enemy.transform);
+				killed++;
+			}
+		}
+		Assert.Equal(1, waves.wave_index);
+		Assert.Equal(7, killed);
+		Assert.Equal(6 * 10 + 20, stage.tmpData.kill);
+	}
+
+	static PopItemAI Coin()
+	{
+		cGraphPop graph = (cGraphPop)ManagerItemPop.GoldPop(1001, 10).GetComponent(typeof(cGraphPop));
+		return (PopItemAI)graph.list_child[0].GetComponent(typeof(PopItemAI));
+	}
+
+	// Picked-up gold counts times the gold rate; while a piggy bank lives it goes to the bank instead.
+	[Fact]
+	public void PickedUpGoldCountsTimesTheRateOrGoesToTheLivingPig()
+	{
+		ManagerStage stage = Battle(() =>
+		{
+			SAVEDATA.data.BuyItem(1000, 1, 0);
+			SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.item, 1000, 1);
+		});
+		ManagerEnemyWave.self.enabled = false;
+		Collider body = PlayerAI.self.character;
+		stage.tmpData.goldRate = 2;
+		PopItemAI coin = Coin();
+		coin.OnTriggerEnter(body);
+		Assert.Equal(20, stage.tmpData.gold);
+		Assert.False(coin.gameObject.active);
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.True(PigAI.self);
+		coin = Coin();
+		coin.OnTriggerEnter(body);
+		Assert.Equal(20, stage.tmpData.gold);
+	}
 }
