@@ -31,10 +31,12 @@ public class ReadFile
         }
     }
 
-    // A touch rectangle a line: "x,y,w,h" in screen pixels, (x,y) its bottom-left corner, origin bottom-left (Unity's screen rect).
+    // A touch rectangle a line: "x,y,w,h" in screen pixels, (x,y) its bottom-left corner, origin bottom-left (Unity's screen rect);
+    // in a file that also holds sprites (the lobby's role, wpnlv, item, score, roleskill), they follow the sprites after an empty line.
     public static void ReadtTouchInfoFile(string path, Rect[] rects)
     {
-        string[] lines = ((TextAsset)Resources.Load(path, typeof(TextAsset))).text.Replace("\r", "").Split('\n');
+        string text = ((TextAsset)Resources.Load(path, typeof(TextAsset))).text.Replace("\r", "");
+        string[] lines = text.Substring(text.IndexOf("\n\n") + 1).TrimStart('\n').Split('\n');
         for (int i = 0; i < rects.Length; i++)
         {
             string[] values = lines[i].Split(',');
