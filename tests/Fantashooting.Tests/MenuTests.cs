@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The main menu's jobs, started from the boot scene with the scenes built as the player builds them, taps at the listed buttons.
+public class MenuTests
+{
+    static readonly List<string> loaded = new List<string>();
+    static MenuTests() => EngineHost.SceneLoaded += loaded.Add;
+
+    static void Scene<T>(string name) where T : MonoBehaviour => EngineHost.DefineScene(name, () =>
+    {
+        new GameObject("GUICameraL8").AddComponent(typeof(Camera));
+        GameObject gui = new GameObject("GUI");
+        gui.AddComponent(typeof(GUIManager));
+        ImageLoad load = (ImageLoad)gui.AddComponent(typeof(ImageLoad));
+        load.GUIObj = gui;
+        load.GUIMgrObj = (GameObject)Resources.Load("Prefab/GUI/GUIMgr", typeof(GameObject));
+        load.SpriteObj = (GameObject)Resources.Load("Prefab/GUI/GUISprite", typeof(GameObject));
+        gui.AddComponent(typeof(ManagerText));
+        ((SoundPlay)new GameObject("SoundPlay").AddComponent(typeof(SoundPlay))).music_clip = new[] { new AudioClip() };
+        new GameObject(name).AddComponent(typeof(T));
+    });
+
+    // Boots (a fresh install unless again) to the main menu, through the update notice (its button, TexFile/update) when the boot scene goes there.
+    static void Start(bool again = false, bool logo = false)
+    {
+        if (!again)
+            EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
+        SoundManager.vol_music = SoundManager.vol_sound = 0.8f; // as a new process has them
+        ButtonTouch.lockTouch = false;
+        ChinaMobileTool.tableCommodity.Clear();
+        EngineHost.DefineScene("Scene_Begin", () =>
+        {
+            ((ManagerBegin)new GameObject("ManagerBegin").AddComponent(typeof(ManagerBegin))).bLogo = logo;
+            new GameObject("DemoCheck").AddComponent(typeof(DemoCheck));
+        });
+        Scene<ManagerLogo>("Scene_Logo");
+        Scene<ManagerUpdate>("Scene_Update");
+        Scene<ManagerMenu>("Scene_MainMenu");
+        EngineHost.DefineScene("Scene_Lobby", () => { });
+        loaded.Clear();
+        EngineHost.Start("Scene_Begin");
+        EngineHost.Run(logo ? 20 : 1);
+        if (loaded.Last() == "Scene_Update")
+            Tap(400, 137);
+        EngineHost.Run(2);
+    }
+
+    static void Tap(string sprite)
+    {
+        float[] r = Screen().Single(l => l.StartsWith(sprite + " ")).Split(' ').Skip(3).Select(float.Parse).ToArray();
+        Tap(r[0] + r[2] / 2, r[1] + r[3] / 2);
+    }
+
+    static void Tap(float x, float y)
+    {
+        EngineHost.Tap(x, y);
+        EngineHost.Run(0.1f);
+    }
+
+    static List<string> Screen() => GUIManager.Listing();
+
+    static void CloseGiftPack() => Tap(670, 410);
+
+    [Fact]
+    public void TheUpdateNoticeLeadsToTheMenuWhosePlayButtonOpensTheLobby()
+    {
+        Start();
+        Assert.Equal(new[] { "Scene_Begin", "Scene_Update", "Scene_MainMenu" }, loaded);
+        CloseGiftPack();
+        Tap("sprite menu00 3");
+        Assert.Equal("Scene_Lobby", loaded.Last());
+    }
+
+    [Fact]
+    public void TheLogoLeadsToTheMenu()
+    {
+        Start(logo: true);
+        Assert.Equal(new[] { "Scene_Begin", "Scene_Logo", "Scene_Update", "Scene_MainMenu" }, loaded);
+    }
+
+    [Fact]
+    public void TheSlidersSetTheVolumesWhichBackSavesAndANewStartReadsBack()
+    {
+        Start();
+        CloseGiftPack();
+        Tap("sprite menu00 2");
+        Vector2 music = new Vector2(470, 280);
+        EngineHost.Down(music.x, music.y);
+        EngineHost.Move(music.x - 59, music.y);
+        EngineHost.Up();
+        EngineHost.Run(0.1f);
+        Assert.Equal(0.55f, SoundManager.vol_music, 2);
+        Assert.Contains("sprite menu00 9 391 260 40 40", Screen());
+        Tap("sprite menu00 5");
+        Assert.Contains("sprite menu00 3 290 190 220 80", Screen());
+        Start(again: true);
+        Assert.Equal(0.55f, SoundManager.vol_music, 2);
+    }
+
+    [Fact]
+    public void HelpReturnsOnAnyTapOrEscape()
+    {
+        Start();
+        CloseGiftPack();
+        Tap("sprite menu00 34");
+        Assert.Equal(new[] { "sprite tutorials 0 0 224 256 256" }, Screen());
+        Tap(10, 10);
+        Assert.Contains("sprite menu00 34 495 90 150 60", Screen());
+        Tap("sprite menu00 34");
+        EngineHost.KeyDown(KeyCode.Escape);
+        EngineHost.Run(0.1f);
+        Assert.Contains("sprite menu00 34 495 90 150 60", Screen());
+    }
+
+    [Fact]
+    public void CreditsShowTheVersionAndFlipTheirPage()
+    {
+        Start();
+        CloseGiftPack();
+        Tap("sprite menu00 1");
+        Assert.Contains("text 720 0 80 20 Ver. " + MyGameSetting.ver, Screen());
+        Tap(400, 300);
+        Assert.Contains("sprite menu00 32 200 47 400 14", Screen());
+        Tap("sprite menu00 5");
+        Assert.Contains("sprite menu00 1 325 90 150 60", Screen());
+    }
+
+    [Fact]
+    public void NoActiveCodeIsAccepted()
+    {
+        Start();
+        CloseGiftPack();
+        string prefs = File.ReadAllText(Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt"));
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            foreach (string code in new[] { "", "WRONG" })
+            {
+                Tap("sprite menu00 4");
+                Assert.Contains("sprite gift00 0 272 112 256 256", Screen());
+                AlertViewPlugin.answers.Enqueue((0, code));
+                Tap(400, 160);
+            }
+        }
+        finally { Console.SetOut(console); }
+        Assert.Equal(2, output.ToString().Split('\n').Count(l => l.StartsWith("Dialog:  | " + MyTips.GetTip(41))));
+        Assert.Equal(prefs, File.ReadAllText(Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt")));
+        Assert.Contains(Screen(), l => l.StartsWith("sprite menu00 4 "));
+    }
+
+    [Fact]
+    public void TheGiftPackShowsOnEnteringBuysNothingUnpaidAndCloses()
+    {
+        Start();
+        Assert.Equal(5, Screen().Count(l => l.StartsWith("sprite giftpack ")));
+        string prefs = File.ReadAllText(Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt"));
+        for (int pack = 1; pack <= 4; pack++)
+            Tap("sprite giftpack " + pack);
+        Assert.Equal(prefs, File.ReadAllText(Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt")));
+        Assert.Equal("Scene_MainMenu", loaded.Last());
+        CloseGiftPack();
+        Assert.DoesNotContain(Screen(), l => l.StartsWith("sprite giftpack "));
+    }
+
+    [Fact]
+    public void TheCoinButtonOpensTheLobbyOnItsCoinPage()
+    {
+        Start();
+        CloseGiftPack();
+        Tap("sprite menu00 0");
+        Assert.Equal("Scene_Lobby", loaded.Last());
+        Assert.Equal(EM_LobbyState.iap, ManagerLobby.firstState);
+    }
+
+    [Fact]
+    public void QuitEndsTheRun()
+    {
+        Start();
+        CloseGiftPack();
+        Tap("sprite menu00 33");
+        Assert.True(EngineHost.Quit);
+    }
+}
