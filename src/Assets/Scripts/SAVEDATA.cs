@@ -324,6 +324,7 @@ public class SAVEDATA
 		if (plus == null) { plus = new C_ROLESTARPLUS(); plus.id_role = id_role; list_roleStarPlus.Add(plus); }
 		foreach (int map in maps)
 			if (!plus.list_map.Contains(map)) plus.list_map.Add(map);
+		if (save) GameSaveLoad.SaveMapStar();
 	}
 
 	public static void AddMobileStar(int count) { data.mobileStar += count; }
