@@ -65,4 +65,32 @@ public class StageTests
 		Assert.Equal(MyTimeState.Run, t.CheckEnd(false));
 		Assert.Equal(MyTimeState.End, t.CheckEnd(false, Time.realtimeSinceStartup));
 	}
+
+	[Fact]
+	public void RewardsAreEveryStepTheScoreReaches()
+	{
+		EngineHost.Reset();
+		MyGameSetting.Init();
+		MISSIONINFO.Read();
+		MISSIONINFO.choose_mission = MISSIONINFO.GetData(101001);
+		ManagerEnemyWave wave = (ManagerEnemyWave)new GameObject("wave").AddComponent(typeof(ManagerEnemyWave));
+		Assert.Empty(wave.Get_ListReward(99));
+		Assert.Single(wave.Get_ListReward(299));
+		Assert.Equal(2, wave.Get_ListReward(300).Count);
+	}
+
+	[Fact]
+	public void WavesSendTheirEnemiesAndADeathIsAKill()
+	{
+		ChinaMobileTool.tableCommodity.Clear();
+		ManagerStage stage = StageSetup.Open(101001);
+		stage.GoBegin();
+		EngineHost.Run(2f);
+		EnemyAI[] enemies = EnemyAI.ally2.FindAll(e => (bool)e).ToArray();
+		Assert.Equal(2, enemies.Length);
+		Assert.All(enemies, e => Assert.Equal(7002001, e.baseAI.info_now.id));
+		Assert.Equal(1, ManagerEnemyWave.self.wave_total);
+		enemies[0].GoDie();
+		Assert.Equal(enemies[0].baseAI.info_now.score, stage.tmpData.kill);
+	}
 }
