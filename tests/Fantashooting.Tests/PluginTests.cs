@@ -2,40 +2,34 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class PluginTests
+public class PluginTests : System.IDisposable
 {
-    // China Mobile's pay panel as the lobby opens it for coins (ChinaMobileTool.BuyGold), then its pay button tapped.
-    static string BuyCoins()
+    // The main menu leaves its gift pack open, which locks every other page's touches: unlocked for the next tests.
+    public void Dispose() => ButtonTouch.lockTouch = false;
+
+    // On the main menu (a second start), the coin shop's purchase of 5000 coins (LobbyIap's handler) through China Mobile's pay panel:
+    // its pay button tapped; then a new start tells the coins saved.
+    static int BuyCoins(string data)
     {
-        EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
-        EngineHost.Reset();
-        MyGameSetting.Init();
-        MyDevice.DeviceCheck();
-        SoundPlay.Init();
-        GameObject gui = new GameObject("GUI");
-        gui.AddComponent(typeof(GUIManager));
-        gui.AddComponent(typeof(SoundPlay));
-        ImageLoad load = (ImageLoad)gui.AddComponent(typeof(ImageLoad));
-        load.GUIObj = gui;
-        load.GUIMgrObj = (GameObject)Resources.Load("Prefab/GUI/GUIMgr", typeof(GameObject));
-        load.SpriteObj = (GameObject)Resources.Load("Prefab/GUI/GUISprite", typeof(GameObject));
-        ChinaMobileTool.tableCommodity.Clear();
-        ChinaMobileTool.Init();
-        string bought = null;
-        ChinaMobileTool.BuyGold(3000, commodity => bought = commodity);
+        EngineHost.SceneLoaded -= PlayerTests.Boot(data).Add;
+        EngineHost.SceneLoaded -= PlayerTests.Boot(data).Add;
+        int gold = SAVEDATA.data.AllGold();
+        ChinaMobileTool.BuyGold(3000, new LobbyIap().OnCMBillingGold);
         Rect pay = ChinaMobileTool.self.buttonTouch.touchRect[1].rect;
         EngineHost.Tap(pay.x + pay.width / 2, pay.y + pay.height / 2);
         EngineHost.Run(0.1f);
-        return bought;
+        Assert.False(ChinaMobileTool.self.enabled);
+        EngineHost.SceneLoaded -= PlayerTests.Boot(data).Add;
+        return SAVEDATA.data.AllGold() - gold;
     }
 
     [Fact]
-    public void CoinsAreGrantedOnlyWhenTheBillingAnswersPaid()
+    public void CoinsAreGrantedAndSavedOnlyWhenTheBillingAnswersPaid()
     {
-        Assert.Null(BuyCoins());
-        Assert.False(ChinaMobileTool.self.enabled);
+        string data = Directory.CreateTempSubdirectory().FullName;
+        Assert.Equal(0, BuyCoins(data));
         MMEgamePlugin.answerPaid = true;
-        try { Assert.Equal("gold5000", BuyCoins()); }
+        try { Assert.Equal(5000, BuyCoins(data)); }
         finally { MMEgamePlugin.answerPaid = false; }
     }
 }

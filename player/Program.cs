@@ -1,0 +1,50 @@
+// The player: defines the scenes, starts the boot scene and runs frames, fed by an input script (a file or standard input).
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+static class Program
+{
+    static void Main(string[] args)
+    {
+        int data = Array.IndexOf(args, "--data");
+        if (data >= 0)
+            EngineHost.DataFolder = Path.GetFullPath(args[data + 1]);
+        string script = Array.Find(args, a => a != "--data" && (data < 0 || a != args[data + 1]));
+        TextReader input = script != null ? File.OpenText(script) : Console.In;
+        EngineHost.SceneLoaded += name => Console.WriteLine("Scene loaded: " + name);
+        Scenes.Define();
+        EngineHost.Start(Scenes.Boot);
+        for (string line; !EngineHost.Quit && (line = input.ReadLine()) != null;)
+        {
+            string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#"))
+                continue;
+            Console.WriteLine("> " + line.Trim());
+            float X(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
+            switch (w[0])
+            {
+                case "wait": EngineHost.Run(X(1)); break;
+                case "tap": EngineHost.Tap(X(1), X(2)); Frames(2); break;
+                case "down": EngineHost.Down(X(1), X(2)); Frames(1); break;
+                case "move": EngineHost.Move(X(1), X(2)); Frames(1); break;
+                case "up": EngineHost.Up(); Frames(1); break;
+                case "key": EngineHost.KeyDown(Enum.Parse<KeyCode>(w[1])); Frames(2); break;
+                case "pause": EngineHost.Pause(true); break;
+                case "resume": EngineHost.Pause(false); break;
+                case "answer": AlertViewPlugin.answers.Enqueue((int.Parse(w[1]), w.Length > 2 ? string.Join(" ", w, 2, w.Length - 2) : null)); break;
+                case "screen": foreach (string s in GUIManager.Listing()) Console.WriteLine(s); break;
+                case "prefs": string file = Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt"); if (File.Exists(file)) Console.Write(File.ReadAllText(file)); break;
+                case "quit": return;
+                default: Console.WriteLine("Unknown command: " + w[0]); break;
+            }
+        }
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count && !EngineHost.Quit; i++)
+            EngineHost.Step();
+    }
+}

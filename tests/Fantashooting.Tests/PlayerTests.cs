@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : System.IDisposable
+{
+    // The main menu leaves its gift pack open, which locks every other page's touches: unlocked for the next tests.
+    public void Dispose() => ButtonTouch.lockTouch = false;
+
+    // The player's scenes from the boot scene on the test's own data folder; the scenes loaded are collected.
+    internal static List<string> Boot(string data, bool expiredTrial = false)
+    {
+        List<string> loads = new List<string>();
+        EngineHost.DataFolder = data;
+        EngineHost.SceneLoaded += loads.Add;
+        ChinaMobileTool.tableCommodity.Clear();
+        Scenes.Define();
+        EngineHost.Start(Scenes.Boot);
+        if (expiredTrial)
+        {
+            DemoCheck check = (DemoCheck)GameObject.Find("DemoCheck").GetComponent(typeof(DemoCheck));
+            check.IsDemo = true;
+            check.DayToDemo = 30;
+            SaveLoad.SaveDataSTRING(-1, 99, SaveLoad.EnCode(2020) + "/" + SaveLoad.EnCode(1) + "/" + SaveLoad.EnCode(1));
+            SaveLoad.SaveDataSTRING(-1, 98, "2020/01/01");
+        }
+        EngineHost.Run(1);
+        return loads;
+    }
+
+    [Fact]
+    public void AFreshInstallSavesAndPassesTheUpdateNoticeToTheMenuThenAStartReadsTheSaveBack()
+    {
+        string data = Directory.CreateTempSubdirectory().FullName;
+        List<string> loads = Boot(data);
+        Assert.Equal(new[] { Scenes.Boot, "Scene_Update" }, loads);
+        Assert.True(File.Exists(Path.Combine(data, "PlayerPrefs.txt")));
+        Rect[] button = new Rect[1];
+        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/update", button);
+        EngineHost.Tap(button[0].x + button[0].width / 2, button[0].y + button[0].height / 2);
+        EngineHost.Run(2);
+        Assert.Equal("Scene_MainMenu", loads[2]);
+        EngineHost.SceneLoaded -= loads.Add;
+
+        loads = Boot(data);
+        EngineHost.SceneLoaded -= loads.Add;
+        Assert.Equal(new[] { Scenes.Boot, "Scene_MainMenu" }, loads);
+    }
+
+    [Fact]
+    public void ATrialOpenedFirstLongerAgoThanItsDaysGoesToDemoExpired()
+    {
+        string data = Directory.CreateTempSubdirectory().FullName;
+        EngineHost.SceneLoaded -= Boot(data).Add;
+        List<string> loads = Boot(data, true);
+        EngineHost.Run(1);
+        EngineHost.SceneLoaded -= loads.Add;
+        Assert.Equal(new[] { Scenes.Boot, "Scene_DemoExpired" }, loads);
+    }
+}
