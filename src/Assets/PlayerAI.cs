@@ -943,7 +943,7 @@ public class PlayerAI : MonoBehaviour
 			// item 去除（結界）
             go = CreateShopItem.Create(shopiteminfo, Vector3.zero);
             // 重新设置位置
-            go.transform.parent = baseAI.Get_EffectPos(0, shopiteminfo.create_pos).transform;
+            go.transform.parent = baseAI.Get_EffectPos(0, shopiteminfo.create_pos).gameObject.transform;
             go.transform.localPosition = Vector3.zero;
             break;
         case 1002:
