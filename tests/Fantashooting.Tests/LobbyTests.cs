@@ -5,21 +5,15 @@ using Xunit;
 
 public class LobbyTests
 {
-    // Boot's work (ManagerBegin's reads and inits) on an empty save or the one left, then Scene_Lobby as the player builds it.
+    // The boot scene (ManagerBegin) on an empty save or the one left, then Scene_Lobby as the player builds it, on the page given.
     static void OpenLobby(EM_LobbyState page = EM_LobbyState.role, bool freshSave = true)
     {
         if (freshSave)
             EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
-        EngineHost.Reset();
-        MISSIONINFO.choose_mission = null;
-        MyGameSetting.Init();
-        MyDevice.DeviceCheck();
-        DEFAULTDATA.Read(); ROLEINFO.Read(); PLAYERROLEINFO.Read(); WEAPONINFO.Read(); SHOPITEMINFO.Read();
-        MISSIONINFO.Read(); MyTips.Read(); RANKINFO.Read(); UPINFO.Read(); CL_SEEDUPINFO.Read();
-        GameSaveLoad.Init();
+        MISSIONINFO.choose_mission = null; // as a new process has them
+        ButtonTouch.lockTouch = false;
         ChinaMobileTool.tableCommodity.Clear();
-        ChinaMobileTool.Init();
-        SoundPlay.Init();
+        EngineHost.DefineScene("Scene_Begin", () => new GameObject("ManagerBegin").AddComponent(typeof(ManagerBegin)));
         EngineHost.DefineScene("Scene_Lobby", () =>
         {
             GameObject gui = new GameObject("GUI");
@@ -35,6 +29,8 @@ public class LobbyTests
         });
         EngineHost.DefineScene("Scene_Stage", () => new GameObject("Scene_Stage"));
         EngineHost.DefineScene("Scene_MainMenu", () => new GameObject("Scene_MainMenu"));
+        EngineHost.Start("Scene_Begin");
+        EngineHost.Step();
         ManagerLobby.firstState = page;
         Application.LoadLevel("Scene_Lobby");
         EngineHost.Run(0.5f);
