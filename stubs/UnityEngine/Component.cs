@@ -40,6 +40,12 @@ namespace UnityEngine
             if (this is MonoBehaviour mb && mb.enabled) EngineHost.Call(this, "OnEnable", null);
         }
 
+        // OnDisable: when an awake, enabled script is switched off, its object deactivated, or it is destroyed.
+        internal void Disabled()
+        {
+            if (this is MonoBehaviour && awoken) EngineHost.Call(this, "OnDisable", null);
+        }
+
         // Hooks for the built-in components: coming alive, after a memberwise clone, and a line of the asset text form.
         internal virtual void OnEngineAwake() { }
 
@@ -60,6 +66,7 @@ namespace UnityEngine
                 bool was = on;
                 on = value;
                 if (value && !was && awoken && go.active && go.Live) Enabled();
+                if (!value && was && go.active && go.Live) Disabled();
             }
         }
     }

@@ -154,6 +154,7 @@ namespace UnityEngine
             {
                 c.destroyed = true;
                 c.go.components.Remove(c);
+                if (c.go.active && c is MonoBehaviour mb && mb.enabled) c.Disabled();
                 if (c is MonoBehaviour && c.awoken) Call(c, "OnDestroy", null);
             }
             else o.destroyed = true;

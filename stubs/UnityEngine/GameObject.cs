@@ -53,6 +53,7 @@ namespace UnityEngine
             {
                 bool was = activeSelf;
                 activeSelf = value;
+                if (!value && was && Live) foreach (Component c in components.ToArray()) if (c is MonoBehaviour mb && mb.enabled) c.Disabled();
                 if (!value || !Live) return;
                 foreach (Component c in components.ToArray())
                     if (!c.awoken) c.Wake();
