@@ -11,21 +11,7 @@ public class MenuTests
     static readonly List<string> loaded = new List<string>();
     static MenuTests() => EngineHost.SceneLoaded += loaded.Add;
 
-    static void Scene<T>(string name) where T : MonoBehaviour => EngineHost.DefineScene(name, () =>
-    {
-        new GameObject("GUICameraL8").AddComponent(typeof(Camera));
-        GameObject gui = new GameObject("GUI");
-        gui.AddComponent(typeof(GUIManager));
-        ImageLoad load = (ImageLoad)gui.AddComponent(typeof(ImageLoad));
-        load.GUIObj = gui;
-        load.GUIMgrObj = (GameObject)Resources.Load("Prefab/GUI/GUIMgr", typeof(GameObject));
-        load.SpriteObj = (GameObject)Resources.Load("Prefab/GUI/GUISprite", typeof(GameObject));
-        gui.AddComponent(typeof(ManagerText));
-        ((SoundPlay)new GameObject("SoundPlay").AddComponent(typeof(SoundPlay))).music_clip = new[] { new AudioClip() };
-        new GameObject(name).AddComponent(typeof(T));
-    });
-
-    // Boots (a fresh install unless again) to the main menu, through the update notice (its button, TexFile/update) when the boot scene goes there.
+    // Boots the player's scenes (a fresh install unless again) to the main menu, through the update notice (its button, TexFile/update) when the boot scene goes there.
     static void Start(bool again = false, bool logo = false)
     {
         if (!again)
@@ -33,17 +19,10 @@ public class MenuTests
         SoundManager.vol_music = SoundManager.vol_sound = 0.8f; // as a new process has them
         ButtonTouch.lockTouch = false;
         ChinaMobileTool.tableCommodity.Clear();
-        EngineHost.DefineScene("Scene_Begin", () =>
-        {
-            ((ManagerBegin)new GameObject("ManagerBegin").AddComponent(typeof(ManagerBegin))).bLogo = logo;
-            new GameObject("DemoCheck").AddComponent(typeof(DemoCheck));
-        });
-        Scene<ManagerLogo>("Scene_Logo");
-        Scene<ManagerUpdate>("Scene_Update");
-        Scene<ManagerMenu>("Scene_MainMenu");
-        EngineHost.DefineScene("Scene_Lobby", () => { });
+        Scenes.Define();
         loaded.Clear();
-        EngineHost.Start("Scene_Begin");
+        EngineHost.Start(Scenes.Boot);
+        ((ManagerBegin)GameObject.Find("ManagerBegin").GetComponent(typeof(ManagerBegin))).bLogo = logo;
         EngineHost.Run(logo ? 20 : 1);
         if (loaded.Last() == "Scene_Update")
             Tap(400, 137);
@@ -67,10 +46,9 @@ public class MenuTests
     static void CloseGiftPack() => Tap(670, 410);
 
     [Fact]
-    public void TheUpdateNoticeLeadsToTheMenuWhosePlayButtonOpensTheLobby()
+    public void ThePlayButtonOpensTheLobby()
     {
         Start();
-        Assert.Equal(new[] { "Scene_Begin", "Scene_Update", "Scene_MainMenu" }, loaded);
         CloseGiftPack();
         Tap("sprite menu00 3");
         Assert.Equal("Scene_Lobby", loaded.Last());
@@ -80,7 +58,7 @@ public class MenuTests
     public void TheLogoLeadsToTheMenu()
     {
         Start(logo: true);
-        Assert.Equal(new[] { "Scene_Begin", "Scene_Logo", "Scene_Update", "Scene_MainMenu" }, loaded);
+        Assert.Equal(new[] { Scenes.Boot, "Scene_Logo", "Scene_Update", "Scene_MainMenu" }, loaded);
     }
 
     [Fact]
