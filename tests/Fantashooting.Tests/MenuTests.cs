@@ -154,7 +154,8 @@ public class MenuTests
         CloseGiftPack();
         Tap("sprite menu00 0");
         Assert.Equal("Scene_Lobby", loaded.Last());
-        Assert.Equal(EM_LobbyState.iap, ManagerLobby.firstState);
+        EngineHost.Run(0.1f);
+        Assert.Contains(Screen(), l => l.StartsWith("sprite iconiap00 "));
     }
 
     [Fact]
