@@ -202,4 +202,24 @@ public class StageCombatTests
 		coin.OnTriggerEnter(body);
 		Assert.Equal(20, stage.tmpData.gold);
 	}
+
+	// Kills fill the seed tree's bar; full, it plays its create clip and drops an item from its pop list.
+	[Fact]
+	public void KillsFillTheSeedTreeThatThenDropsAnItem()
+	{
+		ManagerStage stage = Battle(() =>
+		{
+			SAVEDATA.data.BuyItem(3001, 1, 0);
+			SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.seed, 3001, 1);
+		});
+		ManagerEnemyWave.self.enabled = false;
+		System.Func<bool> dropped = () => GameObject.Find("Gold#1001") || GameObject.Find("Pop_3001(Clone)");
+		stage.Set_Kill(19);
+		EngineHost.Run(1f);
+		Assert.False(dropped());
+		stage.Set_Kill(1);
+		Assert.True(TreeAI.self.myanimation.IsPlaying("create"));
+		EngineHost.Run(1f);
+		Assert.True(dropped());
+	}
 }
