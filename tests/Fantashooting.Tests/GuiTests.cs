@@ -8,6 +8,7 @@ public class GuiTests
     // The main menu scene's GUI object: GUIManager, ImageLoad with the shipped prefabs, ManagerText, SoundPlay.
     static GameObject MenuScene()
     {
+        NewProcess.Reset();
         EngineHost.Reset();
         MyGameSetting.Init();
         MyDevice.DeviceCheck();

@@ -5,32 +5,18 @@ using Xunit;
 
 public class LobbyTests
 {
-    // The boot scene (ManagerBegin) on an empty save or the one left, then Scene_Lobby as the player builds it, on the page given.
+    static string loaded;
+    static LobbyTests() => EngineHost.SceneLoaded += scene => loaded = scene;
+
+    // The boot scene (ManagerBegin) on an empty save or the one left, then Scene_Lobby from the player's scene table, on the page given.
     static void OpenLobby(EM_LobbyState page = EM_LobbyState.role, bool freshSave = true)
     {
         if (freshSave)
             EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
-        MISSIONINFO.choose_mission = null; // as a new process has them
-        ButtonTouch.lockTouch = false;
-        ChinaMobileTool.tableCommodity.Clear();
-        EngineHost.DefineScene("Scene_Begin", () => new GameObject("ManagerBegin").AddComponent(typeof(ManagerBegin)));
-        EngineHost.DefineScene("Scene_Lobby", () =>
-        {
-            GameObject gui = new GameObject("GUI");
-            gui.AddComponent(typeof(GUIManager));
-            ImageLoad load = (ImageLoad)gui.AddComponent(typeof(ImageLoad));
-            load.GUIObj = gui;
-            load.GUIMgrObj = (GameObject)Resources.Load("Prefab/GUI/GUIMgr", typeof(GameObject));
-            load.SpriteObj = (GameObject)Resources.Load("Prefab/GUI/GUISprite", typeof(GameObject));
-            gui.AddComponent(typeof(ManagerText));
-            ((SoundPlay)gui.AddComponent(typeof(SoundPlay))).music_clip = new[] { (AudioClip)Resources.Load("Sound/lobby", typeof(AudioClip)) };
-            new GameObject("GUICameraL8").AddComponent(typeof(Camera));
-            gui.AddComponent(typeof(ManagerLobby));
-        });
-        EngineHost.DefineScene("Scene_Stage", () => new GameObject("Scene_Stage"));
-        EngineHost.DefineScene("Scene_MainMenu", () => new GameObject("Scene_MainMenu"));
-        EngineHost.Start("Scene_Begin");
-        EngineHost.Step();
+        NewProcess.Reset();
+        Scenes.Define();
+        EngineHost.Start(Scenes.Boot);
+        EngineHost.Run(1);
         ManagerLobby.firstState = page;
         Application.LoadLevel("Scene_Lobby");
         EngineHost.Run(0.5f);
@@ -181,7 +167,7 @@ public class LobbyTests
         Assert.Equal(500, SAVEDATA.data.AllGold());
         Assert.Equal(102001, MISSIONINFO.choose_mission.id_mission);
         Tap("role00 21");
-        Assert.NotNull(GameObject.Find("Scene_Stage"));
+        Assert.Equal("Scene_Stage", loaded);
         OpenLobby(freshSave: false);
         Assert.Equal(2, SAVEDATA.CheckStageStatus(new int[] { 1 }, new int[] { 500 }, 102001));
     }
@@ -268,6 +254,6 @@ public class LobbyTests
         Assert.True(Shows("role00 4"));
         EngineHost.KeyDown(KeyCode.Escape);
         EngineHost.Run(0.3f);
-        Assert.NotNull(GameObject.Find("Scene_MainMenu"));
+        Assert.Equal("Scene_MainMenu", loaded);
     }
 }

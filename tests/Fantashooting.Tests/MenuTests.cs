@@ -16,9 +16,7 @@ public class MenuTests
     {
         if (!again)
             EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
-        SoundManager.vol_music = SoundManager.vol_sound = 0.8f; // as a new process has them
-        ButtonTouch.lockTouch = false;
-        ChinaMobileTool.tableCommodity.Clear();
+        NewProcess.Reset();
         Scenes.Define();
         loaded.Clear();
         EngineHost.Start(Scenes.Boot);

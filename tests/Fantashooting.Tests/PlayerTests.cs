@@ -3,18 +3,15 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class PlayerTests : System.IDisposable
+public class PlayerTests
 {
-    // The main menu leaves its gift pack open, which locks every other page's touches: unlocked for the next tests.
-    public void Dispose() => ButtonTouch.lockTouch = false;
-
     // The player's scenes from the boot scene on the test's own data folder; the scenes loaded are collected.
     internal static List<string> Boot(string data, bool expiredTrial = false)
     {
         List<string> loads = new List<string>();
         EngineHost.DataFolder = data;
         EngineHost.SceneLoaded += loads.Add;
-        ChinaMobileTool.tableCommodity.Clear();
+        NewProcess.Reset();
         Scenes.Define();
         EngineHost.Start(Scenes.Boot);
         if (expiredTrial)

@@ -2,11 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class PluginTests : System.IDisposable
+public class PluginTests
 {
-    // The main menu leaves its gift pack open, which locks every other page's touches: unlocked for the next tests.
-    public void Dispose() => ButtonTouch.lockTouch = false;
-
     // On the main menu (a second start), the coin shop's purchase of 5000 coins (LobbyIap's handler) through China Mobile's pay panel:
     // its pay button tapped; then a new start tells the coins saved.
     static int BuyCoins(string data)

@@ -82,7 +82,7 @@ public class StageTests
 	[Fact]
 	public void WavesSendTheirEnemiesAndADeathIsAKill()
 	{
-		ChinaMobileTool.tableCommodity.Clear();
+		NewProcess.Reset();
 		ManagerStage stage = StageSetup.Open(101001);
 		stage.GoBegin();
 		EngineHost.Run(2f);
