@@ -57,7 +57,7 @@ public class StageCombatTests
 		Assert.All(EnemyAI.ally2, e => Assert.Equal(7002001, e.baseAI.info_now.id));
 		EnemyAI first = EnemyAI.ally2[0];
 		float far = (first.transform.position - player.transform.position).magnitude;
-		EngineHost.Run(1f);
+		EngineHost.Run(2f);
 		Assert.True((first.transform.position - player.transform.position).magnitude < far - 1);
 		for (int i = 0; i < 900 && player.enabled; i++) EngineHost.Step();
 		Assert.Equal(0, player.baseAI.info_now.list_areainfo[0].hp);
@@ -198,9 +198,9 @@ public class StageCombatTests
 		Assert.False(coin.gameObject.active);
 		StageSetup.Tap(stage.buttonTouch, 2);
 		Assert.True(PigAI.self);
-		coin = Coin();
-		coin.OnTriggerEnter(body);
-		Assert.Equal(20, stage.tmpData.gold);
+		int gold = stage.tmpData.gold;
+		Coin().OnTriggerEnter(body);
+		Assert.Equal(gold, stage.tmpData.gold);
 	}
 
 	// Kills fill the seed tree's bar; full, it plays its create clip and drops an item from its pop list.

@@ -1,23 +1,21 @@
 using System.IO;
 using UnityEngine;
 
-// Scene_Stage as the player builds it, entered as the lobby leaves it: the boot's setup done on a fresh save, the mission chosen.
-// Reset leaves the game's statics: what the boot adds to and what an earlier stage left (its OnDestroy) are emptied first.
+// Scene_Stage from the player's scene table, entered as the lobby leaves it: the boot scene run on a fresh save, the mission chosen.
+// Reset leaves the game's statics: those of a new process, and what an earlier stage's OnDestroy empties, are set back first.
 public static class StageSetup
 {
 	public static ManagerStage Open(int mission, System.Action lobby = null)
 	{
 		EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
-		EngineHost.Reset();
-		ChinaMobileTool.tableCommodity.Clear();
+		NewProcess.Reset();
 		EnemyAI.Release();
 		ManagerObjPool.Release();
-		GameObject boot = new GameObject("ManagerBegin");
-		((ManagerBegin)boot.AddComponent(typeof(ManagerBegin))).Start();
-		boot.active = false;
+		Scenes.Define();
+		EngineHost.Start(Scenes.Boot);
+		EngineHost.Step();
 		MISSIONINFO.choose_mission = MISSIONINFO.GetData(mission);
 		lobby?.Invoke();
-		EngineHost.DefineScene("Scene_Stage", Stage);
 		Application.LoadLevel("Scene_Stage");
 		EngineHost.Step();
 		EngineHost.Step();
@@ -51,51 +49,5 @@ public static class StageSetup
 		EngineHost.Tap(r.x + r.width / 2, r.y + r.height / 2);
 		EngineHost.Step();
 		EngineHost.Step();
-	}
-
-	static T Add<T>(GameObject owner) where T : Component => (T)owner.AddComponent(typeof(T));
-
-	static GameObject Camera(string name)
-	{
-		GameObject camera = new GameObject(name);
-		Add<Camera>(camera);
-		return camera;
-	}
-
-	static void Stage()
-	{
-		Camera("GUICameraL8");
-		GameObject gui = new GameObject("GUI");
-		Add<GUIManager>(gui);
-		ImageLoad load = Add<ImageLoad>(gui);
-		load.GUIObj = gui;
-		load.GUIMgrObj = (GameObject)Resources.Load("Prefab/GUI/GUIMgr", typeof(GameObject));
-		load.SpriteObj = (GameObject)Resources.Load("Prefab/GUI/GUISprite", typeof(GameObject));
-		Add<ManagerText>(gui);
-		SoundPlay sound = Add<SoundPlay>(new GameObject("SoundPlay"));
-		sound.music_clip = new AudioClip[3];
-		for (int i = 0; i < 3; i++)
-			sound.music_clip[i] = (AudioClip)Resources.Load("Sound/music" + i, typeof(AudioClip));
-		GameObject rig = new GameObject("MainCamera");
-		Add<FollowTransform>(rig).targetTransform = new GameObject("CameraTarget").transform;
-		GameObject camera = Camera("Main Camera");
-		camera.transform.parent = rig.transform;
-		camera.transform.localPosition = new Vector3(0, 14, -12);
-		camera.transform.localEulerAngles = new Vector3(50, 0, 0);
-		GameObject effect = new GameObject("CameraEffect");
-		effect.transform.parent = camera.transform;
-		GameObject hurt = new GameObject("HurtEffect");
-		hurt.transform.parent = camera.transform;
-		Add<HurtEffectAI>(hurt);
-		rig.active = false;
-		GameObject managers = new GameObject("ManagerStage");
-		ManagerStage stage = Add<ManagerStage>(managers);
-		stage.MainCamera = rig;
-		stage.CameraEffect = effect;
-		stage.camerashock = Add<CameraShock>(camera);
-		Add<ManagerItemPop>(managers);
-		Add<ManagerEffect>(managers);
-		Add<ManagerCall>(managers);
-		Add<ManagerEnemyWave>(new GameObject("ManagerEnemyWave")).enabled = false;
 	}
 }
