@@ -8,6 +8,8 @@ public static class StageSetup
 	{
 		EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
 		EngineHost.Reset();
+		ChinaMobileTool.tableCommodity.Clear();
+		EnemyAI.Release(); // as the last test's stage would have on leaving (ManagerStage.OnDestroy)
 		GameObject boot = new GameObject("ManagerBegin");
 		((ManagerBegin)boot.AddComponent(typeof(ManagerBegin))).Start();
 		boot.active = false;

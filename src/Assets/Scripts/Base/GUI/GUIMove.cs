@@ -366,7 +366,7 @@ public class GUIMoveLine : BaseGUIMove
 			
 			move = will_move.normalized * speed * d ;
 			
-			if( move.magnitude < w_magnitude ){
+			if( speed * d < w_magnitude ){
 				this.v2_now += move ;
 				will_move -= move ;
 			}else{
