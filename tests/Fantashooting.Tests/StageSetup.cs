@@ -2,6 +2,7 @@ using System.IO;
 using UnityEngine;
 
 // Scene_Stage as the player builds it, entered as the lobby leaves it: the boot's setup done on a fresh save, the mission chosen.
+// Reset leaves the game's statics: what the boot adds to and what an earlier stage left (its OnDestroy) are emptied first.
 public static class StageSetup
 {
 	public static ManagerStage Open(int mission, System.Action lobby = null)
@@ -9,7 +10,8 @@ public static class StageSetup
 		EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
 		EngineHost.Reset();
 		ChinaMobileTool.tableCommodity.Clear();
-		EnemyAI.Release(); // as the last test's stage would have on leaving (ManagerStage.OnDestroy)
+		EnemyAI.Release();
+		ManagerObjPool.Release();
 		GameObject boot = new GameObject("ManagerBegin");
 		((ManagerBegin)boot.AddComponent(typeof(ManagerBegin))).Start();
 		boot.active = false;
