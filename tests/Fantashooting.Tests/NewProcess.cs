@@ -7,5 +7,6 @@ static class NewProcess
         ChinaMobileTool.tableCommodity.Clear();
         SoundManager.vol_music = SoundManager.vol_sound = 0.8f;
         MISSIONINFO.choose_mission = null;
+        ManagerRate.rate_count = ManagerRate.rate = 0;
     }
 }

@@ -9,7 +9,7 @@ public static class StageSetup
 	{
 		EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
 		EngineHost.Reset();
-		ChinaMobileTool.tableCommodity.Clear();
+		NewProcess.Reset();
 		EnemyAI.Release();
 		ManagerObjPool.Release();
 		GameObject boot = new GameObject("ManagerBegin");
