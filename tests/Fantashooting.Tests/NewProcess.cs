@@ -8,5 +8,6 @@ static class NewProcess
         SoundManager.vol_music = SoundManager.vol_sound = 0.8f;
         MISSIONINFO.choose_mission = null;
         PLAYERUP.list.Clear();
+        ManagerRate.rate_count = ManagerRate.rate = 0;
     }
 }
