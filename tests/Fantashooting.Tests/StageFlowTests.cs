@@ -34,7 +34,6 @@ public class StageFlowTests
 	static List<string> Loads()
 	{
 		List<string> loads = new List<string>();
-		EngineHost.DefineScene("Scene_Lobby", () => { });
 		EngineHost.SceneLoaded += loads.Add;
 		return loads;
 	}
