@@ -21,7 +21,9 @@ public class MenuTests
         loaded.Clear();
         EngineHost.Start(Scenes.Boot);
         ((ManagerBegin)GameObject.Find("ManagerBegin").GetComponent(typeof(ManagerBegin))).bLogo = logo;
-        EngineHost.Run(logo ? 20 : 1);
+        if (logo)
+            return;
+        EngineHost.Run(1);
         if (loaded.Last() == "Scene_Update")
             Tap(400, 137);
         EngineHost.Run(2);
@@ -53,9 +55,25 @@ public class MenuTests
     }
 
     [Fact]
-    public void TheLogoLeadsToTheMenu()
+    public void TheLogoShowsItsPicturesInOrderThenLeadsToTheMenu()
     {
         Start(logo: true);
+        while (loaded.Last() == Scenes.Boot)
+            EngineHost.Step();
+        List<string> shown = new List<string>();
+        while (loaded.Last() == "Scene_Logo")
+        {
+            string top = Screen().Select(l => l.Split(' ')[1]).LastOrDefault();
+            if (top != null && top != shown.LastOrDefault())
+                shown.Add(top);
+            EngineHost.Step();
+        }
+        List<string> order = Enumerable.Range(1, 10).Select(i => "logo_" + i).Concat(Enumerable.Range(0, 12).Select(i => i.ToString("00"))).Append("BelvoTroLogo").ToList();
+        Assert.Equal(order.Where(shown.Contains), shown);	// in order (each flip-book steps past its first picture before it shows one)
+        Assert.Equal(order.Count - 2, shown.Count);
+        EngineHost.Run(1);
+        Tap(400, 137);
+        EngineHost.Run(2);
         Assert.Equal(new[] { Scenes.Boot, "Scene_Logo", "Scene_Update", "Scene_MainMenu" }, loaded);
     }
 
