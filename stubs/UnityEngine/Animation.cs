@@ -20,7 +20,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length;
-        public WrapMode wrapMode;
         internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
         public void AddEvent(AnimationEvent evt) => events.Add(evt);
@@ -34,7 +33,6 @@ namespace UnityEngine
         public float weight;
         public bool enabled;
         public int layer;
-        public WrapMode wrapMode;
         internal AnimationClip clipRef;
         internal float fadeLength; // > 0 while fading out after a CrossFade
 
@@ -50,7 +48,6 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public bool playAutomatically = true;
-        public WrapMode wrapMode;
         List<AnimationState> states = new List<AnimationState>();
 
         public AnimationState this[string name] => states.Find(s => s.name == name);
@@ -66,7 +63,7 @@ namespace UnityEngine
         public void AddClip(AnimationClip clip, string newName)
         {
             states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { name = newName, clipRef = clip, wrapMode = clip.wrapMode });
+            states.Add(new AnimationState { name = newName, clipRef = clip });
         }
 
         public bool Play() => clip != null && Play(clip.name);
@@ -111,13 +108,12 @@ namespace UnityEngine
             states = states.Select(s => s.Copy()).ToList();
         }
 
-        // asset line "clip NAME LENGTH [WRAPMODE]": adds a clip; the first is the default clip
+        // asset line "clip NAME LENGTH": adds a clip; the first is the default clip
         internal override void ReadAssetLine(string key, string value)
         {
             if (key != "clip") { base.ReadAssetLine(key, value); return; }
             var part = value.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             var c = new AnimationClip { name = part[0], length = float.Parse(part[1], CultureInfo.InvariantCulture) };
-            if (part.Length > 2) c.wrapMode = Enum.Parse<WrapMode>(part[2]);
             AddClip(c, c.name);
             if (clip == null) clip = c;
         }
@@ -139,18 +135,11 @@ namespace UnityEngine
                 if (s.weight <= 0) { s.Stop(); return; }
             }
             float len = s.length, t0 = s.time, t1 = t0 + dt * s.speed;
-            var mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-            bool loop = mode == WrapMode.Loop || mode == WrapMode.PingPong;
-            if (!loop && t0 >= len) { s.time = len; return; } // ClampForever holds the last frame
             s.time = t1;
-            bool ends = !loop && t1 >= len;
+            bool ends = t1 >= len;
             foreach (var e in s.clipRef.events.ToList())
-            {
-                if (loop && len > 0)
-                    for (float et = e.time + len * MathF.Ceiling((t0 - e.time) / len); et < t1; et += len) Fire(e);
-                else if (e.time >= t0 && (e.time < t1 || ends && e.time <= len)) Fire(e);
-            }
-            if (ends && mode != WrapMode.ClampForever) s.Stop();
+                if (e.time >= t0 && (e.time < t1 || ends && e.time <= len)) Fire(e);
+            if (ends) s.Stop();
         }
 
         void Fire(AnimationEvent e) => gameObject.SendMessage(e.functionName, e, SendMessageOptions.DontRequireReceiver);

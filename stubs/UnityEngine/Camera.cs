@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float depth;
         public Rect rect = new Rect(0, 0, 1, 1);
 
         float PixelWidth => rect.width * Screen.width;
