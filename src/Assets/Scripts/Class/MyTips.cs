@@ -9,14 +9,10 @@ public class MyTips
 
     public static void Read()
     {
-        string[] dataset = TxtReader.Read("GameText/" + Global.LocalPath, "Tips", (TxtReader.ReaderType)MyGameSetting.Read_Type);
-        for (int i = 0; i < dataset.Length; i++)
-        {
-            if (dataset[i].Length <= 0)
-                return;
-            int comma = dataset[i].IndexOf(',');
-            list[int.Parse(dataset[i].Substring(0, comma))] = dataset[i].Substring(comma + 1);
-        }
+        List<CAPTIONINFO> rows = new List<CAPTIONINFO>();
+        CAPTIONINFO.Read("GameText/" + Global.LocalPath + "Tips", rows);
+        foreach (CAPTIONINFO row in rows)
+            list[row.id] = row.text;
     }
 
     public static string GetTip(int id) => list[id];
