@@ -4,15 +4,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-        static int current;
-
-        public static int seed
-        {
-            get => current;
-            set { current = value; rng = new System.Random(value); }
-        }
-
-        public static float value => (float)rng.NextDouble();
+        public static int seed { set => rng = new System.Random(value); }
 
         // max excluded; max <= min gives min
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
