@@ -7,9 +7,6 @@ public class InAppPurchasePlugin
     public static event Action<string> onCancelledTransaction;
     public static event Action<string, string> onFailedTransaction;
 
-    // Only a test sets this, to see a completed transaction; nothing in the game or the player does.
-    public static bool answerPaid;
-
     public static void requestProductData(string[] productIds)
     {
     }
@@ -21,9 +18,6 @@ public class InAppPurchasePlugin
 
     public static void purchaseProduct(string productId)
     {
-        if (answerPaid)
-            onCompletedTransaction?.Invoke(productId, 1);
-        else
-            onFailedTransaction?.Invoke(productId, "no store");
+        onFailedTransaction?.Invoke(productId, "no store");
     }
 }
