@@ -3,7 +3,8 @@ using System;
 
 public class MMEgamePlugin
 {
-    public enum RESULT { NONE = -1 }
+    // A payment state as the caller uses it: an int, like the callback's state.
+    public static class RESULT { public const int NONE = -1; }
 
     // Only a test sets this, to see the paid path; nothing in the game or the player does.
     public static bool answerPaid;

@@ -101,7 +101,7 @@ public class ChinaMobileTool : MonoBehaviour
             {
                 case 0:
                     Debug.Log("Manual close pay");
-                    OnPayFinish((int)MMEgamePlugin.RESULT.NONE, "manual close");
+                    OnPayFinish(MMEgamePlugin.RESULT.NONE, "manual close");
                     break;
                 case 1:
                     if (MMEgamePlugin.Pay(payName, true, true, OnPayFinish))
