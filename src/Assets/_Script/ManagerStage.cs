@@ -222,7 +222,6 @@ public class ManagerStage : MonoBehaviour
          CALLINFO.Read();
          LITTLECALLINFO.Read();
          C_REWARDINFO.Read();
-         RoleCreate.Init();
          Init_Map();
          MainCamera.SetActiveRecursively(true);
          followtransform = (FollowTransform) MainCamera.GetComponent(typeof(FollowTransform));
