@@ -11,5 +11,4 @@ namespace UnityEngine
 
     public class HideInInspector : Attribute { }
 
-    public class SerializeField : Attribute { }
 }

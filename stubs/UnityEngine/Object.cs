@@ -92,7 +92,7 @@ namespace UnityEngine
             || (t.IsArray ? Kept(t.GetElementType()) : t.IsGenericType ? t.GetGenericTypeDefinition() == typeof(List<>) && Kept(t.GetGenericArguments()[0])
             : t.IsSerializable && !t.IsAbstract && !(t.Namespace ?? "").StartsWith("System"));
 
-        internal static bool Serialized(FieldInfo f) => !f.IsStatic && !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)));
+        internal static bool Serialized(FieldInfo f) => !f.IsStatic && !f.IsNotSerialized && !f.IsInitOnly && f.IsPublic;
 
         static object Remap(object v, Dictionary<Object, Object> map, bool deep)
         {
