@@ -32,7 +32,6 @@ namespace UnityEngine
         public float time;
         public float weight;
         public bool enabled;
-        public int layer;
         internal AnimationClip clipRef;
         internal float fadeLength; // > 0 while fading out after a CrossFade
 
@@ -68,26 +67,26 @@ namespace UnityEngine
 
         public bool Play() => clip != null && Play(clip.name);
 
-        // the others of its layer stop; a state already playing goes on without rewinding
+        // the others stop; a state already playing goes on without rewinding
         public bool Play(string animation)
         {
             var state = this[animation];
             if (state == null) return false;
             foreach (var s in states)
-                if (s != state && s.layer == state.layer) s.Stop();
+                if (s != state) s.Stop();
             state.enabled = true;
             state.weight = 1f;
             state.fadeLength = 0;
             return true;
         }
 
-        // the others of its layer fade out over fadeLength, then stop
+        // the others fade out over fadeLength, then stop
         public void CrossFade(string animation, float fadeLength = 0.3f)
         {
             var state = this[animation];
             if (state == null) return;
             foreach (var s in states)
-                if (s != state && s.layer == state.layer && s.enabled) s.fadeLength = fadeLength;
+                if (s != state && s.enabled) s.fadeLength = fadeLength;
             state.enabled = true;
             state.weight = 1f;
             state.fadeLength = 0;
