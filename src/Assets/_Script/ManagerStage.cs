@@ -222,6 +222,7 @@ public class ManagerStage : MonoBehaviour
          CALLINFO.Read();
          LITTLECALLINFO.Read();
          C_REWARDINFO.Read();
+         RoleCreate.Init();
          Init_Map();
          MainCamera.SetActiveRecursively(true);
          followtransform = (FollowTransform) MainCamera.GetComponent(typeof(FollowTransform));
