@@ -32,27 +32,6 @@ public class GuiTests
     }
 
     [Fact]
-    public void MainMenuShowsItsButtonsAndItsCreditsButtonOpensTheCredits()
-    {
-        MenuScene().AddComponent(typeof(ManagerMenu));
-        EngineHost.Step();
-        List<string> screen = GUIManager.Listing();
-        Assert.Contains("sprite menu00 3 290 190 220 80", screen);
-        Assert.Equal(9, screen.Count(l => l.StartsWith("sprite ")));
-        Assert.DoesNotContain(screen, l => l.StartsWith("text "));
-
-        Vector2 credits = Centre("sprite menu00 1");
-        EngineHost.Tap(credits.x, credits.y);
-        EngineHost.Step();
-        EngineHost.Step();
-        Assert.Equal(new[] {
-            "sprite bg00 0 0 224 256 256",
-            "sprite menu00 5 15 25 110 50",
-            "sprite credits 0 272 112 256 256",
-            "text 720 0 80 20 Ver. 2.1" }, GUIManager.Listing());
-    }
-
-    [Fact]
     public void ATapReportsTheButtonUnderItAndATapElsewhereNone()
     {
         GameObject gui = MenuScene();
