@@ -46,7 +46,7 @@ public class StageCombatTests
 	}
 
 	// Job 3: the first wave sends the mission's soldiers; they close in and hurt the player a heart a touch; with no heart
-	// left and the revival offers closed unpaid, the game ends.
+	// left, the revival offer and then a second offer each answer their pay button unpaid (on a later frame), and the game ends.
 	[Fact]
 	public void WavesSendTheMissionsEnemiesWhoHurtThePlayerUntilTheGameEnds()
 	{
@@ -61,9 +61,13 @@ public class StageCombatTests
 		Assert.True((first.transform.position - player.transform.position).magnitude < far - 1);
 		for (int i = 0; i < 900 && player.enabled; i++) EngineHost.Step();
 		Assert.Equal(0, player.baseAI.info_now.list_areainfo[0].hp);
-		Assert.Equal(EM_STAGESTATE.play, stage.state);
-		for (int i = 0; i < 4 && stage.state == EM_STAGESTATE.play; i++)
-			StageSetup.Tap(ChinaMobileTool.self.buttonTouch, 0);
+		for (int offer = 0; offer < 2; offer++)
+		{
+			Assert.Equal(EM_STAGESTATE.play, stage.state);
+			Assert.True(ChinaMobileTool.self.enabled);
+			StageSetup.Tap(ChinaMobileTool.self.buttonTouch, 1);
+			EngineHost.Step();	// the billing answers on the next frame
+		}
 		Assert.Equal(EM_STAGESTATE.result, stage.state);
 		Assert.False(ManagerEnemyWave.self.enabled);
 	}

@@ -114,10 +114,12 @@ public class StageFlowTests
 		TapSprite("gameplay 58");
 		Assert.Equal(EM_STAGESTATE.pause, stage.state);
 		StageSetup.Tap(ChinaMobileTool.self.buttonTouch, 1);
+		EngineHost.Step();	// the billing answers on the next frame
 		Assert.False(Shown("sprite panel5000Coin"));
 		TapSprite("gameplay 57");
 		Assert.True(Shown("sprite panelCoinDouble 0"));
 		StageSetup.Tap(ChinaMobileTool.self.buttonTouch, 1);
+		EngineHost.Step();	// the billing answers on the next frame
 		Assert.Equal(gold + 10, SAVEDATA.data.AllGold());
 		Assert.Equal(1, stage.tmpData.goldRate);
 		Assert.Equal(10, stage.tmpData.gold);
