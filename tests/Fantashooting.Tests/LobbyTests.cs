@@ -199,6 +199,19 @@ public class LobbyTests
     }
 
     [Fact]
+    public void CoinsPaidForAreGrantedAndKept()
+    {
+        OpenLobby(EM_LobbyState.iap);
+        Tap("item 6");
+        MMEgamePlugin.answerPaid = true;
+        try { Pay(); }
+        finally { MMEgamePlugin.answerPaid = false; }
+        Assert.True(Says("2000") && !Shows("panel1000Coin 0"));
+        OpenLobby(freshSave: false);
+        Assert.Equal(2000, SAVEDATA.data.AllGold());
+    }
+
+    [Fact]
     public void AnAbilityRisesWithKillsWhilePointsRemainAndResets()
     {
         OpenLobby(EM_LobbyState.upgrade);
