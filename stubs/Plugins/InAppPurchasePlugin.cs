@@ -13,7 +13,7 @@ public class InAppPurchasePlugin
 
     public static bool canMakePayments()
     {
-        return true;
+        return false;
     }
 
     public static void purchaseProduct(string productId)

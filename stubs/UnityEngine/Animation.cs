@@ -35,7 +35,6 @@ namespace UnityEngine
         internal AnimationClip clipRef;
         internal float fadeLength; // > 0 while fading out after a CrossFade
 
-        public AnimationClip clip => clipRef;
         public float length => clipRef.length;
 
         internal AnimationState Copy() => (AnimationState)MemberwiseClone();
@@ -65,7 +64,6 @@ namespace UnityEngine
             states.Add(new AnimationState { name = newName, clipRef = clip });
         }
 
-        public bool Play() => clip != null && Play(clip.name);
 
         // the others stop; a state already playing goes on without rewinding
         public bool Play(string animation)
@@ -94,7 +92,6 @@ namespace UnityEngine
 
         public void Stop() { foreach (var s in states) s.Stop(); }
 
-        public void Stop(string name) => this[name]?.Stop();
 
         internal override void OnEngineAwake()
         {

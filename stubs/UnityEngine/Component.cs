@@ -17,7 +17,6 @@ namespace UnityEngine
         public Renderer renderer => go.GetComponent<Renderer>();
         public Collider collider => go.GetComponent<Collider>();
         public Camera camera => go.GetComponent<Camera>();
-        public Animation animation => go.GetComponent<Animation>();
 
         public Component GetComponent(Type type) => go.GetComponent(type);
         public Component GetComponent(string type) => go.GetComponent(type);

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-    public enum TextAlignment { Left, Center, Right }
+    public enum TextAlignment { Left }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 }

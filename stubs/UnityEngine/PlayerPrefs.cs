@@ -27,7 +27,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        static void Save()
         {
             var text = new StringBuilder();
             foreach (var p in prefs)

@@ -10,9 +10,7 @@ namespace UnityScript.Lang
         public static int parseInt(int value) => value;
         public static int parseInt(float value) => (int)value;
 
-        public static float parseFloat(string value) => float.Parse(value, CultureInfo.InvariantCulture);
         public static float parseFloat(int value) => value;
-        public static float parseFloat(float value) => value;
     }
 
     public static class UnityRuntimeServices

@@ -118,8 +118,9 @@ public class MenuTests
         CloseGiftPack();
         Tap("sprite menu00 1");
         Assert.Contains("text 720 0 80 20 Ver. " + MyGameSetting.ver, Screen());
-        Tap(400, 300);
+        Tap(400, 230);	// where the menu's play button is: on this page it takes no touch, the tap flips the credits
         Assert.Contains("sprite menu00 32 200 47 400 14", Screen());
+        Assert.Equal("Scene_MainMenu", loaded.Last());
         Tap("sprite menu00 5");
         Assert.Contains("sprite menu00 1 325 90 150 60", Screen());
     }
@@ -157,6 +158,7 @@ public class MenuTests
         string prefs = File.ReadAllText(Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt"));
         for (int pack = 1; pack <= 4; pack++)
             Tap("sprite giftpack " + pack);
+        Tap("sprite menu00 3");	// the pack covers the menu: its play button takes no touch
         Assert.Equal(prefs, File.ReadAllText(Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt")));
         Assert.Equal("Scene_MainMenu", loaded.Last());
         CloseGiftPack();

@@ -43,6 +43,21 @@ public class PlayerTests
         loads = Boot(data);
         EngineHost.SceneLoaded -= loads.Add;
         Assert.Equal(new[] { Scenes.Boot, "Scene_MainMenu" }, loads);
+        Assert.True(SAVEDATA.data.HasRole(DEFAULTDATA.info.role) < 0);
+        Assert.Equal(DEFAULTDATA.info.gold, SAVEDATA.data.AllGold());
+        Assert.Equal(DEFAULTDATA.info.own_item[0].count, SAVEDATA.data.GetOwnItem(DEFAULTDATA.info.own_item[0].id).count);
+        Assert.True(SAVEDATA.data.IsCarry(EM_WEAPONCATEGORY.bow, DEFAULTDATA.info.own_wpn[1][0]));
+        Assert.Equal(2, SAVEDATA.CheckStageStatus(new int[] { 1 }, new int[] { 1000000 }, 101001));
+    }
+
+    [Fact]
+    public void AValueWhoseEncodedCopyDisagreesIsNotTrusted()
+    {
+        string data = Directory.CreateTempSubdirectory().FullName;
+        EngineHost.SceneLoaded -= Boot(data).Add;
+        SaveLoad.SaveDataINT(-1, (int)SAVEDATATAG.PUBLIC_GAMEGOLD, 999999);
+        EngineHost.SceneLoaded -= Boot(data).Add;
+        Assert.Equal(0, SAVEDATA.data.AllGold());
     }
 
     [Fact]

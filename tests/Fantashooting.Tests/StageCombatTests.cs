@@ -178,10 +178,13 @@ public class StageCombatTests
 		Assert.Equal(6 * 10 + 20, stage.tmpData.kill);
 	}
 
-	static PopItemAI Coin()
+	// A gold formation popped and walked over: the coins picked up on the way.
+	static int WalkOverCoins(ManagerStage stage)
 	{
 		cGraphPop graph = (cGraphPop)ManagerItemPop.GoldPop(1001, 10).GetComponent(typeof(cGraphPop));
-		return (PopItemAI)graph.list_child[0].GetComponent(typeof(PopItemAI));
+		WalkTo(stage, graph.list_child[0].gameObject);
+		Assert.False(graph.list_child[0].gameObject.active);
+		return graph.list_child.Count(c => !c.gameObject.active);
 	}
 
 	// Picked-up gold counts times the gold rate; while a piggy bank lives it goes to the bank instead.
@@ -194,16 +197,12 @@ public class StageCombatTests
 			SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.item, 1000, 1);
 		});
 		ManagerEnemyWave.self.enabled = false;
-		Collider body = PlayerAI.self.character;
 		stage.tmpData.goldRate = 2;
-		PopItemAI coin = Coin();
-		coin.OnTriggerEnter(body);
-		Assert.Equal(20, stage.tmpData.gold);
-		Assert.False(coin.gameObject.active);
+		Assert.Equal(WalkOverCoins(stage) * 10 * 2, stage.tmpData.gold);
 		StageSetup.Tap(stage.buttonTouch, 2);
 		Assert.True(PigAI.self);
 		int gold = stage.tmpData.gold;
-		Coin().OnTriggerEnter(body);
+		WalkOverCoins(stage);
 		Assert.Equal(gold, stage.tmpData.gold);
 	}
 
