@@ -151,6 +151,57 @@ public class LobbyTests
         Assert.True(Says("Max") && !Shows("item 17"));
     }
 
+    // An archer (a 603 role), unlocked with kills, finds the weapon page on its bows; the Long bow bought and carried drops in
+    // the stage, where only bows drop for it, is picked up and shoots an enemy dead.
+    [Fact]
+    public void AnArcherFightsTheStageWithTheBowItCarries()
+    {
+        OpenLobby();
+        EnemyAI.Release();
+        ManagerObjPool.Release();
+        SAVEDATA.showMeIapKill(200);
+        Drag(-420);
+        Assert.True(Says("Archer") && Says("Price: 200 kills"));
+        Tap("role00 7");
+        Assert.Equal(6030001, SAVEDATA.data.select_role);
+        Tap("role00 3");
+        Assert.True(Says("Long bow"));
+        Tap("wpnlv 5");
+        Tap(168, 347);
+        Tap("wpnlv 11");
+        Assert.True(SAVEDATA.data.IsCarry(EM_WEAPONCATEGORY.bow, 3020001));
+        EngineHost.KeyDown(KeyCode.Escape);
+        EngineHost.Run(0.3f);
+        Tap("role00 4");
+        Tap("role00 21");
+        ManagerStage stage = ManagerStage.self;
+        StageSetup.ToBattle(stage);
+        ManagerEnemyWave.self.enabled = false;
+        PlayerAI archer = PlayerAI.self;
+        Assert.Equal(EM_WEAPONCATEGORY.bow, archer.wpn_category);
+        Random.seed = 3;
+        GameObject drop = null;
+        for (int i = 0; i < 1800 && drop == null; i++)
+        {
+            EngineHost.Step();
+            Assert.Null(GameObject.Find("Pop_4001(Clone)") ?? GameObject.Find("Pop_4002(Clone)"));
+            drop = GameObject.Find("Pop_5002(Clone)");
+        }
+        StageCombatTests.WalkTo(stage, drop);
+        Assert.False(drop);
+        Assert.Equal(3020001, archer.baseAI.weaponinfo.id);
+        ManagerEnemyWave.self.SetEnemyCreateInfo(7002001, 1, archer.transform.position + new Vector3(0, 0, -6), null, -1);
+        EngineHost.Step();
+        EnemyAI enemy = EnemyAI.ally2.Single();
+        StageSetup.Stick(stage, 42, 0, -0.9f);
+        for (int i = 0; i < 150 && enemy; i++)
+            EngineHost.Step();
+        EngineHost.Up();
+        Assert.False(enemy);
+        Assert.Equal(3020001, archer.baseAI.weaponinfo.id);
+        Assert.Equal(10, stage.tmpData.kill);
+    }
+
     [Fact]
     public void AStageOpensOnItsTermsAndStarts()
     {

@@ -16,6 +16,7 @@ static class NewProcess
         ChinaMobileTool.tableCommodity.Clear();
         SoundManager.vol_music = SoundManager.vol_sound = 0.8f;
         MISSIONINFO.choose_mission = null;
+        ManagerLobby.firstState = EM_LobbyState.role;
         PLAYERUP.list.Clear();
         ManagerRate.rate_count = ManagerRate.rate = 0;
     }

@@ -72,14 +72,60 @@ public class StageCombatTests
 		Assert.False(ManagerEnemyWave.self.enabled);
 	}
 
+	// Paid for in this test's own call, a revival hero offer grants its hero for good: the result leads to the lobby, whose
+	// role page shows the hero owned, and the hero plays the next stage with its own weapon.
+	[Fact]
+	public void APaidRevivalHeroOfferLeavesARoleThatPlays()
+	{
+		ManagerStage stage = Battle();
+		ManagerEnemyWave.self.enabled = false;
+		PlayerAI player = PlayerAI.self;
+		for (int i = 0; i < 3; i++)
+		{
+			player.onProcessHp(0, -1, 0, string.Empty, null);
+			EngineHost.Run(3.5f);
+		}
+		Random.seed = 5;	// the offer after the revival's is a hero or gold by chance: this seed makes it a hero
+		StageSetup.Tap(ChinaMobileTool.self.buttonTouch, 1);
+		EngineHost.Step();	// the billing answers on the next frame: unpaid, and a hero is offered
+		string offer = GUIManager.Listing().Single(l => l.StartsWith("sprite hero"));
+		int hero = int.Parse(offer.Split(' ')[1].Substring(4));
+		MMEgamePlugin.answerPaid = true;
+		try
+		{
+			StageSetup.Tap(ChinaMobileTool.self.buttonTouch, 1);
+			EngineHost.Step();
+		}
+		finally { MMEgamePlugin.answerPaid = false; }
+		EngineHost.Run(20);
+		Assert.Equal(EM_STAGESTATE.result, stage.state);
+		StageSetup.Tap(stage.buttonTouch, 8);
+		EngineHost.Run(0.5f);
+		EngineHost.Down(400, 330);
+		EngineHost.Move(400 - 210 * PLAYERROLEINFO.GetIdx(hero), 330);
+		EngineHost.Up();
+		EngineHost.Run(0.5f);
+		Assert.Contains(GUIManager.Listing(), l => l.EndsWith(" Uses left: Max"));
+		Assert.Equal(hero, SAVEDATA.data.select_role);
+		EngineHost.Tap(690, 30);	// the map button, then the map page's go button
+		EngineHost.Run(0.3f);
+		EngineHost.Tap(690, 30);
+		EngineHost.Run(0.3f);
+		stage = ManagerStage.self;
+		StageSetup.ToBattle(stage);
+		Assert.Equal(EM_STAGESTATE.play, stage.state);
+		Assert.Equal("Player#" + hero, PlayerAI.self.name);
+		Assert.Equal(PLAYERROLEINFO.GetData(hero).id_weapon, PlayerAI.self.baseAI.weaponinfo.id);
+	}
+
 	// The move stick held towards a target until it is gone (picked up) or a time has passed.
-	static void WalkTo(ManagerStage stage, GameObject target)
+	internal static void WalkTo(ManagerStage stage, GameObject target)
 	{
 		Rect r = stage.mgrinfo_ui.list_sprite[41].GetOrgRect();
 		Vector2 centre = new Vector2(r.x, Screen.height - r.y);
 		EngineHost.Down(centre.x, centre.y);
 		EngineHost.Step();
-		for (int i = 0; i < 300 && target.active; i++)
+		for (int i = 0; i < 300 && target && target.active; i++)
 		{
 			Vector3 d = (target.transform.position - PlayerAI.self.transform.position).normalized;
 			EngineHost.Move(centre.x + d.x * r.width * 0.4f, centre.y + d.z * r.height * 0.4f);
