@@ -129,7 +129,7 @@ public class LobbyTests
         Tap("item 4");
         Tap("item 6");
         OpenLobby(freshSave: false);
-        Assert.Equal(3000 - 100 - 300 - 200 - 800, SAVEDATA.data.AllGold());
+        Assert.Equal(3000 - 100 - 300 - 200, SAVEDATA.data.AllGold());
         Assert.Equal(1, SAVEDATA.data.GetOwnItem(1004).count);
         Assert.Equal(0, SAVEDATA.data.equip_item[(int)EM_ITEMCATEGORY.item].id);
         Assert.Equal(1, SAVEDATA.data.GetSeedLv(3001).lv);

@@ -79,7 +79,7 @@ public class StageCombatTests
 		Vector2 centre = new Vector2(r.x, Screen.height - r.y);
 		EngineHost.Down(centre.x, centre.y);
 		EngineHost.Step();
-		for (int i = 0; i < 300 && target.active; i++)
+		for (int i = 0; i < 300 && target && target.active; i++)
 		{
 			Vector3 d = (target.transform.position - PlayerAI.self.transform.position).normalized;
 			EngineHost.Move(centre.x + d.x * r.width * 0.4f, centre.y + d.z * r.height * 0.4f);
@@ -130,6 +130,40 @@ public class StageCombatTests
 		ManagerEnemyWave.self.SetEnemyCreateInfo(7002001, 1, pos, null, -1);
 		EngineHost.Step();
 		return EnemyAI.ally2[EnemyAI.ally2.Count - 1];
+	}
+
+	// The scrolls that the stage drops, walked over: the third calls the equipped summon, which hurts an enemy and goes after its time.
+	static void CallByScrolls(ManagerStage stage, int summon)
+	{
+		for (int picked = 0; picked < 3; picked++)
+		{
+			GameObject scroll = null;
+			for (int i = 0; i < 3600 && scroll == null; i++)
+			{
+				EngineHost.Step();
+				scroll = GameObject.Find("Pop_2001(Clone)");
+			}
+			Assert.Null(GameObject.Find("Call#" + summon));
+			WalkTo(stage, scroll);
+			Assert.False(scroll);
+		}
+		GameObject call = GameObject.Find("Call#" + summon);
+		Assert.Equal(summon, ((CallAI)call.GetComponent(typeof(CallAI))).info.id);
+		EnemyAI enemy = Spawn(PlayerAI.self.transform.position + new Vector3(0, 0, 4));
+		for (int i = 0; i < 240 && enemy.baseAI.info_now.list_areainfo[0].hp == 3; i++) EngineHost.Step();
+		Assert.Equal(2, enemy.baseAI.info_now.list_areainfo[0].hp);
+		EngineHost.Run(10);
+		Assert.False(GameObject.Find("Call#" + summon));
+	}
+
+	// A new install comes with a summon, owned and equipped, and the stage's scrolls call it.
+	[Fact]
+	public void ThreeScrollsPickedUpOnANewInstallCallTheSummonItComesWith()
+	{
+		ManagerStage stage = Battle();
+		ManagerEnemyWave.self.enabled = false;
+		Random.seed = 7;
+		CallByScrolls(stage, 501);
 	}
 
 	// A player's bullet takes a heart from an enemy on screen and none from one off screen; the kill and its score
