@@ -127,14 +127,15 @@ public class LobbyTests
         Tap("item 6");
         Tap("item 17");
         Tap("item 4");
+        Tap("iconsmn00 1");
         Tap("item 6");
         OpenLobby(freshSave: false);
-        Assert.Equal(3000 - 100 - 300 - 200, SAVEDATA.data.AllGold());
+        Assert.Equal(3000 - 100 - 300 - 200 - 1000, SAVEDATA.data.AllGold());
         Assert.Equal(1, SAVEDATA.data.GetOwnItem(1004).count);
         Assert.Equal(0, SAVEDATA.data.equip_item[(int)EM_ITEMCATEGORY.item].id);
         Assert.Equal(1, SAVEDATA.data.GetSeedLv(3001).lv);
         Assert.Equal(3001, SAVEDATA.data.equip_item[(int)EM_ITEMCATEGORY.seed].id);
-        Assert.True(SAVEDATA.data.CheckOwnItem(501));
+        Assert.True(SAVEDATA.data.CheckOwnItem(502));
     }
 
     [Fact]

@@ -166,6 +166,28 @@ public class StageCombatTests
 		CallByScrolls(stage, 501);
 	}
 
+	// The main menu's gift pack: its summon pack, paid, grants summons 502 and 510 and leads to the lobby; 510 equipped is
+	// the summon that the scrolls call.
+	[Fact]
+	public void TheGiftPacksSummonsPaidForAreGrantedAndTheOneEquippedIsCalledByScrolls()
+	{
+		ManagerStage stage = Battle(() =>
+		{
+			Application.LoadLevel("Scene_MainMenu");
+			EngineHost.Run(1);
+			float[] pack = GUIManager.Listing().Single(l => l.StartsWith("sprite giftpack 2 ")).Split(' ').Skip(3).Select(float.Parse).ToArray();
+			MMEgamePlugin.answerPaid = true;
+			try { EngineHost.Tap(pack[0] + pack[2] / 2, pack[1] + pack[3] / 2); EngineHost.Step(); EngineHost.Step(); }
+			finally { MMEgamePlugin.answerPaid = false; }
+			EngineHost.Run(1);
+			Assert.True(SAVEDATA.data.CheckOwnItem(502) && SAVEDATA.data.CheckOwnItem(510));
+			Assert.Equal(2, SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.summon, 510, 1));
+		});
+		ManagerEnemyWave.self.enabled = false;
+		Random.seed = 7;
+		CallByScrolls(stage, 510);
+	}
+
 	// A player's bullet takes a heart from an enemy on screen and none from one off screen; the kill and its score
 	// come only with the last heart.
 	[Fact]
