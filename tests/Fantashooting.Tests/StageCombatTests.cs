@@ -188,6 +188,67 @@ public class StageCombatTests
 		CallByScrolls(stage, 510);
 	}
 
+	// A stage with the item equipped on the item button.
+	static ManagerStage ItemStage(int item, System.Action lobby = null)
+	{
+		ManagerStage stage = Battle(() =>
+		{
+			SAVEDATA.data.BuyItem(item, 3, 0);
+			SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.item, item, 3);
+			lobby?.Invoke();
+		});
+		ManagerEnemyWave.self.enabled = false;
+		return stage;
+	}
+
+	// The item button's branches: the frost bullet freezes an enemy beside the player, the holy one kills it; mana fills
+	// the MP that a run spent; a scroll counts as one picked up; more fire doubles the time of the weapon picked up next.
+	[Fact]
+	public void TheItemButtonShootsTheFrostAndHolyBulletsFillsManaCountsAScrollAndDoublesTheFire()
+	{
+		ManagerStage stage = ItemStage(1005);
+		EnemyAI enemy = Spawn(PlayerAI.self.transform.position + new Vector3(1, 0, 0));
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.Equal(EM_SKILL_BEHAVIOR.freeze, enemy.baseAI.Get_RoleBehaviorType());
+
+		stage = ItemStage(1006);
+		enemy = Spawn(PlayerAI.self.transform.position + new Vector3(1, 0, 0));
+		StageSetup.Tap(stage.buttonTouch, 2);
+		EngineHost.Run(1);
+		Assert.False(enemy);
+
+		stage = ItemStage(1008);
+		PlayerAI player = PlayerAI.self;
+		int mp = player.playerroleinfo.mp;
+		StageSetup.Tap(stage.buttonTouch, 3);
+		Assert.True(player.playerroleinfo.mp < mp);
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.Equal(mp, player.playerroleinfo.mp);
+
+		stage = ItemStage(1009);
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.Equal(1, ManagerCall.self.count);
+
+		stage = ItemStage(1002, () =>
+		{
+			SAVEDATA.data.BuyWeapon(3010001, 0);
+			SAVEDATA.data.CarryWeapon(EM_WEAPONCATEGORY.staff, 3010001, 1);
+			Application.LoadLevel("Scene_Lobby");
+			EngineHost.Run(0.5f);
+		});
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Random.seed = 7;
+		GameObject staff = null;
+		for (int i = 0; i < 3600 && staff == null; i++)
+		{
+			EngineHost.Step();
+			staff = GameObject.Find("Pop_4002(Clone)");
+		}
+		WalkTo(stage, staff);
+		Assert.Equal(3010001, PlayerAI.self.baseAI.weaponinfo.id);
+		Assert.Equal(2 * 20f, PlayerAI.self.baseAI.weaponinfo.usetime, 3);
+	}
+
 	// A player's bullet takes a heart from an enemy on screen and none from one off screen; the kill and its score
 	// come only with the last heart.
 	[Fact]
