@@ -273,6 +273,32 @@ public class StageCombatTests
 		Assert.False(near);
 	}
 
+	// A kill pops up its score, effect 900 + the enemy's score: 910 and 920 for the two soldiers.
+	[Fact]
+	public void AKillPopsUpTheEnemysScore()
+	{
+		ManagerStage stage = Battle();
+		ManagerEnemyWave.self.enabled = false;
+		foreach (int id in new[] { 7002001, 7002002 })
+		{
+			ManagerEnemyWave.self.SetEnemyCreateInfo(id, 1, PlayerAI.self.transform.position + new Vector3(0, 0, -6), null, -1);
+			EngineHost.Step();
+			EnemyAI enemy = EnemyAI.ally2.Single();
+			string popup = "fx9" + enemy.baseAI.info_now.score + "(Clone)";
+			bool shown = false;
+			StageSetup.Stick(stage, 42, 0, -0.9f);
+			for (int i = 0; i < 300 && !shown; i++)
+			{
+				EngineHost.Step();
+				shown = GameObject.Find(popup) != null;
+			}
+			EngineHost.Up();
+			EngineHost.Step();
+			Assert.False(enemy);
+			Assert.True(shown);
+		}
+	}
+
 	// A wave ends when all it sends is sent and dead: the next one starts only after the first wave's last enemy dies.
 	[Fact]
 	public void TheNextWaveComesWhenTheLastEnemyOfTheWaveDies()
