@@ -178,6 +178,123 @@ public class StageCombatTests
 		return EnemyAI.ally2[EnemyAI.ally2.Count - 1];
 	}
 
+	// The scrolls that the stage drops, walked over: the third calls the equipped summon, which hurts an enemy and goes after its time.
+	static void CallByScrolls(ManagerStage stage, int summon)
+	{
+		for (int picked = 0; picked < 3; picked++)
+		{
+			GameObject scroll = null;
+			for (int i = 0; i < 3600 && scroll == null; i++)
+			{
+				EngineHost.Step();
+				scroll = GameObject.Find("Pop_2001(Clone)");
+			}
+			Assert.Null(GameObject.Find("Call#" + summon));
+			WalkTo(stage, scroll);
+			Assert.False(scroll);
+		}
+		GameObject call = GameObject.Find("Call#" + summon);
+		Assert.Equal(summon, ((CallAI)call.GetComponent(typeof(CallAI))).info.id);
+		EnemyAI enemy = Spawn(PlayerAI.self.transform.position + new Vector3(0, 0, 4));
+		for (int i = 0; i < 240 && enemy.baseAI.info_now.list_areainfo[0].hp == 3; i++) EngineHost.Step();
+		Assert.Equal(2, enemy.baseAI.info_now.list_areainfo[0].hp);
+		EngineHost.Run(10);
+		Assert.False(GameObject.Find("Call#" + summon));
+	}
+
+	// A new install comes with a summon, owned and equipped, and the stage's scrolls call it.
+	[Fact]
+	public void ThreeScrollsPickedUpOnANewInstallCallTheSummonItComesWith()
+	{
+		ManagerStage stage = Battle();
+		ManagerEnemyWave.self.enabled = false;
+		Random.seed = 7;
+		CallByScrolls(stage, 501);
+	}
+
+	// The main menu's gift pack: its summon pack, paid, grants summons 502 and 510 and leads to the lobby; 510 equipped is
+	// the summon that the scrolls call.
+	[Fact]
+	public void TheGiftPacksSummonsPaidForAreGrantedAndTheOneEquippedIsCalledByScrolls()
+	{
+		ManagerStage stage = Battle(() =>
+		{
+			Application.LoadLevel("Scene_MainMenu");
+			EngineHost.Run(1);
+			float[] pack = GUIManager.Listing().Single(l => l.StartsWith("sprite giftpack 2 ")).Split(' ').Skip(3).Select(float.Parse).ToArray();
+			MMEgamePlugin.answerPaid = true;
+			try { EngineHost.Tap(pack[0] + pack[2] / 2, pack[1] + pack[3] / 2); EngineHost.Step(); EngineHost.Step(); }
+			finally { MMEgamePlugin.answerPaid = false; }
+			EngineHost.Run(1);
+			Assert.True(SAVEDATA.data.CheckOwnItem(502) && SAVEDATA.data.CheckOwnItem(510));
+			Assert.Equal(2, SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.summon, 510, 1));
+		});
+		ManagerEnemyWave.self.enabled = false;
+		Random.seed = 7;
+		CallByScrolls(stage, 510);
+	}
+
+	// A stage with the item equipped on the item button.
+	static ManagerStage ItemStage(int item, System.Action lobby = null)
+	{
+		ManagerStage stage = Battle(() =>
+		{
+			SAVEDATA.data.BuyItem(item, 3, 0);
+			SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.item, item, 3);
+			lobby?.Invoke();
+		});
+		ManagerEnemyWave.self.enabled = false;
+		return stage;
+	}
+
+	// The item button's branches: the frost bullet freezes an enemy beside the player, the holy one kills it; mana fills
+	// the MP that a run spent; a scroll counts as one picked up; more fire doubles the time of the weapon picked up next.
+	[Fact]
+	public void TheItemButtonShootsTheFrostAndHolyBulletsFillsManaCountsAScrollAndDoublesTheFire()
+	{
+		ManagerStage stage = ItemStage(1005);
+		EnemyAI enemy = Spawn(PlayerAI.self.transform.position + new Vector3(1, 0, 0));
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.Equal(EM_SKILL_BEHAVIOR.freeze, enemy.baseAI.Get_RoleBehaviorType());
+
+		stage = ItemStage(1006);
+		enemy = Spawn(PlayerAI.self.transform.position + new Vector3(1, 0, 0));
+		StageSetup.Tap(stage.buttonTouch, 2);
+		EngineHost.Run(1);
+		Assert.False(enemy);
+
+		stage = ItemStage(1008);
+		PlayerAI player = PlayerAI.self;
+		int mp = player.playerroleinfo.mp;
+		StageSetup.Tap(stage.buttonTouch, 3);
+		Assert.True(player.playerroleinfo.mp < mp);
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.Equal(mp, player.playerroleinfo.mp);
+
+		stage = ItemStage(1009);
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Assert.Equal(1, ManagerCall.self.count);
+
+		stage = ItemStage(1002, () =>
+		{
+			SAVEDATA.data.BuyWeapon(3010001, 0);
+			SAVEDATA.data.CarryWeapon(EM_WEAPONCATEGORY.staff, 3010001, 1);
+			Application.LoadLevel("Scene_Lobby");
+			EngineHost.Run(0.5f);
+		});
+		StageSetup.Tap(stage.buttonTouch, 2);
+		Random.seed = 7;
+		GameObject staff = null;
+		for (int i = 0; i < 3600 && staff == null; i++)
+		{
+			EngineHost.Step();
+			staff = GameObject.Find("Pop_4002(Clone)");
+		}
+		WalkTo(stage, staff);
+		Assert.Equal(3010001, PlayerAI.self.baseAI.weaponinfo.id);
+		Assert.Equal(2 * 20f, PlayerAI.self.baseAI.weaponinfo.usetime, 3);
+	}
+
 	// A player's bullet takes a heart from an enemy on screen and none from one off screen; the kill and its score
 	// come only with the last heart.
 	[Fact]
@@ -200,6 +317,32 @@ public class StageCombatTests
 		Assert.Equal(10, stage.tmpData.kill);
 		EngineHost.Run(1f);
 		Assert.False(near);
+	}
+
+	// A kill pops up its score, effect 900 + the enemy's score: 910 and 920 for the two soldiers.
+	[Fact]
+	public void AKillPopsUpTheEnemysScore()
+	{
+		ManagerStage stage = Battle();
+		ManagerEnemyWave.self.enabled = false;
+		foreach (int id in new[] { 7002001, 7002002 })
+		{
+			ManagerEnemyWave.self.SetEnemyCreateInfo(id, 1, PlayerAI.self.transform.position + new Vector3(0, 0, -6), null, -1);
+			EngineHost.Step();
+			EnemyAI enemy = EnemyAI.ally2.Single();
+			string popup = "fx9" + enemy.baseAI.info_now.score + "(Clone)";
+			bool shown = false;
+			StageSetup.Stick(stage, 42, 0, -0.9f);
+			for (int i = 0; i < 300 && !shown; i++)
+			{
+				EngineHost.Step();
+				shown = GameObject.Find(popup) != null;
+			}
+			EngineHost.Up();
+			EngineHost.Step();
+			Assert.False(enemy);
+			Assert.True(shown);
+		}
 	}
 
 	// A wave ends when all it sends is sent and dead: the next one starts only after the first wave's last enemy dies.
