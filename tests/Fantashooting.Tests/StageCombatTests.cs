@@ -198,7 +198,7 @@ public class StageCombatTests
 		EnemyAI enemy = Spawn(PlayerAI.self.transform.position + new Vector3(0, 0, 4));
 		for (int i = 0; i < 240 && enemy.baseAI.info_now.list_areainfo[0].hp == 3; i++) EngineHost.Step();
 		Assert.Equal(2, enemy.baseAI.info_now.list_areainfo[0].hp);
-		EngineHost.Run(10);
+		EngineHost.Run(12);	// it rises for a second, fights its 10 s, then goes
 		Assert.False(GameObject.Find("Call#" + summon));
 	}
 
