@@ -173,19 +173,37 @@ public class LobbyTests
     }
 
     [Fact]
+    public void TheMapPageBrowsesTheFiveMapsAndTheLastOpensOnKillsAndGoldTogether()
+    {
+        OpenLobby(EM_LobbyState.map);
+        for (int i = 0; i < 4; i++)
+            Drag(-210);
+        Assert.True(Says("Dragon peak") && Says("Open: 200 kills and 2000 gold") && Shows("role00 7"));
+        SAVEDATA.showMeIapKill(200);
+        Tap("role00 7");
+        Assert.True(Shows("panelMapOpen 0"));
+        Pay();
+        SAVEDATA.data.Show_me_gold(1000);
+        Tap("role00 7");
+        Assert.Equal((0, 0), (SAVEDATA.getKill(), SAVEDATA.data.AllGold()));
+        Assert.Equal(106001, MISSIONINFO.choose_mission.id_mission);
+    }
+
+    [Fact]
     public void TheRankingShowsTheSavedScoresByAimAndMap()
     {
         OpenLobby(EM_LobbyState.map);
         SAVEDATA.data.list_score_a[0][0] = 5678;
         SAVEDATA.data.list_score_m[0][0] = 1234;
-        SAVEDATA.data.list_score_a[1][0] = 4321;
+        SAVEDATA.data.list_score_a[4][0] = 4321;
         Tap("role00 13");
         Assert.True(Says("5678") && Says(MyTips.GetTip(12)));
         Tap("score 6");
         Assert.True(Says("1234") && !Says("5678"));
         Tap("score 7");
-        Tap("score 3");
-        Assert.True(Says("4321") && Shows("score 4") && !Shows("score 3"));
+        for (int i = 0; i < 4; i++)
+            Tap("score 3");
+        Assert.True(Says("4321") && Shows("iconstage00 4") && Shows("score 4") && !Shows("score 3"));
     }
 
     [Fact]

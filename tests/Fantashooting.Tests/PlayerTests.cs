@@ -45,6 +45,33 @@ public class PlayerTests
         Assert.Equal(new[] { Scenes.Boot, "Scene_MainMenu" }, loads);
     }
 
+    // An older version's save (2.0) holding scores for the fifth map: the boot moves them to the fourth map's lists, auto and
+    // manual aim, saves them with the version 2.1, and the update notice leads to the menu.
+    [Fact]
+    public void AnOlderVersionsSaveHasTheFifthMapsScoresMovedToTheFourthAndPassesTheUpdateNoticeToTheMenu()
+    {
+        string data = Directory.CreateTempSubdirectory().FullName;
+        EngineHost.SceneLoaded -= Boot(data).Add;
+        SAVEDATA.data.list_score_a[4][0] = 900;
+        SAVEDATA.data.list_score_m[4][0] = 800;
+        SAVEDATA.data.list_score_m[0][0] = 400;
+        GameSaveLoad.SaveScore();
+        SaveLoad.SaveDataSTRING(-1, 0, "2.0");
+        List<string> loads = Boot(data);
+        Rect[] button = new Rect[1];
+        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/update", button);
+        EngineHost.Tap(button[0].x + button[0].width / 2, button[0].y + button[0].height / 2);
+        EngineHost.Run(2);
+        EngineHost.SceneLoaded -= loads.Add;
+        Assert.Equal(new[] { Scenes.Boot, "Scene_Update", "Scene_MainMenu" }, loads);
+
+        EngineHost.SceneLoaded -= (loads = Boot(data)).Add;
+        Assert.Equal(new[] { Scenes.Boot, "Scene_MainMenu" }, loads);
+        Assert.Equal("2.1", SAVEDATA.data.version);
+        Assert.Equal((900, 0), (SAVEDATA.data.list_score_a[3][0], SAVEDATA.data.list_score_a[4][0]));
+        Assert.Equal((400, 800, 0), (SAVEDATA.data.list_score_m[0][0], SAVEDATA.data.list_score_m[3][0], SAVEDATA.data.list_score_m[4][0]));
+    }
+
     [Fact]
     public void ATrialOpenedFirstLongerAgoThanItsDaysGoesToDemoExpired()
     {

@@ -572,7 +572,7 @@ public class GameSaveLoad : MonoBehaviour
 					list[3][i] = list[4][i];
 					list[4][i] = 0;
 				}
-				SaveScore();
+				if (tag == 30) SaveScore();
 			}
 		}
 	}
