@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Sends the mission's enemy waves and answers the stage's limits, score lines and rewards, all read from
-// GameText/common/Wave<final_mapid>, one row a line (enums as numbers):
+// GameText/common/Wave<id_mission>, one row a line (enums as numbers):
 //   limit,<EM_STAGELIMIT>,<id>
 //   score,<EM_SCOREADD>,<add>
 //   award,<score_need>,<id;score_each;probability;count;max>,...
@@ -33,10 +33,15 @@ public class ManagerEnemyWave : MonoBehaviour
 	public virtual void Awake()
 	{
 		self = this;
-		final_mapid = MISSIONINFO.choose_mission.id_mission;
-		Read("Wave" + final_mapid);
+		Read("Wave" + MISSIONINFO.choose_mission.id_mission);
 		waveinfo_now.Assign(list_wave[0]);
 		mytime_wave.Start();
+	}
+
+	// when the battle starts, after the difficulty gate: the mission at the gate's level
+	public virtual void Start()
+	{
+		final_mapid = MISSIONINFO.choose_mission.id_mission + ManagerStage.self.level;
 	}
 
 	public virtual void Read(string name)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -144,7 +145,7 @@ public class StageFlowTests
 		Assert.Equal(3130, SAVEDATA.data.GetHighScore(stage.map));
 		Assert.Equal(3 + 3, SAVEDATA.data.list_ownitem.Single(i => i.id == 1007).count);
 		Assert.NotEqual(0, SAVEDATA.data.HasRole(6020002));
-		Assert.True(SAVEDATA.IsStarGet(SAVEDATA.data.select_role, 101001));
+		Assert.True(SAVEDATA.IsStarGet(SAVEDATA.data.select_role, 101002));
 		Assert.Equal((7, 1), (ManagerRate.rate_count, ManagerRate.rate));
 
 		TapSprite("gameplay 36");
@@ -163,5 +164,37 @@ public class StageFlowTests
 		TapSprite("gameplay 35");
 		EngineHost.SceneLoaded -= loads.Add;
 		Assert.Equal(new[] { "Scene_Lobby" }, loads);
+	}
+
+	// Job 7: through the right gate the mission is played at level 2 (101003): the score is judged against the third star score,
+	// the result says the star is got, the analytics carry 101003, and the lobby's map page lights the map's third star.
+	[Fact]
+	public void ThroughTheRightGateTheThirdStarScoreWinsTheThirdStarLitOnTheMapPage()
+	{
+		ManagerStage stage = StageSetup.Open(101001);
+		stage.CloseHelp(true);
+		stage.CloseHelp(false);
+		EngineHost.Step();
+		StageSetup.Stick(stage, 41, 0.7f, 0.6f);
+		for (int i = 0; i < 150 && stage.state != EM_STAGESTATE.play; i++)
+			EngineHost.Step();
+		EngineHost.Up();
+		EngineHost.Step();
+		Assert.Equal(2, stage.level);
+		stage.Set_Kill(PLAYERROLEINFO.GetData(SAVEDATA.data.select_role).GetStarNeedScore(101)[2]);
+		TextWriter console = System.Console.Out;
+		StringWriter output = new StringWriter();
+		System.Console.SetOut(output);
+		stage.GameOver();
+		EngineHost.Run(20);
+		System.Console.SetOut(console);
+		console.Write(output);
+		Assert.Contains("Kill / Rookie_101003", output.ToString());
+		Assert.True(Shown("You got a star!"));
+		TapSprite("gameplay 35");
+		EngineHost.Run(0.5f);
+		TapSprite("role00 4");
+		EngineHost.Run(0.3f);
+		Assert.True(Shown("sprite role00 31") && !Shown("sprite role00 29") && !Shown("sprite role00 30"));
 	}
 }
