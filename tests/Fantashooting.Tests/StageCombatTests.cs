@@ -386,6 +386,7 @@ public class StageCombatTests
 			SAVEDATA.data.EquipItem(EM_ITEMCATEGORY.item, 1000, 1);
 		});
 		ManagerEnemyWave.self.enabled = false;
+		ManagerItemPop.self.enabled = false;	// only the test's coins on the way
 		stage.tmpData.goldRate = 2;
 		Assert.Equal(WalkOverCoins(stage) * 10 * 2, stage.tmpData.gold);
 		StageSetup.Tap(stage.buttonTouch, 2);
