@@ -142,8 +142,14 @@ public class LobbyTests
     public void ASeedStopsAtItsLastLevel()
     {
         OpenLobby(EM_LobbyState.item);
-        SAVEDATA.data.Show_me_gold(1000);
+        SAVEDATA.data.Show_me_gold(-701);
         Tap("item 2");
+        Tap("item 6");
+        Assert.True(Shows("panel1000Coin 0"));
+        Pay();
+        Assert.Null(SAVEDATA.data.GetSeedLv(3001));
+        Assert.Equal(299, SAVEDATA.data.AllGold());
+        SAVEDATA.data.Show_me_gold(1701);
         Tap("item 6");
         for (int i = 0; i < 3; i++)
             Tap("item 17");

@@ -129,7 +129,7 @@ public class StageFlowTests
 
 	// Job 7: the result counts kills and gold into a score, saves it as the high score, earns the level's star, grants the
 	// rewards the score reaches (each as many times as its score_each fits, up to max) and saves them; the seventh play
-	// asks for a rating. A replay with a lower score keeps the high score and gets nothing.
+	// asks for a rating. A replay with a lower score keeps the high score and gets the rewards of the steps it reaches only.
 	[Fact]
 	public void TheResultScoresSavesTheHighScoreStarAndRewardsThenReplays()
 	{
@@ -151,15 +151,16 @@ public class StageFlowTests
 		TapSprite("gameplay 36");
 		stage = ManagerStage.self;
 		StageSetup.ToBattle(stage);
-		stage.Set_Kill(50);
+		stage.Set_Kill(150);
 		stage.GameOver();
 		EngineHost.Run(20);
-		Assert.True(Shown("50"));
+		Assert.True(Shown("150"));
+		Assert.Single(GUIManager.Listing(), l => l.StartsWith("sprite iconreward00 "));
 		Assert.False(Shown("You got a star!"));
 		Assert.True(Shown("sprite gameplay 35"));
 		ReadSave();
 		Assert.Equal(3130, SAVEDATA.data.GetHighScore(stage.map));
-		Assert.Equal(6, SAVEDATA.data.list_ownitem.Single(i => i.id == 1007).count);
+		Assert.Equal(6 + 1, SAVEDATA.data.list_ownitem.Single(i => i.id == 1007).count);
 		List<string> loads = Loads();
 		TapSprite("gameplay 35");
 		EngineHost.SceneLoaded -= loads.Add;
