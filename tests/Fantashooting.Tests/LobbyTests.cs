@@ -275,7 +275,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void CoinsPaidForAreGrantedAndKept()
+    public void CoinsAreGrantedAndSavedOnlyWhenTheBillingAnswersPaid()
     {
         OpenLobby(EM_LobbyState.iap);
         Tap("item 6");
