@@ -64,7 +64,6 @@ namespace UnityEngine
             states.Add(new AnimationState { name = newName, clipRef = clip });
         }
 
-
         // the others stop; a state already playing goes on without rewinding
         public bool Play(string animation)
         {
@@ -91,7 +90,6 @@ namespace UnityEngine
         }
 
         public void Stop() { foreach (var s in states) s.Stop(); }
-
 
         internal override void OnEngineAwake()
         {

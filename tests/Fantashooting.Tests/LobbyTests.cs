@@ -38,7 +38,7 @@ public class LobbyTests
     }
 
     // A drag along the role or stage strip, to the next one (dx < 0) or the previous one.
-    static void Drag(float dx)
+    internal static void Drag(float dx)
     {
         EngineHost.Down(400, 330);
         EngineHost.Move(400 + dx, 330);
@@ -164,8 +164,6 @@ public class LobbyTests
     public void AnArcherFightsTheStageWithTheBowItCarries()
     {
         OpenLobby();
-        EnemyAI.Release();
-        ManagerObjPool.Release();
         SAVEDATA.showMeIapKill(200);
         Drag(-420);
         Assert.True(Says("Archer") && Says("Price: 200 kills"));

@@ -19,6 +19,8 @@ static class NewProcess
         ManagerLobby.firstState = EM_LobbyState.role;
         PLAYERUP.list.Clear();
         ManagerRate.rate_count = ManagerRate.rate = 0;
+        EnemyAI.Release();
+        ManagerObjPool.Release();
     }
 
     // What the game prints while a test runs is kept beside the console; an exception that the engine logged fails the test.

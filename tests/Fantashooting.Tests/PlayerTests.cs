@@ -26,6 +26,15 @@ public class PlayerTests
         return loads;
     }
 
+    // A tap on the update notice's button (TexFile/update), and the time its sound takes to lead on.
+    static void PassUpdateNotice()
+    {
+        Rect[] button = new Rect[1];
+        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/update", button);
+        EngineHost.Tap(button[0].x + button[0].width / 2, button[0].y + button[0].height / 2);
+        EngineHost.Run(2);
+    }
+
     [Fact]
     public void AFreshInstallSavesAndPassesTheUpdateNoticeToTheMenuThenAStartReadsTheSaveBack()
     {
@@ -33,10 +42,7 @@ public class PlayerTests
         List<string> loads = Boot(data);
         Assert.Equal(new[] { Scenes.Boot, "Scene_Update" }, loads);
         Assert.True(File.Exists(Path.Combine(data, "PlayerPrefs.txt")));
-        Rect[] button = new Rect[1];
-        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/update", button);
-        EngineHost.Tap(button[0].x + button[0].width / 2, button[0].y + button[0].height / 2);
-        EngineHost.Run(2);
+        PassUpdateNotice();
         Assert.Equal("Scene_MainMenu", loads[2]);
         EngineHost.SceneLoaded -= loads.Add;
 
@@ -73,10 +79,7 @@ public class PlayerTests
         GameSaveLoad.SaveScore();
         SaveLoad.SaveDataSTRING(-1, 0, "2.0");
         List<string> loads = Boot(data);
-        Rect[] button = new Rect[1];
-        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/update", button);
-        EngineHost.Tap(button[0].x + button[0].width / 2, button[0].y + button[0].height / 2);
-        EngineHost.Run(2);
+        PassUpdateNotice();
         EngineHost.SceneLoaded -= loads.Add;
         Assert.Equal(new[] { Scenes.Boot, "Scene_Update", "Scene_MainMenu" }, loads);
 

@@ -101,10 +101,7 @@ public class StageCombatTests
 		Assert.Equal(EM_STAGESTATE.result, stage.state);
 		StageSetup.Tap(stage.buttonTouch, 8);
 		EngineHost.Run(0.5f);
-		EngineHost.Down(400, 330);
-		EngineHost.Move(400 - 210 * PLAYERROLEINFO.GetIdx(hero), 330);
-		EngineHost.Up();
-		EngineHost.Run(0.5f);
+		LobbyTests.Drag(-210 * PLAYERROLEINFO.GetIdx(hero));
 		Assert.Contains(GUIManager.Listing(), l => l.EndsWith(" Uses left: Max"));
 		Assert.Equal(hero, SAVEDATA.data.select_role);
 		EngineHost.Tap(690, 30);	// the map button, then the map page's go button
@@ -147,12 +144,7 @@ public class StageCombatTests
 		});
 		ManagerEnemyWave.self.enabled = false;
 		Random.seed = 7;
-		GameObject gold = null;
-		for (int i = 0; i < 1800 && gold == null; i++)
-		{
-			EngineHost.Step();
-			gold = GameObject.Find("Gold#1001");
-		}
+		GameObject gold = Dropped("Gold#1001");
 		GameObject coin = ((cGraphPop)gold.GetComponent(typeof(cGraphPop))).list_child[0].gameObject;
 		WalkTo(stage, coin);
 		Assert.False(coin.active);
@@ -178,17 +170,24 @@ public class StageCombatTests
 		return EnemyAI.ally2[EnemyAI.ally2.Count - 1];
 	}
 
+	// What the stage drops, once it is there (null if it never comes).
+	static GameObject Dropped(string name)
+	{
+		GameObject drop = null;
+		for (int i = 0; i < 3600 && drop == null; i++)
+		{
+			EngineHost.Step();
+			drop = GameObject.Find(name);
+		}
+		return drop;
+	}
+
 	// The scrolls that the stage drops, walked over: the third calls the equipped summon, which hurts an enemy and goes after its time.
 	static void CallByScrolls(ManagerStage stage, int summon)
 	{
 		for (int picked = 0; picked < 3; picked++)
 		{
-			GameObject scroll = null;
-			for (int i = 0; i < 3600 && scroll == null; i++)
-			{
-				EngineHost.Step();
-				scroll = GameObject.Find("Pop_2001(Clone)");
-			}
+			GameObject scroll = Dropped("Pop_2001(Clone)");
 			Assert.Null(GameObject.Find("Call#" + summon));
 			WalkTo(stage, scroll);
 			Assert.False(scroll);
@@ -284,13 +283,7 @@ public class StageCombatTests
 		});
 		StageSetup.Tap(stage.buttonTouch, 2);
 		Random.seed = 7;
-		GameObject staff = null;
-		for (int i = 0; i < 3600 && staff == null; i++)
-		{
-			EngineHost.Step();
-			staff = GameObject.Find("Pop_4002(Clone)");
-		}
-		WalkTo(stage, staff);
+		WalkTo(stage, Dropped("Pop_4002(Clone)"));
 		Assert.Equal(3010001, PlayerAI.self.baseAI.weaponinfo.id);
 		Assert.Equal(2 * 20f, PlayerAI.self.baseAI.weaponinfo.usetime, 3);
 	}

@@ -173,14 +173,7 @@ public class StageFlowTests
 	public void ThroughTheRightGateTheThirdStarScoreWinsTheThirdStarLitOnTheMapPage()
 	{
 		ManagerStage stage = StageSetup.Open(101001);
-		stage.CloseHelp(true);
-		stage.CloseHelp(false);
-		EngineHost.Step();
-		StageSetup.Stick(stage, 41, 0.7f, 0.6f);
-		for (int i = 0; i < 150 && stage.state != EM_STAGESTATE.play; i++)
-			EngineHost.Step();
-		EngineHost.Up();
-		EngineHost.Step();
+		StageSetup.ToBattle(stage, 0.7f, 0.6f);
 		Assert.Equal(2, stage.level);
 		stage.Set_Kill(PLAYERROLEINFO.GetData(SAVEDATA.data.select_role).GetStarNeedScore(101)[2]);
 		TextWriter console = System.Console.Out;

@@ -9,8 +9,6 @@ public static class StageSetup
 	{
 		EngineHost.DataFolder = Directory.CreateTempSubdirectory().FullName;
 		NewProcess.Reset();
-		EnemyAI.Release();
-		ManagerObjPool.Release();
 		Scenes.Define();
 		EngineHost.Start(Scenes.Boot);
 		EngineHost.Step();
@@ -22,13 +20,14 @@ public static class StageSetup
 		return ManagerStage.self;
 	}
 
-	// From the help overlay into the battle: both halves closed, then the player walks up into a difficulty gate.
-	public static void ToBattle(ManagerStage stage)
+	// From the help overlay into the battle: both halves closed, then the player walks into a difficulty gate (the middle one
+	// straight up, or the one the move stick's push leads to).
+	public static void ToBattle(ManagerStage stage, float dx = 0, float dy = 0.9f)
 	{
 		stage.CloseHelp(true);
 		stage.CloseHelp(false);
 		EngineHost.Step();
-		Stick(stage, 41, 0, 0.9f);
+		Stick(stage, 41, dx, dy);
 		for (int i = 0; i < 150 && stage.state != EM_STAGESTATE.play; i++)
 			EngineHost.Step();
 		EngineHost.Up();
