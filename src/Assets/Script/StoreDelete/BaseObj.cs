@@ -951,7 +951,10 @@ public class RB_AssignAnimation : RB_Base
     public override void onAnimEnd(int index, string name_anim)
     {
         if (name_anim == name_start)
+        {
             roleanimation.Play(name_loop);
+            duration.Start();
+        }
         else if (name_anim == name_loop)
             roleanimation.Play(name_loop);
         else if (name_anim == name_end)
