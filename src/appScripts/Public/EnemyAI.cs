@@ -378,8 +378,12 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (this.next_state != EM_ENEMYSTATE.none) {
 			EM_ENEMYSTATE prevState = this.state;
 			switch (prevState) {
+				case EM_ENEMYSTATE.debutmove:
 				case EM_ENEMYSTATE.debut:
 				{
+					if (this.next_state == EM_ENEMYSTATE.debut) {
+						break;
+					}
 					this.baseAI.ColliderEnabled(true);
 					this.SetAI(EM_ENEMYAI_CHECKTIME.create, (float)0);
 					if (this._type != 6014) {
