@@ -428,6 +428,9 @@ public class BaseAI : MonoBehaviour
 		{
 		default:
 			return;
+		case EM_SKILL_VALUE_TYPE.atk:
+			weaponinfo.power = (int)Math.Round((float)weaponinfo.power / affect_value);
+			break;
 		case EM_SKILL_VALUE_TYPE.speed_move:
 			if ((bool)myanimation)
 			{
