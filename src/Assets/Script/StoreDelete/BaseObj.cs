@@ -671,6 +671,7 @@ public class RB_Chicken : RB_Base
         this.roleanimation = baseAI.org_myanimation;
         fun_end = null;
         become_name = "chicken";
+        type = EM_SKILL_BEHAVIOR.modelchange;
         ResetAll(time);
     }
     public override void EndCall()
@@ -716,6 +717,7 @@ public class RB_Pig : RB_Chicken
         this.roleanimation = baseAI.org_myanimation;
         fun_end = null;
         become_name = "pig";
+        type = EM_SKILL_BEHAVIOR.modelchange;
         ResetAll(time);
     }
     //--
