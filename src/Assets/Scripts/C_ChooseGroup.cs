@@ -67,7 +67,12 @@ public class C_GROUPCHOOSE
 			while(true)
 			{
 				if(list_Remain.Count == 0)
+				{
 					Init(total, exclude);
+					list_Remain.RemoveAll(list_now.Contains);
+					if(list_Remain.Count == 0)
+						Init(total, list_now);
+				}
 				
 				int index = UnityEngine.Random.Range(0, list_Remain.Count);
 				
