@@ -435,7 +435,7 @@ public class PlayerAI : MonoBehaviour
 	public virtual void Check_LeftButton()
 	{
 		//Bug fix for Galaxy game
-		if( moveJoystick.position.x<=0.001f && moveJoystick.position.y==0 )
+		if( Mathf.Abs(moveJoystick.position.x)<=0.001f && moveJoystick.position.y==0 )
 		{
 			if( bMoveButton )
 			{
