@@ -597,7 +597,7 @@ public class PlayerAI : MonoBehaviour
 		{
 			if( bAuto )
 			{
-				BaseAI enemy = EnemyAI.FindClosest( transform.position, baseAI.weaponinfo.fire_dis );
+				BaseAI enemy = EnemyAI.FindClosest( transform.position, baseAI.weaponinfo.fire_dis + upAutoRange);
 				
 				if( enemy )
 				{
