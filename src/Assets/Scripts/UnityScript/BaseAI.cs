@@ -543,7 +543,7 @@ public class BaseAI : MonoBehaviour
 			{
 				for (int i = 0; i < myanimation.List_Animationinfo.Count; i++)
 				{
-					myanimation.Set_AnimationSpeed(i, "run", pvalue, 1f);
+					myanimation.Set_AnimationSpeed(i, "run", info_now.speed_run, 1f);
 				}
 			}
 		}
