@@ -144,7 +144,7 @@ public class BaseAI : MonoBehaviour
 	{
 		if ((bool)myanimation)
 		{
-			myanimation.Set_EndCall(0, new AnimationEndCall(fun));
+			myanimation.Set_EndCall(index, new AnimationEndCall(fun));
 		}
 	}
 
