@@ -67,7 +67,8 @@ public class WAVEENEMYINFO
 	
 	public virtual void Assign(WAVEENEMYINFO src)
 	{
-		info = (ENEMYINFO[])src.info.Clone();
+		Init(src.info.Length);
+		for(int i=0; i<info.Length; ++i) info[i].Assign(src.info[i]);
 		blank_first = src.blank_first;
 		blank_time = src.blank_time;
 		maxtype = src.maxtype;
