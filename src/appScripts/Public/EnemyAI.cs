@@ -305,7 +305,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual void TriggerExit(UnityEngine.Collider other)
 	{
-		if (this.baseAI == null) {
+		if (this.baseAI == null || this.baseAI.myTarget == null) {
 			return;
 		}
 		if (other.gameObject == this.baseAI.myTarget.gameObject && this.bCanHurt && (this.state == EM_ENEMYSTATE.collider || this.next_state == EM_ENEMYSTATE.collider)) {
