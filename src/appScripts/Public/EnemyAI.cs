@@ -530,7 +530,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			else {
 				bool flag = true;
 				if (clip_name.Contains("atk")) {
-					flag = this.SetAI(EM_ENEMYAI_CHECKTIME.range, (this.baseAI.myTarget.transform.position - this.transform.position).sqrMagnitude);
+					flag = (bool)this.baseAI.myTarget && this.SetAI(EM_ENEMYAI_CHECKTIME.range, (this.baseAI.myTarget.transform.position - this.transform.position).sqrMagnitude);
 					if (this.baseAI.Get_RoleBehaviorType() != EM_SKILL_BEHAVIOR.none) {
 						flag = false;
 					}
