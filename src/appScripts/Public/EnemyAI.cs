@@ -1022,7 +1022,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (EnemyAI.ally.Count == 0) {
 			return null;
 		}
-		EnemyAI enemyAI = EnemyAI.ally[0];
+		EnemyAI enemyAI = EnemyAI.ally.Find(e => e != null);
 		if (enemyAI == null) {
 			return null;
 		}
