@@ -35,13 +35,14 @@ public class ManagerEnemyWave : MonoBehaviour
 		self = this;
 		Read("Wave" + MISSIONINFO.choose_mission.id_mission);
 		waveinfo_now.Assign(list_wave[0]);
-		mytime_wave.Start();
+		mytime_wave.Set_Block(waveinfo_now.blank_wave);
 	}
 
-	// when the battle starts, after the difficulty gate: the mission at the gate's level
+	// when the battle starts, after the difficulty gate: the mission at the gate's level; the first wave's blank_wave runs from here
 	public virtual void Start()
 	{
 		final_mapid = MISSIONINFO.choose_mission.id_mission + ManagerStage.self.level;
+		mytime_wave.Start();
 	}
 
 	public virtual void Read(string name)
