@@ -688,7 +688,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				}
 				case 4:
 				{
-					if ((int)this.baseAI.rb_skill.Get_RBType() == term.decide_value) {
+					if ((bool)this.baseAI.rb_skill && (int)this.baseAI.rb_skill.Get_RBType() == term.decide_value) {
 						flag = true;
 					}
 					break;
