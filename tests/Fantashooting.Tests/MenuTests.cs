@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -52,6 +53,27 @@ public class MenuTests
         CloseGiftPack();
         Tap("sprite menu00 3");
         Assert.Equal("Scene_Lobby", loaded.Last());
+    }
+
+    // Devices of other formats: Thai dates (the Buddhist calendar), then German numbers (a decimal comma), the shop read afresh:
+    // the boot reads the rate day and the shop's rates as they are written and reaches the menu.
+    [Fact]
+    public void TheGameStartsOnDevicesWithOtherDateAndNumberFormats()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            Start();
+            Assert.Equal(new DateTime(2012, 10, 31), ManagerRate.RateUnLockDay);
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            SHOPITEMINFO.list_item.Clear();
+            SHOPITEMINFO.list_seed.Clear(); SHOPITEMINFO.list_summon.Clear(); SHOPITEMINFO.list_iap.Clear();
+            Start();
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal("Scene_MainMenu", loaded.Last());
+        Assert.Equal(0.5f, SHOPITEMINFO.GetItemData(1000).pig_addRate);
     }
 
     [Fact]

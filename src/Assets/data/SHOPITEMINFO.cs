@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 // The lobby's shelves, GameText/common/ShopItemData: category (0 seed, 1 summon, 2 item, other: coins), id, mat, pic, price, one_buy, max_carry, cd, create_pos, pig_baseRate, pig_addRate, pig_maxRate, pig_killValue
 [System.Serializable]
@@ -56,11 +57,11 @@ public class SHOPITEMINFO
 			instance.price = int.Parse(values[idx++]);
 			instance.one_buy = int.Parse(values[idx++]);
 			instance.max_carry = int.Parse(values[idx++]);
-			instance.cd = float.Parse(values[idx++]);
+			instance.cd = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			instance.create_pos = values[idx++];
-			instance.pig_baseRate = float.Parse(values[idx++]);
-			instance.pig_addRate = float.Parse(values[idx++]);
-			instance.pig_maxRate = float.Parse(values[idx++]);
+			instance.pig_baseRate = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+			instance.pig_addRate = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+			instance.pig_maxRate = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			instance.pig_killValue = int.Parse(values[idx++]);
 			GetList(category).Add(instance);
 		}
@@ -123,7 +124,7 @@ public class CL_SEEDUPINFO
 			instance.id = int.Parse(values[idx++]);
 			instance.upMaxLv = int.Parse(values[idx++]);
 			instance.gold = Array.ConvertAll(values[idx++].Split(";"[0]), int.Parse);
-			instance.reduceRate = Array.ConvertAll(values[idx++].Split(";"[0]), float.Parse);
+			instance.reduceRate = Array.ConvertAll(values[idx++].Split(";"[0]), v => float.Parse(v, CultureInfo.InvariantCulture));
 			instance.collectValue = Array.ConvertAll(values[idx++].Split(";"[0]), int.Parse);
 			instance.collectMaxLv = instance.collectValue.Length;
 			list.Add(instance);

@@ -1,5 +1,6 @@
 using System.Security.Cryptography;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 [Serializable]
@@ -43,7 +44,7 @@ public class ManagerBegin : MonoBehaviour
 
         GameSaveLoad.Init();        // 初始化遊玩資料讀取
 
-        ManagerRate.RateUnLockDay = DateTime.ParseExact(sRateUnLockDay, "yyyy/MM/dd", null);     // 初始化評價解鎖日期
+        ManagerRate.RateUnLockDay = DateTime.ParseExact(sRateUnLockDay, "yyyy/MM/dd", CultureInfo.InvariantCulture);     // 初始化評價解鎖日期
 
         #region 統計遊戲下載數
         if (GameSaveLoad.bFirst)
