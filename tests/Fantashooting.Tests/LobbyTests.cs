@@ -138,6 +138,21 @@ public class LobbyTests
         Assert.True(SAVEDATA.data.CheckOwnItem(502));
     }
 
+    // The item page's unload button, shown for an equipped item, goes on the summon page (whose equipped summon has none).
+    [Fact]
+    public void TheSummonPageTakesNoUnload()
+    {
+        OpenLobby(EM_LobbyState.item);
+        Tap("iconitem00 1");
+        Tap("item 6");
+        Tap("item 7");
+        float[] unload = Box("item 8");
+        Tap("item 4");
+        Tap(unload[0] + unload[2] / 2, unload[1] + unload[3] / 2);
+        Assert.False(Shows("item 8"));
+        Assert.Equal(501, SAVEDATA.data.equip_item[(int)EM_ITEMCATEGORY.summon].id);
+    }
+
     [Fact]
     public void ASeedStopsAtItsLastLevel()
     {

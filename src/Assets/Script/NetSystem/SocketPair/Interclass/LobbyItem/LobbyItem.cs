@@ -372,6 +372,11 @@ public class LobbyItem : BaseUIClass
 				list_sprite_ui[(int)EM_Sprite.unload].SetVisible(true);
 				buttonTouch.Switch((int)EM_UITouch.unload, true);
 			}
+			else
+			{
+				list_sprite_ui[(int)EM_Sprite.unload].SetVisible(false);
+				buttonTouch.Switch((int)EM_UITouch.unload, false);
+			}
 		}
 		else
 		{
