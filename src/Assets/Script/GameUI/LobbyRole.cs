@@ -936,7 +936,7 @@ public class LobbyRole : BaseUIClass
 
 	public static void OnGetBalanceSuccess(int amount)
 	{
-		if (amount >= 0)
+		if (amount > 0)
 		{
 			consume = amount;
 			ManagerAd.Consume(consume, OnConsumeSuccess);
