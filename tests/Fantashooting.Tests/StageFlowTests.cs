@@ -64,11 +64,14 @@ public class StageFlowTests
 		Assert.True(Shown("sprite gameplay 10"));
 	}
 
-	// Job 5: pausing saves the kills and stops time; resuming counts 3, 2, 1 on screen before play goes on.
+	// Job 5: pausing saves the kills and stops time; resuming counts 3, 2, 1 on screen before play goes on (the footsteps,
+	// ended before the pause, stay silent).
 	[Fact]
 	public void PauseStopsTimeAndResumesAfterACountdown()
 	{
 		ManagerStage stage = Battle();
+		AudioSource steps = GameObject.Find("Sound#PlayerMove").GetComponent<AudioSource>();
+		EngineHost.Run(1.5f);
 		stage.Set_Kill(4);
 		int kills = SAVEDATA.getKill();
 		TapSprite("gameplay 10");
@@ -86,6 +89,7 @@ public class StageFlowTests
 			EngineHost.Step();
 		}
 		EngineHost.Run(0.1f);
+		Assert.False(steps.isPlaying);
 		Assert.Equal(new[] { "3", "2", "1" }, counted);
 		Assert.Equal(EM_STAGESTATE.play, stage.state);
 		Assert.Equal(1, Time.timeScale);

@@ -8,6 +8,7 @@ public class MyAudio : MonoBehaviour
 	public float startTime;
 	public bool bOnceForDel;
 	private bool bPause;
+	private bool bPausePlaying;
 	
 	private List<System.Action> list_endcall = new List<System.Action>();
 
@@ -72,6 +73,7 @@ public class MyAudio : MonoBehaviour
 		{//遊戲靜止，聲音也暫停
 			if(!bPause)
 			{
+				bPausePlaying = audio.isPlaying;
 				audio.Pause();
 				bPause = true;
 			}
@@ -81,7 +83,7 @@ public class MyAudio : MonoBehaviour
 			if (bPause)
 			{
 				bPause = false;
-				audio.Play();
+				if(bPausePlaying) audio.Play();
 			}
 			
 			//2012/07/31
