@@ -33,6 +33,8 @@ public class DragToRotateObj : MonoBehaviour
 				{
 					bTouchRect = true;
 					RotateState = 1;
+					LastTouchPos = touch.position;
+					TouchIntervalTime = Time.time;
 				}
 			}
 			else
