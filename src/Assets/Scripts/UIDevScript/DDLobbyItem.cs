@@ -108,11 +108,11 @@ public class DDLobbyItem : BaseDeviceDifference
               pos_text[8] = iPhoneConver.CGM2TextPos(new Vector2((float)514, (float)220));
               pos_text[9] = iPhoneConver.CGM2TextPos(new Vector2((float)644, (float)220));
               pos_text[10] = iPhoneConver.CGM2TextPos(new Vector2((float)774, (float)220));
-              pos_text[11] = iPhoneConver.CGM2TextPos(new Vector2((float)254, (float)217));
-              pos_text[12] = iPhoneConver.CGM2TextPos(new Vector2((float)384, (float)217));
-              pos_text[13] = iPhoneConver.CGM2TextPos(new Vector2((float)514, (float)217));
-              pos_text[14] = iPhoneConver.CGM2TextPos(new Vector2((float)644, (float)217));
-              pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2((float)774, (float)217));
+              pos_text[11] = iPhoneConver.CGM2TextPos(new Vector2((float)254, (float)260));
+              pos_text[12] = iPhoneConver.CGM2TextPos(new Vector2((float)384, (float)260));
+              pos_text[13] = iPhoneConver.CGM2TextPos(new Vector2((float)514, (float)260));
+              pos_text[14] = iPhoneConver.CGM2TextPos(new Vector2((float)644, (float)260));
+              pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2((float)774, (float)260));
               dDLobbyItem.SetTextSize_iPad();
             }
           }
