@@ -194,7 +194,7 @@ public class ManagerGoogleAnalytics : MonoBehaviour
     public static string Get_DailyTime_Label( int min )
 	{
    	    string result = null;
-        if(min<10)                  result = "0-10"; 
+        if(min<=10)                 result = "0-10"; 
         else if(min<=20)            result = "11-20"; 
         else if(min<=30)            result = "21-30"; 
         else if(min<=40)            result = "31-40"; 
