@@ -9,6 +9,7 @@ public class MyAudio : MonoBehaviour
 	public bool bOnceForDel;
 	private bool bPause;
 	private bool bPausePlaying;
+	private float pauseTime;
 	
 	private List<System.Action> list_endcall = new List<System.Action>();
 
@@ -74,6 +75,7 @@ public class MyAudio : MonoBehaviour
 			if(!bPause)
 			{
 				bPausePlaying = audio.isPlaying;
+				pauseTime = Time.realtimeSinceStartup;
 				audio.Pause();
 				bPause = true;
 			}
@@ -83,7 +85,11 @@ public class MyAudio : MonoBehaviour
 			if (bPause)
 			{
 				bPause = false;
-				if(bPausePlaying) audio.Play();
+				if(bPausePlaying)
+				{
+					startTime += Time.realtimeSinceStartup - pauseTime;
+					audio.Play();
+				}
 			}
 			
 			//2012/07/31
