@@ -42,7 +42,7 @@ public class SoundPlay : MonoBehaviour {
 	//set vol
 	public virtual void Set_SoundVol(float vol){MainSound.Set_Vol(vol);}
 	public virtual void Set_MusicVol(float vol){MainMusic.Set_Vol(vol);musicvol_smooth.Set_OrgVol(vol);}
-	public virtual void Get_MusicVol(){  MainMusic.Get_Vol(); }
+	public virtual float Get_MusicVol(){  return MainMusic.Get_Vol(); }
 
 
 	//--- musics
