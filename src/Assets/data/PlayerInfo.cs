@@ -202,7 +202,7 @@ public class PLAYERUP
 		PLAYERUP playerUp = GetData(playerID);
 		if (playerUp != null)
 		{
-			playerUp.Up(upID);
+			return playerUp.Up(upID);
 		}
 		return -1;
 	}
