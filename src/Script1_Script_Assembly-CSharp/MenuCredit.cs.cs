@@ -79,6 +79,7 @@ public class MenuCredit : BaseUIClass
             ((BaseUIClass)this).mat[1] = ((Material)((GUIMgrInfo)gui_mgr).guimgr.material);
             ((Material)((BaseUIClass)this).mat[1]).mainTexture = (Texture)(Texture)ImageLoad.self.Get_Texture((string)(MyDevice.DevicePath + "UITexture/" + Global.LocalPath), (string)"menu00");
         }
+        isCredit = true;
         Show((int)0, (bool)true);
         ShowBase((bool)true);
         bg_sprite.SetColor((Color)Color.gray);
