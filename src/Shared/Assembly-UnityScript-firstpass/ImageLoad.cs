@@ -67,7 +67,8 @@ public class ImageLoad : MonoBehaviour
           list_texture.RemoveAt(num);
         else if (((UnityEngine.Object)list_texture[num]).name == name)
           return list_texture[num];
-        num++;
+        else
+          num++;
       }
       return null;
     }
