@@ -873,7 +873,7 @@ public class LobbyRole : BaseUIClass
 		}
 		else
 		{
-			list_sprite_ui[12].SetColor(Color.white);
+			list_sprite_ui[12].SetColor(Color.gray);
 			if (enabled)
 			{
 				buttonTouch.Switch(6, false);

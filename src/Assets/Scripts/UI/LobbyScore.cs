@@ -473,7 +473,7 @@ public class LobbyScore : BaseUIClass
 		}
 		else
 		{
-			this.list_sprite_ui[(int)EM_Sprite.gamecenter].SetColor(Color.white);
+			this.list_sprite_ui[(int)EM_Sprite.gamecenter].SetColor(Color.gray);
 			
 			if (this.enabled == true)
 				this.buttonTouch.Switch((int)EM_UITouch.gamecenter, false);
