@@ -91,8 +91,7 @@ public class MenuTests
             EngineHost.Step();
         }
         List<string> order = Enumerable.Range(1, 10).Select(i => "logo_" + i).Concat(Enumerable.Range(0, 12).Select(i => i.ToString("00"))).Append("BelvoTroLogo").ToList();
-        Assert.Equal(order.Where(shown.Contains), shown);	// in order (each flip-book steps past its first picture before it shows one)
-        Assert.Equal(order.Count - 2, shown.Count);
+        Assert.Equal(order, shown);
         EngineHost.Run(1);
         Tap(400, 137);
         EngineHost.Run(2);

@@ -119,11 +119,11 @@ public class ManagerLogo : MonoBehaviour {
 		if(mytimeDelay.CheckEnd()==MyTimeState.End)
 		{
 			mytimeDelay.Start();
-			if(index<list.Count-1)
+			if(index<list.Count)
 			{
 				if(index>0)
-					list[index].SetVisible(false);
-				list[++index].SetVisible(true);
+					list[index-1].SetVisible(false);
+				list[index++].SetVisible(true);
 			}
 			else
 				fin=false;
