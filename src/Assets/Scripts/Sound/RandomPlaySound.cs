@@ -13,7 +13,7 @@ public class RandomPlaySound : MonoBehaviour
 	{
 		if(list_sound.Length>0)
 		{
-			myaudio = SoundManager.CreateOnceAudio(list_sound[0],SoundManager.vol_sound
+			myaudio = SoundManager.CreateOnceAudio(list_sound[Random.Range(0,list_sound.Length)],SoundManager.vol_sound
 			,"RandomSound#"+gameObject.name);
 			myaudio.bOnceForDel = false;
 		}
@@ -23,5 +23,10 @@ public class RandomPlaySound : MonoBehaviour
 	{
 		if(myaudio && myaudio.IsEnd())
 			myaudio.Play( list_sound[Random.Range(0,list_sound.Length)]);
+	}
+	
+	public virtual void OnDestroy()
+	{
+		if(myaudio) myaudio.Delete();
 	}
 }
