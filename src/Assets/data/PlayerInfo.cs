@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 [System.Serializable]
 public class PLAYERSOUNDINFO
@@ -53,7 +54,7 @@ public class UPINFO
 			upInfo.need = new int[upInfo.max];
 			for (int j = 0; j < upInfo.max; j++)
 			{
-				upInfo.count[j] = float.Parse(fields[idx++]);
+				upInfo.count[j] = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
 				upInfo.need[j] = int.Parse(fields[idx++]);
 			}
 			list.Add(upInfo);
