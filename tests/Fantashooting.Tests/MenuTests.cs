@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -54,6 +55,28 @@ public class MenuTests
         Assert.Equal("Scene_Lobby", loaded.Last());
     }
 
+    // Devices of other formats: Thai dates (the Buddhist calendar), then German numbers (a decimal comma), the shop and the
+    // upgrades read afresh: the boot reads the rate day, the shop's rates and the upgrades' values as written, and reaches the menu.
+    [Fact]
+    public void TheGameStartsOnDevicesWithOtherDateAndNumberFormats()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            Start();
+            Assert.Equal(new DateTime(2012, 10, 31), ManagerRate.RateUnLockDay);
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            SHOPITEMINFO.list_item.Clear();
+            SHOPITEMINFO.list_seed.Clear(); SHOPITEMINFO.list_summon.Clear(); SHOPITEMINFO.list_iap.Clear(); UPINFO.list.Clear();
+            Start();
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal("Scene_MainMenu", loaded.Last());
+        Assert.Equal(0.5f, SHOPITEMINFO.GetItemData(1000).pig_addRate);
+        Assert.Equal(0.5f, UPINFO.GetData(4).count[0]);
+    }
+
     [Fact]
     public void TheLogoShowsItsPicturesInOrderThenLeadsToTheMenu()
     {
@@ -69,8 +92,7 @@ public class MenuTests
             EngineHost.Step();
         }
         List<string> order = Enumerable.Range(1, 10).Select(i => "logo_" + i).Concat(Enumerable.Range(0, 12).Select(i => i.ToString("00"))).Append("BelvoTroLogo").ToList();
-        Assert.Equal(order.Where(shown.Contains), shown);	// in order (each flip-book steps past its first picture before it shows one)
-        Assert.Equal(order.Count - 2, shown.Count);
+        Assert.Equal(order, shown);
         EngineHost.Run(1);
         Tap(400, 137);
         EngineHost.Run(2);

@@ -8,6 +8,8 @@ public class MyAudio : MonoBehaviour
 	public float startTime;
 	public bool bOnceForDel;
 	private bool bPause;
+	private bool bPausePlaying;
+	private float pauseTime;
 	
 	private List<System.Action> list_endcall = new List<System.Action>();
 
@@ -72,6 +74,8 @@ public class MyAudio : MonoBehaviour
 		{//遊戲靜止，聲音也暫停
 			if(!bPause)
 			{
+				bPausePlaying = audio.isPlaying;
+				pauseTime = Time.realtimeSinceStartup;
 				audio.Pause();
 				bPause = true;
 			}
@@ -81,7 +85,11 @@ public class MyAudio : MonoBehaviour
 			if (bPause)
 			{
 				bPause = false;
-				audio.Play();
+				if(bPausePlaying)
+				{
+					startTime += Time.realtimeSinceStartup - pauseTime;
+					audio.Play();
+				}
 			}
 			
 			//2012/07/31
