@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 // Sends the mission's enemy waves and answers the stage's limits, score lines and rewards, all read from
 // GameText/common/Wave<id_mission>, one row a line (enums as numbers):
@@ -63,7 +64,7 @@ public class ManagerEnemyWave : MonoBehaviour
 			case "score":
 				C_SCOREADD scoreadd = new C_SCOREADD();
 				scoreadd.type = (EM_SCOREADD)System.Convert.ToInt32(f[1]);
-				scoreadd.add = System.Convert.ToSingle(f[2]);
+				scoreadd.add = System.Convert.ToSingle(f[2], CultureInfo.InvariantCulture);
 				list_scoreadd.Add(scoreadd);
 				break;
 			case "award":
@@ -84,7 +85,7 @@ public class ManagerEnemyWave : MonoBehaviour
 				break;
 			case "wave":
 				wave = new C_WAVEINFO();
-				wave.blank_wave = System.Convert.ToSingle(f[1]);
+				wave.blank_wave = System.Convert.ToSingle(f[1], CultureInfo.InvariantCulture);
 				wave.weather = System.Convert.ToInt32(f[2]);
 				wave.gold_pop = System.Convert.ToInt32(f[3]);
 				wave.gold_bonus = System.Convert.ToInt32(f[4]);
@@ -93,10 +94,10 @@ public class ManagerEnemyWave : MonoBehaviour
 				break;
 			default:
 				C_ENEMYSENDINFO send = f[0] == "solider" ? wave.solider : f[0] == "sergeant" ? wave.sergeant : wave.king;
-				send.plus_speed = System.Convert.ToSingle(f[1]);
+				send.plus_speed = System.Convert.ToSingle(f[1], CultureInfo.InvariantCulture);
 				send.group_choose = System.Convert.ToInt32(f[2]);
-				send.send_first = System.Convert.ToSingle(f[3]);
-				send.send_blank = System.Convert.ToSingle(f[4]);
+				send.send_first = System.Convert.ToSingle(f[3], CultureInfo.InvariantCulture);
+				send.send_blank = System.Convert.ToSingle(f[4], CultureInfo.InvariantCulture);
 				send.send_count = System.Convert.ToInt32(f[5]);
 				send.count_limit = System.Convert.ToInt32(f[6]);
 				send.count_total = System.Convert.ToInt32(f[7]);

@@ -55,8 +55,9 @@ public class MenuTests
         Assert.Equal("Scene_Lobby", loaded.Last());
     }
 
-    // Devices of other formats: Thai dates (the Buddhist calendar), then German numbers (a decimal comma), the shop and the
-    // upgrades read afresh: the boot reads the rate day, the shop's rates and the upgrades' values as written, and reaches the menu.
+    // Devices of other formats: Thai dates (the Buddhist calendar), then German numbers (a decimal comma), the shop, the
+    // upgrades and the roles read afresh: the boot reads the rate day, the shop's rates, the upgrades' values and the roles'
+    // speeds as written, and reaches the menu.
     [Fact]
     public void TheGameStartsOnDevicesWithOtherDateAndNumberFormats()
     {
@@ -68,13 +69,14 @@ public class MenuTests
             Assert.Equal(new DateTime(2012, 10, 31), ManagerRate.RateUnLockDay);
             CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             SHOPITEMINFO.list_item.Clear();
-            SHOPITEMINFO.list_seed.Clear(); SHOPITEMINFO.list_summon.Clear(); SHOPITEMINFO.list_iap.Clear(); UPINFO.list.Clear();
+            SHOPITEMINFO.list_seed.Clear(); SHOPITEMINFO.list_summon.Clear(); SHOPITEMINFO.list_iap.Clear(); UPINFO.list.Clear(); ROLEINFO.list.Clear();
             Start();
         }
         finally { CultureInfo.CurrentCulture = culture; }
         Assert.Equal("Scene_MainMenu", loaded.Last());
         Assert.Equal(0.5f, SHOPITEMINFO.GetItemData(1000).pig_addRate);
         Assert.Equal(0.5f, UPINFO.GetData(4).count[0]);
+        Assert.Equal(5.5f, ROLEINFO.GetData(6020002).speed_move);
     }
 
     [Fact]

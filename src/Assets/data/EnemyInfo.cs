@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 [System.Serializable]
 public class ENEMYROLEINFO
@@ -61,9 +62,9 @@ public class ENEMYROLEINFO
 			ENEMYROLEINFO info = new ENEMYROLEINFO();
 			int idx = 0;
 			info.id = int.Parse(fields[idx++]);
-			info.size = float.Parse(fields[idx++]);
+			info.size = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
 			info.focus = fields[idx++] != "0";
-			info.trace_delay = float.Parse(fields[idx++]);
+			info.trace_delay = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
 			info.showtype = int.Parse(fields[idx++]);
 			string[] sounds = fields[idx++].Split(";"[0]);
 			info.sound_name = new string[sounds.Length];
@@ -75,7 +76,7 @@ public class ENEMYROLEINFO
 			info.effect_create = fields[idx++];
 			info.effect_frame = int.Parse(fields[idx++]);
 			info.trace_type = int.Parse(fields[idx++]);
-			info.trace_rate = float.Parse(fields[idx++]);
+			info.trace_rate = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
 			list.Add(info);
 		}
 	}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 // Items popped in a stage, GameText/common/ItemData: id (type = id/1000: 1 gold, 2 scroll, 3 bullet, 4 staff, 5 bow, 6 mushroom), item_value, effect_name
 [System.Serializable]
@@ -144,14 +145,14 @@ public class BULLETSKILLINFO
 			instance.target_term = Array.ConvertAll(values[idx++].Split(";"[0]), int.Parse);
 			instance.affect_type = int.Parse(values[idx++]);
 			instance.behavior_type = int.Parse(values[idx++]);
-			instance.behavior_time = float.Parse(values[idx++]);
-			instance.overtime = float.Parse(values[idx++]);
-			instance.blanktime = float.Parse(values[idx++]);
+			instance.behavior_time = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+			instance.overtime = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+			instance.blanktime = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			instance.effect_hit = values[idx++];
 			instance.ref_srctarget = int.Parse(values[idx++]);
 			instance.ref_type = int.Parse(values[idx++]);
-			instance.ref_value = float.Parse(values[idx++]);
-			instance.ref_rate = float.Parse(values[idx++]);
+			instance.ref_value = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+			instance.ref_rate = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			list.Add(instance);
 		}
 	}
@@ -196,10 +197,10 @@ public class CALLINFO
 			CALLINFO instance = new CALLINFO();
 			int idx = 0;
 			instance.id = int.Parse(values[idx++]);
-			instance.call_continue = float.Parse(values[idx++]);
+			instance.call_continue = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			instance.id_bullet = int.Parse(values[idx++]);
 			instance.sound_name = values[idx++];
-			instance.trace_rate = float.Parse(values[idx++]);
+			instance.trace_rate = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			list.Add(instance);
 		}
 	}
@@ -244,8 +245,8 @@ public class LITTLECALLINFO
 			int idx = 0;
 			instance.id = int.Parse(values[idx++]);
 			instance.effect = int.Parse(values[idx++]);
-			instance.speed = float.Parse(values[idx++]);
-			instance.time_continue = float.Parse(values[idx++]);
+			instance.speed = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+			instance.time_continue = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			list.Add(instance);
 		}
 	}

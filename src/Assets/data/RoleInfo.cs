@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 [System.Serializable]
 public class ROLEAREAINFO
@@ -106,13 +107,13 @@ public class ROLEINFO
 			int idx = 0;
 			info.id = int.Parse(fields[idx++]);
 			info.id_model = fields[idx++];
-			info.size = float.Parse(fields[idx++]);
+			info.size = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
 			info.score = int.Parse(fields[idx++]);
 			info.avoid = int.Parse(fields[idx++]);
-			info.speed_move = float.Parse(fields[idx++]);
-			info.maxspeed_move = float.Parse(fields[idx++]);
-			info.speed_run = float.Parse(fields[idx++]);
-			info.maxspeed_run = float.Parse(fields[idx++]);
+			info.speed_move = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
+			info.maxspeed_move = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
+			info.speed_run = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
+			info.maxspeed_run = float.Parse(fields[idx++], CultureInfo.InvariantCulture);
 			string[] states = fields[idx++].Split(";"[0]);
 			info.invalid_state = new int[states.Length];
 			for (int j = 0; j < states.Length; j++)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class TextureInfo
@@ -24,8 +25,8 @@ public class PlistReader
         {
             string[] values = lines[i].Split(',');
             TextureInfo info = new TextureInfo();
-            info.x = float.Parse(values[0]);
-            info.y = float.Parse(values[1]);
+            info.x = float.Parse(values[0], CultureInfo.InvariantCulture);
+            info.y = float.Parse(values[1], CultureInfo.InvariantCulture);
             info.width = int.Parse(values[2]);
             info.height = int.Parse(values[3]);
             info_plist.Add(info);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class TEXFILESTRUCT
@@ -23,8 +24,8 @@ public class ReadFile
             string[] values = lines[i].Split(',');
             TEXFILESTRUCT tex = new TEXFILESTRUCT();
             tex.AnimationIndex = System.Array.ConvertAll(values[0].Split(';'), int.Parse);
-            tex.LocationX = float.Parse(values[1]);
-            tex.LocationY = float.Parse(values[2]);
+            tex.LocationX = float.Parse(values[1], CultureInfo.InvariantCulture);
+            tex.LocationY = float.Parse(values[2], CultureInfo.InvariantCulture);
             tex.bShowBegain = int.Parse(values[3]) != 0;
             tex.parentIndex = int.Parse(values[4]);
             info_tex.Add(tex);
@@ -40,7 +41,7 @@ public class ReadFile
         for (int i = 0; i < rects.Length; i++)
         {
             string[] values = lines[first + i].Split(',');
-            rects[i] = new Rect(float.Parse(values[0]), float.Parse(values[1]), float.Parse(values[2]), float.Parse(values[3]));
+            rects[i] = new Rect(float.Parse(values[0], CultureInfo.InvariantCulture), float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture), float.Parse(values[3], CultureInfo.InvariantCulture));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 [Serializable]
 public class ITEMPOPINFO
@@ -44,8 +45,8 @@ public class ITEMPOPINFO
 			{
 				info.id_pop[j] = System.Convert.ToInt32(pops[j]);
 			}
-			info.time_blank = System.Convert.ToSingle(fields[num++]);
-			info.time_disappear = System.Convert.ToSingle(fields[num++]);
+			info.time_blank = System.Convert.ToSingle(fields[num++], CultureInfo.InvariantCulture);
+			info.time_disappear = System.Convert.ToSingle(fields[num++], CultureInfo.InvariantCulture);
 			info.proability = System.Convert.ToInt32(fields[num++]);
 			info.loc = System.Convert.ToInt32(fields[num++]);
 			info.maxon = System.Convert.ToInt32(fields[num++]);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 // One weapon skill an AI rule may pick, with its chance out of 100.
 [Serializable]
@@ -51,7 +52,7 @@ public class AIINFO
 			int idx = 0;
 			instance.id = int.Parse(values[idx++]);
 			instance.check_time = int.Parse(values[idx++]);
-			instance.time_value = float.Parse(values[idx++]);
+			instance.time_value = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 			instance.reply = int.Parse(values[idx++]);
 			string[] actions = values[idx++].Split(";"[0]);
 			string[] probabilities = values[idx++].Split(";"[0]);
@@ -72,7 +73,7 @@ public class AIINFO
 				instance.terminfo[j] = new AITERMINFO();
 				instance.terminfo[j].term_select = int.Parse(selects[j]);
 				instance.terminfo[j].select_area = int.Parse(areas[j]);
-				instance.terminfo[j].decide_value = float.Parse(decides[j]);
+				instance.terminfo[j].decide_value = float.Parse(decides[j], CultureInfo.InvariantCulture);
 				instance.terminfo[j].symbol = int.Parse(symbols[j]);
 			}
 			list.Add(instance);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 [System.Serializable]
 
@@ -129,18 +130,18 @@ public class BULLETINFO
 				instance.collide_type = int.Parse(values[idx++]);
 				instance.move_type = int.Parse(values[idx++]);
 				instance.move_follow = values[idx++];
-				instance.move_speed = float.Parse(values[idx++]);
-				instance.move_height = float.Parse(values[idx++]);
-				instance.move_dis = float.Parse(values[idx++]);
+				instance.move_speed = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+				instance.move_height = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+				instance.move_dis = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 
 				string[] disappear = values[idx++].Split(";"[0]);
 				instance.disappear = new int[disappear.Length];
 				for (int j = 0; j < disappear.Length; j++)
 					instance.disappear[j] = int.Parse(disappear[j]);
 
-				instance.existtime = float.Parse(values[idx++]);
-				instance.size = float.Parse(values[idx++]);
-				instance.lvup_size = float.Parse(values[idx++]);
+				instance.existtime = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+				instance.size = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+				instance.lvup_size = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 				instance.broken = int.Parse(values[idx++]) == 0 ? false : true;
 
 				instance.effect_die_type = int.Parse(values[idx++]);

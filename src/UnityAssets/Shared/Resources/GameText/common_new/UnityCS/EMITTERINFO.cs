@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 [System.Serializable]
 
@@ -71,12 +72,12 @@ public class EMITTERINFO
 
 				instance.type = int.Parse(values[idx++]);
 				instance.count = int.Parse(values[idx++]);
-				instance.blanktime = float.Parse(values[idx++]);
-				instance.lvup_blanktime = float.Parse(values[idx++]);
+				instance.blanktime = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+				instance.lvup_blanktime = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 				instance.array_type = int.Parse(values[idx++]);
 				instance.lvup_count = int.Parse(values[idx++]);
-				instance.array_blank = float.Parse(values[idx++]);
-				instance.array_angle = float.Parse(values[idx++]);
+				instance.array_blank = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+				instance.array_angle = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 
 				list.Add(instance);
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 [System.Serializable]
 public class WEAPONINFO
@@ -85,13 +86,13 @@ public class WEAPONINFO
                 instance.animation_wait = int.Parse(values[idx++]);
                 instance.animation_move = int.Parse(values[idx++]);
                 instance.id_achievement = int.Parse(values[idx++]);
-                instance.fire_dis = float.Parse(values[idx++]);
+                instance.fire_dis = float.Parse(values[idx++], CultureInfo.InvariantCulture);
                 instance.maxlv = int.Parse(values[idx++]);
                 instance.power = int.Parse(values[idx++]);
                 instance.bullets = int.Parse(values[idx++]);
-                instance.lvup_bullets = float.Parse(values[idx++]);
-                instance.usetime = float.Parse(values[idx++]);
-                instance.lvup_usetime = float.Parse(values[idx++]);
+                instance.lvup_bullets = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+                instance.usetime = float.Parse(values[idx++], CultureInfo.InvariantCulture);
+                instance.lvup_usetime = float.Parse(values[idx++], CultureInfo.InvariantCulture);
 
                 string[] list_skill = values[idx++].Split(";"[0]);
                 for (int j = 0; j < list_skill.Length; j++)

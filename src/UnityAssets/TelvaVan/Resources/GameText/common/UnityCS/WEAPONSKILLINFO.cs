@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 [System.Serializable]
 public class WEAPONSKILLINFO
@@ -68,7 +69,7 @@ public class WEAPONSKILLINFO
                 instance.trace = int.Parse(values[idx++]) != 0 ? false : true;
                 instance.location = values[idx++];
                 instance.animation = int.Parse(values[idx++]);
-                instance.speed = float.Parse(values[idx++]);
+                instance.speed = float.Parse(values[idx++], CultureInfo.InvariantCulture);
                 instance.continue_animation = (int.Parse(values[idx++]) == 0 ? false : true);
                 instance.continue_fire = int.Parse(values[idx++]) != 0 ? false : true;
                 instance.frame_fire = int.Parse(values[idx++]);
