@@ -52,6 +52,7 @@ public class Emitter_Lightning : Emitter_Base, IEmitter
   }
   public virtual void Create()
   {
+    list_collide.RemoveAll(t => t == null);
     checked
     {
       for (int i = 0; i < count; i++)
