@@ -69,9 +69,8 @@ public void Init ( int id, BaseAI Creater, Transform CreateLoc, bool bLoop, bool
         var ray = new Ray( p + (forward.normalized * 10 ) , - forward  );
         RaycastHit hit ; 
          
-        Creater.transform.collider.Raycast(ray , out hit, 11);
-        
-        transform.position = hit.point ;
+        if ( Creater.transform.collider.Raycast(ray , out hit, 11) )
+            transform.position = hit.point ;
     }
 
 }
