@@ -20,9 +20,11 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length;
-        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+        List<AnimationEvent> eventList = new List<AnimationEvent>();
 
-        public void AddEvent(AnimationEvent evt) => events.Add(evt);
+        public AnimationEvent[] events { get => eventList.ToArray(); set => eventList = new List<AnimationEvent>(value); }
+
+        public void AddEvent(AnimationEvent evt) => eventList.Add(evt);
     }
 
     public class AnimationState

@@ -258,6 +258,9 @@ public class MyAnimation : MonoBehaviour
 			    EventList[i].intParameter ==eventFrame &&
 			    EventList[i].objectReferenceParameter == callObj)
 			{
+				var animationclip = List_Animationinfo[index].animation.GetClip(clip_name);
+				animationclip.events = Array.FindAll(animationclip.events, e => e.stringParameter != stringparameter ||
+					e.intParameter != eventFrame || e.objectReferenceParameter != callObj);
 				EventList.RemoveAt(i);
 				break;
 			}
