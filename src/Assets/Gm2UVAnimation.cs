@@ -138,7 +138,7 @@ public class UVAnimation : MonoBehaviour
 		mesh.uv = uvs;
 		
 		CurIndex = 1;
-		CurXuvIndex = 1;
+		CurXuvIndex++;
 		
 		TimeCount = Time.time;
 	}
