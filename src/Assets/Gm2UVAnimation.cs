@@ -34,6 +34,7 @@ public class UVAnimation : MonoBehaviour
 		mesh = ((MeshFilter)(GetComponent(typeof(MeshFilter)))).mesh;	
 
 		uvs = new Vector2[mesh.uv.Length];
+		uvsOrg = mesh.uv;
 		
 		AnimationIndexs = new int[ImageNum];
 		for(int i=0;i<AnimationIndexs.Length;i++)
@@ -130,7 +131,7 @@ public class UVAnimation : MonoBehaviour
 		float OffsetY = AnimationOffsetY*((int)AnimationIndexs[0]/ImageUnitX);	
 		for(int i=0;i<uvs.Length;i++)
 		{
-			uvs[i] = mesh.uv[i];
+			uvs[i] = uvsOrg[i];
 			uvs[i].x += OffsetX;
 			uvs[i].y -= OffsetY;
 		}
@@ -139,6 +140,8 @@ public class UVAnimation : MonoBehaviour
 		
 		CurIndex = 1;
 		CurXuvIndex++;
+		OffsetYCount = 0;
+		bPlayFinish = false;
 		
 		TimeCount = Time.time;
 	}
