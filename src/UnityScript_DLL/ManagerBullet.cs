@@ -63,6 +63,10 @@ public class ManagerBullet : MonoBehaviour
   public static BulletAI Create(int id_bullet, Vector3 firepos, cBulletNeed bulletneed, Transform shooter, Transform fatherbullet, MyEmitter emitter)
   {
     BulletAI bulletAI = ManagerBullet.CreateInit(id_bullet, firepos, bulletneed, shooter, emitter);
+    if (!((bool) bulletAI))
+    {
+      return bulletAI;
+    }
     int rotate_type = bulletAI.info.rotate_type;
     if (rotate_type == 0)
     {
