@@ -29,6 +29,7 @@ public class Emitter_Spread : Emitter_Base, IEmitter
     if (num > gameObject.transform.childCount)
     {
       Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*Emitter_Spread Lanch error : emitter id = ", ((object) info.id)), " create count is too big."));
+      num = gameObject.transform.childCount;
     }
     Vector3[] array = new Vector3[gameObject.transform.childCount];
     int num2 = 0;
