@@ -70,7 +70,7 @@ public class Emitter_Connect : Emitter_Base, IEmitter
         }
       }
       Transform transform = ((Component) list_target[num2]).transform;
-      result = transform;
+      result = list_target[num2].baseAI.info_now.list_areainfo[0].hp > 0 ? transform : null;
     }
     return result;
   }
