@@ -50,7 +50,7 @@ public class AnimationActionChange : MonoBehaviour {
 			nowPlayAction[0]=anims[0].clip.name;
 			nowPlayAction[1]=anims[1].clip.name;
 		}
-		if (anims == null || anims.Length<2) return;
+		if (AnimationObj == null || anims == null || anims.Length<2) return;
 		if (!anims[0].isPlaying)
 			anims[0].Play(nowPlayAction[0]);
 		if (!anims[1].isPlaying)
