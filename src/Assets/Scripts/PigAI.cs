@@ -230,7 +230,8 @@ public class PigAI : MonoBehaviour
 					
 					Ray ray = new Ray(vTestPos, -vDir);
 					RaycastHit hitinfo = new RaycastHit();
-					baseAI.list_rolearea[area].transform.collider.Raycast(ray, out hitinfo, 11);
+					if(!baseAI.list_rolearea[area].transform.collider.Raycast(ray, out hitinfo, 11))
+						hitinfo.point = vBodyPos;
 					
 					
 					//----- Effect Model_Particle -----
