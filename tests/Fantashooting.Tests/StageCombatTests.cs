@@ -360,13 +360,15 @@ public class StageCombatTests
 		Assert.Equal(6 * 10 + 20, stage.tmpData.kill);
 	}
 
-	// A gold formation popped and walked over: the coins picked up on the way.
+	// A gold formation popped and walked over: the gold it earns, 10 a coin picked up on the way and, when the walk picks up
+	// all of them, the formation's bonus of the wave's gold_bonus percent of its coins.
 	static int WalkOverCoins(ManagerStage stage)
 	{
 		cGraphPop graph = (cGraphPop)ManagerItemPop.GoldPop(1001, 10).GetComponent(typeof(cGraphPop));
 		WalkTo(stage, graph.list_child[0].gameObject);
 		Assert.False(graph.list_child[0].gameObject.active);
-		return graph.list_child.Count(c => !c.gameObject.active);
+		int picked = graph.list_child.Count(c => !c.gameObject.active);
+		return picked * 10 + (picked < graph.list_child.Count ? 0 : picked * ManagerEnemyWave.self.waveinfo_now.gold_bonus / 100 * 10);
 	}
 
 	// Picked-up gold counts times the gold rate; while a piggy bank lives it goes to the bank instead.
@@ -381,7 +383,7 @@ public class StageCombatTests
 		ManagerEnemyWave.self.enabled = false;
 		ManagerItemPop.self.enabled = false;	// only the test's coins on the way
 		stage.tmpData.goldRate = 2;
-		Assert.Equal(WalkOverCoins(stage) * 10 * 2, stage.tmpData.gold);
+		Assert.Equal(WalkOverCoins(stage) * 2, stage.tmpData.gold);
 		StageSetup.Tap(stage.buttonTouch, 2);
 		Assert.True(PigAI.self);
 		int gold = stage.tmpData.gold;
