@@ -69,7 +69,11 @@ public class MenuTests
             Assert.Equal(new DateTime(2012, 10, 31), ManagerRate.RateUnLockDay);
             CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             SHOPITEMINFO.list_item.Clear();
-            SHOPITEMINFO.list_seed.Clear(); SHOPITEMINFO.list_summon.Clear(); SHOPITEMINFO.list_iap.Clear(); UPINFO.list.Clear(); ROLEINFO.list.Clear();
+            SHOPITEMINFO.list_seed.Clear();
+            SHOPITEMINFO.list_summon.Clear();
+            SHOPITEMINFO.list_iap.Clear();
+            UPINFO.list.Clear();
+            ROLEINFO.list.Clear();
             Start();
         }
         finally { CultureInfo.CurrentCulture = culture; }
