@@ -30,10 +30,10 @@ public class BaseAI : MonoBehaviour
 	public Hashtable ht_FirePoint;
 	public List<cHeapHurt> list_areahurt_noclear;
 	public List<cHeapHurt> list_areahurt_clear;
-	private CompilerGenerated.f onProcessHp;
-	private CompilerGenerated.j onProcessMp;
-	private CompilerGenerated.k onRoleBehavior;
-	private CompilerGenerated.k onRoleBehaviorEnd;
+	private CompilerGenerated.ProcessHpCall onProcessHp;
+	private CompilerGenerated.ProcessMpCall onProcessMp;
+	private CompilerGenerated.RoleBehaviorCall onRoleBehavior;
+	private CompilerGenerated.RoleBehaviorCall onRoleBehaviorEnd;
 	public int animation_name_idx;
 	public C_AnimationPlayInfo apinfo_now;
 	public int key;
@@ -140,7 +140,7 @@ public class BaseAI : MonoBehaviour
 		return myanimation.AnimationClipNameCheck(index, clip_name, whocheck2);
 	}
 
-	public virtual void Set_AnimationEndCall(int index, CompilerGenerated.l fun)
+	public virtual void Set_AnimationEndCall(int index, CompilerGenerated.AnimationEndCall fun)
 	{
 		if ((bool)myanimation)
 		{
@@ -679,7 +679,7 @@ public class BaseAI : MonoBehaviour
 			if ((bool)rb)
 			{
 				rb.Init(this, duration);
-				rb.Set_EndCall(new MyDele.m(Skill_BehaviorEnd));
+				rb.Set_EndCall(new MyDele.BehaviorEndCall(Skill_BehaviorEnd));
 				ht_rb_skill[behavior] = rb;
 			}
 		}
@@ -719,22 +719,22 @@ public class BaseAI : MonoBehaviour
 		}
 	}
 
-	public virtual void Set_ProcessHpCall(CompilerGenerated.f fun)
+	public virtual void Set_ProcessHpCall(CompilerGenerated.ProcessHpCall fun)
 	{
 		onProcessHp = fun;
 	}
 
-	public virtual void Set_ProcessMpCall(CompilerGenerated.j fun)
+	public virtual void Set_ProcessMpCall(CompilerGenerated.ProcessMpCall fun)
 	{
 		onProcessMp = fun;
 	}
 
-	public virtual void Set_RoleBehaviorCall(CompilerGenerated.k fun)
+	public virtual void Set_RoleBehaviorCall(CompilerGenerated.RoleBehaviorCall fun)
 	{
 		onRoleBehavior = fun;
 	}
 
-	public virtual void Set_RoleBehaviorEndCall(CompilerGenerated.k fun)
+	public virtual void Set_RoleBehaviorEndCall(CompilerGenerated.RoleBehaviorCall fun)
 	{
 		onRoleBehaviorEnd = fun;
 	}

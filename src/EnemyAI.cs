@@ -179,7 +179,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		this.state = EM_ENEMYSTATE.none;
 		this.debutmove = (EnemyDebutMove)this.gameObject.GetComponentInChildren(typeof(EnemyDebutMove));
 		if ((bool)this.debutmove) {
-			this.debutmove.Init(this.gameObject, new CompilerGenerated.c(this.onDebutMoveEnd));
+			this.debutmove.Init(this.gameObject, new CompilerGenerated.DebutMoveEndCall(this.onDebutMoveEnd));
 			this.next_state = EM_ENEMYSTATE.debutmove;
 			this.AnimationPlay("move", 1, true);
 		}
@@ -213,9 +213,9 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			forward.y = 0;
 			this.transform.forward = forward.normalized;
 		}
-		this.baseAI.Set_ProcessHpCall(new CompilerGenerated.f(this.onProcessHp));
-		this.baseAI.Set_AnimationEndCall(0, new CompilerGenerated.l(this.onAnimationEnd));
-		this.baseAI.Set_RoleBehaviorEndCall(new CompilerGenerated.k(this.onRoleBehaviorEnd));
+		this.baseAI.Set_ProcessHpCall(new CompilerGenerated.ProcessHpCall(this.onProcessHp));
+		this.baseAI.Set_AnimationEndCall(0, new CompilerGenerated.AnimationEndCall(this.onAnimationEnd));
+		this.baseAI.Set_RoleBehaviorEndCall(new CompilerGenerated.RoleBehaviorCall(this.onRoleBehaviorEnd));
 		for (int i = 0; i < this.list_timeai_info.Count; i++) {
 			this.list_timeai_info[i].mytime.Start();
 		}

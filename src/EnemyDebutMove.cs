@@ -20,8 +20,8 @@ public class EnemyDebutMove : MonoBehaviour {
 	public void Awake(){
 		
 	}
-	CompilerGenerated.c end_call;
-	public void Init(GameObject move_obj,CompilerGenerated.c end_call){
+	CompilerGenerated.DebutMoveEndCall end_call;
+	public void Init(GameObject move_obj,CompilerGenerated.DebutMoveEndCall end_call){
 		switch(type){
 		case	EM_ENEMYDUBETMOVETYPE.curve:
 			BulletMove_Curve bc = move_obj.AddComponent(typeof(BulletMove_Curve)) as BulletMove_Curve;

@@ -41,7 +41,7 @@ public class RB_Base : MonoBehaviour
 	public EM_SKILL_BEHAVIOR type;
 	public MyAnimation roleanimation;
 	public MYTIME duration;
-    public MyDele.m fun_end;
+    public MyDele.BehaviorEndCall fun_end;
 
     public RB_Base()
     {
@@ -93,7 +93,7 @@ public class RB_Base : MonoBehaviour
     public virtual void onAnimEnd(int index, string name_anim)
     {
     }
-    public virtual void Set_EndCall(MyDele.m fun)
+    public virtual void Set_EndCall(MyDele.BehaviorEndCall fun)
     {
         fun_end = fun;
     }       
