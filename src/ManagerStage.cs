@@ -31,7 +31,7 @@ public class ManagerStage : MonoBehaviour
      
      public EM_STAGESTATE state = EM_STAGESTATE.init;
      
-     private EM_STAGESTATE tmp_state = EM_STAGESTATE.max;
+     private EM_STAGESTATE prev_state = EM_STAGESTATE.max;
      
      private GameResult result = new GameResult();
      
@@ -45,7 +45,7 @@ public class ManagerStage : MonoBehaviour
      
      private MYTIME mytime_checkcd = new MYTIME();
      
-     private Color tmp_ambientLight;
+     private Color saved_ambientLight;
      
      public MYTIME mytime_itemcd = new MYTIME();
      
@@ -98,7 +98,7 @@ public class ManagerStage : MonoBehaviour
          ImageLoad.self.Read_tex("gameplay", info_tex[0]);
          ImageLoad.self.Read_plist("gameplay", info_plist[0]);
          ui_mat[0] = ImageLoad.self.Create_Material();
-         ui_mat[0].mainTexture = (Texture) ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "gameplay");
+         ui_mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "gameplay");
          mgrinfo_ui = ImageLoad.self.Create_SpriteList("ui_stage", info_tex[0], info_plist[0], GUIManager.Layers.depth10, ui_mat[0]);
          mgrinfo_ui.list_sprite[12].SetVisible(true);
          mgrinfo_ui.list_sprite[11].SetVisible(true);
@@ -109,19 +109,18 @@ public class ManagerStage : MonoBehaviour
          ImageLoad.self.Read_tex("gameinfo", info_tex[1]);
          ImageLoad.self.Read_plist("gameinfo", info_plist[1]);
          ui_mat[1] = ImageLoad.self.Create_Material();
-         ui_mat[1].mainTexture = (Texture) ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "gameinfo");
+         ui_mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "gameinfo");
          mgrinfo_help = ImageLoad.self.Create_SpriteList("ui_help", info_tex[1], info_plist[1], GUIManager.Layers.depth9, ui_mat[1]);
          ImageLoad.self.Read_tex("result", info_tex[2]);
          ImageLoad.self.Read_plist("result", info_plist[2]);
          ui_mat[2] = ImageLoad.self.Create_Material();
-         ui_mat[2].mainTexture = (Texture) ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "result");
+         ui_mat[2].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "result");
          mgrinfo_result = ImageLoad.self.Create_SpriteList("ui_result", info_tex[2], info_plist[2], GUIManager.Layers.depth11, ui_mat[2]);
          ImageLoad.self.Read_tex("reward", info_tex[3]);
          ImageLoad.self.Read_plist("iconreward00", info_plist[3]);
          ui_mat[3] = ImageLoad.self.Create_Material();
-         ui_mat[3].mainTexture = (Texture) ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "iconreward00");
-         GUIMgrInfo rewardMgrInfo = new GUIMgrInfo();
-         rewardMgrInfo = ImageLoad.self.Create_SpriteList("ui_reward00", info_tex[3], info_plist[3], GUIManager.Layers.depth9, ui_mat[3]);
+         ui_mat[3].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "iconreward00");
+         GUIMgrInfo rewardMgrInfo = ImageLoad.self.Create_SpriteList("ui_reward00", info_tex[3], info_plist[3], GUIManager.Layers.depth9, ui_mat[3]);
          mgrinfo_reward.Add(rewardMgrInfo);
      }
      
@@ -144,11 +143,11 @@ public class ManagerStage : MonoBehaviour
          int i = 0;
          while (i < 30)
          {
-             GUITextObj obj = (GUITextObj) ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, 12, i);
-             DDiff.Set_TextInfo(i, obj);
+             GUITextObj textObj = ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, 12, i);
+             DDiff.Set_TextInfo(i, textObj);
              if (i == 0)
              {
-                 textai_pausecd = (GUITextAI) ((Component) obj).gameObject.AddComponent(typeof(GUITextAI));
+                 textai_pausecd = (GUITextAI) textObj.gameObject.AddComponent(typeof(GUITextAI));
                  textai_pausecd.Init();
              }
              i += 1;
@@ -158,22 +157,22 @@ public class ManagerStage : MonoBehaviour
      public virtual void Init_Pop()
      {
          ManagerItemPop.self.Set_StagePop();
-         int SeedType = tmpData.Get_Seed();
-         if (SeedType > 0)
+         int seedType = tmpData.Get_Seed();
+         if (seedType > 0)
          {
-             GameObject go = RoleCreate.Model("Prefab/tree/", RuntimeServices.op_Addition("tree_", tmpData.equip_item[0].id), null);
-             go.transform.position = new Vector3(- 6.229825f, (float) 0, 2.200344f);
-             CL_WEAPONLV weponlv = SAVEDATA.data.GetSeedLv(SeedType);
-             ((TreeAI) go.GetComponent(typeof(TreeAI))).Init(weponlv.id, weponlv.lv);
-             ManagerItemPop.self.Set_Tree(SeedType, go);
+             GameObject tree = RoleCreate.Model("Prefab/tree/", RuntimeServices.op_Addition("tree_", tmpData.equip_item[0].id), null);
+             tree.transform.position = new Vector3(- 6.229825f, 0, 2.200344f);
+             CL_WEAPONLV seedLv = SAVEDATA.data.GetSeedLv(seedType);
+             ((TreeAI) tree.GetComponent(typeof(TreeAI))).Init(seedLv.id, seedLv.lv);
+             ManagerItemPop.self.Set_Tree(seedType, tree);
              ManagerGoogleAnalytics.Send_Analytics_UseTime(EM_ANALYTICSACTION.item, tmpData.equip_item[0].id);
          }
      }
      
      public virtual void Init_Map()
      {
-         GameObject go = (GameObject) Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "Map/Map_"), MISSIONINFO.choose_mission.id_map), typeof(GameObject));
-         UnityEngine.Object.Instantiate(go, Vector3.zero, Quaternion.identity);
+         GameObject mapPrefab = (GameObject) Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "Map/Map_"), MISSIONINFO.choose_mission.id_map), typeof(GameObject));
+         UnityEngine.Object.Instantiate(mapPrefab, Vector3.zero, Quaternion.identity);
      }
      
      public virtual void Init_Ad_Offer()
@@ -186,7 +185,7 @@ public class ManagerStage : MonoBehaviour
              ManagerAd.SetAdClickCallBack(new MyDelegateType.EventTypeNullArgs(this.onAdViewWillPresentScreen));
              ManagerAd.SetGravity_Offer(BannerGravity.bottom);
              ManagerAd.Show_BannerOffer(true);
-             mytime_admob_cd.Set_Block((float) 3);
+             mytime_admob_cd.Set_Block(3);
              mytime_admob_cd.Start();
              mgrinfo_help.Hide();
              buttonTouch.Switch(10, 12, false);
@@ -236,9 +235,9 @@ public class ManagerStage : MonoBehaviour
              {
                  followtransform.Vertical = new Vector2(15.4f, - 19.7f);
                  followtransform.Horizontal = new Vector2(15.3f, - 15.3f);
-                 int tmp_r = 1;
+                 int scaleX = 1;
 
-                 CameraEffect.transform.localScale = new Vector3(tmp_r, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
+                 CameraEffect.transform.localScale = new Vector3(scaleX, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
                  break;
              }
              
@@ -246,9 +245,9 @@ public class ManagerStage : MonoBehaviour
              {
                  followtransform.Vertical = new Vector2(15.4f, - 19.7f);
                  followtransform.Horizontal = new Vector2(13.5f, - 13.5f);
-                 float tmp_g = 1.2f;
+                 float scaleX = 1.2f;
 
-                 CameraEffect.transform.localScale = new Vector3(tmp_g, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
+                 CameraEffect.transform.localScale = new Vector3(scaleX, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
                  break;
              }
              
@@ -256,9 +255,9 @@ public class ManagerStage : MonoBehaviour
              {
                  followtransform.Vertical = new Vector2(15.4f, - 19.7f);
                  followtransform.Horizontal = new Vector2(16.4f, - 16.4f);
-                 float tmp_ = 0.88f;
+                 float scaleX = 0.88f;
 
-                 CameraEffect.transform.localScale = new Vector3(tmp_, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
+                 CameraEffect.transform.localScale = new Vector3(scaleX, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
                  break;
              }
              
@@ -266,9 +265,9 @@ public class ManagerStage : MonoBehaviour
              {
                  followtransform.Vertical = new Vector2(15.4f, - 19.7f);
                  followtransform.Horizontal = new Vector2(14.2f, - 14.2f);
-                 float tmp_i = 1.2f;
+                 float scaleX = 1.2f;
 
-                 CameraEffect.transform.localScale = new Vector3(tmp_i, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
+                 CameraEffect.transform.localScale = new Vector3(scaleX, CameraEffect.transform.localScale.y, CameraEffect.transform.localScale.z);
                  break;
              }
          }
@@ -343,9 +342,9 @@ public class ManagerStage : MonoBehaviour
      
      public virtual void StateInit()
      {
-         if (state != tmp_state)
+         if (state != prev_state)
          {
-             switch (tmp_state)
+             switch (prev_state)
              {
                  case EM_STAGESTATE.init:
                  {
@@ -387,9 +386,9 @@ public class ManagerStage : MonoBehaviour
                  
                  case EM_STAGESTATE.pausecd:
                  {
-                     Time.timeScale = (float) 1;
-                     RenderSettings.ambientLight = tmp_ambientLight;
-                     if (((UnityEngine.Object) PlayerAI.self))
+                     Time.timeScale = 1;
+                     RenderSettings.ambientLight = saved_ambientLight;
+                     if (PlayerAI.self)
                      {
                          PlayerAI.self.StageContinue();
                      }
@@ -420,7 +419,7 @@ public class ManagerStage : MonoBehaviour
                      Init_Text();
                      Init_Pop();
                      PlayerAI player = RoleCreate.Player(SAVEDATA.data.select_role);
-                     followtransform.targetTransform = ((Transform) ((Component) player).transform);
+                     followtransform.targetTransform = player.transform;
                      Init_Ad_Offer();
                      Set_Kill(0);
                      Set_Gold(0);
@@ -433,7 +432,7 @@ public class ManagerStage : MonoBehaviour
                  case EM_STAGESTATE.begin:
                  {
                      buttonTouch.ReleaseMultiTouch();
-                     ((Behaviour) ManagerEnemyWave.self).enabled = true;
+                     ManagerEnemyWave.self.enabled = true;
                      ManagerItemPop.self.StartPop();
                      TreeAI.Collect(0);
                      Set_StageLimit();
@@ -460,8 +459,8 @@ public class ManagerStage : MonoBehaviour
                  {
                      tmpData.Save_Kill_Gold();
                      tmpData.ComputeUse();
-                     Time.timeScale = (float) 0;
-                     tmp_ambientLight = RenderSettings.ambientLight;
+                     Time.timeScale = 0;
+                     saved_ambientLight = RenderSettings.ambientLight;
                      RenderSettings.ambientLight = Color.gray;
                      mgrinfo_ui.list_sprite[33].SetVisible(true);
                      mgrinfo_ui.list_sprite[31].SetVisible(true);
@@ -471,7 +470,7 @@ public class ManagerStage : MonoBehaviour
                          buttonTouch.Switch(7, true);
                      }
                      buttonTouch.Switch(1, true);
-                     if (((UnityEngine.Object) PlayerAI.self))
+                     if (PlayerAI.self)
                      {
                          PlayerAI.self.StagePause();
                      }
@@ -488,12 +487,12 @@ public class ManagerStage : MonoBehaviour
                  {
                      pausecd = 3;
                      ManagerText.self.SetText(0, RuntimeServices.op_Addition(string.Empty, pausecd));
-                     if (RuntimeServices.EqualityOperator(guiMove_pausecd, null))
+                     if (guiMove_pausecd == null)
                      {
                          guiMove_pausecd = new GUIMoveLine();
-                         Vector2 s_pos = new Vector2((float) Screen.width, iPhoneConver.ScreenY_To_Gm2TextY(((int) Screen.height / 2)));
-                         Vector2 e_pos = new Vector2((float) (Screen.width / 2), s_pos.y);
-                         guiMove_pausecd.Init((float) 2, s_pos, e_pos);
+                         Vector2 s_pos = new Vector2(Screen.width, iPhoneConver.ScreenY_To_Gm2TextY(Screen.height / 2));
+                         Vector2 e_pos = new Vector2(Screen.width / 2, s_pos.y);
+                         guiMove_pausecd.Init(2, s_pos, e_pos);
                          guiMove_pausecd.Set_EndCall(this.onTextMoveEnd_pausecd);
                      }
                      guiMove_pausecd.Set_Enabled(true);
@@ -527,7 +526,7 @@ public class ManagerStage : MonoBehaviour
                      break;
                  }
              }
-             tmp_state = state;
+             prev_state = state;
          }
      }
      
@@ -572,7 +571,7 @@ public class ManagerStage : MonoBehaviour
                          {
                              case 2:
                              {
-                                 if (((UnityEngine.Object) PlayerAI.self))
+                                 if (PlayerAI.self)
                                  {
                                      tmpData.equip_item[2].count -= 1;
                                      if (tmpData.equip_item[2].count < 0)
@@ -590,7 +589,7 @@ public class ManagerStage : MonoBehaviour
                              
                              case 3:
                              {
-                                 if (((UnityEngine.Object) PlayerAI.self))
+                                 if (PlayerAI.self)
                                  {
                                      PlayerAI.self.Run();
                                  }
@@ -703,10 +702,10 @@ public class ManagerStage : MonoBehaviour
      
      public virtual void TouchProcess_Play_Joystick()
      {
-         bool IsPress = HanderJoystickDemo.GetPressOrNot(10);
+         bool pressed = HanderJoystickDemo.GetPressOrNot(10);
          if (!pressItem)
          {
-             if (IsPress && ((UnityEngine.Object) PlayerAI.self))
+             if (pressed && PlayerAI.self)
              {
                  tmpData.equip_item[2].count -= 1;
                  if (tmpData.equip_item[2].count < 0)
@@ -720,27 +719,27 @@ public class ManagerStage : MonoBehaviour
                  ItemButton_Close();
              }
          }
-         pressItem = IsPress;
-         IsPress = HanderJoystickDemo.GetPressOrNot(13);
+         pressItem = pressed;
+         pressed = HanderJoystickDemo.GetPressOrNot(13);
          if (!pressRun)
          {
-             if (IsPress && ((UnityEngine.Object) PlayerAI.self))
+             if (pressed && PlayerAI.self)
              {
                  PlayerAI.self.Run();
              }
          }
-         pressRun = IsPress;
-         IsPress = HanderJoystickDemo.GetPressOrNot(7);
-         if (!pressPause && IsPress != false)
+         pressRun = pressed;
+         pressed = HanderJoystickDemo.GetPressOrNot(7);
+         if (!pressPause && pressed)
          {
              mgrinfo_ui.list_sprite[10].SetSize(1.2f, 1.2f);
          }
-         else if (pressPause && !IsPress)
+         else if (pressPause && !pressed)
          {
              mgrinfo_ui.list_sprite[10].SetSize(1, 1);
              state = EM_STAGESTATE.pause;
          }
-         pressPause = IsPress;
+         pressPause = pressed;
      }
      
      public virtual void TouchProcess_Pause()
@@ -802,7 +801,7 @@ public class ManagerStage : MonoBehaviour
                              case 6:
                              {
                                  mgrinfo_ui.list_sprite[32].SetSize(1, 1);
-                                 Time.timeScale = (float) 1;
+                                 Time.timeScale = 1;
                                  ManagerAd.Show_BannerAd(false);
                                  ManagerAd.Show_BannerOffer(false);
                                  tmpData.End();
@@ -813,7 +812,7 @@ public class ManagerStage : MonoBehaviour
                              case 5:
                              {
                                  mgrinfo_ui.list_sprite[31].SetSize(1, 1);
-                                 Time.timeScale = (float) 1;
+                                 Time.timeScale = 1;
                                  ManagerAd.Show_BannerAd(false);
                                  ManagerAd.Show_BannerOffer(false);
                                  tmpData.End();
@@ -876,7 +875,7 @@ public class ManagerStage : MonoBehaviour
          }
          if (buttonTouch.Check_ButtonBack())
          {
-             Time.timeScale = (float) 1;
+             Time.timeScale = 1;
              mgrinfo_ui.list_sprite[31].SetSize(1, 1);
              ManagerAd.Show_BannerAd(false);
              ManagerAd.Show_BannerOffer(false);
@@ -1085,12 +1084,11 @@ public class ManagerStage : MonoBehaviour
      
      public virtual void TouchProcess_Help_Joystick()
      {
-         bool key = true;
-         if (HanderJoystickDemo.GetPressOrNotR() == key)
+         if (HanderJoystickDemo.GetPressOrNotR())
          {
              CloseHelp(false);
          }
-         if (HanderJoystickDemo.GetPressOrNotL() == key)
+         if (HanderJoystickDemo.GetPressOrNotL())
          {
              CloseHelp(true);
          }
@@ -1179,7 +1177,7 @@ public class ManagerStage : MonoBehaviour
              }
              TreeAI.Collect(kill);
              soundheap_kill += kill;
-             if (((UnityEngine.Object) PlayerAI.self))
+             if (PlayerAI.self)
              {
                  if (soundheap_kill >= DEFAULTDATA.info.soundheap_kill)
                  {
@@ -1203,7 +1201,7 @@ public class ManagerStage : MonoBehaviour
              tmpData.gold = tmpData.gold + gold;
              ManagerText.self.SetText(2, RuntimeServices.op_Addition(string.Empty, tmpData.gold));
              soundheap_gold += gold;
-             if (((UnityEngine.Object) PlayerAI.self))
+             if (PlayerAI.self)
              {
                  if (soundheap_gold >= DEFAULTDATA.info.soundheap_gold)
                  {
@@ -1216,9 +1214,9 @@ public class ManagerStage : MonoBehaviour
      
      public virtual void Set_GoldBonus(int count, int price)
      {
-         count = (int) ((count * ManagerEnemyWave.self.waveinfo_now.gold_bonus) / 100);
+         count = count * ManagerEnemyWave.self.waveinfo_now.gold_bonus / 100;
          Set_Gold(count * price);
-         if (((UnityEngine.Object) PlayerAI.self))
+         if (PlayerAI.self)
          {
              PlayerAI.self.baseAI.CreateEffect(0, "008", false);
          }
@@ -1227,13 +1225,13 @@ public class ManagerStage : MonoBehaviour
      public virtual MyTimeState CheckCD(GM2GUITouchAI gui, MYTIME mytime_cd, MYTIME mytime_check_delay, int type, bool force)
      {
          int out_val = 2;
-         MyTimeState state = mytime_cd.CheckEnd(false);
-         if (state == MyTimeState.End)
+         MyTimeState cdState = mytime_cd.CheckEnd(false);
+         if (cdState == MyTimeState.End)
          {
              gui.SetVisible(false);
              out_val = 1;
          }
-         else if (state == MyTimeState.Run)
+         else if (cdState == MyTimeState.Run)
          {
              if (mytime_check_delay.CheckEnd(true) == MyTimeState.End || force)
              {
@@ -1248,7 +1246,7 @@ public class ManagerStage : MonoBehaviour
              }
              out_val = 0;
          }
-         return state;
+         return cdState;
      }
      
      public virtual void RunButton_Open()
@@ -1265,12 +1263,12 @@ public class ManagerStage : MonoBehaviour
      
      public virtual bool CheckItemCount()
      {
-         return (tmpData.equip_item[2].count <= 0 ? false : true);
+         return tmpData.equip_item[2].count > 0;
      }
      
      public virtual void ItemButton_Open()
      {
-         if (CheckItemCount() == true)
+         if (CheckItemCount())
          {
              buttonTouch.Switch(2, true);
              mgrinfo_ui.list_sprite[8].SetColor(Color.white);
@@ -1337,7 +1335,7 @@ public class ManagerStage : MonoBehaviour
          if (pausecd == 0)
          {
              textai_pausecd.Set_Move(null);
-             mytime_pausecd.Set_Block((float) 1);
+             mytime_pausecd.Set_Block(1);
              mytime_pausecd.Start(Time.realtimeSinceStartup);
              ManagerText.self.SetEnable(0, false);
          }
@@ -1374,7 +1372,7 @@ public class ManagerStage : MonoBehaviour
              {
                  state = EM_STAGESTATE.begin;
              }
-             ManagerGoogleAnalytics.Send_Analytics_UseTime((EM_ANALYTICSACTION) (8 + SAVEDATA.data.autofire), 1);
+             ManagerGoogleAnalytics.Send_Analytics_UseTime(EM_ANALYTICSACTION.expert + SAVEDATA.data.autofire, 1);
          }
      }
      
