@@ -63,12 +63,12 @@ public class GameResult
 		this.list_sprite[17].SetVisible(false);
 		this.list_sprite[18].SetVisible(false);
 		this.list_sprite_result = ManagerStage.self.mgrinfo_result.list_sprite;
-		var linemove = (GUIMoveLine)(new GUIMoveLine());
+		var planeMove = new GUIMoveLine();
 		this.pos_end = this.list_sprite_result[0].GetPos();
-		this.pos_start = (UnityEngine.Vector2)(new UnityEngine.Vector2(this.pos_end.x, (float)(-(this.list_sprite_result[0].GetHeight()/2))));
-		linemove.Init((float)1, pos_start, pos_end);
-		linemove.Set_EndCall(this.onPlaneMoveEnd);
-		this.list_sprite_result[0].Set_Move(linemove);
+		this.pos_start = new UnityEngine.Vector2(this.pos_end.x, -(this.list_sprite_result[0].GetHeight()/2));
+		planeMove.Init(1, pos_start, pos_end);
+		planeMove.Set_EndCall(this.onPlaneMoveEnd);
+		this.list_sprite_result[0].Set_Move(planeMove);
 		this.list_sprite_result[0].SetVisible(true);
 		ManagerStage.self.buttonTouch.Switch(8, false);
 		ManagerStage.self.buttonTouch.Switch(9, false);
@@ -79,34 +79,34 @@ public class GameResult
 		GameSaveLoad.SaveRate();
 		if (!PigAI.send)
 		{
-			ManagerGoogleAnalytics.Send_Analytics_Coin((EM_ANALYTICSACTION)(4 + SAVEDATA.data.autofire), ManagerEnemyWave.self.final_mapid, ManagerStage.self.tmpData.gold);
+			ManagerGoogleAnalytics.Send_Analytics_Coin(EM_ANALYTICSACTION.coin_number_ex + SAVEDATA.data.autofire, ManagerEnemyWave.self.final_mapid, ManagerStage.self.tmpData.gold);
 		}
-		ManagerGoogleAnalytics.Send_Analytics_Kill((EM_ANALYTICSACTION)(8 + SAVEDATA.data.autofire), ManagerEnemyWave.self.final_mapid, ManagerStage.self.tmpData.kill);
+		ManagerGoogleAnalytics.Send_Analytics_Kill(EM_ANALYTICSACTION.expert + SAVEDATA.data.autofire, ManagerEnemyWave.self.final_mapid, ManagerStage.self.tmpData.kill);
 	}
 	public virtual void Update()
 	{
-		var ts = this.mytime_tempo.CheckEnd(false);
+		MyTimeState tempo = this.mytime_tempo.CheckEnd(false);
 		switch (this.state)
 		{
 			case 1:
 				this.Compute();
 				break;
 			case 2:
-				if (ts == MyTimeState.End)
+				if (tempo == MyTimeState.End)
 				{
 					ManagerText.self.SetText(24, MyTips.GetTip(7));
 					ManagerText.self.SetText(25, System.Convert.ToString(this.score[4]));
 					this.state = 3;
 					this.mytime_tempo.Start();
-					SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
+					SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scoreend"), SoundManager.vol_sound, "ScoreSound#end");
 				}
 				break;
 			case 3:
-				if (ts == MyTimeState.End)
+				if (tempo == MyTimeState.End)
 				{
 					ManagerText.self.SetText(26, MyTips.GetTip(8));
 					int highscore = SAVEDATA.data.GetHighScore(ManagerStage.self.map);
-					var flag = default(bool);
+					bool newHighScore = false;
 					if (this.score[4] > highscore)
 					{
 						highscore = this.score[4];
@@ -116,10 +116,10 @@ public class GameResult
 							this.list_sprite[i].SetVisible(true);
 							this.list_sprite[i].RotationEnabled(true);
 							this.list_sprite[i].SetPos(iPhoneConver.UCGM2TextPos(ManagerText.self.GetPos(27)));
-							this.list_sprite[i].SetAlphaOffset((float)0, (float)1);
+							this.list_sprite[i].SetAlphaOffset(0, 1);
 							this.starparabola.Set(this.list_sprite[i], 0.2f, 100);
 						}
-						flag = (bool)true;
+						newHighScore = true;
 					}
 					if (ManagerRate.rate_count == 7)
 					{
@@ -127,15 +127,15 @@ public class GameResult
 					}
 					else
 					{
-						if (flag && ManagerRate.CanRate()) ManagerRate.Rate();
+						if (newHighScore && ManagerRate.CanRate()) ManagerRate.Rate();
 					}
 					SAVEDATA.data.NewScore(ManagerStage.self.map, this.score[4]);
 					GameSaveLoad.SaveScore();
 					ManagerText.self.SetText(27, System.Convert.ToString(highscore));
 					this.state = 4;
-					SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
+					SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scoreend"), SoundManager.vol_sound, "ScoreSound#end");
 					MyGameCenter.SendLeaderBoard(ManagerStage.self.map, SAVEDATA.data.autofire, this.score[4]);
-					ManagerGoogleAnalytics.Send_Analytics_Score((EM_ANALYTICSACTION)(8 + SAVEDATA.data.autofire), ManagerEnemyWave.self.final_mapid, this.score[4]);
+					ManagerGoogleAnalytics.Send_Analytics_Score(EM_ANALYTICSACTION.expert + SAVEDATA.data.autofire, ManagerEnemyWave.self.final_mapid, this.score[4]);
 				}
 				break;
 			case 4:
@@ -154,18 +154,18 @@ public class GameResult
 				this.state = 6;
 				break;
 			case 6:
-				if (ts == MyTimeState.End) this.ShowReward();
+				if (tempo == MyTimeState.End) this.ShowReward();
 				break;
 			case 7:
-				if (ts == MyTimeState.End) this.ShowStar();
+				if (tempo == MyTimeState.End) this.ShowStar();
 				break;
 		}
 	}
 	public virtual void Compute()
 	{
-		int num = this.aivalue.Get();
-		this.score[result_index] = this.score[result_index] + num;
-		if (num > 0)
+		int added = this.aivalue.Get();
+		this.score[result_index] = this.score[result_index] + added;
+		if (added > 0)
 		{
 			ManagerText.self.SetText(12 + this.result_index, System.Convert.ToString(this.score[result_index]));
 			if (SoundPlay.Self.IsPlaySound()) SoundPlay.Self.PlaySound("scoreing");
@@ -174,7 +174,7 @@ public class GameResult
 		{
 			this.score[4] = this.score[4] + this.score[result_index];
 			this.ShowScore(this.result_index + 1);
-			SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
+			SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scoreend"), SoundManager.vol_sound, "ScoreSound#end");
 		}
 	}
 	public virtual void ShowScore(int index)
@@ -193,7 +193,7 @@ public class GameResult
 			ManagerText.self.SetText(4 + index, MyTips.GetTip(3));
 			ManagerText.self.SetText(8 + index, System.Convert.ToString(ManagerStage.self.tmpData.kill));
 			ManagerText.self.SetText(12 + index, "0");
-			this.aivalue.Init((int)(ManagerStage.self.tmpData.kill * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+			this.aivalue.Init((int)(ManagerStage.self.tmpData.kill * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 		}
 		else
 		{
@@ -202,7 +202,7 @@ public class GameResult
 				ManagerText.self.SetText(4 + index, MyTips.GetTip(4));
 				ManagerText.self.SetText(8 + index, System.Convert.ToString(ManagerStage.self.tmpData.gold));
 				ManagerText.self.SetText(12 + index, "0");
-				this.aivalue.Init((int)(ManagerStage.self.tmpData.gold * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+				this.aivalue.Init((int)(ManagerStage.self.tmpData.gold * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 			}
 			else
 			{
@@ -211,7 +211,7 @@ public class GameResult
 					ManagerText.self.SetText(4 + index, MyTips.GetTip(5));
 					ManagerText.self.SetText(8 + index, "0");
 					ManagerText.self.SetText(12 + index, "0");
-					this.aivalue.Init((int)(60 * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+					this.aivalue.Init((int)(60 * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 				}
 				else
 				{
@@ -220,7 +220,7 @@ public class GameResult
 						ManagerText.self.SetText(4 + index, MyTips.GetTip(6));
 						ManagerText.self.SetText(8 + index, System.Convert.ToString(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp));
 						ManagerText.self.SetText(12 + index, "0");
-						this.aivalue.Init((int)(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp * ManagerEnemyWave.self.list_scoreadd[index].add), (float)1);
+						this.aivalue.Init((int)(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 					}
 				}
 			}
@@ -235,80 +235,80 @@ public class GameResult
 	}
 	public virtual void RewardPanelSetting()
 	{
-		var linemove = (GUIMoveLine)(new GUIMoveLine());
+		var panelMove = new GUIMoveLine();
 		UnityEngine.Vector2 pos = this.list_sprite_result[1].GetPos();
-		UnityEngine.Vector2 pos_start = (UnityEngine.Vector2)(new UnityEngine.Vector2(pos.x, pos.y + this.list_sprite_result[1].GetHeight()/2));
-		linemove.Init(0.1f, pos_start, pos);
-		linemove.Set_EndCall(this.onRewardPlaneMoveEnd);
-		this.list_sprite_result[1].Set_Move(linemove);
+		UnityEngine.Vector2 pos_start = new UnityEngine.Vector2(pos.x, pos.y + this.list_sprite_result[1].GetHeight()/2);
+		panelMove.Init(0.1f, pos_start, pos);
+		panelMove.Set_EndCall(this.onRewardPlaneMoveEnd);
+		this.list_sprite_result[1].Set_Move(panelMove);
 		this.list_sprite_result[1].SetVisible(true);
 	}
 	public virtual void RewardIconSetting(int index)
 	{
 		this.list_iconreward[index].SetSize(1.5f, 1.5f);
-		var linemove = (GUIMoveLine)(new GUIMoveLine());
-		UnityEngine.Vector2 vector = ManagerStage.self.DDiff.Get_OtherPos(index);
-		UnityEngine.Vector2 pos_start = (UnityEngine.Vector2)(new UnityEngine.Vector2(vector.x, vector.y - this.list_iconreward[index].GetHeight()));
-		linemove.Init(0.3f, pos_start, vector);
-		linemove.Set_EndCall(this.onRewardIconMoveEnd);
-		linemove.Set_Key(index);
-		this.list_iconreward[index].Set_Move(linemove);
+		var iconMove = new GUIMoveLine();
+		UnityEngine.Vector2 pos = ManagerStage.self.DDiff.Get_OtherPos(index);
+		UnityEngine.Vector2 pos_start = new UnityEngine.Vector2(pos.x, pos.y - this.list_iconreward[index].GetHeight());
+		iconMove.Init(0.3f, pos_start, pos);
+		iconMove.Set_EndCall(this.onRewardIconMoveEnd);
+		iconMove.Set_Key(index);
+		this.list_iconreward[index].Set_Move(iconMove);
 		this.list_iconreward[index].SetVisible(true);
 	}
 	public virtual void ShowReward()
 	{
-		List<List<C_AWARDDETAIL>> list = ManagerEnemyWave.self.Get_ListReward(this.score[4]);
+		List<List<C_AWARDDETAIL>> rewards = ManagerEnemyWave.self.Get_ListReward(this.score[4]);
 		this.list_iconreward.Clear();
-		if (list.Count > 0)
+		if (rewards.Count > 0)
 		{
-			for (int i = 0; i < list.Count; i += 1)
+			for (int i = 0; i < rewards.Count; i += 1)
 			{
-				List<C_AWARDDETAIL> list2 = list[i];
-				for (int j = 0; j < list2.Count; j += 1)
+				List<C_AWARDDETAIL> details = rewards[i];
+				for (int j = 0; j < details.Count; j += 1)
 				{
-					int num = list2[j].count;
-					if (list2[j].count > 0) num = this.score[4]/list2[j].score_each*list2[j].count;
-					int num2 = 0;
-					if (list2[j].probability >= 100)
+					int count = details[j].count;
+					if (details[j].count > 0) count = this.score[4]/details[j].score_each*details[j].count;
+					int got = 0;
+					if (details[j].probability >= 100)
 					{
-						num2 = UnityEngine.Mathf.Min(num, list2[j].max);
+						got = UnityEngine.Mathf.Min(count, details[j].max);
 					}
 					else
 					{
-						for (int k = 0; k < num; k += 1)
+						for (int k = 0; k < count; k += 1)
 						{
-							int num3 = UnityEngine.Random.Range(0, 100);
-							if (list2[j].probability < num3)
+							int roll = UnityEngine.Random.Range(0, 100);
+							if (details[j].probability < roll)
 							{
 								continue;
 							}
-							num2++;
-							if (num2 >= list2[j].max)
+							got++;
+							if (got >= details[j].max)
 							{
 								break;
 							}
 						}
 					}
-					if (num2 == 0)
+					if (got == 0)
 					{
 						continue;
 					}
-					C_REWARDINFO c_REWARDINFO = C_REWARDINFO.GetData(list2[j].id);
-					this.list_iconreward.Add(ManagerStage.self.mgrinfo_reward[c_REWARDINFO.mat].list_sprite[c_REWARDINFO.pic]);
-					EM_REWARDTYPE type = c_REWARDINFO.type;
-					if (type == EM_REWARDTYPE.role)
+					C_REWARDINFO rewardInfo = C_REWARDINFO.GetData(details[j].id);
+					this.list_iconreward.Add(ManagerStage.self.mgrinfo_reward[rewardInfo.mat].list_sprite[rewardInfo.pic]);
+					EM_REWARDTYPE rewardType = rewardInfo.type;
+					if (rewardType == EM_REWARDTYPE.role)
 					{
-						SAVEDATA.data.UnLockRole(list2[j].id, num2);
+						SAVEDATA.data.UnLockRole(details[j].id, got);
 						GameSaveLoad.SaveOwnRole();
 						GameSaveLoad.SaveUp();
 					}
-					else if (type == EM_REWARDTYPE.item)
+					else if (rewardType == EM_REWARDTYPE.item)
 					{
-						SAVEDATA.data.BuyItem(list2[j].id, num2, 0);
+						SAVEDATA.data.BuyItem(details[j].id, got, 0);
 						GameSaveLoad.SaveOwnItem();
 					}
-					if (num2 > 0)
-						ManagerText.self.SetText(20 + index_reward, "x" + num2.ToString(), false);
+					if (got > 0)
+						ManagerText.self.SetText(20 + index_reward, "x" + got.ToString(), false);
 					else
 						ManagerText.self.SetText(20 + index_reward, "Max", false);
 					index_reward++;
@@ -334,7 +334,7 @@ public class GameResult
 	}
 	public virtual void onPlaneMoveEnd(UnityEngine.Vector2 pos, int index)
 	{
-		SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scorestart"), (float)SoundManager.vol_sound, "ScoreSound#start");
+		SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scorestart"), SoundManager.vol_sound, "ScoreSound#start");
 		this.ShowScore(0);
 		this.state = 1;
 	}
@@ -345,8 +345,8 @@ public class GameResult
 	}
 	public virtual void onRewardIconMoveEnd(UnityEngine.Vector2 pos, int index)
 	{
-		SoundManager.CreateOnceAudio((UnityEngine.AudioClip)SoundPlay.Self.Get_Sound("scoreend"), (float)SoundManager.vol_sound, "ScoreSound#end");
-		this.list_iconreward[index].SetSize((float)1, (float)1);
+		SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scoreend"), SoundManager.vol_sound, "ScoreSound#end");
+		this.list_iconreward[index].SetSize(1, 1);
 		ManagerText.self.SetEnable(20 + index, true);
 		this.iconmoveendcount += 1;
 		if (this.iconmoveendcount >= this.index_reward)
@@ -360,9 +360,9 @@ public class GameResult
 	}
 	public virtual void ShowStar()
 	{
-		int num = SAVEDATA.data.select_role;
-		PLAYERROLEINFO playerroleinfo = PLAYERROLEINFO.GetData(num);
-		int characterMaxStar = Global.GetCharacterMaxStar(num);
+		int roleId = SAVEDATA.data.select_role;
+		PLAYERROLEINFO playerroleinfo = PLAYERROLEINFO.GetData(roleId);
+		int characterMaxStar = Global.GetCharacterMaxStar(roleId);
 		if (characterMaxStar >= playerroleinfo.max_point)
 		{
 			int[] starNeedScore = playerroleinfo.GetStarNeedScore(ManagerEnemyWave.self.final_mapid/1000);
@@ -378,8 +378,8 @@ public class GameResult
 	{
 		this.list_sprite[56].SetVisible(true);
 		this.list_sprite[56].Reset_ScaleAnimation(false);
-		var guiScaleSimple = (GUIScaleSimple)(new GUIScaleSimple());
-		guiScaleSimple.Init(0.2f, (UnityEngine.Vector2)(new UnityEngine.Vector2((float)2, (float)2)), (UnityEngine.Vector2)(new UnityEngine.Vector2((float)1, (float)1)));
+		var guiScaleSimple = new GUIScaleSimple();
+		guiScaleSimple.Init(0.2f, new UnityEngine.Vector2(2, 2), new UnityEngine.Vector2(1, 1));
 		guiScaleSimple.Set_Key(0);
 		guiScaleSimple.Set_Enabled(true);
 		guiScaleSimple.Set_EndCall(this.onStarEnd);
