@@ -28,47 +28,43 @@ public class ITEMPOPINFO
 	}
 	public static void Read()
 	{
-		string[] array = TxtReader.Read("GameText/common/", "TotalPopData", (TxtReader.ReaderType)MyGameSetting.Read_Type);
-		for (int i = 0; i < array.Length; i += 1)
+		string[] rows = TxtReader.Read("GameText/common/", "TotalPopData", (TxtReader.ReaderType)MyGameSetting.Read_Type);
+		for (int i = 0; i < rows.Length; i += 1)
 		{
-			if (array[i].Length <= 0)
+			if (rows[i].Length <= 0)
 			{
 				break;
 			}
-			string[] fields = array[i].Split(new [] {','});
+			string[] fields = rows[i].Split(new [] {','});
 			var info = new ITEMPOPINFO();
-			int num = 0;
-			info.id = System.Convert.ToInt32(fields[num++]);
-			string[] pops = fields[num++].Split(new [] {';'});
+			int col = 0;
+			info.id = System.Convert.ToInt32(fields[col++]);
+			string[] pops = fields[col++].Split(new [] {';'});
 			info.id_pop = new int[pops.Length];
 			for (int j = 0; j < pops.Length; j += 1)
 			{
 				info.id_pop[j] = System.Convert.ToInt32(pops[j]);
 			}
-			info.time_blank = System.Convert.ToSingle(fields[num++], CultureInfo.InvariantCulture);
-			info.time_disappear = System.Convert.ToSingle(fields[num++], CultureInfo.InvariantCulture);
-			info.proability = System.Convert.ToInt32(fields[num++]);
-			info.loc = System.Convert.ToInt32(fields[num++]);
-			info.maxon = System.Convert.ToInt32(fields[num++]);
-			info.pop_wave = System.Convert.ToInt32(fields[num++]);
+			info.time_blank = System.Convert.ToSingle(fields[col++], CultureInfo.InvariantCulture);
+			info.time_disappear = System.Convert.ToSingle(fields[col++], CultureInfo.InvariantCulture);
+			info.proability = System.Convert.ToInt32(fields[col++]);
+			info.loc = System.Convert.ToInt32(fields[col++]);
+			info.maxon = System.Convert.ToInt32(fields[col++]);
+			info.pop_wave = System.Convert.ToInt32(fields[col++]);
 			ITEMPOPINFO.list.Add(info);
 		}
 	}
 	public static ITEMPOPINFO GetData(int id)
 	{
-		int num = 0;
-		ITEMPOPINFO result;
-		for (; num < ITEMPOPINFO.list.Count; num += 1)
+		for (int i = 0; i < ITEMPOPINFO.list.Count; i += 1)
 		{
-			if (ITEMPOPINFO.list[num].id == id)
+			if (ITEMPOPINFO.list[i].id == id)
 			{
-				result = ITEMPOPINFO.list[num];
-				return result;
+				return ITEMPOPINFO.list[i];
 			}
 		}
 		UnityEngine.Debug.LogError("*ITEMPOPINFO GetData error : " + id + " doesn't exist");
-		result = null;
-		return result;
+		return null;
 	}
 }
 [Serializable]
@@ -85,19 +81,19 @@ public class ITEMPOPLIST
 	}
 	public static void Read()
 	{
-		string str = "Pop" + MISSIONINFO.choose_mission.id_pop;
-		string[] array = TxtReader.Read("GameText/common/", str, (TxtReader.ReaderType)MyGameSetting.Read_Type);
-		for (int i = 0; i < array.Length; i += 1)
+		string name = "Pop" + MISSIONINFO.choose_mission.id_pop;
+		string[] rows = TxtReader.Read("GameText/common/", name, (TxtReader.ReaderType)MyGameSetting.Read_Type);
+		for (int i = 0; i < rows.Length; i += 1)
 		{
-			if (array[i].Length <= 0)
+			if (rows[i].Length <= 0)
 			{
 				break;
 			}
-			string[] fields = array[i].Split(new [] {','});
+			string[] fields = rows[i].Split(new [] {','});
 			var popList = new ITEMPOPLIST();
-			int num = 0;
-			popList.id = System.Convert.ToInt32(fields[num++]);
-			string[] infos = fields[num++].Split(new [] {';'});
+			int col = 0;
+			popList.id = System.Convert.ToInt32(fields[col++]);
+			string[] infos = fields[col++].Split(new [] {';'});
 			popList.id_itempopinfo = new int[infos.Length];
 			for (int j = 0; j < infos.Length; j += 1)
 			{
@@ -108,19 +104,15 @@ public class ITEMPOPLIST
 	}
 	public static ITEMPOPLIST GetData(int id)
 	{
-		int num = 0;
-		ITEMPOPLIST result;
-		for (; num < ITEMPOPLIST.list.Count; num += 1)
+		for (int i = 0; i < ITEMPOPLIST.list.Count; i += 1)
 		{
-			if (ITEMPOPLIST.list[num].id == id)
+			if (ITEMPOPLIST.list[i].id == id)
 			{
-				result = ITEMPOPLIST.list[num];
-				return result;
+				return ITEMPOPLIST.list[i];
 			}
 		}
 		UnityEngine.Debug.LogError("*ITEMPOPLIST GetData error : " + id + " doesn't exist");
-		result = null;
-		return result;
+		return null;
 	}
 }
 [Serializable]
@@ -144,18 +136,15 @@ public class cItemPop
 	}
 	public virtual ITEMPOPINFO Get_Pop()
 	{
-		ITEMPOPINFO result;
 		if (this.mytime_blank.CheckEnd(true) == MyTimeState.End)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (this.info.proability > num)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (this.info.proability > roll)
 			{
-				result = this.info;
-				return result;
+				return this.info;
 			}
 		}
-		result = null;
-		return result;
+		return null;
 	}
 }
 [Serializable]
@@ -191,16 +180,16 @@ public class cItemPoplimit
 			}
 			if (max > 0)
 			{
-				int num = this.list_item.Count;
+				int count = this.list_item.Count;
 				if (check_child)
 				{
-					num = 0;
+					count = 0;
 					for (int j = 0; j < this.list_item.Count; j += 1)
 					{
-						num += this.list_item[j].childCount;
+						count += this.list_item[j].childCount;
 					}
 				}
-				if (num >= max)
+				if (count >= max)
 				{
 					return 0;
 				}
@@ -241,8 +230,8 @@ public class cItemCreateInfo
 	}
 	public virtual UnityEngine.GameObject Add(UnityEngine.Vector3 pos)
 	{
-		UnityEngine.GameObject gameObject = ManagerItemPop.CreateObj(this.id, this.time, pos);
-		this.limit.list_item.Add(gameObject.transform);
-		return gameObject;
+		UnityEngine.GameObject item = ManagerItemPop.CreateObj(this.id, this.time, pos);
+		this.limit.list_item.Add(item.transform);
+		return item;
 	}
 }
