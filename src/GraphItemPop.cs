@@ -9,23 +9,23 @@ public class GraphItemPop : UnityEngine.MonoBehaviour
 	public static List<string> Read(string path_graph)
 	{
 		var list = new List<string>();
-		string[] array = TxtReader.Read("GameText/", path_graph, (TxtReader.ReaderType)MyGameSetting.Read_Type);
+		string[] rows = TxtReader.Read("GameText/", path_graph, (TxtReader.ReaderType)MyGameSetting.Read_Type);
 		int line = 0;
-		while (line < array.Length)
+		while (line < rows.Length)
 		{
-			if (array[line].Length <= 0)
+			if (rows[line].Length <= 0)
 			{
 				break;
 			}
-			int num = System.Convert.ToInt32(array[line]);
-			string text = string.Empty;
-			int num2 = line + 1;
-			for (int i = num2; i < num2 + num; i += 1)
+			int rowCount = System.Convert.ToInt32(rows[line]);
+			string graph = string.Empty;
+			int first = line + 1;
+			for (int i = first; i < first + rowCount; i += 1)
 			{
-				text = text + array[i] + "#";
+				graph = graph + rows[i] + "#";
 			}
-			list.Add(text);
-			line = num2 + num;
+			list.Add(graph);
+			line = first + rowCount;
 		}
 		return list;
 	}

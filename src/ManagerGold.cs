@@ -21,38 +21,38 @@ public class ManagerGold : UnityEngine.MonoBehaviour
 		this.childcount = graphpop.list_child.Count;
 		this.list_camera.Clear();
 		this.list_popitem.Clear();
-		foreach (UnityEngine.Transform transform in graphpop.list_child)
+		foreach (UnityEngine.Transform child in graphpop.list_child)
 		{
-			var component = (CheckOutCamera)(transform.GetComponent(typeof(CheckOutCamera)));
-			var component2 = (PopItemAI)(transform.GetComponent(typeof(PopItemAI)));
-			if (component)
+			var outCamera = (CheckOutCamera)(child.GetComponent(typeof(CheckOutCamera)));
+			var popItem = (PopItemAI)(child.GetComponent(typeof(PopItemAI)));
+			if (outCamera)
 			{
-				component.enabled = false;
-				this.list_camera.Add(component);
+				outCamera.enabled = false;
+				this.list_camera.Add(outCamera);
 			}
-			if (component2)
+			if (popItem)
 			{
-				component2.Set_EndCall(this.ChildEnd);
-				this.list_popitem.Add(component2);
+				popItem.Set_EndCall(this.ChildEnd);
+				this.list_popitem.Add(popItem);
 			}
 		}
 		if (this.list_camera.Count > 0) this.list_camera[0].enabled = true;
 	}
 	public virtual void ChildEnd(PopItemAI pop)
 	{
-		int num = 0;
-		for (num = 0; num < this.list_popitem.Count; num += 1)
+		int index = 0;
+		for (index = 0; index < this.list_popitem.Count; index += 1)
 		{
-			if (this.list_popitem[num] == pop)
+			if (this.list_popitem[index] == pop)
 			{
-				this.list_popitem.RemoveAt(num);
-				this.list_camera.RemoveAt(num);
+				this.list_popitem.RemoveAt(index);
+				this.list_camera.RemoveAt(index);
 				break;
 			}
 		}
 		if (this.list_popitem.Count > 0)
 		{
-			if (num == 0) this.list_camera[0].enabled = true;
+			if (index == 0) this.list_camera[0].enabled = true;
 		}
 		else
 		{

@@ -20,7 +20,7 @@ public class cGraphPop : UnityEngine.MonoBehaviour
 	}
 	public virtual void Set_Child(int row, int col, UnityEngine.Transform child)
 	{
-		UnityEngine.Vector3 pos = this.transform.position + new UnityEngine.Vector3((float)col, 0f, (float)row);
+		UnityEngine.Vector3 pos = this.transform.position + new UnityEngine.Vector3(col, 0f, row);
 		child.position = pos;
 		child.gameObject.SetActiveRecursively(true);
 		this.list_child.Add(child);
@@ -38,9 +38,9 @@ public class cGraphPop : UnityEngine.MonoBehaviour
 		if (this.transform.position.z + this.height > bound_z)
 		{
 			float z = this.transform.position.z - (this.transform.position.z + this.height - bound_z);
-			UnityEngine.Vector3 position2 = this.transform.position;
-			position2.z = z;
-			this.transform.position = position2;
+			UnityEngine.Vector3 position = this.transform.position;
+			position.z = z;
+			this.transform.position = position;
 		}
 	}
 }
