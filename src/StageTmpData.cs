@@ -28,7 +28,7 @@ public class StageTmpData {
 
 	public virtual void InitEquipItem() {
 		for (var i = 0; i < equip_item.Length; i++) {
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(equip_item[i], null)) equip_item[i] = new OWNITEM();
+			if (equip_item[i] == null) equip_item[i] = new OWNITEM();
 			equip_item[i].Assign(SAVEDATA.data.equip_item[i]);
 			compute_count[i] = equip_item[i].count;
 		}
@@ -48,9 +48,9 @@ public class StageTmpData {
 				continue;
 			}
 			compute_count[i] = equip_item[i].count;
-			var a = SAVEDATA.data.equip_item[i].count - equip_item[i].count;
-			SAVEDATA.data.UseItem(equip_item[i].id, a);
-			if (i == 2 && a > 0) ManagerGoogleAnalytics.Send_Analytics_UseTime(EM_ANALYTICSACTION.item, equip_item[(2)].id, a);
+			var used = SAVEDATA.data.equip_item[i].count - equip_item[i].count;
+			SAVEDATA.data.UseItem(equip_item[i].id, used);
+			if (i == 2 && used > 0) ManagerGoogleAnalytics.Send_Analytics_UseTime(EM_ANALYTICSACTION.item, equip_item[2].id, used);
 		}
 	}
 
@@ -62,13 +62,13 @@ public class StageTmpData {
 	}
 
 	public virtual void Save_Kill_Gold() {
-		var a = kill - saved_kill;
-		saved_kill += a;
-		SAVEDATA.showMeKill(a);
+		var unsaved = kill - saved_kill;
+		saved_kill += unsaved;
+		SAVEDATA.showMeKill(unsaved);
 		GameSaveLoad.SaveKill();
-		a = gold - saved_gold;
-		saved_gold += a;
-		SAVEDATA.data.Show_me_gold(a);
+		unsaved = gold - saved_gold;
+		saved_gold += unsaved;
+		SAVEDATA.data.Show_me_gold(unsaved);
 		GameSaveLoad.SaveGold();
 	}
 }
