@@ -34,13 +34,13 @@ public class FogAction : MonoBehaviour {
 	}
 	
 	public void LateUpdate(){
-   		float newSize1 = Mathf.SmoothDamp(transform.localScale.x, Size, ref sizeVelocityX, 0.5f);
+   		float sizeX = Mathf.SmoothDamp(transform.localScale.x, Size, ref sizeVelocityX, 0.5f);
    		Vector3 scale = transform.localScale;
-   		scale.x = newSize1;
+   		scale.x = sizeX;
    		transform.localScale = scale;
-   		float newSize2 = Mathf.SmoothDamp(transform.localScale.z, Size, ref sizeVelocityZ, 0.5f);
+   		float sizeZ = Mathf.SmoothDamp(transform.localScale.z, Size, ref sizeVelocityZ, 0.5f);
    		scale = transform.localScale;
-   		scale.z = newSize2;
+   		scale.z = sizeZ;
    		transform.localScale = scale;
 	}
 	

@@ -27,33 +27,30 @@ public class FogManager : MonoBehaviour {
 			pos = new Vector3( Random.Range(16.0f, 17.0f), 3, Random.Range(-13f, 13f));
 			dir = 0;
 		}		
-		GameObject tmpFog=(GameObject)Instantiate( FogObject, pos, Quaternion.identity );
-		fogarray.Push(tmpFog);
-		fogscript = tmpFog.GetComponent<FogAction>();
+		GameObject fog=(GameObject)Instantiate( FogObject, pos, Quaternion.identity );
+		fogarray.Push(fog);
+		fogscript = fog.GetComponent<FogAction>();
 		fogscript.Init(Random.Range(FogSpeedMin, FogSpeedMax), Random.Range(FogSizeMin, FogSizeMax), dir);
 	}
 	
 	public void RemoveAllFog(){
 		int i = 0;
-		GameObject obj=null;
+		GameObject fog=null;
 		for (i=fogarray.length-1;i>=0;i--){
-			obj = (GameObject)fogarray[i];
+			fog = (GameObject)fogarray[i];
 			fogarray.RemoveAt(i);
-			Destroy(obj);
+			Destroy(fog);
 		}
 	}
 	
 	public void SetEnable(bool enable){
-		bool bEnableFlag = true;
 		bEnable = enable;
-		if (bEnable == bEnableFlag)
+		if (bEnable)
 			this.gameObject.SetActiveRecursively(true);
 	}
 
 	public void Update () {
-		bool bEnableFlag = true;
-
-		if (bEnable == bEnableFlag) {
+		if (bEnable) {
 			if (fogarray.length < FogMaxInStage){
 				AddFog();
 			}

@@ -26,16 +26,16 @@ public class RainAction : MonoBehaviour {
 	}
 
 	public void Update () {
-		int N1 = -5;
-		int N100 = -100;
+		int bottomY = -5;
+		int hiddenZ = -100;
 	
 		Vector3 pos = thisTransform.position;
-		if (thisTransform.position.y > N1) {
+		if (thisTransform.position.y > bottomY) {
 			pos.y -= Speed * Time.deltaTime;
 			thisTransform.position = pos;
 		} else {
 	    	enabled = false;
-			pos.z = N100;
+			pos.z = hiddenZ;
 			thisTransform.position = pos;
 		}
 	}

@@ -14,9 +14,9 @@ public class SnowAction : MonoBehaviour {
 		SpeedX=Random.Range(5f,-5f);
 	}
 	
-	public void Init(float speed, Vector3 rainpos, Vector3 camerapos){
+	public void Init(float speed, Vector3 snowpos, Vector3 camerapos){
 		thisTransform = transform;
-		thisTransform.position = rainpos;
+		thisTransform.position = snowpos;
 		Speed = speed;
 		Vector3 pos = thisTransform.position;
 		pos.x = thisTransform.position.x + camerapos.x;
@@ -28,11 +28,11 @@ public class SnowAction : MonoBehaviour {
 	}
 
 	public void Update () {
-		int N1 = -5;
-		int N100 = -100;
+		int bottomY = -5;
+		int hiddenZ = -100;
 	
 		Vector3 pos;
-		if (thisTransform.position.y > N1) {
+		if (thisTransform.position.y > bottomY) {
 			pos = thisTransform.position;
 			pos.y -= Speed * Time.deltaTime;
 			thisTransform.position = pos;
@@ -42,7 +42,7 @@ public class SnowAction : MonoBehaviour {
 		} else {
 	    	enabled = false;
 			pos = thisTransform.position;
-			pos.z = N100;
+			pos.z = hiddenZ;
 			thisTransform.position = pos;
 		}
 	}

@@ -29,9 +29,8 @@ public class SnowManager : MonoBehaviour {
 	}
 	
 	public void SetEnable(bool enable){
-		bool bEnableFlag = true;
 		bEnable = enable;
-		if (bEnable == bEnableFlag)		
+		if (bEnable)		
 			this.gameObject.SetActiveRecursively(true);
 		else	
 			this.gameObject.SetActiveRecursively(false);
