@@ -52,66 +52,66 @@ public class ManagerEnemyWave : MonoBehaviour
 		C_WAVEINFO wave = null;
 		for (int i = 0; i < rows.Length && rows[i].Length > 0; i++)
 		{
-			string[] f = rows[i].Split(',');
-			switch (f[0])
+			string[] cols = rows[i].Split(',');
+			switch (cols[0])
 			{
 			case "limit":
 				C_STAGELIMIT limit = new C_STAGELIMIT();
-				limit.type = (EM_STAGELIMIT)System.Convert.ToInt32(f[1]);
-				limit.id = System.Convert.ToInt32(f[2]);
+				limit.type = (EM_STAGELIMIT)System.Convert.ToInt32(cols[1]);
+				limit.id = System.Convert.ToInt32(cols[2]);
 				list_limit.Add(limit);
 				break;
 			case "score":
 				C_SCOREADD scoreadd = new C_SCOREADD();
-				scoreadd.type = (EM_SCOREADD)System.Convert.ToInt32(f[1]);
-				scoreadd.add = System.Convert.ToSingle(f[2], CultureInfo.InvariantCulture);
+				scoreadd.type = (EM_SCOREADD)System.Convert.ToInt32(cols[1]);
+				scoreadd.add = System.Convert.ToSingle(cols[2], CultureInfo.InvariantCulture);
 				list_scoreadd.Add(scoreadd);
 				break;
 			case "award":
 				C_STAGEAWARD award = new C_STAGEAWARD();
-				award.score_need = System.Convert.ToInt32(f[1]);
-				for (int j = 2; j < f.Length; j++)
+				award.score_need = System.Convert.ToInt32(cols[1]);
+				for (int j = 2; j < cols.Length; j++)
 				{
-					string[] v = f[j].Split(';');
+					string[] parts = cols[j].Split(';');
 					C_AWARDDETAIL detail = new C_AWARDDETAIL();
-					detail.id = System.Convert.ToInt32(v[0]);
-					detail.score_each = System.Convert.ToInt32(v[1]);
-					detail.probability = System.Convert.ToInt32(v[2]);
-					detail.count = System.Convert.ToInt32(v[3]);
-					detail.max = System.Convert.ToInt32(v[4]);
+					detail.id = System.Convert.ToInt32(parts[0]);
+					detail.score_each = System.Convert.ToInt32(parts[1]);
+					detail.probability = System.Convert.ToInt32(parts[2]);
+					detail.count = System.Convert.ToInt32(parts[3]);
+					detail.max = System.Convert.ToInt32(parts[4]);
 					award.list_detail.Add(detail);
 				}
 				list_award.Add(award);
 				break;
 			case "wave":
 				wave = new C_WAVEINFO();
-				wave.blank_wave = System.Convert.ToSingle(f[1], CultureInfo.InvariantCulture);
-				wave.weather = System.Convert.ToInt32(f[2]);
-				wave.gold_pop = System.Convert.ToInt32(f[3]);
-				wave.gold_bonus = System.Convert.ToInt32(f[4]);
-				wave.mushrooms_max = System.Convert.ToInt32(f[5]);
+				wave.blank_wave = System.Convert.ToSingle(cols[1], CultureInfo.InvariantCulture);
+				wave.weather = System.Convert.ToInt32(cols[2]);
+				wave.gold_pop = System.Convert.ToInt32(cols[3]);
+				wave.gold_bonus = System.Convert.ToInt32(cols[4]);
+				wave.mushrooms_max = System.Convert.ToInt32(cols[5]);
 				list_wave.Add(wave);
 				break;
 			default:
-				C_ENEMYSENDINFO send = f[0] == "solider" ? wave.solider : f[0] == "sergeant" ? wave.sergeant : wave.king;
-				send.plus_speed = System.Convert.ToSingle(f[1], CultureInfo.InvariantCulture);
-				send.group_choose = System.Convert.ToInt32(f[2]);
-				send.send_first = System.Convert.ToSingle(f[3], CultureInfo.InvariantCulture);
-				send.send_blank = System.Convert.ToSingle(f[4], CultureInfo.InvariantCulture);
-				send.send_count = System.Convert.ToInt32(f[5]);
-				send.count_limit = System.Convert.ToInt32(f[6]);
-				send.count_total = System.Convert.ToInt32(f[7]);
-				send.group_total = f.Length - 8;
-				for (int j = 8; j < f.Length; j++)
+				C_ENEMYSENDINFO send = cols[0] == "solider" ? wave.solider : cols[0] == "sergeant" ? wave.sergeant : wave.king;
+				send.plus_speed = System.Convert.ToSingle(cols[1], CultureInfo.InvariantCulture);
+				send.group_choose = System.Convert.ToInt32(cols[2]);
+				send.send_first = System.Convert.ToSingle(cols[3], CultureInfo.InvariantCulture);
+				send.send_blank = System.Convert.ToSingle(cols[4], CultureInfo.InvariantCulture);
+				send.send_count = System.Convert.ToInt32(cols[5]);
+				send.count_limit = System.Convert.ToInt32(cols[6]);
+				send.count_total = System.Convert.ToInt32(cols[7]);
+				send.group_total = cols.Length - 8;
+				for (int j = 8; j < cols.Length; j++)
 				{
-					string[] v = f[j].Split(';');
+					string[] parts = cols[j].Split(';');
 					C_GROUPINFO group = new C_GROUPINFO();
-					for (int k = 0; k + 2 < v.Length; k += 3)
+					for (int k = 0; k + 2 < parts.Length; k += 3)
 					{
 						C_SINGLEINFO single = new C_SINGLEINFO();
-						single.id = System.Convert.ToInt32(v[k]);
-						single.lv = System.Convert.ToInt32(v[k + 1]);
-						single.proability = System.Convert.ToInt32(v[k + 2]);
+						single.id = System.Convert.ToInt32(parts[k]);
+						single.lv = System.Convert.ToInt32(parts[k + 1]);
+						single.proability = System.Convert.ToInt32(parts[k + 2]);
 						group.list_single.Add(single);
 					}
 					send.list_enemygroup.Add(group);
@@ -162,11 +162,11 @@ public class ManagerEnemyWave : MonoBehaviour
 		List<C_GROUPINFO> groups = new List<C_GROUPINFO>(send.list_enemygroup);
 		for (int g = 0; g < send.group_choose && groups.Count > 0; g++)
 		{
-			int r = Random.Range(0, groups.Count);
-			foreach (C_SINGLEINFO single in groups[r].list_single)
+			int pick = Random.Range(0, groups.Count);
+			foreach (C_SINGLEINFO single in groups[pick].list_single)
 				if (count_alive[kind] < send.count_total && send.count_limit > 0 && Random.Range(0, 100) < single.proability)
 					SetEnemyCreateInfo(single.id, single.lv, new Vector3(-99f, 0f, 0f), send, kind);
-			groups.RemoveAt(r);
+			groups.RemoveAt(pick);
 		}
 	}
 
