@@ -169,21 +169,21 @@ public class ManagerItemPop : MonoBehaviour
 		if (max < 0)
 			return -1;
 		int check_state=0;	
-		int id_pop=-2;	
+		int limit_index=-2;	
 		for (int i=0; i < list_limit.Count; i++) {		
 			check_state=list_limit [i].Check (key, max, child_check);	
 			if (check_state == 0) {
-				id_pop=-1;	//key 存在，不派送掉落物
+				limit_index=-1;	//key 存在，不派送掉落物
 				break;
 			} 
 			if (check_state == 1) {
-				id_pop=i;	//key 存在，還有很多沒撿
+				limit_index=i;	//key 存在，還有很多沒撿
 				break;
 			}			
 		}
 		if (check_state == 2)
-			id_pop=-2;  //key 不存在		
-		return id_pop;
+			limit_index=-2;  //key 不存在		
+		return limit_index;
 	}
 		
 	virtual public void GameOver ()
@@ -239,14 +239,14 @@ public class ManagerItemPop : MonoBehaviour
 		float rightBoundX=MapInfo.self.Get_RightBoundX (p1.z);	//取xz的右邊界
 		float leftBoundZ=MapInfo.self.MapBound_RightTop.z;		//左邊界 
 		
-		cGraphPop graphCha=GraphItemPop.Pop ("Gold#"+id_pop, list_GoldPop, p1, rightBoundX, leftBoundZ, poolinfo); 
-		foreach (Transform item in graphCha.list_child) {	
+		cGraphPop graph=GraphItemPop.Pop ("Gold#"+id_pop, list_GoldPop, p1, rightBoundX, leftBoundZ, poolinfo); 
+		foreach (Transform item in graph.list_child) {	
 			Init_Item (item.gameObject, id_pop, time_disappear);              		
 		}
 
-		ManagerGold mg=(ManagerGold)graphCha.gameObject.AddComponent (typeof(ManagerGold));
-		mg.Init (graphCha);
-		return graphCha.transform;
+		ManagerGold managerGold=(ManagerGold)graph.gameObject.AddComponent (typeof(ManagerGold));
+		managerGold.Init (graph);
+		return graph.transform;
 	}
 	
 	static public Transform MushroomsPop (int id_pop)

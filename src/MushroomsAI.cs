@@ -36,8 +36,8 @@ public class MushroomsAI : MonoBehaviour
 				ai.transform.localScale=childs [create_index].localScale;
 				ai.transform.localEulerAngles=new Vector3 (0, 0, 0);
 				ai.baseAI.ColliderTriggerEnabled (false);
-				Animation action=(Animation)ai.GetComponentInChildren (typeof(Animation));
-				action.transform.localEulerAngles=childs [create_index].localEulerAngles;			
+				Animation anim=(Animation)ai.GetComponentInChildren (typeof(Animation));
+				anim.transform.localEulerAngles=childs [create_index].localEulerAngles;			
 				Destroy (childs [create_index].gameObject);			
 				create_index ++;										
 			}

@@ -79,9 +79,9 @@ public class TreeAI : MonoBehaviour
 		}
 		
 		float collectRate=1f*collectNow/collectTotal;
-		Vector3 _collectBarScale = collectBar.localScale;
-		_collectBarScale.x = collectRate;					
-		collectBar.localScale = _collectBarScale;
+		Vector3 barScale = collectBar.localScale;
+		barScale.x = collectRate;					
+		collectBar.localScale = barScale;
 	} 
 		
 	
