@@ -3,7 +3,6 @@ using UnityEngine;
 
 public interface IEmitter
 {
-    // Methods
     void Create();
     void SonBulletCollide(Transform sonbullet, Transform collidetarget);
     void FatherBulletCollide(Transform collidetarget);

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public interface IMove
 {
-    // Methods
     Vector2 Update();
     Vector2 Get_Now();
     void Set_Enabled(bool enabled);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 public interface UIBase
 {
-    // Methods
     void Init(MyTouchRect[] touchRect, List<GM2GUITouchAI>[] spriteArray);
     void Init_Text(ManagerText mgr_text);
     int CheckButton();
