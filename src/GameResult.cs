@@ -70,9 +70,9 @@ public class GameResult
 		planeMove.Set_EndCall(this.onPlaneMoveEnd);
 		this.list_sprite_result[0].Set_Move(planeMove);
 		this.list_sprite_result[0].SetVisible(true);
-		ManagerStage.self.buttonTouch.Switch(8, false);
-		ManagerStage.self.buttonTouch.Switch(9, false);
-		ManagerStage.self.buttonTouch.Switch(15, false);
+		ManagerStage.self.buttonTouch.Switch((int)EM_STAGETOUCH.result_lobby, false);
+		ManagerStage.self.buttonTouch.Switch((int)EM_STAGETOUCH.result_replay, false);
+		ManagerStage.self.buttonTouch.Switch((int)EM_STAGETOUCH.tap, false);
 		this.mytime_tempo.Set_Block(0.5f);
 		ManagerStage.self.tmpData.Save_Kill_Gold();
 		ManagerRate.rate_count += 1;
@@ -230,8 +230,8 @@ public class GameResult
 	{
 		this.list_sprite[35].SetVisible(true);
 		this.list_sprite[36].SetVisible(true);
-		ManagerStage.self.buttonTouch.Switch(8, true);
-		ManagerStage.self.buttonTouch.Switch(9, true);
+		ManagerStage.self.buttonTouch.Switch((int)EM_STAGETOUCH.result_lobby, true);
+		ManagerStage.self.buttonTouch.Switch((int)EM_STAGETOUCH.result_replay, true);
 	}
 	public virtual void RewardPanelSetting()
 	{

@@ -131,10 +131,10 @@ public class ManagerStage : MonoBehaviour
          iPhoneConver.CGM2RectArray(touchrect);
          buttonTouch.touchRect = MyTouchRect.ConverRect(touchrect);
          buttonTouch.SwitchAll(true);
-         buttonTouch.Switch(4, false);
-         buttonTouch.Switch(0, false);
-         buttonTouch.Switch(6, false);
-         buttonTouch.Switch(1, false);
+         buttonTouch.Switch((int)EM_STAGETOUCH.pause, false);
+         buttonTouch.Switch((int)EM_STAGETOUCH.admob_x, false);
+         buttonTouch.Switch((int)EM_STAGETOUCH.replay, false);
+         buttonTouch.Switch((int)EM_STAGETOUCH._continue, false);
      }
      
      public virtual void Init_Text()
@@ -188,7 +188,7 @@ public class ManagerStage : MonoBehaviour
              mytime_admob_cd.Set_Block(3);
              mytime_admob_cd.Start();
              mgrinfo_help.Hide();
-             buttonTouch.Switch(10, 12, false);
+             buttonTouch.Switch((int)EM_STAGETOUCH.autofire, (int)EM_STAGETOUCH.help_attack, false);
          }
          else
          {
@@ -380,7 +380,7 @@ public class ManagerStage : MonoBehaviour
                      mgrinfo_ui.list_sprite[31].SetVisible(false);
                      mgrinfo_ui.list_sprite[32].SetVisible(false);
                      mgrinfo_ui.list_sprite[57].SetVisible(false);
-                     buttonTouch.Switch(1, false);
+                     buttonTouch.Switch((int)EM_STAGETOUCH._continue, false);
                      break;
                  }
                  
@@ -451,7 +451,7 @@ public class ManagerStage : MonoBehaviour
                  {
                      gametime = Time.time;
                      mgrinfo_ui.list_sprite[10].SetVisible(true);
-                     buttonTouch.Switch(4, true);
+                     buttonTouch.Switch((int)EM_STAGETOUCH.pause, true);
                      break;
                  }
                  
@@ -467,9 +467,9 @@ public class ManagerStage : MonoBehaviour
                      if (tmpData.goldRate != 2)
                      {
                          mgrinfo_ui.list_sprite[57].SetVisible(true);
-                         buttonTouch.Switch(7, true);
+                         buttonTouch.Switch((int)EM_STAGETOUCH.doubleGold, true);
                      }
-                     buttonTouch.Switch(1, true);
+                     buttonTouch.Switch((int)EM_STAGETOUCH._continue, true);
                      if (PlayerAI.self)
                      {
                          PlayerAI.self.StagePause();
@@ -569,7 +569,7 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 2:
+                             case (int)EM_STAGETOUCH.item:
                              {
                                  if (PlayerAI.self)
                                  {
@@ -587,7 +587,7 @@ public class ManagerStage : MonoBehaviour
                                  break;
                              }
                              
-                             case 3:
+                             case (int)EM_STAGETOUCH.run:
                              {
                                  if (PlayerAI.self)
                                  {
@@ -596,19 +596,19 @@ public class ManagerStage : MonoBehaviour
                                  break;
                              }
                              
-                             case 4:
+                             case (int)EM_STAGETOUCH.pause:
                              {
                                  mgrinfo_ui.list_sprite[10].SetSize(1.2f, 1.2f);
                                  break;
                              }
                              
-                             case 13:
+                             case (int)EM_STAGETOUCH.buyGold5000:
                              {
                                  mgrinfo_ui.list_sprite[58].SetSize(1.2f, 1.2f);
                                  break;
                              }
                              
-                             case 14:
+                             case (int)EM_STAGETOUCH.doubleGoldII:
                              {
                                  mgrinfo_ui.list_sprite[59].SetSize(1.2f, 1.2f);
                                  break;
@@ -621,20 +621,20 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_up)
                          {
-                             case 2:
-                             case 3:
+                             case (int)EM_STAGETOUCH.item:
+                             case (int)EM_STAGETOUCH.run:
                              {
                                  break;
                              }
                              
-                             case 4:
+                             case (int)EM_STAGETOUCH.pause:
                              {
                                  mgrinfo_ui.list_sprite[10].SetSize(1, 1);
                                  state = EM_STAGESTATE.pause;
                                  break;
                              }
                              
-                             case 13:
+                             case (int)EM_STAGETOUCH.buyGold5000:
                              {
                                  mgrinfo_ui.list_sprite[58].SetSize(1, 1);
                                  if ((ChinaMobileTool.self as ChinaMobileTool).Show((ChinaMobileTool.tableCommodity["gold5000"] as string), "gold5000", this.OnCMBillingGold))
@@ -644,7 +644,7 @@ public class ManagerStage : MonoBehaviour
                                  break;
                              }
                              
-                             case 14:
+                             case (int)EM_STAGETOUCH.doubleGoldII:
                              {
                                  mgrinfo_ui.list_sprite[59].SetSize(1, 1);
                                  if ((ChinaMobileTool.self as ChinaMobileTool).Show((ChinaMobileTool.tableCommodity["doubleGold"] as string), "doubleGold", this.OnCMBillingDoubleGold))
@@ -662,25 +662,25 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 2:
-                             case 3:
+                             case (int)EM_STAGETOUCH.item:
+                             case (int)EM_STAGETOUCH.run:
                              {
                                  break;
                              }
                              
-                             case 4:
+                             case (int)EM_STAGETOUCH.pause:
                              {
                                  mgrinfo_ui.list_sprite[10].SetSize(1, 1);
                                  break;
                              }
                              
-                             case 13:
+                             case (int)EM_STAGETOUCH.buyGold5000:
                              {
                                  mgrinfo_ui.list_sprite[58].SetSize(1, 1);
                                  break;
                              }
                              
-                             case 14:
+                             case (int)EM_STAGETOUCH.doubleGoldII:
                              {
                                  mgrinfo_ui.list_sprite[59].SetSize(1, 1);
                                  break;
@@ -763,28 +763,28 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 6:
+                             case (int)EM_STAGETOUCH.replay:
                              {
                                  mgrinfo_ui.list_sprite[32].SetSize(1.2f, 1.2f);
                                  SoundPlay.Self.PlaySound("button");
                                  break;
                              }
                              
-                             case 5:
+                             case (int)EM_STAGETOUCH.lobby:
                              {
                                  mgrinfo_ui.list_sprite[31].SetSize(1.2f, 1.2f);
                                  SoundPlay.Self.PlaySound("button");
                                  break;
                              }
                              
-                             case 1:
+                             case (int)EM_STAGETOUCH._continue:
                              {
                                  mgrinfo_ui.list_sprite[33].SetSize(1.2f, 1.2f);
                                  SoundPlay.Self.PlaySound("button");
                                  break;
                              }
                              
-                             case 7:
+                             case (int)EM_STAGETOUCH.doubleGold:
                              {
                                  mgrinfo_ui.list_sprite[57].SetSize(1.2f, 1.2f);
                                  SoundPlay.Self.PlaySound("button");
@@ -798,7 +798,7 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_up)
                          {
-                             case 6:
+                             case (int)EM_STAGETOUCH.replay:
                              {
                                  mgrinfo_ui.list_sprite[32].SetSize(1, 1);
                                  Time.timeScale = 1;
@@ -809,7 +809,7 @@ public class ManagerStage : MonoBehaviour
                                  break;
                              }
                              
-                             case 5:
+                             case (int)EM_STAGETOUCH.lobby:
                              {
                                  mgrinfo_ui.list_sprite[31].SetSize(1, 1);
                                  Time.timeScale = 1;
@@ -820,14 +820,14 @@ public class ManagerStage : MonoBehaviour
                                  break;
                              }
                              
-                             case 1:
+                             case (int)EM_STAGETOUCH._continue:
                              {
                                  mgrinfo_ui.list_sprite[33].SetSize(1, 1);
                                  state = EM_STAGESTATE.pausecd;
                                  break;
                              }
                              
-                             case 7:
+                             case (int)EM_STAGETOUCH.doubleGold:
                              {
                                  mgrinfo_ui.list_sprite[57].SetSize(1, 1);
                                  (ChinaMobileTool.self as ChinaMobileTool).Show((ChinaMobileTool.tableCommodity["doubleGold"] as string), "doubleGold", this.OnCMBillingDoubleGold);
@@ -842,25 +842,25 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 6:
+                             case (int)EM_STAGETOUCH.replay:
                              {
                                  mgrinfo_ui.list_sprite[32].SetSize(1, 1);
                                  break;
                              }
                              
-                             case 5:
+                             case (int)EM_STAGETOUCH.lobby:
                              {
                                  mgrinfo_ui.list_sprite[31].SetSize(1, 1);
                                  break;
                              }
                              
-                             case 1:
+                             case (int)EM_STAGETOUCH._continue:
                              {
                                  mgrinfo_ui.list_sprite[33].SetSize(1, 1);
                                  break;
                              }
                              
-                             case 7:
+                             case (int)EM_STAGETOUCH.doubleGold:
                              {
                                  mgrinfo_ui.list_sprite[57].SetSize(1, 1);
                                  break;
@@ -904,21 +904,21 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 8:
+                             case (int)EM_STAGETOUCH.result_lobby:
                              {
                                  mgrinfo_ui.list_sprite[35].SetSize(1.2f, 1.2f);
                                  SoundPlay.Self.PlaySound("button");
                                  break;
                              }
                              
-                             case 9:
+                             case (int)EM_STAGETOUCH.result_replay:
                              {
                                  mgrinfo_ui.list_sprite[36].SetSize(1.2f, 1.2f);
                                  SoundPlay.Self.PlaySound("button");
                                  break;
                              }
                              
-                             case 15:
+                             case (int)EM_STAGETOUCH.tap:
                              {
                                  Application.LoadLevel("Scene_Lobby");
                                  break;
@@ -931,14 +931,14 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_up)
                          {
-                             case 8:
+                             case (int)EM_STAGETOUCH.result_lobby:
                              {
                                  mgrinfo_ui.list_sprite[35].SetSize(1, 1);
                                  Application.LoadLevel("Scene_Lobby");
                                  break;
                              }
                              
-                             case 9:
+                             case (int)EM_STAGETOUCH.result_replay:
                              {
                                  mgrinfo_ui.list_sprite[36].SetSize(1, 1);
                                  if (SAVEDATA.data.HasRole(SAVEDATA.data.select_role) == 0)
@@ -960,13 +960,13 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 8:
+                             case (int)EM_STAGETOUCH.result_lobby:
                              {
                                  mgrinfo_ui.list_sprite[35].SetSize(1, 1);
                                  break;
                              }
                              
-                             case 9:
+                             case (int)EM_STAGETOUCH.result_replay:
                              {
                                  mgrinfo_ui.list_sprite[36].SetSize(1, 1);
                                  break;
@@ -987,7 +987,7 @@ public class ManagerStage : MonoBehaviour
          {
              if (mytime_admob_cd.CheckEnd(false) == MyTimeState.End)
              {
-                 buttonTouch.Switch(0, true);
+                 buttonTouch.Switch((int)EM_STAGETOUCH.admob_x, true);
                  mgrinfo_ui.list_sprite[55].SetVisible(true);
              }
              TouchProcess_Help_Ad();
@@ -1032,21 +1032,21 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 11:
+                             case (int)EM_STAGETOUCH.help_move:
                              {
                                  CloseHelp(true);
                                  SoundPlay.Self.PlaySound("button");
                                  break;
                              }
                              
-                             case 12:
+                             case (int)EM_STAGETOUCH.help_attack:
                              {
                                  CloseHelp(false);
                                  SoundPlay.Self.PlaySound("button");
                                  break;
                              }
                              
-                             case 10:
+                             case (int)EM_STAGETOUCH.autofire:
                              {
                                  mgrinfo_help.list_sprite[2 + SAVEDATA.data.autofire].SetVisible(false);
                                  if (SAVEDATA.data.autofire == 0)
@@ -1115,7 +1115,7 @@ public class ManagerStage : MonoBehaviour
                      {
                          switch (touchInfo.idx_down)
                          {
-                             case 0:
+                             case (int)EM_STAGETOUCH.admob_x:
                              {
                                  onAdViewWillPresentScreen();
                                  SoundPlay.Self.PlaySound("button");
@@ -1129,9 +1129,9 @@ public class ManagerStage : MonoBehaviour
                      {
                          {
                              int j = touchInfo.idx_down;
-                             if (j == 0)
+                             if (j == (int)EM_STAGETOUCH.admob_x)
                              {
-                                 buttonTouch.Switch(0, false);
+                                 buttonTouch.Switch((int)EM_STAGETOUCH.admob_x, false);
                              }
                          }
                          touchInfo.buse = false;
@@ -1142,9 +1142,9 @@ public class ManagerStage : MonoBehaviour
                      {
                          {
                              int j = touchInfo.idx_down;
-                             if (j == 0)
+                             if (j == (int)EM_STAGETOUCH.admob_x)
                              {
-                                 buttonTouch.Switch(0, false);
+                                 buttonTouch.Switch((int)EM_STAGETOUCH.admob_x, false);
                              }
                          }
                          touchInfo.buse = false;
@@ -1252,13 +1252,13 @@ public class ManagerStage : MonoBehaviour
      public virtual void RunButton_Open()
      {
          mgrinfo_ui.list_sprite[9].SetColor(Color.white);
-         buttonTouch.Switch(3, true);
+         buttonTouch.Switch((int)EM_STAGETOUCH.run, true);
      }
      
      public virtual void RunButton_Close()
      {
          mgrinfo_ui.list_sprite[9].SetColor(Color.gray);
-         buttonTouch.Switch(3, false);
+         buttonTouch.Switch((int)EM_STAGETOUCH.run, false);
      }
      
      public virtual bool CheckItemCount()
@@ -1270,7 +1270,7 @@ public class ManagerStage : MonoBehaviour
      {
          if (CheckItemCount())
          {
-             buttonTouch.Switch(2, true);
+             buttonTouch.Switch((int)EM_STAGETOUCH.item, true);
              mgrinfo_ui.list_sprite[8].SetColor(Color.white);
          }
          else
@@ -1282,7 +1282,7 @@ public class ManagerStage : MonoBehaviour
      
      public virtual void ItemButton_Close()
      {
-         buttonTouch.Switch(2, false);
+         buttonTouch.Switch((int)EM_STAGETOUCH.item, false);
      }
      
      public virtual GM2GUITouchAI Get_Icon(EM_STAGEICONTYPE type)
@@ -1351,13 +1351,13 @@ public class ManagerStage : MonoBehaviour
          if (bLeft && !close_helpL)
          {
              mgrinfo_help.list_sprite[0].SetVisible(false);
-             buttonTouch.Switch(11, false);
+             buttonTouch.Switch((int)EM_STAGETOUCH.help_move, false);
              close_helpL = true;
          }
          else if (!bLeft && !close_helpR)
          {
              mgrinfo_help.list_sprite[1].SetVisible(false);
-             buttonTouch.Switch(12, false);
+             buttonTouch.Switch((int)EM_STAGETOUCH.help_attack, false);
              close_helpR = true;
          }
          if (close_helpR && close_helpL)
@@ -1411,7 +1411,7 @@ public class ManagerStage : MonoBehaviour
          mgrinfo_help.Show();
          PlayerAI.self.ShowUI(true);
          bAd = false;
-         buttonTouch.Switch(10, 12, true);
+         buttonTouch.Switch((int)EM_STAGETOUCH.autofire, (int)EM_STAGETOUCH.help_attack, true);
      }
      
      public virtual void onAdViewDidReceiveAd()
