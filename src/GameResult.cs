@@ -48,9 +48,9 @@ public class GameResult
 	}
 	public virtual void Init(int type)
 	{
-		ManagerText.self.SetEnable(1, false);
-		ManagerText.self.SetEnable(2, false);
-		ManagerText.self.SetEnable(28, false);
+		ManagerText.self.SetEnable((int)EM_STAGETEXT.play_kill, false);
+		ManagerText.self.SetEnable((int)EM_STAGETEXT.play_gold, false);
+		ManagerText.self.SetEnable((int)EM_STAGETEXT.wpn_lv, false);
 		this.type = type;
 		this.list_sprite = ManagerStage.self.mgrinfo_ui.list_sprite;
 		this.list_sprite[25].SetVisible(false);
@@ -94,8 +94,8 @@ public class GameResult
 			case 2:
 				if (tempo == MyTimeState.End)
 				{
-					ManagerText.self.SetText(24, MyTips.GetTip(7));
-					ManagerText.self.SetText(25, System.Convert.ToString(this.score[4]));
+					ManagerText.self.SetText((int)EM_STAGETEXT.total_name, MyTips.GetTip((int)EM_TIPS.score_total));
+					ManagerText.self.SetText((int)EM_STAGETEXT.total_score, System.Convert.ToString(this.score[4]));
 					this.state = 3;
 					this.mytime_tempo.Start();
 					SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scoreend"), SoundManager.vol_sound, "ScoreSound#end");
@@ -104,7 +104,7 @@ public class GameResult
 			case 3:
 				if (tempo == MyTimeState.End)
 				{
-					ManagerText.self.SetText(26, MyTips.GetTip(8));
+					ManagerText.self.SetText((int)EM_STAGETEXT.high_name, MyTips.GetTip((int)EM_TIPS.score_high));
 					int highscore = SAVEDATA.data.GetHighScore(ManagerStage.self.map);
 					bool newHighScore = false;
 					if (this.score[4] > highscore)
@@ -115,7 +115,7 @@ public class GameResult
 						{
 							this.list_sprite[i].SetVisible(true);
 							this.list_sprite[i].RotationEnabled(true);
-							this.list_sprite[i].SetPos(iPhoneConver.UCGM2TextPos(ManagerText.self.GetPos(27)));
+							this.list_sprite[i].SetPos(iPhoneConver.UCGM2TextPos(ManagerText.self.GetPos((int)EM_STAGETEXT.high_score)));
 							this.list_sprite[i].SetAlphaOffset(0, 1);
 							this.starparabola.Set(this.list_sprite[i], 0.2f, 100);
 						}
@@ -131,7 +131,7 @@ public class GameResult
 					}
 					SAVEDATA.data.NewScore(ManagerStage.self.map, this.score[4]);
 					GameSaveLoad.SaveScore();
-					ManagerText.self.SetText(27, System.Convert.ToString(highscore));
+					ManagerText.self.SetText((int)EM_STAGETEXT.high_score, System.Convert.ToString(highscore));
 					this.state = 4;
 					SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scoreend"), SoundManager.vol_sound, "ScoreSound#end");
 					MyGameCenter.SendLeaderBoard(ManagerStage.self.map, SAVEDATA.data.autofire, this.score[4]);
@@ -167,7 +167,7 @@ public class GameResult
 		this.score[result_index] = this.score[result_index] + added;
 		if (added > 0)
 		{
-			ManagerText.self.SetText(12 + this.result_index, System.Convert.ToString(this.score[result_index]));
+			ManagerText.self.SetText((int)EM_STAGETEXT.result01_score + this.result_index, System.Convert.ToString(this.score[result_index]));
 			if (SoundPlay.Self.IsPlaySound()) SoundPlay.Self.PlaySound("scoreing");
 		}
 		else
@@ -186,40 +186,40 @@ public class GameResult
 			return;
 		}
 		this.result_index = index;
-		ManagerText.self.SetText(16 + index, MyTips.GetTip(9));
+		ManagerText.self.SetText((int)EM_STAGETEXT.result01_scoretext + index, MyTips.GetTip((int)EM_TIPS.score_normal));
 		EM_SCOREADD em_scoreadd = ManagerEnemyWave.self.list_scoreadd[index].type;
 		if (EM_SCOREADD.kill == em_scoreadd)
 		{
-			ManagerText.self.SetText(4 + index, MyTips.GetTip(3));
-			ManagerText.self.SetText(8 + index, System.Convert.ToString(ManagerStage.self.tmpData.kill));
-			ManagerText.self.SetText(12 + index, "0");
+			ManagerText.self.SetText((int)EM_STAGETEXT.result01_name + index, MyTips.GetTip((int)EM_TIPS.kill));
+			ManagerText.self.SetText((int)EM_STAGETEXT.result01_count + index, System.Convert.ToString(ManagerStage.self.tmpData.kill));
+			ManagerText.self.SetText((int)EM_STAGETEXT.result01_score + index, "0");
 			this.aivalue.Init((int)(ManagerStage.self.tmpData.kill * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 		}
 		else
 		{
 			if (EM_SCOREADD.gold == em_scoreadd)
 			{
-				ManagerText.self.SetText(4 + index, MyTips.GetTip(4));
-				ManagerText.self.SetText(8 + index, System.Convert.ToString(ManagerStage.self.tmpData.gold));
-				ManagerText.self.SetText(12 + index, "0");
+				ManagerText.self.SetText((int)EM_STAGETEXT.result01_name + index, MyTips.GetTip((int)EM_TIPS.gold));
+				ManagerText.self.SetText((int)EM_STAGETEXT.result01_count + index, System.Convert.ToString(ManagerStage.self.tmpData.gold));
+				ManagerText.self.SetText((int)EM_STAGETEXT.result01_score + index, "0");
 				this.aivalue.Init((int)(ManagerStage.self.tmpData.gold * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 			}
 			else
 			{
 				if (EM_SCOREADD.time == em_scoreadd)
 				{
-					ManagerText.self.SetText(4 + index, MyTips.GetTip(5));
-					ManagerText.self.SetText(8 + index, "0");
-					ManagerText.self.SetText(12 + index, "0");
+					ManagerText.self.SetText((int)EM_STAGETEXT.result01_name + index, MyTips.GetTip((int)EM_TIPS.time));
+					ManagerText.self.SetText((int)EM_STAGETEXT.result01_count + index, "0");
+					ManagerText.self.SetText((int)EM_STAGETEXT.result01_score + index, "0");
 					this.aivalue.Init((int)(60 * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 				}
 				else
 				{
 					if (EM_SCOREADD.hp == em_scoreadd)
 					{
-						ManagerText.self.SetText(4 + index, MyTips.GetTip(6));
-						ManagerText.self.SetText(8 + index, System.Convert.ToString(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp));
-						ManagerText.self.SetText(12 + index, "0");
+						ManagerText.self.SetText((int)EM_STAGETEXT.result01_name + index, MyTips.GetTip((int)EM_TIPS.hp));
+						ManagerText.self.SetText((int)EM_STAGETEXT.result01_count + index, System.Convert.ToString(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp));
+						ManagerText.self.SetText((int)EM_STAGETEXT.result01_score + index, "0");
 						this.aivalue.Init((int)(PlayerAI.self.baseAI.info_now.list_areainfo[0].hp * ManagerEnemyWave.self.list_scoreadd[index].add), 1);
 					}
 				}
@@ -308,9 +308,9 @@ public class GameResult
 						GameSaveLoad.SaveOwnItem();
 					}
 					if (got > 0)
-						ManagerText.self.SetText(20 + index_reward, "x" + got.ToString(), false);
+						ManagerText.self.SetText((int)EM_STAGETEXT.reward01 + index_reward, "x" + got.ToString(), false);
 					else
-						ManagerText.self.SetText(20 + index_reward, "Max", false);
+						ManagerText.self.SetText((int)EM_STAGETEXT.reward01 + index_reward, "Max", false);
 					index_reward++;
 					if (index_reward >= 4)
 					{
@@ -347,7 +347,7 @@ public class GameResult
 	{
 		SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("scoreend"), SoundManager.vol_sound, "ScoreSound#end");
 		this.list_iconreward[index].SetSize(1, 1);
-		ManagerText.self.SetEnable(20 + index, true);
+		ManagerText.self.SetEnable((int)EM_STAGETEXT.reward01 + index, true);
 		this.iconmoveendcount += 1;
 		if (this.iconmoveendcount >= this.index_reward)
 		{
@@ -366,11 +366,11 @@ public class GameResult
 		if (characterMaxStar >= playerroleinfo.max_point)
 		{
 			int[] starNeedScore = playerroleinfo.GetStarNeedScore(ManagerEnemyWave.self.final_mapid/1000);
-			ManagerText.self.SetText(29, ColdText.Combine(MyTips.GetTip(39), new []{starNeedScore[ManagerStage.self.level]}));
+			ManagerText.self.SetText((int)EM_STAGETEXT.get_star, ColdText.Combine(MyTips.GetTip((int)EM_TIPS.overScore), new []{starNeedScore[ManagerStage.self.level]}));
 		}
 		else
 		{
-			ManagerText.self.SetText(29, MyTips.GetTip(38));
+			ManagerText.self.SetText((int)EM_STAGETEXT.get_star, MyTips.GetTip((int)EM_TIPS.getStar));
 		}
 		this.StarSetting();
 	}

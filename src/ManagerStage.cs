@@ -486,7 +486,7 @@ public class ManagerStage : MonoBehaviour
                  case EM_STAGESTATE.pausecd:
                  {
                      pausecd = 3;
-                     ManagerText.self.SetText(0, RuntimeServices.op_Addition(string.Empty, pausecd));
+                     ManagerText.self.SetText((int)EM_STAGETEXT.pausecd, RuntimeServices.op_Addition(string.Empty, pausecd));
                      if (guiMove_pausecd == null)
                      {
                          guiMove_pausecd = new GUIMoveLine();
@@ -943,7 +943,7 @@ public class ManagerStage : MonoBehaviour
                                  mgrinfo_ui.list_sprite[36].SetSize(1, 1);
                                  if (SAVEDATA.data.HasRole(SAVEDATA.data.select_role) == 0)
                                  {
-                                     MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(30), new string[]{"OK"}, null);
+                                     MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip((int)EM_TIPS.no_role), new string[]{"OK"}, null);
                                  }
                                  else
                                  {
@@ -1184,7 +1184,7 @@ public class ManagerStage : MonoBehaviour
                      PlayerAI.self.HeapSound(2, 100);
                      soundheap_kill = 0;
                  }
-                 ManagerText.self.SetText(1, RuntimeServices.op_Addition(string.Empty, tmpData.kill));
+                 ManagerText.self.SetText((int)EM_STAGETEXT.play_kill, RuntimeServices.op_Addition(string.Empty, tmpData.kill));
              }
          }
      }
@@ -1199,7 +1199,7 @@ public class ManagerStage : MonoBehaviour
          else
          {
              tmpData.gold = tmpData.gold + gold;
-             ManagerText.self.SetText(2, RuntimeServices.op_Addition(string.Empty, tmpData.gold));
+             ManagerText.self.SetText((int)EM_STAGETEXT.play_gold, RuntimeServices.op_Addition(string.Empty, tmpData.gold));
              soundheap_gold += gold;
              if (PlayerAI.self)
              {
@@ -1337,12 +1337,12 @@ public class ManagerStage : MonoBehaviour
              textai_pausecd.Set_Move(null);
              mytime_pausecd.Set_Block(1);
              mytime_pausecd.Start(Time.realtimeSinceStartup);
-             ManagerText.self.SetEnable(0, false);
+             ManagerText.self.SetEnable((int)EM_STAGETEXT.pausecd, false);
          }
          else
          {
              guiMove_pausecd.Set_Enabled(true);
-             ManagerText.self.SetText(0, RuntimeServices.op_Addition(string.Empty, pausecd));
+             ManagerText.self.SetText((int)EM_STAGETEXT.pausecd, RuntimeServices.op_Addition(string.Empty, pausecd));
          }
      }
      
