@@ -1128,8 +1128,8 @@ public class ManagerStage : MonoBehaviour
                      case TOUCHSTATE.sameup:
                      {
                          {
-                             int j = touchInfo.idx_down;
-                             if (j == (int)EM_STAGETOUCH.admob_x)
+                             int idx_down = touchInfo.idx_down;
+                             if (idx_down == (int)EM_STAGETOUCH.admob_x)
                              {
                                  buttonTouch.Switch((int)EM_STAGETOUCH.admob_x, false);
                              }
@@ -1141,8 +1141,8 @@ public class ManagerStage : MonoBehaviour
                      case TOUCHSTATE.anotherup:
                      {
                          {
-                             int j = touchInfo.idx_down;
-                             if (j == (int)EM_STAGETOUCH.admob_x)
+                             int idx_down = touchInfo.idx_down;
+                             if (idx_down == (int)EM_STAGETOUCH.admob_x)
                              {
                                  buttonTouch.Switch((int)EM_STAGETOUCH.admob_x, false);
                              }
