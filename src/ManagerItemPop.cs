@@ -235,11 +235,11 @@ public class ManagerItemPop : MonoBehaviour
 		ManagerObjPool.Add_Pool ("Pop_"+id_pop, 0, "Prefab/item/Pop_"+id_pop);
 		PoolInfo poolinfo=ManagerObjPool.Get_Pool ("Pop_"+id_pop);			
 		//生成金幣專用常用常數	
-		Vector3 p1=MapInfo.self.Get_RandomPos ();				//隨機起始
-		float rightBoundX=MapInfo.self.Get_RightBoundX (p1.z);	//取xz的右邊界
+		Vector3 startPos=MapInfo.self.Get_RandomPos ();				//隨機起始
+		float rightBoundX=MapInfo.self.Get_RightBoundX (startPos.z);	//取xz的右邊界
 		float leftBoundZ=MapInfo.self.MapBound_RightTop.z;		//左邊界 
 		
-		cGraphPop graph=GraphItemPop.Pop ("Gold#"+id_pop, list_GoldPop, p1, rightBoundX, leftBoundZ, poolinfo); 
+		cGraphPop graph=GraphItemPop.Pop ("Gold#"+id_pop, list_GoldPop, startPos, rightBoundX, leftBoundZ, poolinfo); 
 		foreach (Transform item in graph.list_child) {	
 			Init_Item (item.gameObject, id_pop, time_disappear);              		
 		}
