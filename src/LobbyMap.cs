@@ -124,12 +124,12 @@ public class LobbyMap : BaseUIClass
 		this.list_info_tex = new UnityScript.Lang.Array[2];
 		this.list_info_plist = new UnityScript.Lang.Array[2];
 		mat = new Material[2];
-		int num = 0;
-		for (; num < 2; num++)
+		int i = 0;
+		for (; i < 2; i++)
 		{
-			this.list_info_tex[num] = new UnityScript.Lang.Array();
-			this.list_info_plist[num] = new UnityScript.Lang.Array();
-			mat[num] = ImageLoad.self.Create_Material();
+			this.list_info_tex[i] = new UnityScript.Lang.Array();
+			this.list_info_plist[i] = new UnityScript.Lang.Array();
+			mat[i] = ImageLoad.self.Create_Material();
 		}
 		ImageLoad.self.Read_tex("role", this.list_info_tex[0]);
 		ImageLoad.self.Read_tex("iconmap00", this.list_info_tex[1]);
@@ -147,20 +147,19 @@ public class LobbyMap : BaseUIClass
 
 	public override void CheckIn()
 	{
-		var self = this;
 		base.CheckIn();
-		int num = 0;
-		while (num < 6)
+		int i = 0;
+		while (i < 6)
 		{
-			GUITextObj textObj = ManagerText.self.GetTextObj(num);
-			dd_role.Set_TextInfo(num, textObj);
-			num++;
+			GUITextObj textObj = ManagerText.self.GetTextObj(i);
+			dd_role.Set_TextInfo(i, textObj);
+			i++;
 		}
-		ManagerText.self.SetText(0, RuntimeServices.op_Addition(string.Empty, SAVEDATA.getKill()));
-		ManagerText.self.SetText(1, RuntimeServices.op_Addition(string.Empty, SAVEDATA.data.AllGold()));
-		mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "role00");
-		mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "iconmap00");
-		if (RuntimeServices.EqualityOperator(mgrinfo_ui, null))
+		ManagerText.self.SetText(0, string.Empty + SAVEDATA.getKill());
+		ManagerText.self.SetText(1, string.Empty + SAVEDATA.data.AllGold());
+		mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "role00");
+		mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "iconmap00");
+		if (mgrinfo_ui == null)
 		{
 			mgrinfo_ui = ImageLoad.self.Create_SpriteList("ui_map", list_info_tex[0], list_info_plist[0], GUIManager.Layers.sixth, mat[0]);
 			list_sprite_ui = mgrinfo_ui.list_sprite;
@@ -177,38 +176,38 @@ public class LobbyMap : BaseUIClass
 				int idx = Mathf.Max(0, RANKINFO.GetIdx(MISSIONINFO.choose_mission.id_mission));
 				groupmove.GoTo(idx);
 			}
-			self.ShowUI();
+			ShowUI();
 		}
 		else
 		{
 			mgrinfo_ui.Show();
-			num = 0;
-			for (; num < mgrinfo_icon.Length; num++)
+			i = 0;
+			for (; i < mgrinfo_icon.Length; i++)
 			{
-				mgrinfo_icon[num].Show();
+				mgrinfo_icon[i].Show();
 			}
 		}
 		roleStarPlus = SAVEDATA.GetRoleStarPlus(SAVEDATA.data.select_role);
 		playerInfo = PLAYERROLEINFO.GetData(SAVEDATA.data.select_role);
-		self.SelectMap(groupmove.now_idx);
-		self.CheckIn_Button();
-		self.CheckIn_Iap();
+		SelectMap(groupmove.now_idx);
+		CheckIn_Button();
+		CheckIn_Iap();
 		MyGameCenter.Set_LoggedCall(OnGameCenterLogCall);
 	}
 
 	public override void CheckOut()
 	{
-		int num = 0;
-		while (num < mgrinfo_icon.Length)
+		int i = 0;
+		while (i < mgrinfo_icon.Length)
 		{
-			mgrinfo_icon[num].Hide();
-			num++;
+			mgrinfo_icon[i].Hide();
+			i++;
 		}
 		mgrinfo_ui.Hide();
 		buttonTouch.SwitchAll(false);
-		for (num = 0; num < 6; num++)
+		for (i = 0; i < 6; i++)
 		{
-			ManagerText.self.SetEnable(num, false);
+			ManagerText.self.SetEnable(i, false);
 		}
 		base.CheckOut();
 		MyGameCenter.Del_LoggedCall(OnGameCenterLogCall);
@@ -216,8 +215,7 @@ public class LobbyMap : BaseUIClass
 
 	public override int CheckButton()
 	{
-        var self = this;
-        EM_LobbyState eM_LobbyState = (EM_LobbyState)keyState;
+        EM_LobbyState lobbyState = (EM_LobbyState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down)
 		{
@@ -289,18 +287,18 @@ public class LobbyMap : BaseUIClass
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
 		{
-			int touchIndex2 = buttonTouch.touchIndex;
-			if (touchIndex2 == 0)
+			int touchIndex = buttonTouch.touchIndex;
+			if (touchIndex == 0)
 			{
 				list_sprite_ui[1].SetSize(1f, 1f);
-				eM_LobbyState = EM_LobbyState.role;
+				lobbyState = EM_LobbyState.role;
 			}
-			else if (touchIndex2 == 5)
+			else if (touchIndex == 5)
 			{
 				list_sprite_ui[6].SetSize(1f, 1f);
-				eM_LobbyState = EM_LobbyState.iap;
+				lobbyState = EM_LobbyState.iap;
 			}
-			else if (touchIndex2 == 10)
+			else if (touchIndex == 10)
 			{
 				list_sprite_ui[7].SetSize(1f, 1f);
 				if (Global.bLite)
@@ -316,73 +314,73 @@ public class LobbyMap : BaseUIClass
                     UnLock();
                 }
 			}
-			else if (touchIndex2 == 6)
+			else if (touchIndex == 6)
 			{
 				list_sprite_ui[12].SetSize(1f, 1f);
 				MyGameCenter.ShowAchievement();
 			}
-			else if (touchIndex2 == 7)
+			else if (touchIndex == 7)
 			{
 				list_sprite_ui[13].SetSize(1f, 1f);
-				eM_LobbyState = EM_LobbyState.score;
+				lobbyState = EM_LobbyState.score;
 			}
-			else if (touchIndex2 == 8)
+			else if (touchIndex == 8)
 			{
-				string text = null;
+				string url = null;
 				if (Global.LocalPath == "zh_CN/")
 				{
 					list_sprite_ui[17].SetSize(1f, 1f);
-					text = "http://e.weibo.com/examplestudio";
+					url = "http://e.weibo.com/examplestudio";
 				}
 				else
 				{
 					list_sprite_ui[14].SetSize(1f, 1f);
 					if (Global.LocalPath == "zh_TW/")
 					{
-						text = "https://www.facebook.com/examplestudiotc?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudiotc&_rdr";
+						url = "https://www.facebook.com/examplestudiotc?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudiotc&_rdr";
 					}
 					else if (Global.LocalPath == "En/")
 					{
-						text = "https://www.facebook.com/examplestudioen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudioen&_rdr";
+						url = "https://www.facebook.com/examplestudioen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudioen&_rdr";
 					}
 					else if (Global.LocalPath == "Ja/")
 					{
-						text = "https://www.facebook.com/examplestudioen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudioen&_rdr";
+						url = "https://www.facebook.com/examplestudioen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudioen&_rdr";
 					}
 				}
-				Application.OpenURL(text);
+				Application.OpenURL(url);
 			}
-			else if (touchIndex2 == 9)
+			else if (touchIndex == 9)
 			{
 				list_sprite_ui[15].SetSize(1f, 1f);
-				string text;
+				string url;
                 if (Global.LocalPath == "Ja/")
                 {
-                    text = "https://twitter.com/ExampleStudiojp";
+                    url = "https://twitter.com/ExampleStudiojp";
                 }
                 else
                 {
-                    text = "https://twitter.com/ExampleStudio";
+                    url = "https://twitter.com/ExampleStudio";
                 }
-                Application.OpenURL(text);
+                Application.OpenURL(url);
 			}
-			else if (touchIndex2 == 12)
+			else if (touchIndex == 12)
 			{
 				list_sprite_ui[16].SetSize(1f, 1f);
-				string text = "mailto:games@studio.example";
-				Application.OpenURL(text);
+				string url = "mailto:games@studio.example";
+				Application.OpenURL(url);
 			}
-			else if (touchIndex2 == 13)
+			else if (touchIndex == 13)
 			{
 				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
-				self.SelectMap(groupmove.now_idx);
+				SelectMap(groupmove.now_idx);
 				list_sprite_icon[0].Set_MoveEndCall(onIconMoveEnd);
 				if (!groupmove.IsDifference() && buttonTouch.GetSwitch(10))
 				{
 					UnLock();
 				}
             }
-			else if (touchIndex2 == 3)
+			else if (touchIndex == 3)
 			{
 				list_sprite_ui[21].SetSize(1f, 1f);
 				if (Global.bLite && select_info.id_mission != 101001)
@@ -401,28 +399,28 @@ public class LobbyMap : BaseUIClass
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
-			int touchIndex3 = buttonTouch.touchIndex;
-			if (touchIndex3 == 0)
+			int touchIndex = buttonTouch.touchIndex;
+			if (touchIndex == 0)
 			{
 				list_sprite_ui[1].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 5)
+			else if (touchIndex == 5)
 			{
 				list_sprite_ui[6].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 10)
+			else if (touchIndex == 10)
 			{
 				list_sprite_ui[7].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 6)
+			else if (touchIndex == 6)
 			{
 				list_sprite_ui[12].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 7)
+			else if (touchIndex == 7)
 			{
 				list_sprite_ui[13].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 8)
+			else if (touchIndex == 8)
 			{
 				if (Global.LocalPath == "zh_CN/")
 				{
@@ -433,40 +431,40 @@ public class LobbyMap : BaseUIClass
 					list_sprite_ui[14].SetSize(1f, 1f);
 				}
 			}
-			else if (touchIndex3 == 9)
+			else if (touchIndex == 9)
 			{
 				list_sprite_ui[15].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 12)
+			else if (touchIndex == 12)
 			{
 				list_sprite_ui[16].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 13)
+			else if (touchIndex == 13)
 			{
 				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
-				self.SelectMap(groupmove.now_idx);
+				SelectMap(groupmove.now_idx);
 				list_sprite_icon[0].Set_MoveEndCall(onIconMoveEnd);
 				UnityEngine.Debug.Log("drag another up");
 			}
-			else if (touchIndex3 == 3)
+			else if (touchIndex == 3)
 			{
 				list_sprite_ui[21].SetSize(1f, 1f);
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.move)
 		{
-			int touchIndex4 = buttonTouch.touchIndex;
-			if (touchIndex4 == 13)
+			int touchIndex = buttonTouch.touchIndex;
+			if (touchIndex == 13)
 			{
 				groupmove.DragMove(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
 			}
 		}
 		if (buttonTouch.Check_ButtonBack())
 		{
-			eM_LobbyState = (EM_LobbyState)keyState;
-			eM_LobbyState = EM_LobbyState.role;
+			lobbyState = (EM_LobbyState)keyState;
+			lobbyState = EM_LobbyState.role;
 		}
-		return (int)eM_LobbyState;
+		return (int)lobbyState;
 	}
 
 	public virtual void onIconMoveEnd()
@@ -515,14 +513,13 @@ public class LobbyMap : BaseUIClass
 
 	private void SelectMap(int idx)
 	{
-		var self = this;
 		select_info = MISSIONINFO.GetData(RANKINFO.list[idx].id);
 		if (select_info != null)
 		{
-			int status = self.Check_UnLock(select_info);
-			CAPTIONDETAIL data = CAPTIONDETAIL.GetData(select_info.id_mission, ManagerLobby.list_mapcaption);
-			ManagerText.self.SetText(2, data.name);
-			ManagerText.self.SetText(3, ColdText.Combine(data.loadown, playerInfo.GetStarNeedScore(select_info.id_mission / 1000)));
+			int status = Check_UnLock(select_info);
+			CAPTIONDETAIL detail = CAPTIONDETAIL.GetData(select_info.id_mission, ManagerLobby.list_mapcaption);
+			ManagerText.self.SetText(2, detail.name);
+			ManagerText.self.SetText(3, ColdText.Combine(detail.loadown, playerInfo.GetStarNeedScore(select_info.id_mission / 1000)));
 			if (status == 2)
 			{
 				ManagerText.self.SetEnable(4, false);
@@ -530,14 +527,14 @@ public class LobbyMap : BaseUIClass
 			}
 			else
 			{
-				ManagerText.self.SetText(4, ColdText.Combine(data.price, select_info.term_count));
+				ManagerText.self.SetText(4, ColdText.Combine(detail.price, select_info.term_count));
 			}
 			Vector2 pos = dd_role.Get_OtherPos(0);
-			text_wrap.SetWrap(pos.x, pos.y, data.caption);
+			text_wrap.SetWrap(pos.x, pos.y, detail.caption);
 			ManagerText.self.SetText(5, text_wrap.GetPageText(0));
 			for (int i = 0; i < 3; i++)
 			{
-				if (!RuntimeServices.EqualityOperator(roleStarPlus, null) && roleStarPlus.IsStarGet(select_info.id_mission + i))
+				if (roleStarPlus != null && roleStarPlus.IsStarGet(select_info.id_mission + i))
 				{
 					list_sprite_ui[29 + i].SetVisible(true);
 				}
@@ -552,8 +549,8 @@ public class LobbyMap : BaseUIClass
 
 	private int Check_UnLock(MISSIONINFO check_info)
 	{
-		int num = SAVEDATA.CheckStageStatus(check_info.term, check_info.term_count, check_info.id_mission);
-		if (num == 2)
+		int stageStatus = SAVEDATA.CheckStageStatus(check_info.term, check_info.term_count, check_info.id_mission);
+		if (stageStatus == 2)
 		{
 			buttonTouch.Switch(3, true);
 			list_sprite_ui[21].SetColor(Color.white);
@@ -570,7 +567,7 @@ public class LobbyMap : BaseUIClass
 			list_sprite_ui[10].SetVisible(true);
 			buttonTouch.Switch(10, true);
 		}
-		return num;
+		return stageStatus;
 	}
 
 	public virtual void UnLock()
