@@ -18,18 +18,18 @@ public class DummyAI : MonoBehaviour
 	
 	virtual public void SetEnemyFocus ()
 	{		
-		for (int i=0; i < EnemyAI.ally2.Count; i++)
-			if (EnemyAI.ally2 [i])
-				EnemyAI.ally2 [i].Set_Target (baseAI);	
+		for (int i=0; i < EnemyAI.ally_all.Count; i++)
+			if (EnemyAI.ally_all [i])
+				EnemyAI.ally_all [i].Set_Target (baseAI);	
 	}
 	
 	virtual public void ResetEnemyFocus ()
 	{
 		if (PlayerAI.self.baseAI == null)
 			return;	
-		for (int i=0; i < EnemyAI.ally2.Count; i++)
-			if (EnemyAI.ally2 [i])
-				EnemyAI.ally2 [i].Set_Target (PlayerAI.self.baseAI);					
+		for (int i=0; i < EnemyAI.ally_all.Count; i++)
+			if (EnemyAI.ally_all [i])
+				EnemyAI.ally_all [i].Set_Target (PlayerAI.self.baseAI);					
 	}
 	
 	virtual public void onContinueEnd ()

@@ -13,7 +13,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public static System.Collections.Generic.List<EnemyAI> ally = new System.Collections.Generic.List<EnemyAI>();
 
 	[NonSerialized]
-	public static System.Collections.Generic.List<EnemyAI> ally2 = new System.Collections.Generic.List<EnemyAI>();
+	public static System.Collections.Generic.List<EnemyAI> ally_all = new System.Collections.Generic.List<EnemyAI>();
 
 	public System.Collections.Generic.List<AIINFO> list_ai_info = new System.Collections.Generic.List<AIINFO>();
 
@@ -147,7 +147,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			checkOutCamera.Init(Global.TheCamera, ManagerStage.self.Get_Icon(EM_STAGEICONTYPE.enemy), (float)0);
 		}
 		this._type = id / 1000;
-		EnemyAI.ally2.Add(this);
+		EnemyAI.ally_all.Add(this);
 		return this;
 	}
 
@@ -580,7 +580,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 					this.Do_Action();
 					if (area == 0) {
 						EnemyAI.ally.Remove(this);
-						EnemyAI.ally2.Remove(this);
+						EnemyAI.ally_all.Remove(this);
 					}
 				}
 				else {
@@ -995,18 +995,18 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public static void DisableAll()
 	{
-		for (int i = 0; i < EnemyAI.ally2.Count; i++) {
-			if ((bool)EnemyAI.ally2[i]) {
-				EnemyAI.ally2[i].Disable();
+		for (int i = 0; i < EnemyAI.ally_all.Count; i++) {
+			if ((bool)EnemyAI.ally_all[i]) {
+				EnemyAI.ally_all[i].Disable();
 			}
 		}
 	}
 
 	public static void Turn_off_AllAI()
 	{
-		for (int i = 0; i < EnemyAI.ally2.Count; i++) {
-			if ((bool)EnemyAI.ally2[i]) {
-				EnemyAI.ally2[i].Turn_off_AI();
+		for (int i = 0; i < EnemyAI.ally_all.Count; i++) {
+			if ((bool)EnemyAI.ally_all[i]) {
+				EnemyAI.ally_all[i].Turn_off_AI();
 			}
 		}
 	}
@@ -1014,7 +1014,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public static void Release()
 	{
 		EnemyAI.ally.Clear();
-		EnemyAI.ally2.Clear();
+		EnemyAI.ally_all.Clear();
 	}
 
 	public static BaseAI FindClosest(UnityEngine.Vector3 pos_target, float dis_term)

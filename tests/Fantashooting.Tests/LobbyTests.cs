@@ -212,7 +212,7 @@ public class LobbyTests
         Assert.Equal(3020001, archer.baseAI.weaponinfo.id);
         ManagerEnemyWave.self.SetEnemyCreateInfo(7002001, 1, archer.transform.position + new Vector3(0, 0, -6), null, -1);
         EngineHost.Step();
-        EnemyAI enemy = EnemyAI.ally2.Single();
+        EnemyAI enemy = EnemyAI.ally_all.Single();
         StageSetup.Stick(stage, 42, 0, -0.9f);
         for (int i = 0; i < 150 && enemy; i++)
             EngineHost.Step();

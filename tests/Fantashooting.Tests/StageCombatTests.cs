@@ -28,7 +28,7 @@ public class StageCombatTests
 		Assert.True(player.transform.position.x > from.x + 1);
 		ManagerEnemyWave.self.SetEnemyCreateInfo(7002001, 1, player.transform.position + new Vector3(0, 0, -6), null, -1);
 		EngineHost.Step();
-		EnemyAI enemy = EnemyAI.ally2.Single();
+		EnemyAI enemy = EnemyAI.ally_all.Single();
 		StageSetup.Stick(stage, 42, 0, -0.9f);
 		for (int i = 0; i < 90 && enemy.baseAI.info_now.list_areainfo[0].hp == 3; i++) EngineHost.Step();
 		Assert.Equal(2, enemy.baseAI.info_now.list_areainfo[0].hp);
@@ -53,9 +53,9 @@ public class StageCombatTests
 		ManagerStage stage = Battle();
 		PlayerAI player = PlayerAI.self;
 		EngineHost.Run(1.5f);
-		Assert.NotEmpty(EnemyAI.ally2);
-		Assert.All(EnemyAI.ally2, e => Assert.Equal(7002001, e.baseAI.info_now.id));
-		EnemyAI first = EnemyAI.ally2[0];
+		Assert.NotEmpty(EnemyAI.ally_all);
+		Assert.All(EnemyAI.ally_all, e => Assert.Equal(7002001, e.baseAI.info_now.id));
+		EnemyAI first = EnemyAI.ally_all[0];
 		float far = (first.transform.position - player.transform.position).magnitude;
 		EngineHost.Run(2f);
 		Assert.True((first.transform.position - player.transform.position).magnitude < far - 1);
@@ -167,7 +167,7 @@ public class StageCombatTests
 	{
 		ManagerEnemyWave.self.SetEnemyCreateInfo(7002001, 1, pos, null, -1);
 		EngineHost.Step();
-		return EnemyAI.ally2[EnemyAI.ally2.Count - 1];
+		return EnemyAI.ally_all[EnemyAI.ally_all.Count - 1];
 	}
 
 	// What the stage drops, once it is there (null if it never comes).
@@ -322,7 +322,7 @@ public class StageCombatTests
 		{
 			ManagerEnemyWave.self.SetEnemyCreateInfo(id, 1, PlayerAI.self.transform.position + new Vector3(0, 0, -6), null, -1);
 			EngineHost.Step();
-			EnemyAI enemy = EnemyAI.ally2.Single();
+			EnemyAI enemy = EnemyAI.ally_all.Single();
 			string popup = "fx9" + enemy.baseAI.info_now.score + "(Clone)";
 			bool shown = false;
 			StageSetup.Stick(stage, 42, 0, -0.9f);
@@ -348,7 +348,7 @@ public class StageCombatTests
 		for (int i = 0; i < 900 && waves.wave_index == 0; i++)
 		{
 			EngineHost.Step();
-			foreach (EnemyAI enemy in EnemyAI.ally2.ToArray())
+			foreach (EnemyAI enemy in EnemyAI.ally_all.ToArray())
 			{
 				Assert.Equal(0, waves.wave_index);
 				enemy.onProcessHp(0, -9, 0, string.Empty, enemy.transform);
