@@ -77,17 +77,17 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual UnityEngine.Vector3 GetEnemyCreatePos(int type)
 	{
-		UnityEngine.Vector3 zero = UnityEngine.Vector3.zero;
+		UnityEngine.Vector3 pos = UnityEngine.Vector3.zero;
 		switch (type)
 		{
 			case 0:
 			{
-				zero = Utility.Get_Pos_OutCamera(UnityEngine.Random.Range(0, 4), Global.TheCamera, 3, 3);
+				pos = Utility.Get_Pos_OutCamera(UnityEngine.Random.Range(0, 4), Global.TheCamera, 3, 3);
 				break;
 			}
 			case 1:
 			{
-				zero = Utility.Get_RandomPos_InCamera(Global.TheCamera);
+				pos = Utility.Get_RandomPos_InCamera(Global.TheCamera);
 				break;
 			}
 			case 2:
@@ -95,7 +95,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				break;
 			}
 		}
-		return zero;
+		return pos;
 	}
 
 	public virtual EnemyAI Init(int id, int lv, UnityEngine.Vector3 create_point, float plus_speed_rate)
@@ -228,11 +228,11 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			this.mytime_tracedelay.Start();
 		}
 		if (this.enemyroleinfo.sound_probability == 100 || this.enemyroleinfo.sound_probability >= EnemyAI.randomlist.GetNext()) {
-			int num = 0;
+			int sound_idx = 0;
 			if (this.enemyroleinfo.sound_name.Length > 1) {
-				num = UnityEngine.Random.Range(0, (int)this.enemyroleinfo.sound_name.Length);
+				sound_idx = UnityEngine.Random.Range(0, (int)this.enemyroleinfo.sound_name.Length);
 			}
-			SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound(this.enemyroleinfo.sound_name[num]), SoundManager.vol_sound, "EnemySound");
+			SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound(this.enemyroleinfo.sound_name[sound_idx]), SoundManager.vol_sound, "EnemySound");
 		}
 	}
 
@@ -315,30 +315,30 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual bool AnimationPlay(string clip_name, float speed, bool dependAnimationIdx)
 	{
-		int num;
+		int played;
 		if (this.baseAI.myanimation == null) {
-			num = 0;
+			played = 0;
 		}
 		else {
 			if ((bool)this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
-				num = 0;
+				played = 0;
 			}
 			else {
 				this.baseAI.apinfo_now.name = clip_name;
 				this.baseAI.apinfo_now.speed = speed;
 				this.baseAI.apinfo_now.depend = dependAnimationIdx;
 				if (dependAnimationIdx) {
-					string str = RuntimeServices.op_Addition(clip_name, this.baseAI.animation_name_idx.ToString("00"));
-					if (this.baseAI.myanimation.AnimationCheck(0, str, "enemyAI - AnimationPlay")) {
-						clip_name = str;
+					string combined_name = RuntimeServices.op_Addition(clip_name, this.baseAI.animation_name_idx.ToString("00"));
+					if (this.baseAI.myanimation.AnimationCheck(0, combined_name, "enemyAI - AnimationPlay")) {
+						clip_name = combined_name;
 					}
 				}
 				this.baseAI.myanimation.Set_AnimationSpeed(0, clip_name, speed, 1);
 				this.baseAI.myanimation.Play(0, clip_name);
-				num = 1;
+				played = 1;
 			}
 		}
-		return num != 0;
+		return played != 0;
 	}
 
 	public virtual void onDebutMoveEnd()
@@ -425,7 +425,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			}
 			this.will_movedis.y = 0;
 			float trace_rate = this.enemyroleinfo.trace_rate;
-			UnityEngine.Vector3 vector = (this.transform.forward) * (1 - trace_rate) + (this.will_movedis) * (trace_rate);
+			UnityEngine.Vector3 dir = (this.transform.forward) * (1 - trace_rate) + (this.will_movedis) * (trace_rate);
 			if (!ignoreally) {
 				for (int i = 0; i < EnemyAI.ally.Count; i++) {
 					if ((bool)EnemyAI.ally[i] && EnemyAI.ally[i] != this) {
@@ -433,14 +433,14 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 							continue;
 						}
 						if (EnemyAI.ally[i].size_pow2 > 0) {
-							vector += this.LenardJones(EnemyAI.ally[i].transform.position, EnemyAI.ally[i].enemyroleinfo.size);
+							dir += this.LenardJones(EnemyAI.ally[i].transform.position, EnemyAI.ally[i].enemyroleinfo.size);
 						}
 					}
 				}
 			}
-			UnityEngine.Vector3 vector2 = this.transform.position + vector;
-			this.transform.LookAt(vector2);
-			force = vector;
+			UnityEngine.Vector3 look_pos = this.transform.position + dir;
+			this.transform.LookAt(look_pos);
+			force = dir;
 		}
 		return force;
 	}
@@ -453,45 +453,45 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (this.baseAI.myTarget == null) {
 			return;
 		}
-		UnityEngine.Vector3 vector;
-		vector = default(UnityEngine.Vector3);
-		bool flag = true;
+		UnityEngine.Vector3 dir;
+		dir = default(UnityEngine.Vector3);
+		bool delay_over = true;
 		if (this.mytime_tracedelay != null) {
 			MyTimeState myTimeState = this.mytime_tracedelay.CheckEnd(false);
 			if (myTimeState == MyTimeState.Run) {
-				flag = false;
+				delay_over = false;
 			}
 		}
-		if (flag) {
-			vector = this.SetFaceDir(false);
+		if (delay_over) {
+			dir = this.SetFaceDir(false);
 		}
 		else {
-			vector = this.transform.forward;
+			dir = this.transform.forward;
 		}
-		float num = this.baseAI.info_now.speed_move;
+		float speed = this.baseAI.info_now.speed_move;
 		switch (this.enemyroleinfo.trace_type) {
 			case 1:
 			{
 				if (!(this.will_movedis.magnitude > 5.0F))
 				{
-					num = this.baseAI.myTarget.info_now.speed_move;
-					num = UnityEngine.Mathf.Min(num, this.baseAI.info_now.maxspeed_move);
+					speed = this.baseAI.myTarget.info_now.speed_move;
+					speed = UnityEngine.Mathf.Min(speed, this.baseAI.info_now.maxspeed_move);
 				}
 				break;
 			}
 		}
-		this.transform.position = this.transform.position + (vector.normalized) * (num) * (UnityEngine.Time.deltaTime);
+		this.transform.position = this.transform.position + (dir.normalized) * (speed) * (UnityEngine.Time.deltaTime);
 	}
 
 	public virtual UnityEngine.Vector3 LenardJones(UnityEngine.Vector3 target, float size)
 	{
-		UnityEngine.Vector3 vector = this.transform.position - target;
-		vector.y = 0;
-		float num = vector.sqrMagnitude * 20;
-		if (!(num > 0.0100000007F)) {
-			num = 4;
+		UnityEngine.Vector3 away = this.transform.position - target;
+		away.y = 0;
+		float falloff = away.sqrMagnitude * 20;
+		if (!(falloff > 0.0100000007F)) {
+			falloff = 4;
 		}
-		return vector.normalized * (size / num);
+		return away.normalized * (size / falloff);
 	}
 
 	public virtual void onRoleBehaviorEnd(int behavior)
@@ -528,13 +528,13 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				return;
 			}
 			else {
-				bool flag = true;
+				bool replay = true;
 				if (clip_name.Contains("atk")) {
-					flag = (bool)this.baseAI.myTarget && this.SetAI(EM_ENEMYAI_CHECKTIME.range, (this.baseAI.myTarget.transform.position - this.transform.position).sqrMagnitude);
+					replay = (bool)this.baseAI.myTarget && this.SetAI(EM_ENEMYAI_CHECKTIME.range, (this.baseAI.myTarget.transform.position - this.transform.position).sqrMagnitude);
 					if (this.baseAI.Get_RoleBehaviorType() != EM_SKILL_BEHAVIOR.none) {
-						flag = false;
+						replay = false;
 					}
-					if (!flag) {
+					if (!replay) {
 						this.next_state = EM_ENEMYSTATE.trace;
 					}
 				}
@@ -548,7 +548,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 						}
 					}
 				}
-				if (flag) {
+				if (replay) {
 					this.AnimationPlay(this.baseAI.apinfo_now.name, this.baseAI.apinfo_now.speed, this.baseAI.apinfo_now.depend);
 				}
 			}
@@ -566,11 +566,11 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (!this.baseAI.IsAreaActive(area)) {
 			return;
 		}
-		bool flag = true;
+		bool hurtable = true;
 		if (value_hp < 0 && (bool)this.baseAI.rb_skill && this.baseAI.rb_skill.Get_RBType() == EM_SKILL_BEHAVIOR.invincible) {
-			flag = false;
+			hurtable = false;
 		}
-		if (flag) {
+		if (hurtable) {
 			this.baseAI.info_now.list_areainfo[area].hp = (int)(this.baseAI.info_now.list_areainfo[area].hp + value_hp);
 			if (value_hp < 0) {
 				this.baseAI.Set_AreaHurt(area, (int)value_hp);
@@ -584,11 +584,11 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 					}
 				}
 				else {
-					UnityEngine.Vector3 vector = this.baseAI.list_rolearea[area].transform.position;
-					UnityEngine.Vector3 vector2 = hitter.position - vector;
-					float num = 0.0100000007F;
-					if (UnityEngine.Mathf.Abs(vector2.x) > num || UnityEngine.Mathf.Abs(vector2.y) > num || !(UnityEngine.Mathf.Abs(vector2.z) <= num)) {
-						UnityEngine.Ray ray = new UnityEngine.Ray(vector + (vector2.normalized * 10), -vector2);
+					UnityEngine.Vector3 area_pos = this.baseAI.list_rolearea[area].transform.position;
+					UnityEngine.Vector3 to_hitter = hitter.position - area_pos;
+					float limit = 0.0100000007F;
+					if (UnityEngine.Mathf.Abs(to_hitter.x) > limit || UnityEngine.Mathf.Abs(to_hitter.y) > limit || !(UnityEngine.Mathf.Abs(to_hitter.z) <= limit)) {
+						UnityEngine.Ray ray = new UnityEngine.Ray(area_pos + (to_hitter.normalized * 10), -to_hitter);
 						UnityEngine.RaycastHit raycastHit;
 						raycastHit = default(UnityEngine.RaycastHit);
 						this.baseAI.list_rolearea[area].transform.collider.Raycast(ray, out raycastHit, 11);
@@ -659,29 +659,29 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual bool CheckTerm(AIINFO ai_info)
 	{
-		bool flag = false;
+		bool pass = false;
 		for (int i = 0; i < ai_info.terminfo.Length; i++) {
 			AITERMINFO term = ai_info.terminfo[i];
 			switch (term.term_select) {
 				case 0:
 				{
-					flag = true;
+					pass = true;
 					break;
 				}
 				case 1:
 				{
-					flag = this.CheckTermValue(this.baseAI.info_now.list_areainfo[term.select_area].hp, term.decide_value, term.symbol);
+					pass = this.CheckTermValue(this.baseAI.info_now.list_areainfo[term.select_area].hp, term.decide_value, term.symbol);
 					break;
 				}
 				case 2:
 				{
-					flag = this.CheckTermValue(this.baseAI.Get_AreaHeapHurtRate_NoClear(term.select_area), term.decide_value, term.symbol);
+					pass = this.CheckTermValue(this.baseAI.Get_AreaHeapHurtRate_NoClear(term.select_area), term.decide_value, term.symbol);
 					break;
 				}
 				case 3:
 				{
-					flag = this.CheckTermValue(this.baseAI.Get_AreaHeapHurtRate_Clear(term.select_area), term.decide_value, term.symbol);
-					if (flag) {
+					pass = this.CheckTermValue(this.baseAI.Get_AreaHeapHurtRate_Clear(term.select_area), term.decide_value, term.symbol);
+					if (pass) {
 						this.baseAI.ClearHeapHurt(term.select_area);
 					}
 					break;
@@ -689,61 +689,61 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				case 4:
 				{
 					if ((bool)this.baseAI.rb_skill && (int)this.baseAI.rb_skill.Get_RBType() == term.decide_value) {
-						flag = true;
+						pass = true;
 					}
 					break;
 				}
 			}
-			if (!flag) {
+			if (!pass) {
 				break;
 			}
 		}
-		return flag;
+		return pass;
 	}
 
 	public virtual bool CheckTermValue(float compare_value, float term_value, int symbol)
 	{
-		bool flag;
-		flag = default(bool);
+		bool match;
+		match = default(bool);
 		switch (symbol) {
 			case 1:
 			{
 				if (compare_value == term_value) {
-					flag = true;
+					match = true;
 				}
 				break;
 			}
 			case 2:
 			{
 				if (!(compare_value < term_value)) {
-					flag = true;
+					match = true;
 				}
 				break;
 			}
 			case 3:
 			{
 				if (!(compare_value > term_value)) {
-					flag = true;
+					match = true;
 				}
 				break;
 			}
 		}
-		return flag;
+		return match;
 	}
 
 	public virtual bool Check_AI_Priority(int id)
 	{
-		int num = this.Get_AI_Priority(id);
-		int num2;
-		if (this.now_action.count == 0 || this.now_action.priority > num) {
-			this.now_action.priority = num;
+		int priority = this.Get_AI_Priority(id);
+		int accepted;
+		if (this.now_action.count == 0 || this.now_action.priority > priority) {
+			this.now_action.priority = priority;
 			this.now_action.used = true;
-			num2 = 1;
+			accepted = 1;
 		}
 		else {
-			num2 = 0;
+			accepted = 0;
 		}
-		return num2 != 0;
+		return accepted != 0;
 	}
 
 	public virtual bool Check_AI_Level(int id)
@@ -753,9 +753,9 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual int Get_AI_Priority(int id)
 	{
-		for (int num = 0; num < this.enemyai_infos.Count; num++) {
-			if (this.enemyai_infos[num].id == id) {
-				return this.enemyai_infos[num].priority;
+		for (int i = 0; i < this.enemyai_infos.Count; i++) {
+			if (this.enemyai_infos[i].id == id) {
+				return this.enemyai_infos[i].priority;
 			}
 		}
 		return -1;
@@ -763,9 +763,9 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual int Get_AI_Level(int id)
 	{
-		for (int num = 0; num < this.enemyai_infos.Count; num++) {
-			if (this.enemyai_infos[num].id == id) {
-				return this.enemyai_infos[num].lv;
+		for (int i = 0; i < this.enemyai_infos.Count; i++) {
+			if (this.enemyai_infos[i].id == id) {
+				return this.enemyai_infos[i].lv;
 			}
 		}
 		return -1;
@@ -773,9 +773,9 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual bool Set_Action(AIINFO info)
 	{
-		int num;
+		int acted;
 		if (this.baseAI.apinfo_now.name.Contains("atk") && this.now_action.priority > 0) {
-			num = 0;
+			acted = 0;
 		}
 		else {
 			this.now_action.count = info.reply;
@@ -783,12 +783,12 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			this.now_action.list_weaponskillinfo.Clear();
 			this.now_action.list_effectinfo.Clear();
 			for (int i = 0; i < this.now_action.count; i++) {
-				int num2 = UnityEngine.Random.Range(0, 100);
-				int num3;
-				num3 = default(int);
+				int roll = UnityEngine.Random.Range(0, 100);
+				int chance_sum;
+				chance_sum = default(int);
 				for (int j = 0; j < this.now_action.list_action.Count; j++) {
-					num3 += this.now_action.list_action[j].probability;
-					if (num3 >= num2) {
+					chance_sum += this.now_action.list_action[j].probability;
+					if (chance_sum >= roll) {
 						WEAPONSKILLINFO data = WEAPONSKILLINFO.GetData(this.now_action.list_action[j].action);
 						this._atkTrace = data.trace;
 						this.now_action.list_weaponskillinfo.Add(data);
@@ -800,13 +800,13 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				}
 			}
 			if (this.now_action.list_weaponskillinfo.Count == 0) {
-				num = 0;
+				acted = 0;
 			}
 			else {
-				num = 1;
+				acted = 1;
 			}
 		}
-		return num != 0;
+		return acted != 0;
 	}
 
 	public virtual void Do_Action()
@@ -890,15 +890,15 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	{
 		if (wpnskillinfo != null) {
 			UnityEngine.GameObject firePoint = this.baseAI.ht_FirePoint[wpnskillinfo.location] as UnityEngine.GameObject;
-			UnityEngine.Vector3 vector;
-			vector = default(UnityEngine.Vector3);
+			UnityEngine.Vector3 fire_pos;
+			fire_pos = default(UnityEngine.Vector3);
 			if (firePoint == null) {
-				vector = this.transform.position;
+				fire_pos = this.transform.position;
 			}
 			else {
-				vector = firePoint.transform.position;
+				fire_pos = firePoint.transform.position;
 			}
-			ManagerBullet.Create(wpnskillinfo.id_bullet, vector, this.baseAI.Get_BulletNeed(), this.transform, (UnityEngine.Transform)null, (MyEmitter)null);
+			ManagerBullet.Create(wpnskillinfo.id_bullet, fire_pos, this.baseAI.Get_BulletNeed(), this.transform, (UnityEngine.Transform)null, (MyEmitter)null);
 		}
 	}
 
@@ -917,15 +917,15 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				this.baseAI.list_roledie[i].enabled = true;
 			}
 		}
-		int num;
+		int dead;
 		if (this.baseAI.list_roledie.Count >= this.baseAI.info_now.list_areainfo.Count) {
 			this.GoDie();
-			num = 1;
+			dead = 1;
 		}
 		else {
-			num = 0;
+			dead = 0;
 		}
-		return num != 0;
+		return dead != 0;
 	}
 
 	public virtual void GoDie()
@@ -975,22 +975,22 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual int GetScore()
 	{
-		int num = this.baseAI.info_now.score;
-		int num2;
-		if (num == 0) {
-			num2 = 0;
+		int score = this.baseAI.info_now.score;
+		int result;
+		if (score == 0) {
+			result = 0;
 		}
 		else {
 			if ((bool)PlayerAI.self && PlayerAI.self.IsLucky()) {
-				num *= 2;
+				score *= 2;
 				this.scoreEffect = "097";
 			}
-			if (this.scoreEffect.Length <= 0 && num > 1) {
-				this.scoreEffect = (900 + num).ToString();
+			if (this.scoreEffect.Length <= 0 && score > 1) {
+				this.scoreEffect = (900 + score).ToString();
 			}
-			num2 = num;
+			result = score;
 		}
-		return num2;
+		return result;
 	}
 
 	public static void DisableAll()
@@ -1026,18 +1026,18 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (enemyAI == null) {
 			return null;
 		}
-		float num = (enemyAI.transform.position - pos_target).sqrMagnitude;
+		float closest_dis = (enemyAI.transform.position - pos_target).sqrMagnitude;
 		for (int i = 1; i < EnemyAI.ally.Count; i++) {
 			if (EnemyAI.ally[i] == null) {
 				continue;
 			}
-			float num2 = (EnemyAI.ally[i].transform.position - pos_target).sqrMagnitude;
-			if (num > num2) {
-				num = num2;
+			float dis = (EnemyAI.ally[i].transform.position - pos_target).sqrMagnitude;
+			if (closest_dis > dis) {
+				closest_dis = dis;
 				enemyAI = EnemyAI.ally[i];
 			}
 		}
-		if (num > dis_term) {
+		if (closest_dis > dis_term) {
 			return null;
 		}
 		return enemyAI.baseAI;
