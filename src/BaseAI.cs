@@ -101,10 +101,10 @@ public class BaseAI : MonoBehaviour
 		apinfo_now.depend = depend;
 		if (depend)
 		{
-			string text = RuntimeServices.op_Addition(clip_name, animation_name_idx.ToString("00"));
-			if (myanimation.AnimationCheck(0, text, "baseAI - AnimationPlay"))
+			string combined_name = RuntimeServices.op_Addition(clip_name, animation_name_idx.ToString("00"));
+			if (myanimation.AnimationCheck(0, combined_name, "baseAI - AnimationPlay"))
 			{
-				clip_name = text;
+				clip_name = combined_name;
 			}
 		}
 		myanimation.Set_AnimationSpeed(index, clip_name, speed, 1f);
@@ -117,10 +117,10 @@ public class BaseAI : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		string text = RuntimeServices.op_Addition(name, animation_name_idx.ToString("00"));
-		if (myanimation.AnimationCheck(0, text, "baseAI - AnimationPlay"))
+		string combined_name = RuntimeServices.op_Addition(name, animation_name_idx.ToString("00"));
+		if (myanimation.AnimationCheck(0, combined_name, "baseAI - AnimationPlay"))
 		{
-			name = text;
+			name = combined_name;
 		}
 		return name;
 	}
@@ -200,22 +200,22 @@ public class BaseAI : MonoBehaviour
 			return null;
 		}
 		EFFECTINFO data = EFFECTINFO.GetData(UnityBuiltins.parseInt(name));
-		Transform transform = pos;
+		Transform parent = pos;
 		if (data != null)
 		{
-			if (transform == null)
+			if (parent == null)
 			{
 				if (RuntimeServices.EqualityOperator(list_rolearea[area].ht_EffectPoints[data.pos], null))
 				{
-					transform = list_rolearea[area].transform;
+					parent = list_rolearea[area].transform;
 				}
 				else
 				{
-					transform = (list_rolearea[area].ht_EffectPoints[data.pos] as GameObject).transform;
+					parent = (list_rolearea[area].ht_EffectPoints[data.pos] as GameObject).transform;
 				}
 			}
 			EffectAI effectAI = ManagerEffect.Self.Create(name);
-			effectAI.Init(data.id, this, transform, loop, data.follow, data.rotate);
+			effectAI.Init(data.id, this, parent, loop, data.follow, data.rotate);
 			return effectAI;
 		}
 		return null;
@@ -741,32 +741,32 @@ public class BaseAI : MonoBehaviour
 
 	public virtual void Set_AreaHurt(int area, int hurt)
 	{
-		bool flag = false;
+		bool found = false;
 		for (int i = 0; i < list_areahurt_noclear.Count; i++)
 		{
 			if (list_areahurt_noclear[i].area == area)
 			{
 				list_areahurt_noclear[i].heap = list_areahurt_noclear[i].heap + -hurt;
-				flag = true;
+				found = true;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			cHeapHurt heapHurt = new cHeapHurt();
 			heapHurt.area = area;
 			heapHurt.heap = -hurt;
 			list_areahurt_noclear.Add(heapHurt);
 		}
-		flag = false;
+		found = false;
 		for (int j = 0; j < list_areahurt_clear.Count; j++)
 		{
 			if (list_areahurt_clear[j].area == area)
 			{
 				list_areahurt_clear[j].heap = list_areahurt_clear[j].heap + -hurt;
-				flag = true;
+				found = true;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			cHeapHurt heapHurtClear = new cHeapHurt();
 			heapHurtClear.area = area;
