@@ -249,14 +249,14 @@ public class PlayerAI : MonoBehaviour
 	
 	public virtual void FaceControl(float JoystickPosX, float JoystickPosY, int iType)
 	{
-		Vector2 a = new Vector2(0,1);
-		Vector2 b = new Vector2(JoystickPosX, JoystickPosY);
+		Vector2 forward = new Vector2(0,1);
+		Vector2 stick = new Vector2(JoystickPosX, JoystickPosY);
 		
-		Vector2 normalizedA = a / a.magnitude;
-		Vector2 normalizedB = b / b.magnitude;
+		Vector2 normalizedForward = forward / forward.magnitude;
+		Vector2 normalizedStick = stick / stick.magnitude;
 		
 		// r * cos(theta) = x
-		float cos = Vector2.Dot(normalizedA, normalizedB);
+		float cos = Vector2.Dot(normalizedForward, normalizedStick);
 		float theta = 57.29578f * Mathf.Acos(cos);
 		
 		if( JoystickPosX<0 )
@@ -291,30 +291,30 @@ public class PlayerAI : MonoBehaviour
 
 	public virtual void ChangeAnimation()
 	{
-		string s = string.Empty;
-		string s2 = string.Empty;
+		string clip = string.Empty;
+		string clip2 = string.Empty;
 		float speed = 1;
 		float speed2 = 1;
 		
 		MyAnimation anim = baseAI.myanimation;
 		
-		bool p = anim.IsPlaying(0, baseAI.name_animation.atk);
+		bool atk_playing = anim.IsPlaying(0, baseAI.name_animation.atk);
 		
 		if( IsAtk )
 		{
 			if( !bAtkButton )
 			{
-				if( !p || !baseAI.weaponskillinfo.continue_fire)
+				if( !atk_playing || !baseAI.weaponskillinfo.continue_fire)
 				{
-					if( !bRunButton && !bMoveButton )		s = baseAI.name_animation.wait;
+					if( !bRunButton && !bMoveButton )		clip = baseAI.name_animation.wait;
 					else if( bRunButton )
 					{
-						s = baseAI.name_animation.run;
+						clip = baseAI.name_animation.run;
 						speed = 1;
 					}
 					else if( bMoveButton )
 					{
-						s = baseAI.name_animation.move;
+						clip = baseAI.name_animation.move;
 						speed = baseAI.info_now.speed_move;
 					}
 
@@ -323,26 +323,26 @@ public class PlayerAI : MonoBehaviour
 			}
 			else
 			{
-				if( !p )
+				if( !atk_playing )
 				{
-					WEAPONSKILLINFO w = baseAI.weaponskillinfo;
+					WEAPONSKILLINFO wpn = baseAI.weaponskillinfo;
 					
-					speed = w.speed * baseAI.speed_atkrate;
-					s = baseAI.name_animation.atk;
+					speed = wpn.speed * baseAI.speed_atkrate;
+					clip = baseAI.name_animation.atk;
 				}
 			}
 		}
 		else
 		{
-			if( bAtkButton && !p && baseAI.Get_RoleBehaviorType()==EM_SKILL_BEHAVIOR.none )
+			if( bAtkButton && !atk_playing && baseAI.Get_RoleBehaviorType()==EM_SKILL_BEHAVIOR.none )
 			{
-				WEAPONSKILLINFO w = baseAI.weaponskillinfo;
+				WEAPONSKILLINFO wpn = baseAI.weaponskillinfo;
 				
-				anim.Set_Event(0, baseAI.name_animation.atk, "Fire", w.frame_fire, gameObject);
-				anim.Set_Event(0, baseAI.name_animation.atk, "FireEffect", w.frame_effect, gameObject);
+				anim.Set_Event(0, baseAI.name_animation.atk, "Fire", wpn.frame_fire, gameObject);
+				anim.Set_Event(0, baseAI.name_animation.atk, "FireEffect", wpn.frame_effect, gameObject);
 				
-				speed = w.speed * baseAI.speed_atkrate;
-				s = baseAI.name_animation.atk;
+				speed = wpn.speed * baseAI.speed_atkrate;
+				clip = baseAI.name_animation.atk;
 				
 				IsAtk = true;
 			}
@@ -358,7 +358,7 @@ public class PlayerAI : MonoBehaviour
 				speed2 = 1;
 				
 				if( !anim.IsPlaying( 1, baseAI.name_animation.run ) )
-					s2 = baseAI.name_animation.run;
+					clip2 = baseAI.name_animation.run;
 			}
 			else
 			{
@@ -367,37 +367,37 @@ public class PlayerAI : MonoBehaviour
 				
 				if( !anim.IsPlaying( 1, baseAI.name_animation.move ) )
 				{
-					s2 = baseAI.name_animation.move;
+					clip2 = baseAI.name_animation.move;
 				}
 			}
 			
-			if( !bAtkButton && !anim.IsPlaying( 0, move ) && !p )
+			if( !bAtkButton && !anim.IsPlaying( 0, move ) && !atk_playing )
 			{
-				s = move;
+				clip = move;
 				speed = speed2;
 			}
 		}
 		else
 		{
 			if( !anim.IsPlaying( 1, baseAI.name_animation.wait ) )
-				s2 = baseAI.name_animation.wait;
+				clip2 = baseAI.name_animation.wait;
 			
-			if( !bAtkButton && !anim.IsPlaying( 0, baseAI.name_animation.wait ) && !p )
-				s = baseAI.name_animation.wait;
+			if( !bAtkButton && !anim.IsPlaying( 0, baseAI.name_animation.wait ) && !atk_playing )
+				clip = baseAI.name_animation.wait;
 		}
 		
-		if( s.Length>0 )
+		if( clip.Length>0 )
 		{
-			if( !anim.AnimationClipNameCheck(0, s, string.Empty) )
-				s = s.Substring(0, s.Length-2);
+			if( !anim.AnimationClipNameCheck(0, clip, string.Empty) )
+				clip = clip.Substring(0, clip.Length-2);
 			
-			anim.Play(0, s);
-			anim.Set_AnimationSpeed(0, s, speed, 1);
+			anim.Play(0, clip);
+			anim.Set_AnimationSpeed(0, clip, speed, 1);
 		}
-		if( s2.Length>0 )
+		if( clip2.Length>0 )
 		{
-			anim.Play(1, s2);
-			anim.Set_AnimationSpeed(1, s2, speed2, 1);
+			anim.Play(1, clip2);
+			anim.Set_AnimationSpeed(1, clip2, speed2, 1);
 		}
 	}
 
@@ -685,8 +685,8 @@ public class PlayerAI : MonoBehaviour
 			value_hp = -1;
 			if( mytime_invincible.CheckEnd(false)!=MyTimeState.Run )
 			{
-				int ra = UnityEngine.Random.Range(0, 100);
-				if(ra < baseAI.info_now.avoid){
+				int roll = UnityEngine.Random.Range(0, 100);
+				if(roll < baseAI.info_now.avoid){
 					valid = false;
 					baseAI.CreateEffect(0, "106", false);
 				}else{
@@ -837,10 +837,10 @@ public class PlayerAI : MonoBehaviour
     #region --- Item ---
 	private void EatScroll(string effectName)
 	{
-		int can_summon = ManagerCall.self.Eat_Scroll();
+		int scroll_slot = ManagerCall.self.Eat_Scroll();
 		
-		if( can_summon<ManagerCall.self.need_count )
-			list_sprite[16+can_summon].SetVisible(true);
+		if( scroll_slot<ManagerCall.self.need_count )
+			list_sprite[16+scroll_slot].SetVisible(true);
 		
 		HeapSound(1, 100);
 		
@@ -1433,8 +1433,8 @@ public class PlayerAI : MonoBehaviour
 		{
 			if( invincible_timestate!=MyTimeState.Run )
 			{
-				EnemyAI eai = (EnemyAI)other.transform.root.GetComponentInChildren(typeof(EnemyAI));
-				if( eai && eai.bCanHurt )
+				EnemyAI enemy = (EnemyAI)other.transform.root.GetComponentInChildren(typeof(EnemyAI));
+				if( enemy && enemy.bCanHurt )
 					onProcessHp(0, -1, 0, string.Empty, other.transform);
 			}
 		}
@@ -1471,19 +1471,19 @@ public class PlayerAI : MonoBehaviour
 	
 	public virtual void LateUpdate()
 	{
-		Vector3 temp = transform.position;
-		temp.y = 0;
-		transform.position = temp;
+		Vector3 pos = transform.position;
+		pos.y = 0;
+		transform.position = pos;
 		
 		if (up) {
-			temp = transform.position;
-			temp.y = transform.position.y + 1e-07f;
-			transform.position = temp;
+			pos = transform.position;
+			pos.y = transform.position.y + 1e-07f;
+			transform.position = pos;
 			up = false;
 		} else {
-			temp = transform.position;
-			temp.y = transform.position.y - 1e-07f;
-			transform.position = temp;
+			pos = transform.position;
+			pos.y = transform.position.y - 1e-07f;
+			transform.position = pos;
 			up = true;
 		}
 		
