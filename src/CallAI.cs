@@ -75,9 +75,9 @@ public class CallAI : MonoBehaviour
     {
       case 0:
       {
-        float num = this.transform.position.y + up_down_speed * Time.deltaTime;
+        float new_y = this.transform.position.y + up_down_speed * Time.deltaTime;
         Vector3 position = this.transform.position;
-        position.y = num;
+        position.y = new_y;
         this.transform.position = position;
         if (!(this.transform.position.y < 0))
         {
@@ -125,9 +125,9 @@ public class CallAI : MonoBehaviour
       }
       case 3:
       {
-        float num = this.transform.position.y - up_down_speed * Time.deltaTime;
+        float new_y = this.transform.position.y - up_down_speed * Time.deltaTime;
         Vector3 position = this.transform.position;
-        position.y = num;
+        position.y = new_y;
         this.transform.position = position;
         if (!(this.transform.position.y > -5))
         {
@@ -154,15 +154,15 @@ public class CallAI : MonoBehaviour
     }
     else
     {
-      Vector3 vector = Vector3.zero;
-      vector = (baseAI.myTarget.transform.position - this.transform.position);
-      vector.y = 0;
+      Vector3 to_target = Vector3.zero;
+      to_target = (baseAI.myTarget.transform.position - this.transform.position);
+      to_target.y = 0;
       float trace_rate = info.trace_rate;
-      Vector3 vector2 = (this.transform.forward * (1 - trace_rate) + vector * trace_rate);
-      Vector3 position = this.transform.position + vector2;
-      this.transform.LookAt(position);
+      Vector3 dir = (this.transform.forward * (1 - trace_rate) + to_target * trace_rate);
+      Vector3 look_pos = this.transform.position + dir;
+      this.transform.LookAt(look_pos);
       float speed_move = baseAI.info_now.speed_move;
-      this.transform.position = this.transform.position + vector2.normalized * speed_move * Time.deltaTime;
+      this.transform.position = this.transform.position + dir.normalized * speed_move * Time.deltaTime;
       if (!baseAI.myanimation.IsPlaying("move"))
       {
         baseAI.myanimation.Play("move");

@@ -41,14 +41,14 @@ public class ElfAI : MonoBehaviour
 		case 0:
 			if(mytime_fire.CheckEnd(true) == MyTimeState.End)
 			{
-				BaseAI enemyai = EnemyAI.FindClosest(transform.position, dis_fire);
-				if(enemyai)
+				BaseAI enemy = EnemyAI.FindClosest(transform.position, dis_fire);
+				if(enemy)
 				{
-					Vector3 vec = enemyai.transform.position - transform.position;
+					Vector3 dir = enemy.transform.position - transform.position;
 					Vector3 firepos = (baseAI.ht_FirePoint[weaponskillinfo.location] as GameObject).transform.position;
 					ManagerBullet.Create(weaponskillinfo.id_bullet,
 										 firepos,
-										 vec,
+										 dir,
 										 baseAI.Get_BulletNeed(),
 										 transform,
 										 null);

@@ -12,8 +12,8 @@ public class LittleCallAI : MonoBehaviour
         info = LITTLECALLINFO.GetData(id);
         mytime_continue.Set_Block(info.time_continue);
 
-        GameObject obj = RoleCreate.Model("Prefab/role/call/", ""+id, transform);
-        if(obj==null){ return null; }
+        GameObject model = RoleCreate.Model("Prefab/role/call/", ""+id, transform);
+        if(model==null){ return null; }
 
         myanimation = (MyAnimation)GetComponentInChildren(typeof(MyAnimation));
         if(myanimation){ myanimation.Set_EndCall(onAnimationEnd); }
@@ -75,10 +75,10 @@ public class LittleCallAI : MonoBehaviour
     }
 
     public virtual void CreateEffect(int effect_id){
-        EFFECTINFO info = EFFECTINFO.GetData(effect_id);
-        if(info != null){
-            EffectAI obj = ManagerEffect.Self.Create(effect_id.ToString("000"));
-            obj.Init(info.id, null, transform, false, false, info.rotate);
+        EFFECTINFO effectinfo = EFFECTINFO.GetData(effect_id);
+        if(effectinfo != null){
+            EffectAI effect = ManagerEffect.Self.Create(effect_id.ToString("000"));
+            effect.Init(effectinfo.id, null, transform, false, false, effectinfo.rotate);
         }
         
     }

@@ -749,8 +749,8 @@ public class RB_ModelChange : RB_Base
         roleanimation.gameObject.SetActiveRecursively(false);
         if (tmp_myanimation == null)
         {
-            GameObject chicken = RoleCreate.Model("Prefab/role/common/", become_name, transform);
-            baseAI.myanimation = (MyAnimation)chicken.GetComponent(typeof(MyAnimation));
+            GameObject model = RoleCreate.Model("Prefab/role/common/", become_name, transform);
+            baseAI.myanimation = (MyAnimation)model.GetComponent(typeof(MyAnimation));
             baseAI.myanimation.Set_EndCall(onAnimEnd);
             tmp_myanimation = baseAI.myanimation;
         }
