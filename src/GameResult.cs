@@ -77,7 +77,7 @@ public class GameResult
 		ManagerStage.self.tmpData.Save_Kill_Gold();
 		ManagerRate.rate_count += 1;
 		GameSaveLoad.SaveRate();
-		if (!PigAI.send)
+		if (!PigAI.coin_sent)
 		{
 			ManagerGoogleAnalytics.Send_Analytics_Coin(EM_ANALYTICSACTION.coin_number_ex + SAVEDATA.data.autofire, ManagerEnemyWave.self.final_mapid, ManagerStage.self.tmpData.gold);
 		}

@@ -22,9 +22,9 @@ public class PigAI : MonoBehaviour
 	[System.NonSerialized]
 	static public PigAI self;		//取得自己的管理器
 	[System.NonSerialized]
-	static public PigAI self2;
+	static public PigAI title_owner;
 	[System.NonSerialized]
-	static public bool send = false;
+	static public bool coin_sent = false;
 	
 	public virtual void Awake()
 	{
@@ -53,7 +53,7 @@ public class PigAI : MonoBehaviour
 		gui_text.Text = "0";
 		
 		self = this;
-		self2 = this;
+		title_owner = this;
 	}
 	
 	// Use this for initialization
@@ -155,7 +155,7 @@ public class PigAI : MonoBehaviour
 		int gold = (int)(total_gold * AddRate);
 		
 		//send
-		send = true;
+		coin_sent = true;
 		if(SAVEDATA.data.autofire == 1) ManagerGoogleAnalytics.Send_Analytics_Coin(EM_ANALYTICSACTION.pig_coin_number_rookie, ManagerEnemyWave.self.final_mapid, gold);
 		else ManagerGoogleAnalytics.Send_Analytics_Coin(EM_ANALYTICSACTION.pig_coin_number_ex, ManagerEnemyWave.self.final_mapid, gold);
 		
@@ -250,11 +250,11 @@ public class PigAI : MonoBehaviour
 	
 	public static void GameOver()
 	{
-		if( self2 == null ) return;
+		if( title_owner == null ) return;
 		
 		if( self == null ) {
-			self2.ForceTitleEnd();
-			self2 = null;
+			title_owner.ForceTitleEnd();
+			title_owner = null;
 		}
 	}
 	
