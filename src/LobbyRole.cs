@@ -201,8 +201,8 @@ public class LobbyRole : BaseUIClass
 			mgrinfo_role[1].Show();
 			mgrinfo_ui.Show();
 		}
-		int index2 = Mathf.Max(0, PLAYERROLEINFO.GetIdx(SAVEDATA.data.select_role));
-		groupmove.GoTo(index2);
+		int roleIndex = Mathf.Max(0, PLAYERROLEINFO.GetIdx(SAVEDATA.data.select_role));
+		groupmove.GoTo(roleIndex);
 		SelectRole(groupmove.now_idx);
 		CheckIn_Button();
 		CheckIn_Iap();
@@ -330,33 +330,33 @@ public class LobbyRole : BaseUIClass
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
 		{
-			int touchIndex2 = buttonTouch.touchIndex;
-			if (touchIndex2 == 0)
+			int touchIndex = buttonTouch.touchIndex;
+			if (touchIndex == 0)
 			{
 				list_sprite_ui[1].SetSize(1f, 1f);
 				Application.LoadLevel("Scene_MainMenu");
 			}
-			else if (touchIndex2 == 1)
+			else if (touchIndex == 1)
 			{
 				list_sprite_ui[2].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.item;
 			}
-			else if (touchIndex2 == 2)
+			else if (touchIndex == 2)
 			{
 				list_sprite_ui[3].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.weapon;
 			}
-			else if (touchIndex2 == 16)
+			else if (touchIndex == 16)
 			{
 				list_sprite_ui[23].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.upgrade;
 			}
-			else if (touchIndex2 == 5)
+			else if (touchIndex == 5)
 			{
 				list_sprite_ui[6].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.iap;
 			}
-			else if (touchIndex2 == 10)
+			else if (touchIndex == 10)
 			{
 				list_sprite_ui[7].SetSize(1f, 1f);
 				if (Global.bLite)
@@ -372,12 +372,12 @@ public class LobbyRole : BaseUIClass
 					UnLock(true);
 				}
 			}
-			else if (touchIndex2 == 6)
+			else if (touchIndex == 6)
 			{
 				list_sprite_ui[12].SetSize(1f, 1f);
 				MyGameCenter.ShowAchievement();
 			}
-			else if (touchIndex2 == 7)
+			else if (touchIndex == 7)
 			{
 				list_sprite_ui[19].SetSize(1f, 1f);
 				MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(37), new string[2]
@@ -386,54 +386,54 @@ public class LobbyRole : BaseUIClass
 					MyTips.GetTip(19)
 				}, onGift);
 			}
-			else if (touchIndex2 == 8)
+			else if (touchIndex == 8)
 			{
-				string strURL2 = null;
+				string strURL = null;
 				if (Global.LocalPath == "zh_CN/")
 				{
 					list_sprite_ui[17].SetSize(1f, 1f);
-					strURL2 = "http://e.weibo.com/belvotro";
+					strURL = "http://e.weibo.com/belvotro";
 				}
 				else
 				{
 					list_sprite_ui[14].SetSize(1f, 1f);
 					if (Global.LocalPath == "zh_TW/")
 					{
-						strURL2 = "https://www.facebook.com/belvotrotc?refsrc=http%3A%2F%2Fwww.facebook.com%2Fbelvotrotc&_rdr";
+						strURL = "https://www.facebook.com/belvotrotc?refsrc=http%3A%2F%2Fwww.facebook.com%2Fbelvotrotc&_rdr";
 					}
 					else if (Global.LocalPath == "En/")
 					{
-						strURL2 = "https://www.facebook.com/belvotroen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fbelvotroen&_rdr";
+						strURL = "https://www.facebook.com/belvotroen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fbelvotroen&_rdr";
 					}
 					else if (Global.LocalPath == "Ja/")
 					{
-						strURL2 = "https://www.facebook.com/belvotroen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fbelvotroen&_rdr";
+						strURL = "https://www.facebook.com/belvotroen?refsrc=http%3A%2F%2Fwww.facebook.com%2Fbelvotroen&_rdr";
 					}
 				}
-				Application.OpenURL(strURL2);
+				Application.OpenURL(strURL);
 			}
-			else if (touchIndex2 == 9)
+			else if (touchIndex == 9)
 			{
-				string strURL3 = null;
+				string strURL = null;
 				list_sprite_ui[15].SetSize(1f, 1f);
 				if (Global.LocalPath == "Ja/")
 				{
-					strURL3 = "https://twitter.com/BelvoTrojp";
+					strURL = "https://twitter.com/BelvoTrojp";
 				}
 				else
 				{
-					strURL3 = "https://twitter.com/BelvoTro";
+					strURL = "https://twitter.com/BelvoTro";
 				}
-				Application.OpenURL(strURL3);
+				Application.OpenURL(strURL);
 			}
-			else if (touchIndex2 == 12)
+			else if (touchIndex == 12)
 			{
-				string strURL4 = null;
+				string strURL = null;
 				list_sprite_ui[16].SetSize(1f, 1f);
-				strURL4 = "mailto:games@belvotro.example";
-				Application.OpenURL(strURL4);
+				strURL = "mailto:games@belvotro.example";
+				Application.OpenURL(strURL);
 			}
-			else if (touchIndex2 == 13)
+			else if (touchIndex == 13)
 			{
 				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
 				SelectRole(groupmove.now_idx);
@@ -450,27 +450,27 @@ public class LobbyRole : BaseUIClass
 					}
 				}
 			}
-			else if (touchIndex2 == 3)
+			else if (touchIndex == 3)
 			{
 				list_sprite_ui[4].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.map;
 			}
-			else if (touchIndex2 == 14)
+			else if (touchIndex == 14)
 			{
 				GoStory();
 				list_sprite_ui[11].SetSize(1f, 1f);
 			}
-			else if (touchIndex2 == 15)
+			else if (touchIndex == 15)
 			{
 				GoStory();
 				list_sprite_ui[18].SetSize(1f, 1f);
 			}
-			else if (touchIndex2 == 4)
+			else if (touchIndex == 4)
 			{
 				spriteOfferWall.SetSize(1f, 1f);
 				ManagerAd.ShowOfferWall(null, OnOfferWallDestroy);
 			}
-			else if (touchIndex2 == 11)
+			else if (touchIndex == 11)
 			{
 				list_sprite_ui[25].SetSize(1f, 1f);
 				UnLock(false);
@@ -478,40 +478,40 @@ public class LobbyRole : BaseUIClass
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
-			int touchIndex3 = buttonTouch.touchIndex;
-			if (touchIndex3 == 0)
+			int touchIndex = buttonTouch.touchIndex;
+			if (touchIndex == 0)
 			{
 				list_sprite_ui[1].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 5)
+			else if (touchIndex == 5)
 			{
 				list_sprite_ui[6].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 1)
+			else if (touchIndex == 1)
 			{
 				list_sprite_ui[2].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 2)
+			else if (touchIndex == 2)
 			{
 				list_sprite_ui[3].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 16)
+			else if (touchIndex == 16)
 			{
 				list_sprite_ui[23].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 10)
+			else if (touchIndex == 10)
 			{
 				list_sprite_ui[7].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 6)
+			else if (touchIndex == 6)
 			{
 				list_sprite_ui[12].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 7)
+			else if (touchIndex == 7)
 			{
 				list_sprite_ui[19].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 8)
+			else if (touchIndex == 8)
 			{
 				if (Global.LocalPath == "zh_CN/")
 				{
@@ -522,45 +522,45 @@ public class LobbyRole : BaseUIClass
 					list_sprite_ui[14].SetSize(1f, 1f);
 				}
 			}
-			else if (touchIndex3 == 9)
+			else if (touchIndex == 9)
 			{
 				list_sprite_ui[15].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 12)
+			else if (touchIndex == 12)
 			{
 				list_sprite_ui[16].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 13)
+			else if (touchIndex == 13)
 			{
 				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
 				SelectRole(groupmove.now_idx);
 				list_sprite_role[0].Set_MoveEndCall(onIconMoveEnd);
 			}
-			else if (touchIndex3 == 3)
+			else if (touchIndex == 3)
 			{
 				list_sprite_ui[4].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 14)
+			else if (touchIndex == 14)
 			{
 				list_sprite_ui[11].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 15)
+			else if (touchIndex == 15)
 			{
 				list_sprite_ui[18].SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 4)
+			else if (touchIndex == 4)
 			{
 				spriteOfferWall.SetSize(1f, 1f);
 			}
-			else if (touchIndex3 == 11)
+			else if (touchIndex == 11)
 			{
 				list_sprite_ui[25].SetSize(1f, 1f);
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.move)
 		{
-			int touchIndex4 = buttonTouch.touchIndex;
-			if (touchIndex4 == 13)
+			int touchIndex = buttonTouch.touchIndex;
+			if (touchIndex == 13)
 			{
 				groupmove.DragMove(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
 			}
@@ -650,26 +650,26 @@ public class LobbyRole : BaseUIClass
 		}
 		realUnLockCount = select_info.unlock_count;
 		int unlockState = Check_UnLock(select_info);
-		CAPTIONDETAIL data = CAPTIONDETAIL.GetData(select_info.id, ManagerLobby.list_rolecaption);
-		ManagerText.self.SetText(2, data.name);
+		CAPTIONDETAIL detail = CAPTIONDETAIL.GetData(select_info.id, ManagerLobby.list_rolecaption);
+		ManagerText.self.SetText(2, detail.name);
 		if (unlockState < 0)
 		{
-			ManagerText.self.SetText(3, ColdText.Combine(data.loadown, new string[] { "Max" }));
+			ManagerText.self.SetText(3, ColdText.Combine(detail.loadown, new string[] { "Max" }));
 			ManagerText.self.SetEnable(4, false);
 		}
 		else
 		{
-			ManagerText.self.SetText(3, ColdText.Combine(data.loadown, new int[] { unlockState }));
-			ManagerText.self.SetText(4, ColdText.Combine(data.price, new int[] { select_info.unlock_value }));
+			ManagerText.self.SetText(3, ColdText.Combine(detail.loadown, new int[] { unlockState }));
+			ManagerText.self.SetText(4, ColdText.Combine(detail.price, new int[] { select_info.unlock_value }));
 		}
 		Vector2 otherPos = dd_role.Get_OtherPos(0);
-		text_wrap.SetWrap(otherPos.x, otherPos.y, data.caption);
+		text_wrap.SetWrap(otherPos.x, otherPos.y, detail.caption);
 		ManagerText.self.SetText(5, text_wrap.GetPageText(0));
-		PLAYERUP data2 = PLAYERUP.GetData(select_info.id);
+		PLAYERUP playerUp = PLAYERUP.GetData(select_info.id);
 		int point = 0;
-		if (data2 != null)
+		if (playerUp != null)
 		{
-			point = data2.point;
+			point = playerUp.point;
 		}
 		list_sprite_ui[24].SetVisible(true);
 		ManagerText.self.SetText(6, string.Empty + point + " / " + select_info.max_point);
