@@ -194,53 +194,53 @@ public class LobbyItem : BaseUIClass
 		
 		if(buttonTouch.touchState == TOUCHSTATE.down)
 		{
-			int obj = (int)buttonTouch.touchIndex;
-			if(obj == (int)EM_UITouch.back)
+			int touchIndex = buttonTouch.touchIndex;
+			if(touchIndex == (int)EM_UITouch.back)
 			{
 				list_sprite_ui[(int)EM_Sprite.back].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.seed)
+			else if(touchIndex == (int)EM_UITouch.seed)
 			{
 				list_sprite_ui[(int)EM_Sprite.seed].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.summon)
+			else if(touchIndex == (int)EM_UITouch.summon)
 			{
 				list_sprite_ui[(int)EM_Sprite.summon].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.item)
+			else if(touchIndex == (int)EM_UITouch.item)
 			{
 				list_sprite_ui[(int)EM_Sprite.item].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.iap)
+			else if(touchIndex == (int)EM_UITouch.iap)
 			{
 				list_sprite_ui[(int)EM_Sprite.iap].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.buy)
+			else if(touchIndex == (int)EM_UITouch.buy)
 			{
 				guiBuyUpgrade.SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.equip)
+			else if(touchIndex == (int)EM_UITouch.equip)
 			{
 				list_sprite_ui[(int)EM_Sprite.equip].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.unload)
+			else if(touchIndex == (int)EM_UITouch.unload)
 			{
 				list_sprite_ui[(int)EM_Sprite.unload].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.next)
+			else if(touchIndex == (int)EM_UITouch.next)
 			{
 				list_sprite_ui[(int)EM_Sprite.next].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
-			else if(obj == (int)EM_UITouch.previous)
+			else if(touchIndex == (int)EM_UITouch.previous)
 			{
 				list_sprite_ui[(int)EM_Sprite.previous].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
@@ -257,24 +257,24 @@ public class LobbyItem : BaseUIClass
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.sameup)
 		{
-			int obj = (int)buttonTouch.touchIndex;
-			if(obj == (int)EM_UITouch.back)
+			int touchIndex = buttonTouch.touchIndex;
+			if(touchIndex == (int)EM_UITouch.back)
 			{
 				list_sprite_ui[(int)EM_Sprite.back].SetSize(1, 1);
 				retState = EM_LobbyState.role;
 			}
-			else if(obj == (int)EM_UITouch.seed)
+			else if(touchIndex == (int)EM_UITouch.seed)
 				Set_Category(EM_ITEMCATEGORY.seed);
-			else if(obj == (int)EM_UITouch.summon)
+			else if(touchIndex == (int)EM_UITouch.summon)
 				Set_Category(EM_ITEMCATEGORY.summon);
-			else if(obj == (int)EM_UITouch.item)
+			else if(touchIndex == (int)EM_UITouch.item)
 				Set_Category(EM_ITEMCATEGORY.item);
-			else if(obj == (int)EM_UITouch.iap)
+			else if(touchIndex == (int)EM_UITouch.iap)
 			{
 				list_sprite_ui[(int)EM_Sprite.iap].SetSize(1,1);
 				retState = EM_LobbyState.iap;
 			}
-			else if(obj == (int)EM_UITouch.buy)
+			else if(touchIndex == (int)EM_UITouch.buy)
 			{
 				guiBuyUpgrade.SetSize(1,1);
 				if (Global.bLite)
@@ -284,22 +284,22 @@ public class LobbyItem : BaseUIClass
 				else
 					Buy(false);
 			}
-			else if(obj == (int)EM_UITouch.equip)
+			else if(touchIndex == (int)EM_UITouch.equip)
 			{
 				list_sprite_ui[(int)EM_Sprite.equip].SetSize(1,1);
 				Equip_Item();
 			}
-			else if(obj == (int)EM_UITouch.unload)
+			else if(touchIndex == (int)EM_UITouch.unload)
 			{
 				list_sprite_ui[(int)EM_Sprite.unload].SetSize(1,1);
 				UnLoad_Item();
 			}
-			else if(obj == (int)EM_UITouch.next)
+			else if(touchIndex == (int)EM_UITouch.next)
 			{
 				list_sprite_ui[(int)EM_Sprite.next].SetSize(1,1);
 				NewPage(true);
 			}
-			else if(obj == (int)EM_UITouch.previous)
+			else if(touchIndex == (int)EM_UITouch.previous)
 			{
 				list_sprite_ui[(int)EM_Sprite.previous].SetSize(1,1);
 				NewPage(false);
@@ -307,26 +307,26 @@ public class LobbyItem : BaseUIClass
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
-			int obj = (int)buttonTouch.touchIndex;
-			if(obj == (int)EM_UITouch.back)
+			int touchIndex = buttonTouch.touchIndex;
+			if(touchIndex == (int)EM_UITouch.back)
 				list_sprite_ui[(int)EM_Sprite.back].SetSize(1,1);
-			else if(obj == (int)EM_UITouch.seed)
+			else if(touchIndex == (int)EM_UITouch.seed)
 				Leave_Category(category, EM_ITEMCATEGORY.seed);
-			else if(obj == (int)EM_UITouch.summon)
+			else if(touchIndex == (int)EM_UITouch.summon)
 				Leave_Category(category, EM_ITEMCATEGORY.summon);
-			else if(obj == (int)EM_UITouch.item)
+			else if(touchIndex == (int)EM_UITouch.item)
 				Leave_Category(category, EM_ITEMCATEGORY.item);
-			else if(obj == (int)EM_UITouch.iap)
+			else if(touchIndex == (int)EM_UITouch.iap)
 				list_sprite_ui[(int)EM_Sprite.iap].SetSize(1,1);
-			else if(obj == (int)EM_UITouch.buy)
+			else if(touchIndex == (int)EM_UITouch.buy)
 				guiBuyUpgrade.SetSize(1,1);
-			else if(obj == (int)EM_UITouch.equip) 
+			else if(touchIndex == (int)EM_UITouch.equip) 
 				list_sprite_ui[(int)EM_Sprite.equip].SetSize(1,1);
-			else if(obj == (int)EM_UITouch.unload) 
+			else if(touchIndex == (int)EM_UITouch.unload) 
 				list_sprite_ui[(int)EM_Sprite.unload].SetSize(1,1);
-			else if(obj == (int)EM_UITouch.next) 
+			else if(touchIndex == (int)EM_UITouch.next) 
 				list_sprite_ui[(int)EM_Sprite.next].SetSize(1,1);
-			else if(obj == (int)EM_UITouch.previous) 
+			else if(touchIndex == (int)EM_UITouch.previous) 
 				list_sprite_ui[(int)EM_Sprite.previous].SetSize(1,1);
 		}
 		
@@ -578,7 +578,7 @@ public class LobbyItem : BaseUIClass
 		}
 		
 		if(idx == -1)
-			idx = Mathf.Max((int)select_index[(int)category], 0);
+			idx = Mathf.Max(select_index[(int)category], 0);
 		
 		List<CAPTIONDETAIL> detail_list = null;
 		float[] numbs = null;
@@ -844,18 +844,18 @@ public class LobbyItem : BaseUIClass
 			
 			foreach(SHOPITEMINFO item in list_itemInfo)
 			{
-				GM2GUITouchAI android = ImageLoad.self.Create_SpriteDyn(mgrInfo[item.mat].guimgr, 
+				GM2GUITouchAI icon = ImageLoad.self.Create_SpriteDyn(mgrInfo[item.mat].guimgr, 
 					(TEXFILESTRUCT)objs[item.mat][item.pic], plist[item.mat]);
 				
 				if(!SAVEDATA.data.CheckOwnItem(item.id))
-					android.SetColor(Color.gray);
+					icon.SetColor(Color.gray);
 				
-				mgrInfo[item.mat].AddPic(android);
-				list_sprite_item[(int)category].Add(android);
+				mgrInfo[item.mat].AddPic(icon);
+				list_sprite_item[(int)category].Add(icon);
 			}
 			guiGrid[(int)category] = new GM2GUIGridAI();
 			guiGrid[(int)category].Init(list_sprite_item[(int)category], 
-					rect_first, (int)tSpace, (int)x);
+					rect_first, tSpace, x);
 		}
 		else
 		{
@@ -894,9 +894,9 @@ public class LobbyItem : BaseUIClass
 			return -1;
 		
 		int currentPage = guiGrid[(int)category].CurrentPage();
-		int ItemPerPage = guiGrid[(int)category].GetItemCountsPerPage();
+		int itemsPerPage = guiGrid[(int)category].GetItemCountsPerPage();
 		
-		if(infoIdx >= currentPage * ItemPerPage && infoIdx < (currentPage+1) * ItemPerPage)
+		if(infoIdx >= currentPage * itemsPerPage && infoIdx < (currentPage+1) * itemsPerPage)
 			return infoIdx;
 		return -1;
 	}
@@ -926,7 +926,7 @@ public class LobbyItem : BaseUIClass
 			int count = 0;
 			if(own != null)
 				count = own.count;
-			ManagerText.self.SetText((int)EM_TEXT.own, ColdText.Combine(select_detail.loadown, (int)select_info.max_carry, (int)count));
+			ManagerText.self.SetText((int)EM_TEXT.own, ColdText.Combine(select_detail.loadown, select_info.max_carry, count));
 		}
 			break;
 		case EM_ITEMCATEGORY.summon :
