@@ -102,7 +102,7 @@ public class LobbyWeapon : BaseUIClass {
 		
 		Set_Touch((int)EM_UITouch.max,"wpnlv");
 		
-		firstitem=before_rect[((int)EM_Sprite.select)-1];
+		firstitem=before_rect[(int)EM_UITouch.weapon01];
 		
 		this.list_info_tex=new UnityScript.Lang.Array[2];
 		this.list_info_plist=new UnityScript.Lang.Array[2];
@@ -160,49 +160,49 @@ public class LobbyWeapon : BaseUIClass {
 			mgrinfo_ui=ImageLoad.self.Create_SpriteList("ui_wpn", list_info_tex[0], list_info_plist[0], GUIManager.Layers.UI_SPRITE_02, mat[0]);
 			list_sprite_ui=mgrinfo_ui.list_sprite;
 			
-			EM_WEAPONCATEGORY i=EM_WEAPONCATEGORY.staff;
+			EM_WEAPONCATEGORY weaponCategory=EM_WEAPONCATEGORY.staff;
 			
-			mgrinfo_weapon[(int)i]=ImageLoad.self.Create_Mgrinfo("icon_staff", GUIManager.Layers.UI_SPRITE_03, mat[1]);
-			mgrinfo_weapon[(int)i].Init(null);
+			mgrinfo_weapon[(int)weaponCategory]=ImageLoad.self.Create_Mgrinfo("icon_staff", GUIManager.Layers.UI_SPRITE_03, mat[1]);
+			mgrinfo_weapon[(int)weaponCategory].Init(null);
 			
-			foreach(WEAPONINFO info in WEAPONINFO.list[(int)i]){
+			foreach(WEAPONINFO info in WEAPONINFO.list[(int)weaponCategory]){
 				GM2GUITouchAI tmpsprite;	
 				
 				if(!info.IsBase()){
 				
-					tmpsprite=ImageLoad.self.Create_SpriteDyn(mgrinfo_weapon[(int)i].guimgr, list_info_tex[1+info.mat][info.pic] as TEXFILESTRUCT, list_info_plist[1+info.mat]);
+					tmpsprite=ImageLoad.self.Create_SpriteDyn(mgrinfo_weapon[(int)weaponCategory].guimgr, list_info_tex[1+info.mat][info.pic] as TEXFILESTRUCT, list_info_plist[1+info.mat]);
 					if(!SAVEDATA.data.HasWeapon(info.id))
 						tmpsprite.SetColor(Color.gray);
-					mgrinfo_weapon[(int)i].AddPic(tmpsprite);
+					mgrinfo_weapon[(int)weaponCategory].AddPic(tmpsprite);
 				}
 				
 			}
 			
-			list_sprite_weapon[(int)i]=mgrinfo_weapon[(int)i].list_sprite;
+			list_sprite_weapon[(int)weaponCategory]=mgrinfo_weapon[(int)weaponCategory].list_sprite;
 			
-			guiGrid[(int)i].Init(mgrinfo_weapon[(int)i].list_sprite, firstitem, 1, 6);
+			guiGrid[(int)weaponCategory].Init(mgrinfo_weapon[(int)weaponCategory].list_sprite, firstitem, 1, 6);
 			
-			i=EM_WEAPONCATEGORY.bow;	
+			weaponCategory=EM_WEAPONCATEGORY.bow;	
 			
-			mgrinfo_weapon[(int)i]=ImageLoad.self.Create_Mgrinfo("icon_bow", GUIManager.Layers.UI_SPRITE_03, mat[1]);
-			mgrinfo_weapon[(int)i].Init(null);
+			mgrinfo_weapon[(int)weaponCategory]=ImageLoad.self.Create_Mgrinfo("icon_bow", GUIManager.Layers.UI_SPRITE_03, mat[1]);
+			mgrinfo_weapon[(int)weaponCategory].Init(null);
 			
-			foreach(WEAPONINFO info in WEAPONINFO.list[(int)i]){
+			foreach(WEAPONINFO info in WEAPONINFO.list[(int)weaponCategory]){
 				GM2GUITouchAI tmpsprite;	
 				
 				if(!info.IsBase()){
 					
-					tmpsprite=ImageLoad.self.Create_SpriteDyn(mgrinfo_weapon[(int)i].guimgr, list_info_tex[1+info.mat][info.pic] as TEXFILESTRUCT, list_info_plist[1+info.mat]);
+					tmpsprite=ImageLoad.self.Create_SpriteDyn(mgrinfo_weapon[(int)weaponCategory].guimgr, list_info_tex[1+info.mat][info.pic] as TEXFILESTRUCT, list_info_plist[1+info.mat]);
 					if(!SAVEDATA.data.HasWeapon(info.id))
 						tmpsprite.SetColor(Color.gray);
-					mgrinfo_weapon[(int)i].AddPic(tmpsprite);
+					mgrinfo_weapon[(int)weaponCategory].AddPic(tmpsprite);
 				}
 				
 			}
 			
-			list_sprite_weapon[(int)i]=mgrinfo_weapon[(int)i].list_sprite;
+			list_sprite_weapon[(int)weaponCategory]=mgrinfo_weapon[(int)weaponCategory].list_sprite;
 			
-			guiGrid[(int)i].Init(mgrinfo_weapon[(int)i].list_sprite, firstitem, 1, 6);
+			guiGrid[(int)weaponCategory].Init(mgrinfo_weapon[(int)weaponCategory].list_sprite, firstitem, 1, 6);
 			
 			ShowUI();
 			
@@ -210,8 +210,8 @@ public class LobbyWeapon : BaseUIClass {
 			
 		}
 		else{
-			mgrinfo_weapon[(int)1].Show();
-			mgrinfo_weapon[(int)0].Show();
+			mgrinfo_weapon[(int)EM_WEAPONCATEGORY.bow].Show();
+			mgrinfo_weapon[(int)EM_WEAPONCATEGORY.staff].Show();
 			mgrinfo_ui.Show();
 		}
 		
@@ -237,8 +237,8 @@ public class LobbyWeapon : BaseUIClass {
 	
 	public override void CheckOut(){
 		
-		mgrinfo_weapon[(int)1].Hide();
-		mgrinfo_weapon[(int)0].Hide();
+		mgrinfo_weapon[(int)EM_WEAPONCATEGORY.bow].Hide();
+		mgrinfo_weapon[(int)EM_WEAPONCATEGORY.staff].Hide();
 		mgrinfo_ui.Hide();
 		
 		buttonTouch.SwitchAll(false);
@@ -323,13 +323,13 @@ public class LobbyWeapon : BaseUIClass {
 				Set_Category(EM_WEAPONCATEGORY.bow);
 			}else if(touch_idx==(int)EM_UITouch.iap){
 				
-				list_sprite_ui[(int)EM_Sprite.iap].SetSize((float)1, (float)1);
+				list_sprite_ui[(int)EM_Sprite.iap].SetSize(1f, 1f);
 				state=EM_LobbyState.iap;
 			}else if(touch_idx==(int)EM_UITouch.upgrade){
 				if(ownWpn!=null)
-					list_sprite_ui[(int)EM_Sprite.upgrade].SetSize((float)1, (float)1);
+					list_sprite_ui[(int)EM_Sprite.upgrade].SetSize(1f, 1f);
 				else
-					list_sprite_ui[(int)EM_Sprite.buy].SetSize((float)1, (float)1);
+					list_sprite_ui[(int)EM_Sprite.buy].SetSize(1f, 1f);
 				
 				if(Global.bLite)
 					MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(MyTips.EM_LOBBY.lobby_tips01), new string[]{MyTips.GetTip(MyTips.EM_LOBBY.lobby_tips03), MyTips.GetTip(MyTips.EM_LOBBY.lobby_tips05)}, ManagerLobby.onLite);	
@@ -337,7 +337,7 @@ public class LobbyWeapon : BaseUIClass {
 					Buy(false);
 			}else if(touch_idx==(int)EM_UITouch.carry) {
 				
-				list_sprite_ui[(int)EM_Sprite.carry].SetSize((float)1, (float)1);
+				list_sprite_ui[(int)EM_Sprite.carry].SetSize(1f, 1f);
 				
 				Carry();
 			}
@@ -360,13 +360,13 @@ public class LobbyWeapon : BaseUIClass {
 			}else if(touch_idx==(int)EM_UITouch.upgrade){
 				
 				if(ownWpn!=null)
-					list_sprite_ui[(int)EM_Sprite.upgrade].SetSize((float)1, (float)1);
+					list_sprite_ui[(int)EM_Sprite.upgrade].SetSize(1f, 1f);
 				else
-					list_sprite_ui[(int)EM_Sprite.buy].SetSize((float)1, (float)1);
+					list_sprite_ui[(int)EM_Sprite.buy].SetSize(1f, 1f);
 				
 			}else if(touch_idx==(int)EM_UITouch.carry) {
 				
-				list_sprite_ui[(int)EM_Sprite.carry].SetSize((float)1, (float)1);
+				list_sprite_ui[(int)EM_Sprite.carry].SetSize(1f, 1f);
 			}
 		}
 		
@@ -402,18 +402,18 @@ public class LobbyWeapon : BaseUIClass {
 			switch(leave_category){
 			
 			case EM_WEAPONCATEGORY.staff:
-				list_sprite_ui[(int)EM_Sprite.staff].SetSize((float)1, (float)1);
+				list_sprite_ui[(int)EM_Sprite.staff].SetSize(1f, 1f);
 				guiGrid[(int)leave_category].Hide();
 				break;
 			
 			case EM_WEAPONCATEGORY.bow:
-				list_sprite_ui[(int)EM_Sprite.bow].SetSize((float)1, (float)1);
+				list_sprite_ui[(int)EM_Sprite.bow].SetSize(1f, 1f);
 				guiGrid[(int)leave_category].Hide();
 				break;
 				
 			case EM_WEAPONCATEGORY.max:
-				list_sprite_ui[(int)EM_Sprite.staff].SetSize((float)1, (float)1);
-				list_sprite_ui[(int)EM_Sprite.bow].SetSize((float)1, (float)1);
+				list_sprite_ui[(int)EM_Sprite.staff].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.bow].SetSize(1f, 1f);
 				break;
 			}
 		}
@@ -458,7 +458,7 @@ public class LobbyWeapon : BaseUIClass {
 		
 			CL_WEAPONLV tmpwpn= SAVEDATA.data.getWeapon(WEAPONINFO.list[(int)category][i].id);
 			if(tmpwpn==null)
-				ManagerText.self.SetEnable(7+i, false);
+				ManagerText.self.SetEnable((int)EM_TEXT.lv01+i, false);
 			else{
 				if(tmpwpn.lv>=7)
 					ManagerText.self.SetText((int)EM_TEXT.lv01+i, "MAX");
@@ -625,17 +625,17 @@ public class LobbyWeapon : BaseUIClass {
 	}
 	
 	private void Carry(){
-		int id=carry_select_index[(int)category];
+		int slot=carry_select_index[(int)category];
 		
-		if(select_sprite[id])
-			Utility.DelSpriteDynamic(select_sprite[id].gameObject);
+		if(select_sprite[slot])
+			Utility.DelSpriteDynamic(select_sprite[slot].gameObject);
 		
-		select_sprite[id]= ImageLoad.self.Create_SpriteDyn(mgrinfo_weapon[(int)category].guimgr, list_info_tex[1+select_info.mat][select_info.pic] as TEXFILESTRUCT, list_info_plist[1+select_info.mat]);
+		select_sprite[slot]= ImageLoad.self.Create_SpriteDyn(mgrinfo_weapon[(int)category].guimgr, list_info_tex[1+select_info.mat][select_info.pic] as TEXFILESTRUCT, list_info_plist[1+select_info.mat]);
 		
-		select_sprite[id].SetVisible(true);
-		select_sprite[id].SetPos(dd_weapon.Get_OtherPos(1+id));
+		select_sprite[slot].SetVisible(true);
+		select_sprite[slot].SetPos(dd_weapon.Get_OtherPos(1+slot));
 	
-		SAVEDATA.data.CarryWeapon(category, select_info.id, id);
+		SAVEDATA.data.CarryWeapon(category, select_info.id, slot);
 		
 		Check_Buy_Carry_Button(select_info);
 		GameSaveLoad.SaveCarryWeapon();
