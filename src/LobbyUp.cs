@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using Array = UnityScript.Lang.Array;
 
@@ -149,10 +148,10 @@ public class LobbyUp : BaseUIClass
 		public override void CheckIn ()
 		{
 				base.CheckIn ();
-                Vector2 v2 = dd_up.Get_OtherPos((int)EM_OTHERPOS.camera8);
-                transformCamera8.position = new Vector3(v2.x, v2.y, -500);
-                v2 = dd_up.Get_OtherPos((int)EM_OTHERPOS.camera8Rect);
-                camera8.rect = new Rect(v2.x, 0, v2.y, 1);
+                Vector2 pos = dd_up.Get_OtherPos((int)EM_OTHERPOS.camera8);
+                transformCamera8.position = new Vector3(pos.x, pos.y, -500);
+                pos = dd_up.Get_OtherPos((int)EM_OTHERPOS.camera8Rect);
+                camera8.rect = new Rect(pos.x, 0, pos.y, 1);
                 for (int i = 0; i < (int)EM_TEXT.max; i++) {
 						GUITextObj txt = ManagerText.self.GetTextObj (i);
 						dd_up.Set_TextInfo (i, txt);
@@ -165,9 +164,8 @@ public class LobbyUp : BaseUIClass
 						bFirst_CheckIn = true;
 						mgrinfo_ui = ImageLoad.self.Create_SpriteList ("ui_Up", list_info_tex [0], list_info_plist [0], GUIManager.Layers.MsgDown2, mat [0]);
 						list_sprite_ui = mgrinfo_ui.list_sprite;
-						list_sprite_ui [(int)EM_Sprite.select] = list_sprite_ui [(int)EM_Sprite.select];
 						mgrinfo_upIcon = ImageLoad.self.Create_SpriteList ("up_icon_upgrade", list_info_tex [1], list_info_plist [1], GUIManager.Layers.MsgDown3, mat [1]);
-						guiGrid.Init ((IList)mgrinfo_upIcon.list_sprite, before_rect [6], 2, 5);
+						guiGrid.Init (mgrinfo_upIcon.list_sprite, before_rect [(int)EM_UITouch.up00], 2, 5);
 						guiGrid.Show ();
 						mgrinfo_role [0] = ImageLoad.self.Create_SpriteList ("up_icon_role00", list_info_tex [2], list_info_plist [2], GUIManager.Layers.Menu3, mat [2]);
 						mgrinfo_role [1] = ImageLoad.self.Create_SpriteList ("up_icon_role01", list_info_tex [3], list_info_plist [3], GUIManager.Layers.Menu3, mat [3]);
@@ -182,24 +180,24 @@ public class LobbyUp : BaseUIClass
 				if (SAVEDATA.HasNewRole (list_player_own)) {
 						list_sprite_role.Clear ();
 						list_player_own.Clear ();
-						foreach (PLAYERROLEINFO i in PLAYERROLEINFO.list) {
-								if (SAVEDATA.data.HasRole (i.id) != 0) {
-										list_sprite_role.Add (mgrinfo_role [i.mat].list_sprite [i.pic]);
-										list_player_own.Add (i.id);
+						foreach (PLAYERROLEINFO roleInfo in PLAYERROLEINFO.list) {
+								if (SAVEDATA.data.HasRole (roleInfo.id) != 0) {
+										list_sprite_role.Add (mgrinfo_role [roleInfo.mat].list_sprite [roleInfo.pic]);
+										list_player_own.Add (roleInfo.id);
 								}
 						}
 						groupmove.Init (list_sprite_role, 1, GUIGroupMove.EM_FIRSTTYPE.mid, dd_up.Get_OtherPos ((int)EM_OTHERPOS.roleIcon), 210);
 				}
-				int r = -1;
+				int roleIndex = -1;
 				for (int i = 0; i < list_player_own.Count; i++) {
 						if (list_player_own [i] == SAVEDATA.data.select_role) {
-								r = i;
+								roleIndex = i;
 								break;
 						}
 				}
 				
-				r = Mathf.Max (0, r);
-				groupmove.GoTo (r);
+				roleIndex = Mathf.Max (0, roleIndex);
+				groupmove.GoTo (roleIndex);
 				SelectRole (groupmove.now_idx);
 				CheckIn_Button ();
 				Check_PageButton ();
@@ -221,8 +219,7 @@ public class LobbyUp : BaseUIClass
 		
 		public override int CheckButton ()
 		{
-				LobbyUp lobby = this;
-				EM_LobbyState MoveState = (EM_LobbyState)keyState; 
+				EM_LobbyState moveState = (EM_LobbyState)keyState; 
 				buttonTouch.Check ();
 				if (buttonTouch.touchState == TOUCHSTATE.down) {
 						int idx = buttonTouch.touchIndex;
@@ -247,28 +244,28 @@ public class LobbyUp : BaseUIClass
 						} else if (idx == (int)EM_UITouch.roleSelect) {
 								groupmove.DragDown ();
 						} else if (guiGrid.IsTouchInside (iPhoneConver.ConverScreenPos (buttonTouch.touchPos))) {
-								int n = guiGrid.GetTouchedItemIndex (iPhoneConver.ConverScreenPos (buttonTouch.touchPos));
-								if (n >= 0 && selectUpgrade (n))
+								int itemIndex = guiGrid.GetTouchedItemIndex (iPhoneConver.ConverScreenPos (buttonTouch.touchPos));
+								if (itemIndex >= 0 && selectUpgrade (itemIndex))
 										SoundPlay.Self.PlaySound ("button");
 						}
 				} else if (buttonTouch.touchState == TOUCHSTATE.sameup) {
 						int idx = buttonTouch.touchIndex;
 						if (idx == (int)EM_UITouch.back) {
 								list_sprite_ui [(int)EM_Sprite.back].SetSize (1, 1);
-								MoveState = EM_LobbyState.role;
+								moveState = EM_LobbyState.role;
 						} else if (idx == (int)EM_UITouch.iap) {
 								list_sprite_ui [(int)EM_Sprite.iap].SetSize (1, 1);
-								MoveState = EM_LobbyState.iap;
+								moveState = EM_LobbyState.iap;
 						} else if (idx == (int)EM_UITouch.next) {
 								list_sprite_ui [(int)EM_Sprite.next].SetSize (1, 1);
 								groupmove.GoTo (groupmove.now_idx + 1);
 								SelectRole (groupmove.now_idx);
-								lobby.Check_PageButton ();
+								Check_PageButton ();
 						} else if (idx == (int)EM_UITouch.pre) {
 								list_sprite_ui [(int)EM_Sprite.pre].SetSize (1, 1);
 								groupmove.GoTo (groupmove.now_idx - 1);
 								SelectRole (groupmove.now_idx);
-								lobby.Check_PageButton ();
+								Check_PageButton ();
 						} else if (idx == (int)EM_UITouch.upgrade) {
 								list_sprite_ui [(int)EM_Sprite.upgrade].SetSize (1, 1);
 								upgrade (false);
@@ -305,8 +302,8 @@ public class LobbyUp : BaseUIClass
 								groupmove.DragMove (iPhoneConver.ScreenPosToGm2Pos (buttonTouch.GetMove ()).x);
 				}
 				if (buttonTouch.Check_ButtonBack ())
-						MoveState = EM_LobbyState.role;
-				return (int)MoveState;
+						moveState = EM_LobbyState.role;
+				return (int)moveState;
 		}
 		
 		void CheckIn_Iap ()
@@ -371,17 +368,17 @@ public class LobbyUp : BaseUIClass
 				if (selectUp != null) {
 						CAPTIONDETAIL cap = CAPTIONDETAIL.GetData (selectUp.id, ManagerLobby.list_upgradecaption);
 						ManagerText.self.SetText ((int)EM_TEXT.name, cap.name);
-						int UpLevel = (int)selectPlayerUp.up [selectUp.id];
-						if (UpLevel == selectUp.max)
+						int upLevel = (int)selectPlayerUp.up [selectUp.id];
+						if (upLevel == selectUp.max)
 								ManagerText.self.SetEnable ((int)EM_TEXT.price, false);
 						else
-								ManagerText.self.SetText ((int)EM_TEXT.price, ColdText.Combine (cap.price, selectUp.need [UpLevel]));
-						ManagerText.self.SetText ((int)EM_TEXT.type, ColdText.Combine (cap.loadown, UpLevel, selectUp.max));
-						Vector2 V2 = dd_up.Get_OtherPos ((int)EM_OTHERPOS.caption_wh);
-						text_wrap.SetWrap (V2.x, V2.y, cap.caption);
+								ManagerText.self.SetText ((int)EM_TEXT.price, ColdText.Combine (cap.price, selectUp.need [upLevel]));
+						ManagerText.self.SetText ((int)EM_TEXT.type, ColdText.Combine (cap.loadown, upLevel, selectUp.max));
+						Vector2 pos = dd_up.Get_OtherPos ((int)EM_OTHERPOS.caption_wh);
+						text_wrap.SetWrap (pos.x, pos.y, cap.caption);
 						ManagerText.self.SetText ((int)EM_TEXT.caption, text_wrap.GetPageText (0));
-						showSelectUpgradeLv (UpLevel);
-						checkUpgradeButton (UpLevel);
+						showSelectUpgradeLv (upLevel);
+						checkUpgradeButton (upLevel);
 						checkResetButton ();
 				}
 				return true;
@@ -486,8 +483,7 @@ public class LobbyUp : BaseUIClass
 		
 		public virtual void onReset (int buttonIdx)
 		{
-				int idx = buttonIdx;
-				if (idx == 0) {
+				if (buttonIdx == 0) {
 						int refund = selectPlayerUp.Reset (selectUp.id);
 						selectUpgrade (-1);
 						showSelectUpgradeLv (0);
