@@ -41,9 +41,9 @@ public class LobbyIap : BaseUIClass
 		mat[1] = ImageLoad.self.Create_Material();	
 		dd_iap.Init();
 		
-		GUITextObj g = ManagerText.self.GetTextObj((int)EM_TEXT.caption);
-		text_wrap = ((WrapFeedText)g.gameObject.GetComponent(typeof(WrapFeedText)));
-		if(text_wrap == null) text_wrap = ((WrapFeedText)((Component)g).gameObject.AddComponent(typeof(WrapFeedText)));
+		GUITextObj textObj = ManagerText.self.GetTextObj((int)EM_TEXT.caption);
+		text_wrap = ((WrapFeedText)textObj.gameObject.GetComponent(typeof(WrapFeedText)));
+		if(text_wrap == null) text_wrap = ((WrapFeedText)textObj.gameObject.AddComponent(typeof(WrapFeedText)));
 		MyIap.fun_IapSuccess = Buy_Success;
 		MyIap.fun_IapFail = Buy_Fail;
 		MyIap.fun_IapCancel = Buy_Cancel;		
@@ -54,8 +54,8 @@ public class LobbyIap : BaseUIClass
 		base.CheckIn();
 		for(int i=0;i<(int)EM_TEXT.max;i++)
 		{
-			GUITextObj g = ManagerText.self.GetTextObj(i);
-			dd_iap.Set_TextInfo(i,g);
+			GUITextObj textObj = ManagerText.self.GetTextObj(i);
+			dd_iap.Set_TextInfo(i,textObj);
 		}		
 		
 		ManagerText.self.SetText((int)EM_TEXT.kill, string.Empty + SAVEDATA.getKill());
@@ -106,10 +106,9 @@ public class LobbyIap : BaseUIClass
 	
   	public override int CheckButton()
   	{
-        LobbyIap me = this;
-  		EM_LobbyState key = (EM_LobbyState)keyState;
+  		EM_LobbyState lobbyState = (EM_LobbyState)keyState;
 		
-		if(!enabled) return (int)key;
+		if(!enabled) return (int)lobbyState;
   		buttonTouch.Check();
   		switch(buttonTouch.touchState)
   		{
@@ -133,9 +132,9 @@ public class LobbyIap : BaseUIClass
 							if(!guiGrid.IsTouchInside(touchPos)) break;
 				            int idx = guiGrid.GetTouchedItemIndex(touchPos);
 				            if(idx < 0)  break;
-				            me.Select_Item(idx);
+				            Select_Item(idx);
 							SoundPlay.Self.PlaySound("button");
-							return (int)key;
+							return (int)lobbyState;
 						}while(true);		
 					break;
 		  		}
@@ -146,12 +145,12 @@ public class LobbyIap : BaseUIClass
 		  		{
 		  			case (int)EM_UITouch.back:
 				  		list_sprite_ui[(int)EM_Sprite.back].SetSize(1.0f, 1.0f);
-				  		key = EM_LobbyState.role;
+				  		lobbyState = EM_LobbyState.role;
 					break;
 					
 					case (int)EM_UITouch.buy:
 				  		list_sprite_ui[(int)EM_Sprite.buy].SetSize(1.0f, 1.0f);
-						me.Buy();
+						Buy();
 					break;
 				}
 			break;
@@ -170,7 +169,7 @@ public class LobbyIap : BaseUIClass
 			break;
 		}
 
-  		return (int)key;
+  		return (int)lobbyState;
   	}
 	
 	private void Buy()
@@ -200,10 +199,9 @@ public class LobbyIap : BaseUIClass
 	
 	private void Select_Item(int idx)
 	{
-		LobbyIap me = this;
 		if(idx != -1 && select_index == idx)
 		{
-			me.Buy();
+			Buy();
 			return;
 		}else if(idx == -1) 
 		{
@@ -267,7 +265,6 @@ public class LobbyIap : BaseUIClass
 	
 	public virtual void Buy_Success(string product)
 	{
-        LobbyIap me = this;
 		Debug.Log(product);
 		if(product.ToLower().Contains("coin"))
 		{
@@ -288,21 +285,19 @@ public class LobbyIap : BaseUIClass
 			GameSaveLoad.SaveFirstBuy();
 		}
         enabled = true;
-        me.HideWait();
+        HideWait();
 	}
 	
 	public virtual void Buy_Cancel()
 	{
-        LobbyIap me = this;
         enabled = true;
-        me.HideWait();
+        HideWait();
 	}
 	
 	public virtual void Buy_Fail()
 	{
-        LobbyIap me = this;
         enabled = true;
-        me.HideWait();
+        HideWait();
 	}
 	
 	[Serializable]
