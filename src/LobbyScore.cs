@@ -175,9 +175,9 @@ public class LobbyScore : BaseUIClass
 	{	
 		for (int i = 0; i < (int)EM_TEXT.max; ++i)
 		{	
-			GUITextObj obj = ManagerText.self.GetTextObj(i);
+			GUITextObj textObj = ManagerText.self.GetTextObj(i);
 		
-			this.dd_score.Set_TextInfo(i, obj);
+			this.dd_score.Set_TextInfo(i, textObj);
 		}
 				
 		//---------------- setting material ----------------//
@@ -337,7 +337,7 @@ public class LobbyScore : BaseUIClass
 			case (int)EM_UITouch.gamecenter:
 				
 				this.list_sprite_ui[(int)EM_Sprite.gamecenter].SetSize(1f, 1f);
-				MyGameCenter.Show((int)this.now_map*2 + (int)this.autofire);
+				MyGameCenter.Show(this.now_map*2 + this.autofire);
 				break;
 				
 			case (int)EM_UITouch.next:
