@@ -11,7 +11,6 @@ public class DDLobbyItem : BaseDeviceDifference
 
     public virtual void Init()
     {
-      DDLobbyItem dDLobbyItem = this;
       Init_Text(16);
       Init_Other(3);
       fontinfo_text[0].type = 1;
@@ -54,12 +53,12 @@ public class DDLobbyItem : BaseDeviceDifference
           pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2((float)738, (float)217));
           if (MyDevice.Type == DEVICETYPE.iPhone4)
           {
-            dDLobbyItem.SetTextSize_iPhone4();
+            SetTextSize_iPhone4();
             pos_other[2] = new Vector2((float)774, (float)142);
           }
           else
           {
-            dDLobbyItem.SetTextSize_iPhone();
+            SetTextSize_iPhone();
             pos_other[2] = new Vector2((float)387, (float)71);
           }
           break;
@@ -90,7 +89,7 @@ public class DDLobbyItem : BaseDeviceDifference
               pos_text[13] = new Vector2((float)395, (float)217);
               pos_text[14] = new Vector2((float)490, (float)217);
               pos_text[15] = new Vector2((float)585, (float)217);
-              dDLobbyItem.SetTextSize_android800();
+              SetTextSize_android800();
             }
             else
             {
@@ -113,7 +112,7 @@ public class DDLobbyItem : BaseDeviceDifference
               pos_text[13] = iPhoneConver.CGM2TextPos(new Vector2((float)514, (float)260));
               pos_text[14] = iPhoneConver.CGM2TextPos(new Vector2((float)644, (float)260));
               pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2((float)774, (float)260));
-              dDLobbyItem.SetTextSize_iPad();
+              SetTextSize_iPad();
             }
           }
           else
@@ -137,7 +136,7 @@ public class DDLobbyItem : BaseDeviceDifference
             pos_text[13] = new Vector2((float)568, (float)217);
             pos_text[14] = new Vector2((float)698, (float)217);
             pos_text[15] = new Vector2((float)828, (float)217);
-            dDLobbyItem.SetTextSize_iPhone4();
+            SetTextSize_iPhone4();
           }
           break;
       }
