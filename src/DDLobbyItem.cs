@@ -21,8 +21,8 @@ public class DDLobbyItem : BaseDeviceDifference
         anchor_text[i] = TextAnchor.LowerCenter;
       }
       fontinfo_text[1].color = new Color(0.93f, 0.89f, 0.16f);
-      fontinfo_text[0].color = new Color(0.68f, 0.06f, (float)0);
-      fontinfo_text[2].color = new Color((float)1, (float)1, (float)1);
+      fontinfo_text[0].color = new Color(0.68f, 0.06f, 0);
+      fontinfo_text[2].color = new Color(1, 1, 1);
       fontinfo_text[3].color = new Color(0.93f, 0.89f, 0.16f);
       fontinfo_text[4].color = new Color(0.85f, 0.91f, 0.91f);
       fontinfo_text[5].color = new Color(0.16f, 0.66f, 0.81f);
@@ -33,33 +33,33 @@ public class DDLobbyItem : BaseDeviceDifference
         case DEVICETYPE.iPhone4:
         case DEVICETYPE.Android320x480:
         {
-          pos_other[0] = new Vector2((float)177, (float)73);
-          pos_other[1] = new Vector2((float)163, (float)125);
-          pos_text[0] = iPhoneConver.CGM2TextPos(new Vector2((float)534, (float)18));
-          pos_text[1] = iPhoneConver.CGM2TextPos(new Vector2((float)743, (float)18));
-          pos_text[2] = iPhoneConver.CGM2TextPos(new Vector2((float)50, (float)331));
-          pos_text[3] = iPhoneConver.CGM2TextPos(new Vector2((float)823, (float)331));
-          pos_text[5] = iPhoneConver.CGM2TextPos(new Vector2((float)50, (float)376));
-          pos_text[4] = iPhoneConver.CGM2TextPos(new Vector2((float)50, (float)418));
-          pos_text[6] = iPhoneConver.CGM2TextPos(new Vector2((float)218, (float)177));
-          pos_text[7] = iPhoneConver.CGM2TextPos(new Vector2((float)348, (float)177));
-          pos_text[8] = iPhoneConver.CGM2TextPos(new Vector2((float)478, (float)177));
-          pos_text[9] = iPhoneConver.CGM2TextPos(new Vector2((float)608, (float)177));
-          pos_text[10] = iPhoneConver.CGM2TextPos(new Vector2((float)738, (float)177));
-          pos_text[11] = iPhoneConver.CGM2TextPos(new Vector2((float)218, (float)217));
-          pos_text[12] = iPhoneConver.CGM2TextPos(new Vector2((float)348, (float)217));
-          pos_text[13] = iPhoneConver.CGM2TextPos(new Vector2((float)478, (float)217));
-          pos_text[14] = iPhoneConver.CGM2TextPos(new Vector2((float)608, (float)217));
-          pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2((float)738, (float)217));
+          pos_other[0] = new Vector2(177, 73);
+          pos_other[1] = new Vector2(163, 125);
+          pos_text[0] = iPhoneConver.CGM2TextPos(new Vector2(534, 18));
+          pos_text[1] = iPhoneConver.CGM2TextPos(new Vector2(743, 18));
+          pos_text[2] = iPhoneConver.CGM2TextPos(new Vector2(50, 331));
+          pos_text[3] = iPhoneConver.CGM2TextPos(new Vector2(823, 331));
+          pos_text[5] = iPhoneConver.CGM2TextPos(new Vector2(50, 376));
+          pos_text[4] = iPhoneConver.CGM2TextPos(new Vector2(50, 418));
+          pos_text[6] = iPhoneConver.CGM2TextPos(new Vector2(218, 177));
+          pos_text[7] = iPhoneConver.CGM2TextPos(new Vector2(348, 177));
+          pos_text[8] = iPhoneConver.CGM2TextPos(new Vector2(478, 177));
+          pos_text[9] = iPhoneConver.CGM2TextPos(new Vector2(608, 177));
+          pos_text[10] = iPhoneConver.CGM2TextPos(new Vector2(738, 177));
+          pos_text[11] = iPhoneConver.CGM2TextPos(new Vector2(218, 217));
+          pos_text[12] = iPhoneConver.CGM2TextPos(new Vector2(348, 217));
+          pos_text[13] = iPhoneConver.CGM2TextPos(new Vector2(478, 217));
+          pos_text[14] = iPhoneConver.CGM2TextPos(new Vector2(608, 217));
+          pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2(738, 217));
           if (MyDevice.Type == DEVICETYPE.iPhone4)
           {
             SetTextSize_iPhone4();
-            pos_other[2] = new Vector2((float)774, (float)142);
+            pos_other[2] = new Vector2(774, 142);
           }
           else
           {
             SetTextSize_iPhone();
-            pos_other[2] = new Vector2((float)387, (float)71);
+            pos_other[2] = new Vector2(387, 71);
           }
           break;
         }
@@ -70,72 +70,72 @@ public class DDLobbyItem : BaseDeviceDifference
             {
               if (MyDevice.Type != DEVICETYPE.Android480x800)
                 break;
-              pos_other[0] = new Vector2((float)174, (float)53);
-              pos_other[1] = new Vector2((float)139, (float)72);
-              pos_other[2] = new Vector2((float)720, (float)114);
-              pos_text[0] = new Vector2((float)455, (float)14);
-              pos_text[1] = new Vector2((float)621, (float)14);
-              pos_text[2] = new Vector2((float)40, (float)242);
-              pos_text[3] = new Vector2((float)706, (float)242);
-              pos_text[5] = new Vector2((float)40, (float)275);
-              pos_text[4] = new Vector2((float)40, (float)305);
-              pos_text[6] = new Vector2((float)205, (float)134);
-              pos_text[7] = new Vector2((float)300, (float)134);
-              pos_text[8] = new Vector2((float)395, (float)134);
-              pos_text[9] = new Vector2((float)490, (float)134);
-              pos_text[10] = new Vector2((float)585, (float)134);
-              pos_text[11] = new Vector2((float)205, (float)217);
-              pos_text[12] = new Vector2((float)300, (float)217);
-              pos_text[13] = new Vector2((float)395, (float)217);
-              pos_text[14] = new Vector2((float)490, (float)217);
-              pos_text[15] = new Vector2((float)585, (float)217);
+              pos_other[0] = new Vector2(174, 53);
+              pos_other[1] = new Vector2(139, 72);
+              pos_other[2] = new Vector2(720, 114);
+              pos_text[0] = new Vector2(455, 14);
+              pos_text[1] = new Vector2(621, 14);
+              pos_text[2] = new Vector2(40, 242);
+              pos_text[3] = new Vector2(706, 242);
+              pos_text[5] = new Vector2(40, 275);
+              pos_text[4] = new Vector2(40, 305);
+              pos_text[6] = new Vector2(205, 134);
+              pos_text[7] = new Vector2(300, 134);
+              pos_text[8] = new Vector2(395, 134);
+              pos_text[9] = new Vector2(490, 134);
+              pos_text[10] = new Vector2(585, 134);
+              pos_text[11] = new Vector2(205, 217);
+              pos_text[12] = new Vector2(300, 217);
+              pos_text[13] = new Vector2(395, 217);
+              pos_text[14] = new Vector2(490, 217);
+              pos_text[15] = new Vector2(585, 217);
               SetTextSize_android800();
             }
             else
             {
-              pos_other[0] = new Vector2((float)208, (float)112);
-              pos_other[1] = new Vector2((float)195, (float)154);
-              pos_other[2] = new Vector2((float)774, (float)142);
-              pos_text[0] = new Vector2((float)540, (float)28);
-              pos_text[1] = new Vector2((float)748, (float)28);
-              pos_text[2] = new Vector2((float)84, (float)431);
-              pos_text[3] = new Vector2((float)856, (float)431);
-              pos_text[5] = new Vector2((float)84, (float)470);
-              pos_text[4] = new Vector2((float)84, (float)509);
-              pos_text[6] = iPhoneConver.CGM2TextPos(new Vector2((float)254, (float)220));
-              pos_text[7] = iPhoneConver.CGM2TextPos(new Vector2((float)384, (float)220));
-              pos_text[8] = iPhoneConver.CGM2TextPos(new Vector2((float)514, (float)220));
-              pos_text[9] = iPhoneConver.CGM2TextPos(new Vector2((float)644, (float)220));
-              pos_text[10] = iPhoneConver.CGM2TextPos(new Vector2((float)774, (float)220));
-              pos_text[11] = iPhoneConver.CGM2TextPos(new Vector2((float)254, (float)260));
-              pos_text[12] = iPhoneConver.CGM2TextPos(new Vector2((float)384, (float)260));
-              pos_text[13] = iPhoneConver.CGM2TextPos(new Vector2((float)514, (float)260));
-              pos_text[14] = iPhoneConver.CGM2TextPos(new Vector2((float)644, (float)260));
-              pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2((float)774, (float)260));
+              pos_other[0] = new Vector2(208, 112);
+              pos_other[1] = new Vector2(195, 154);
+              pos_other[2] = new Vector2(774, 142);
+              pos_text[0] = new Vector2(540, 28);
+              pos_text[1] = new Vector2(748, 28);
+              pos_text[2] = new Vector2(84, 431);
+              pos_text[3] = new Vector2(856, 431);
+              pos_text[5] = new Vector2(84, 470);
+              pos_text[4] = new Vector2(84, 509);
+              pos_text[6] = iPhoneConver.CGM2TextPos(new Vector2(254, 220));
+              pos_text[7] = iPhoneConver.CGM2TextPos(new Vector2(384, 220));
+              pos_text[8] = iPhoneConver.CGM2TextPos(new Vector2(514, 220));
+              pos_text[9] = iPhoneConver.CGM2TextPos(new Vector2(644, 220));
+              pos_text[10] = iPhoneConver.CGM2TextPos(new Vector2(774, 220));
+              pos_text[11] = iPhoneConver.CGM2TextPos(new Vector2(254, 260));
+              pos_text[12] = iPhoneConver.CGM2TextPos(new Vector2(384, 260));
+              pos_text[13] = iPhoneConver.CGM2TextPos(new Vector2(514, 260));
+              pos_text[14] = iPhoneConver.CGM2TextPos(new Vector2(644, 260));
+              pos_text[15] = iPhoneConver.CGM2TextPos(new Vector2(774, 260));
               SetTextSize_iPad();
             }
           }
           else
           {
-            pos_other[0] = new Vector2((float)266, (float)73);
-            pos_other[1] = new Vector2((float)163, (float)125);
-            pos_other[2] = new Vector2((float)955, (float)142);
-            pos_text[0] = new Vector2((float)710, (float)18);
-            pos_text[1] = new Vector2((float)917, (float)18);
-            pos_text[2] = new Vector2((float)84, (float)331);
-            pos_text[3] = new Vector2((float)1006, (float)331);
-            pos_text[4] = new Vector2((float)84, (float)418);
-            pos_text[5] = new Vector2((float)84, (float)376);
-            pos_text[6] = new Vector2((float)308, (float)177);
-            pos_text[7] = new Vector2((float)438, (float)177);
-            pos_text[8] = new Vector2((float)568, (float)177);
-            pos_text[9] = new Vector2((float)698, (float)177);
-            pos_text[10] = new Vector2((float)828, (float)177);
-            pos_text[11] = new Vector2((float)308, (float)217);
-            pos_text[12] = new Vector2((float)438, (float)217);
-            pos_text[13] = new Vector2((float)568, (float)217);
-            pos_text[14] = new Vector2((float)698, (float)217);
-            pos_text[15] = new Vector2((float)828, (float)217);
+            pos_other[0] = new Vector2(266, 73);
+            pos_other[1] = new Vector2(163, 125);
+            pos_other[2] = new Vector2(955, 142);
+            pos_text[0] = new Vector2(710, 18);
+            pos_text[1] = new Vector2(917, 18);
+            pos_text[2] = new Vector2(84, 331);
+            pos_text[3] = new Vector2(1006, 331);
+            pos_text[4] = new Vector2(84, 418);
+            pos_text[5] = new Vector2(84, 376);
+            pos_text[6] = new Vector2(308, 177);
+            pos_text[7] = new Vector2(438, 177);
+            pos_text[8] = new Vector2(568, 177);
+            pos_text[9] = new Vector2(698, 177);
+            pos_text[10] = new Vector2(828, 177);
+            pos_text[11] = new Vector2(308, 217);
+            pos_text[12] = new Vector2(438, 217);
+            pos_text[13] = new Vector2(568, 217);
+            pos_text[14] = new Vector2(698, 217);
+            pos_text[15] = new Vector2(828, 217);
             SetTextSize_iPhone4();
           }
           break;
