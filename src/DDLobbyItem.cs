@@ -13,11 +13,11 @@ public class DDLobbyItem : BaseDeviceDifference
     {
       Init_Text(16);
       Init_Other(3);
-      fontinfo_text[0].type = 1;
-      fontinfo_text[1].type = 1;
+      fontinfo_text[0].type = FONTTYPE.BOLD;
+      fontinfo_text[1].type = FONTTYPE.BOLD;
       for (int i = 6; i <= 15; i++)
       {
-        fontinfo_text[i].type = 1;
+        fontinfo_text[i].type = FONTTYPE.BOLD;
         anchor_text[i] = TextAnchor.LowerCenter;
       }
       fontinfo_text[1].color = new Color(0.93f, 0.89f, 0.16f);

@@ -9,12 +9,12 @@ public class DDLobbyWeapon : BaseDeviceDifference
         Init_Text(13);
         Init_Other(3);
 
-        fontinfo_text[0].type = 1;
-        fontinfo_text[1].type = 1;
+        fontinfo_text[0].type = FONTTYPE.BOLD;
+        fontinfo_text[1].type = FONTTYPE.BOLD;
 		
         for (int nIdx = 7; nIdx <= 12; nIdx++)
         {
-			fontinfo_text[nIdx].type = 1;
+			fontinfo_text[nIdx].type = FONTTYPE.BOLD;
 			anchor_text[nIdx] = TextAnchor.LowerCenter;
         }
 		

@@ -12,8 +12,8 @@ public class DDLobbyRole : BaseDeviceDifference
 		this.Init_Text(7);		
 		this.Init_Other(1);	
 
-		this.fontinfo_text[0].type = 1;
-		this.fontinfo_text[1].type = 1;
+		this.fontinfo_text[0].type = FONTTYPE.BOLD;
+		this.fontinfo_text[1].type = FONTTYPE.BOLD;
 
 		this.fontinfo_text[0].color = new UnityEngine.Color(0.68f, 0.06f, 0);
 		this.fontinfo_text[1].color = new UnityEngine.Color(0.93f, 0.89f ,0.16f);
@@ -24,7 +24,7 @@ public class DDLobbyRole : BaseDeviceDifference
 		
 		this.fontinfo_text[3].color = new UnityEngine.Color(0.16f, 0.66f ,0.81f);
 
-		this.fontinfo_text[6].type = 1;
+		this.fontinfo_text[6].type = FONTTYPE.BOLD;
 		this.fontinfo_text[6].color = new UnityEngine.Color(1, 0.8f , 0);
 		
 		//最高记录的锚点
@@ -250,8 +250,8 @@ public class DDLobbyScore : BaseDeviceDifference
 			this.anchor_text[7 + i] = UnityEngine.TextAnchor.LowerCenter;
 			this.anchor_text[27 + i] = UnityEngine.TextAnchor.LowerRight;
 			
-			this.fontinfo_text[7 + i].type = 1;
-			this.fontinfo_text[27 + i].type = 1;
+			this.fontinfo_text[7 + i].type = FONTTYPE.BOLD;
+			this.fontinfo_text[27 + i].type = FONTTYPE.BOLD;
 		}
 		
 		this.anchor_text[0] = UnityEngine.TextAnchor.LowerCenter;//此为“恭喜！您取得了以下成绩”的锚点
