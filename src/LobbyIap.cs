@@ -22,7 +22,7 @@ public class LobbyIap : BaseUIClass
 
 	public override void Init(MyTouchRect[] touchRect, Array[] list_info_tex, Array[] list_info_plist)
 	{
-		Set_Touch(12,"item");
+		Set_Touch((int)EM_UITouch.max,"item");
         this.list_info_tex = new Array[2];
         this.list_info_plist = new Array[2];
         this.list_info_tex[0]= new Array();
@@ -76,7 +76,7 @@ public class LobbyIap : BaseUIClass
 	            list_sprite_icon.Add(mgrinfo_icon.list_sprite[info.pic]);
 	        }
 	        guiGrid = new GM2GUIGridAI();
-	        guiGrid.Init(list_sprite_icon, before_rect[10], 2, 5);
+	        guiGrid.Init(list_sprite_icon, before_rect[(int)EM_UITouch.first_item], 2, 5);
 	        guiGrid.Show();			
 		}else
 		{

@@ -114,7 +114,7 @@ public class LobbyItem : BaseUIClass
 		ImageLoad.self.Read_tex("item", this.list_info_tex[0]);
 		ImageLoad.self.Read_plist("item", this.list_info_plist[0]);	
 		
-		keyState=2;
+		keyState=(int)EM_LobbyState.item;
 		
 		mat = new Material[1];
 		mat[0] = ImageLoad.self.Create_Material();

@@ -119,7 +119,7 @@ public class LobbyMap : BaseUIClass
 
 	public override void Init(MyTouchRect[] touchRect, UnityScript.Lang.Array[] list_info_tex, UnityScript.Lang.Array[] list_info_plist)
 	{
-		Set_Touch(17, "role");
+		Set_Touch((int)EM_UITouch.max, "role");
 		mgrinfo_icon = new GUIMgrInfo[1];
 		this.list_info_tex = new UnityScript.Lang.Array[2];
 		this.list_info_plist = new UnityScript.Lang.Array[2];
@@ -142,7 +142,7 @@ public class LobbyMap : BaseUIClass
 		{
 			text_wrap = (WrapFeedText)textObj.gameObject.AddComponent(typeof(WrapFeedText));
 		}
-		keyState = 3;
+		keyState = (int)EM_LobbyState.map;
 	}
 
 	public override void CheckIn()

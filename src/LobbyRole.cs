@@ -125,7 +125,7 @@ public class LobbyRole : BaseUIClass
 
 	public override void Init(MyTouchRect[] touchRect, UnityScript.Lang.Array[] list_info_tex, UnityScript.Lang.Array[] list_info_plist)
 	{
-		Set_Touch(17, "role");
+		Set_Touch((int)EM_UITouch.max, "role");
 		this.list_info_tex = new UnityScript.Lang.Array[3];
 		this.list_info_plist = new UnityScript.Lang.Array[3];
 		for (int index = 0; index < 3; index++)
@@ -139,7 +139,7 @@ public class LobbyRole : BaseUIClass
 		ImageLoad.self.Read_plist("role00", this.list_info_plist[0]);
 		ImageLoad.self.Read_plist("iconrole00", this.list_info_plist[1]);
 		ImageLoad.self.Read_plist("iconrole01", this.list_info_plist[2]);
-		keyState = 0;
+		keyState = (int)EM_LobbyState.role;
 		mat = new UnityEngine.Material[3];
 		mat[0] = ImageLoad.self.Create_Material();
 		mat[1] = ImageLoad.self.Create_Material();

@@ -161,7 +161,7 @@ public class LobbyScore : BaseUIClass
 		ImageLoad.self.Read_tex("iconstage00", 		this.list_info_tex[2]);
 		ImageLoad.self.Read_plist("iconstage00", 	this.list_info_plist[2]);
 
-		this.keyState = 5;
+		this.keyState = (int)EM_LobbyState.score;
 		this.mat = new Material[3] ;
 		
 		this.mat[0] = ImageLoad.self.Create_Material();

@@ -133,7 +133,7 @@ public class LobbyUp : BaseUIClass
 						mat [i] = ImageLoad.self.Create_Material ();
 		
 				}
-				keyState = 6;
+				keyState = (int)EM_LobbyState.upgrade;
 				mgrinfo_role = new GUIMgrInfo[2];
 				dd_up.Init ();
 				GUITextObj txt = ManagerText.self.GetTextObj ((int)EM_TEXT.caption);
