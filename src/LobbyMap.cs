@@ -136,7 +136,7 @@ public class LobbyMap : BaseUIClass
 		ImageLoad.self.Read_plist("role00", this.list_info_plist[0]);
 		ImageLoad.self.Read_plist("iconmap00", this.list_info_plist[1]);
 		dd_role.Init();
-		GUITextObj textObj = ManagerText.self.GetTextObj(5);
+		GUITextObj textObj = ManagerText.self.GetTextObj((int)EM_TEXT.caption);
 		text_wrap = (WrapFeedText)textObj.gameObject.GetComponent(typeof(WrapFeedText));
 		if (text_wrap == null)
 		{
@@ -149,14 +149,14 @@ public class LobbyMap : BaseUIClass
 	{
 		base.CheckIn();
 		int i = 0;
-		while (i < 6)
+		while (i < (int)EM_TEXT.max)
 		{
 			GUITextObj textObj = ManagerText.self.GetTextObj(i);
 			dd_role.Set_TextInfo(i, textObj);
 			i++;
 		}
-		ManagerText.self.SetText(0, string.Empty + SAVEDATA.getKill());
-		ManagerText.self.SetText(1, string.Empty + SAVEDATA.data.AllGold());
+		ManagerText.self.SetText((int)EM_TEXT.kill, string.Empty + SAVEDATA.getKill());
+		ManagerText.self.SetText((int)EM_TEXT.gold, string.Empty + SAVEDATA.data.AllGold());
 		mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "role00");
 		mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "iconmap00");
 		if (mgrinfo_ui == null)
@@ -205,7 +205,7 @@ public class LobbyMap : BaseUIClass
 		}
 		mgrinfo_ui.Hide();
 		buttonTouch.SwitchAll(false);
-		for (i = 0; i < 6; i++)
+		for (i = 0; i < (int)EM_TEXT.max; i++)
 		{
 			ManagerText.self.SetEnable(i, false);
 		}
@@ -220,87 +220,87 @@ public class LobbyMap : BaseUIClass
 		if (buttonTouch.touchState == TOUCHSTATE.down)
 		{
 			int touchIndex = buttonTouch.touchIndex;
-			if (touchIndex == 0)
+			if (touchIndex == (int)EM_UITouch.back)
 			{
-				list_sprite_ui[1].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.back].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
-			else if (touchIndex == 5)
+			else if (touchIndex == (int)EM_UITouch.iap)
 			{
-				list_sprite_ui[6].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.iap].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
-			else if (touchIndex == 10)
+			else if (touchIndex == (int)EM_UITouch.unlock)
 			{
-				list_sprite_ui[7].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.unlock].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
-			else if (touchIndex == 6)
+			else if (touchIndex == (int)EM_UITouch.achievement)
 			{
-				list_sprite_ui[12].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.achievement].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
-			else if (touchIndex == 7)
+			else if (touchIndex == (int)EM_UITouch.leaderboard)
 			{
-				list_sprite_ui[13].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.leaderboard].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
-			else if (touchIndex == 8)
+			else if (touchIndex == (int)EM_UITouch.facebook)
 			{
 				if (Global.LocalPath == "zh_CN/")
 				{
-					list_sprite_ui[17].SetSize(1.2f, 1.2f);
+					list_sprite_ui[(int)EM_Sprite.weibo].SetSize(1.2f, 1.2f);
 				}
 				else
 				{
-					list_sprite_ui[14].SetSize(1.2f, 1.2f);
+					list_sprite_ui[(int)EM_Sprite.facebook].SetSize(1.2f, 1.2f);
 				}
                 SoundPlay.Self.PlaySound("button");
             }
-			else if (touchIndex == 9)
+			else if (touchIndex == (int)EM_UITouch.twitter)
 			{
-				list_sprite_ui[15].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.twitter].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
-			else if (touchIndex == 12)
+			else if (touchIndex == (int)EM_UITouch.mail)
 			{
-				list_sprite_ui[16].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.mail].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
-			else if (touchIndex == 13)
+			else if (touchIndex == (int)EM_UITouch.select)
 			{
 				groupmove.DragDown();
 				list_sprite_icon[0].Set_MoveEndCall(null);
 				sprite_select.SetVisible(false);
-				list_sprite_ui[10].SetVisible(false);
+				list_sprite_ui[(int)EM_Sprite.@lock].SetVisible(false);
 				for (int i = 0; i < 3; i++)
 				{
-					list_sprite_ui[26 + i].SetVisible(false);
-					list_sprite_ui[29 + i].SetVisible(false);
+					list_sprite_ui[(int)EM_Sprite.stageStarBase01 + i].SetVisible(false);
+					list_sprite_ui[(int)EM_Sprite.stageStar01 + i].SetVisible(false);
 				}
 			}
-			else if (touchIndex == 3)
+			else if (touchIndex == (int)EM_UITouch.stage)
 			{
-				list_sprite_ui[21].SetSize(1.2f, 1.2f);
+				list_sprite_ui[(int)EM_Sprite.go].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
 		{
 			int touchIndex = buttonTouch.touchIndex;
-			if (touchIndex == 0)
+			if (touchIndex == (int)EM_UITouch.back)
 			{
-				list_sprite_ui[1].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.back].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.role;
 			}
-			else if (touchIndex == 5)
+			else if (touchIndex == (int)EM_UITouch.iap)
 			{
-				list_sprite_ui[6].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.iap].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.iap;
 			}
-			else if (touchIndex == 10)
+			else if (touchIndex == (int)EM_UITouch.unlock)
 			{
-				list_sprite_ui[7].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.unlock].SetSize(1f, 1f);
 				if (Global.bLite)
 				{
 					MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(23), new string[2]
@@ -314,27 +314,27 @@ public class LobbyMap : BaseUIClass
                     UnLock();
                 }
 			}
-			else if (touchIndex == 6)
+			else if (touchIndex == (int)EM_UITouch.achievement)
 			{
-				list_sprite_ui[12].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.achievement].SetSize(1f, 1f);
 				MyGameCenter.ShowAchievement();
 			}
-			else if (touchIndex == 7)
+			else if (touchIndex == (int)EM_UITouch.leaderboard)
 			{
-				list_sprite_ui[13].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.leaderboard].SetSize(1f, 1f);
 				lobbyState = EM_LobbyState.score;
 			}
-			else if (touchIndex == 8)
+			else if (touchIndex == (int)EM_UITouch.facebook)
 			{
 				string url = null;
 				if (Global.LocalPath == "zh_CN/")
 				{
-					list_sprite_ui[17].SetSize(1f, 1f);
+					list_sprite_ui[(int)EM_Sprite.weibo].SetSize(1f, 1f);
 					url = "http://e.weibo.com/examplestudio";
 				}
 				else
 				{
-					list_sprite_ui[14].SetSize(1f, 1f);
+					list_sprite_ui[(int)EM_Sprite.facebook].SetSize(1f, 1f);
 					if (Global.LocalPath == "zh_TW/")
 					{
 						url = "https://www.facebook.com/examplestudiotc?refsrc=http%3A%2F%2Fwww.facebook.com%2Fexamplestudiotc&_rdr";
@@ -350,9 +350,9 @@ public class LobbyMap : BaseUIClass
 				}
 				Application.OpenURL(url);
 			}
-			else if (touchIndex == 9)
+			else if (touchIndex == (int)EM_UITouch.twitter)
 			{
-				list_sprite_ui[15].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.twitter].SetSize(1f, 1f);
 				string url;
                 if (Global.LocalPath == "Ja/")
                 {
@@ -364,13 +364,13 @@ public class LobbyMap : BaseUIClass
                 }
                 Application.OpenURL(url);
 			}
-			else if (touchIndex == 12)
+			else if (touchIndex == (int)EM_UITouch.mail)
 			{
-				list_sprite_ui[16].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.mail].SetSize(1f, 1f);
 				string url = "mailto:games@studio.example";
 				Application.OpenURL(url);
 			}
-			else if (touchIndex == 13)
+			else if (touchIndex == (int)EM_UITouch.select)
 			{
 				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
 				SelectMap(groupmove.now_idx);
@@ -380,9 +380,9 @@ public class LobbyMap : BaseUIClass
 					UnLock();
 				}
             }
-			else if (touchIndex == 3)
+			else if (touchIndex == (int)EM_UITouch.stage)
 			{
-				list_sprite_ui[21].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.go].SetSize(1f, 1f);
 				if (Global.bLite && select_info.id_mission != 101001)
 				{
 					MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(23), new string[2]
@@ -400,61 +400,61 @@ public class LobbyMap : BaseUIClass
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
 			int touchIndex = buttonTouch.touchIndex;
-			if (touchIndex == 0)
+			if (touchIndex == (int)EM_UITouch.back)
 			{
-				list_sprite_ui[1].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.back].SetSize(1f, 1f);
 			}
-			else if (touchIndex == 5)
+			else if (touchIndex == (int)EM_UITouch.iap)
 			{
-				list_sprite_ui[6].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.iap].SetSize(1f, 1f);
 			}
-			else if (touchIndex == 10)
+			else if (touchIndex == (int)EM_UITouch.unlock)
 			{
-				list_sprite_ui[7].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.unlock].SetSize(1f, 1f);
 			}
-			else if (touchIndex == 6)
+			else if (touchIndex == (int)EM_UITouch.achievement)
 			{
-				list_sprite_ui[12].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.achievement].SetSize(1f, 1f);
 			}
-			else if (touchIndex == 7)
+			else if (touchIndex == (int)EM_UITouch.leaderboard)
 			{
-				list_sprite_ui[13].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.leaderboard].SetSize(1f, 1f);
 			}
-			else if (touchIndex == 8)
+			else if (touchIndex == (int)EM_UITouch.facebook)
 			{
 				if (Global.LocalPath == "zh_CN/")
 				{
-					list_sprite_ui[17].SetSize(1f, 1f);
+					list_sprite_ui[(int)EM_Sprite.weibo].SetSize(1f, 1f);
 				}
 				else
 				{
-					list_sprite_ui[14].SetSize(1f, 1f);
+					list_sprite_ui[(int)EM_Sprite.facebook].SetSize(1f, 1f);
 				}
 			}
-			else if (touchIndex == 9)
+			else if (touchIndex == (int)EM_UITouch.twitter)
 			{
-				list_sprite_ui[15].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.twitter].SetSize(1f, 1f);
 			}
-			else if (touchIndex == 12)
+			else if (touchIndex == (int)EM_UITouch.mail)
 			{
-				list_sprite_ui[16].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.mail].SetSize(1f, 1f);
 			}
-			else if (touchIndex == 13)
+			else if (touchIndex == (int)EM_UITouch.select)
 			{
 				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
 				SelectMap(groupmove.now_idx);
 				list_sprite_icon[0].Set_MoveEndCall(onIconMoveEnd);
 				UnityEngine.Debug.Log("drag another up");
 			}
-			else if (touchIndex == 3)
+			else if (touchIndex == (int)EM_UITouch.stage)
 			{
-				list_sprite_ui[21].SetSize(1f, 1f);
+				list_sprite_ui[(int)EM_Sprite.go].SetSize(1f, 1f);
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.move)
 		{
 			int touchIndex = buttonTouch.touchIndex;
-			if (touchIndex == 13)
+			if (touchIndex == (int)EM_UITouch.select)
 			{
 				groupmove.DragMove(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
 			}
@@ -474,41 +474,41 @@ public class LobbyMap : BaseUIClass
 
 	private void CheckIn_Button()
 	{
-		buttonTouch.Switch(0, true);
-		buttonTouch.Switch(13, true);
-		buttonTouch.Switch(7, true);
+		buttonTouch.Switch((int)EM_UITouch.back, true);
+		buttonTouch.Switch((int)EM_UITouch.select, true);
+		buttonTouch.Switch((int)EM_UITouch.leaderboard, true);
 	}
 
 	private void CheckIn_Iap()
 	{
 		if (MyGameSetting.bIap)
 		{
-			list_sprite_ui[6].SetVisible(true);
-			buttonTouch.Switch(5, true);
+			list_sprite_ui[(int)EM_Sprite.iap].SetVisible(true);
+			buttonTouch.Switch((int)EM_UITouch.iap, true);
 		}
 	}
 
 	private void ShowUI()
 	{
-		for (int i = 0; i <= 9; i++)
+		for (int i = 0; i <= (int)EM_Sprite.kill; i++)
 		{
-			if (i != 6)
+			if (i != (int)EM_Sprite.iap)
 			{
 				list_sprite_ui[i].SetVisible(true);
 			}
 		}
-		list_sprite_ui[2].SetVisible(false);
-		list_sprite_ui[3].SetVisible(false);
-		list_sprite_ui[7].SetVisible(false);
-		list_sprite_ui[5].SetVisible(false);
-		list_sprite_ui[4].SetVisible(false);
-		list_sprite_ui[26].SetVisible(true);
-		list_sprite_ui[27].SetVisible(true);
-		list_sprite_ui[28].SetVisible(true);
+		list_sprite_ui[(int)EM_Sprite.item].SetVisible(false);
+		list_sprite_ui[(int)EM_Sprite.weapon].SetVisible(false);
+		list_sprite_ui[(int)EM_Sprite.unlock].SetVisible(false);
+		list_sprite_ui[(int)EM_Sprite.offerwall].SetVisible(false);
+		list_sprite_ui[(int)EM_Sprite.stage].SetVisible(false);
+		list_sprite_ui[(int)EM_Sprite.stageStarBase01].SetVisible(true);
+		list_sprite_ui[(int)EM_Sprite.stageStarBase02].SetVisible(true);
+		list_sprite_ui[(int)EM_Sprite.stageStarBase03].SetVisible(true);
 		sprite_select.SetVisible(true);
-		list_sprite_ui[20].SetVisible(true);
-		list_sprite_ui[21].SetVisible(true);
-		list_sprite_ui[13].SetVisible(true);
+		list_sprite_ui[(int)EM_Sprite.title_map].SetVisible(true);
+		list_sprite_ui[(int)EM_Sprite.go].SetVisible(true);
+		list_sprite_ui[(int)EM_Sprite.leaderboard].SetVisible(true);
 	}
 
 	private void SelectMap(int idx)
@@ -518,31 +518,31 @@ public class LobbyMap : BaseUIClass
 		{
 			int status = Check_UnLock(select_info);
 			CAPTIONDETAIL detail = CAPTIONDETAIL.GetData(select_info.id_mission, ManagerLobby.list_mapcaption);
-			ManagerText.self.SetText(2, detail.name);
-			ManagerText.self.SetText(3, ColdText.Combine(detail.loadown, playerInfo.GetStarNeedScore(select_info.id_mission / 1000)));
+			ManagerText.self.SetText((int)EM_TEXT.name, detail.name);
+			ManagerText.self.SetText((int)EM_TEXT.type, ColdText.Combine(detail.loadown, playerInfo.GetStarNeedScore(select_info.id_mission / 1000)));
 			if (status == 2)
 			{
-				ManagerText.self.SetEnable(4, false);
+				ManagerText.self.SetEnable((int)EM_TEXT.price, false);
 				MISSIONINFO.choose_mission = select_info;
 			}
 			else
 			{
-				ManagerText.self.SetText(4, ColdText.Combine(detail.price, select_info.term_count));
+				ManagerText.self.SetText((int)EM_TEXT.price, ColdText.Combine(detail.price, select_info.term_count));
 			}
-			Vector2 pos = dd_role.Get_OtherPos(0);
+			Vector2 pos = dd_role.Get_OtherPos((int)EM_OTHERPOS.caption_wh);
 			text_wrap.SetWrap(pos.x, pos.y, detail.caption);
-			ManagerText.self.SetText(5, text_wrap.GetPageText(0));
+			ManagerText.self.SetText((int)EM_TEXT.caption, text_wrap.GetPageText(0));
 			for (int i = 0; i < 3; i++)
 			{
 				if (roleStarPlus != null && roleStarPlus.IsStarGet(select_info.id_mission + i))
 				{
-					list_sprite_ui[29 + i].SetVisible(true);
+					list_sprite_ui[(int)EM_Sprite.stageStar01 + i].SetVisible(true);
 				}
 				else
 				{
-					list_sprite_ui[29 + i].SetVisible(false);
+					list_sprite_ui[(int)EM_Sprite.stageStar01 + i].SetVisible(false);
 				}
-				list_sprite_ui[26 + i].SetVisible(true);
+				list_sprite_ui[(int)EM_Sprite.stageStarBase01 + i].SetVisible(true);
 			}
 		}
 	}
@@ -552,20 +552,20 @@ public class LobbyMap : BaseUIClass
 		int stageStatus = SAVEDATA.CheckStageStatus(check_info.term, check_info.term_count, check_info.id_mission);
 		if (stageStatus == 2)
 		{
-			buttonTouch.Switch(3, true);
-			list_sprite_ui[21].SetColor(Color.white);
-			buttonTouch.Switch(10, false);
-			list_sprite_ui[7].SetVisible(false);
-			list_sprite_ui[10].SetVisible(false);
+			buttonTouch.Switch((int)EM_UITouch.stage, true);
+			list_sprite_ui[(int)EM_Sprite.go].SetColor(Color.white);
+			buttonTouch.Switch((int)EM_UITouch.unlock, false);
+			list_sprite_ui[(int)EM_Sprite.unlock].SetVisible(false);
+			list_sprite_ui[(int)EM_Sprite.@lock].SetVisible(false);
 		}
 		else
 		{
-			list_sprite_ui[7].SetVisible(true);
-			list_sprite_ui[7].SetColor(Color.white);
-			buttonTouch.Switch(3, false);
-			list_sprite_ui[21].SetColor(Color.gray);
-			list_sprite_ui[10].SetVisible(true);
-			buttonTouch.Switch(10, true);
+			list_sprite_ui[(int)EM_Sprite.unlock].SetVisible(true);
+			list_sprite_ui[(int)EM_Sprite.unlock].SetColor(Color.white);
+			buttonTouch.Switch((int)EM_UITouch.stage, false);
+			list_sprite_ui[(int)EM_Sprite.go].SetColor(Color.gray);
+			list_sprite_ui[(int)EM_Sprite.@lock].SetVisible(true);
+			buttonTouch.Switch((int)EM_UITouch.unlock, true);
 		}
 		return stageStatus;
 	}
@@ -637,18 +637,18 @@ public class LobbyMap : BaseUIClass
 	{
 		if (bLog)
 		{
-			list_sprite_ui[12].SetColor(Color.white);
+			list_sprite_ui[(int)EM_Sprite.achievement].SetColor(Color.white);
 			if (enabled)
 			{
-				buttonTouch.Switch(6, true);
+				buttonTouch.Switch((int)EM_UITouch.achievement, true);
 			}
 		}
 		else
 		{
-			list_sprite_ui[12].SetColor(Color.gray);
+			list_sprite_ui[(int)EM_Sprite.achievement].SetColor(Color.gray);
 			if (enabled)
 			{
-				buttonTouch.Switch(6, false);
+				buttonTouch.Switch((int)EM_UITouch.achievement, false);
 			}
 		}
 	}
