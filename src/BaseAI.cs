@@ -136,7 +136,7 @@ public class BaseAI : MonoBehaviour
 		{
 			return false;
 		}
-		string whocheck2 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(whocheck, " : "), (object)info_now.id);
+		string whocheck2 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(whocheck, " : "), info_now.id);
 		return myanimation.AnimationClipNameCheck(index, clip_name, whocheck2);
 	}
 
@@ -176,14 +176,14 @@ public class BaseAI : MonoBehaviour
 
 	public virtual GameObject Get_EffectPos(int area, string pos_name)
 	{
-		return (area >= list_rolearea.Length) ? ((GameObject)null) : (list_rolearea[area].ht_EffectPoints[pos_name] as GameObject);
+		return (area >= list_rolearea.Length) ? null : (list_rolearea[area].ht_EffectPoints[pos_name] as GameObject);
 	}
 
 	public virtual void CreateScoreEffect()
 	{
 		if (info_now.score > 1)
 		{
-			CreateEffect(0, ((900 + info_now.score)).ToString(), false);
+			CreateEffect(0, (900 + info_now.score).ToString(), false);
 		}
 	}
 
@@ -241,12 +241,12 @@ public class BaseAI : MonoBehaviour
 		weaponinfo.lv = lv;
 		if (weaponinfo.bullets > 0)
 		{
-			weaponinfo.bullets = (int)((float)weaponinfo.bullets * Mathf.Pow(weaponinfo.lvup_bullets, (float)lv));
-			weaponinfo.bullets = (int)((float)weaponinfo.bullets * count_rate);
+			weaponinfo.bullets = (int)(weaponinfo.bullets * Mathf.Pow(weaponinfo.lvup_bullets, lv));
+			weaponinfo.bullets = (int)(weaponinfo.bullets * count_rate);
 		}
 		if (weaponinfo.usetime > 0)
 		{
-			weaponinfo.usetime = weaponinfo.usetime * Mathf.Pow(weaponinfo.lvup_usetime, (float)lv);
+			weaponinfo.usetime = weaponinfo.usetime * Mathf.Pow(weaponinfo.lvup_usetime, lv);
 			weaponinfo.usetime *= count_rate;
 		}
 		if (weaponinfo.usetime != 0f)
@@ -357,7 +357,7 @@ public class BaseAI : MonoBehaviour
 		case 1:
 			return roleinfo_now.list_areainfo[area].hp * skillinfo.ref_rate + skillinfo.ref_value;
 		case 2:
-			return (float)atk_powerEnemy * skillinfo.ref_rate + skillinfo.ref_value;
+			return atk_powerEnemy * skillinfo.ref_rate + skillinfo.ref_value;
 		case 3:
 			return roleinfo_org.speed_move * skillinfo.ref_rate + skillinfo.ref_value;
 		case 4:
@@ -369,11 +369,11 @@ public class BaseAI : MonoBehaviour
 		case 9:
 			return roleinfo_org.maxspeed_move * skillinfo.ref_rate + skillinfo.ref_value;
 		case 10:
-			return (float)roleinfo_org.score * skillinfo.ref_rate + skillinfo.ref_value;
+			return roleinfo_org.score * skillinfo.ref_rate + skillinfo.ref_value;
 		case 11:
 			return roleinfo_org.speed_move * skillinfo.ref_rate + skillinfo.ref_value;
 		case 13:
-			return (float)roleinfo_now.avoid * skillinfo.ref_rate + skillinfo.ref_value;
+			return roleinfo_now.avoid * skillinfo.ref_rate + skillinfo.ref_value;
 		}
 		return result;
 	}
@@ -429,7 +429,7 @@ public class BaseAI : MonoBehaviour
 		default:
 			return;
 		case EM_SKILL_VALUE_TYPE.atk:
-			weaponinfo.power = (int)Math.Round((float)weaponinfo.power / affect_value);
+			weaponinfo.power = (int)Math.Round(weaponinfo.power / affect_value);
 			break;
 		case EM_SKILL_VALUE_TYPE.speed_move:
 			if ((bool)myanimation)
@@ -483,7 +483,7 @@ public class BaseAI : MonoBehaviour
 			switch (state)
 			{
 			default:
-				Debug.Log(RuntimeServices.op_Addition("Skill duration no start : ", (object)list_durationskill[i].skill_affect_type));
+				Debug.Log(RuntimeServices.op_Addition("Skill duration no start : ", list_durationskill[i].skill_affect_type));
 				i++;
 				break;
 			case MyTimeState.End:
@@ -551,7 +551,7 @@ public class BaseAI : MonoBehaviour
 
 	public virtual void Process_Atk(float pvalue)
 	{
-		weaponinfo.power = (int)((float)weaponinfo.power * pvalue);
+		weaponinfo.power = (int)(weaponinfo.power * pvalue);
 	}
 
 	public virtual void Process_Score(float pvalue)
@@ -629,7 +629,7 @@ public class BaseAI : MonoBehaviour
 				if (behavior_id >= 1000 && behavior_id < 2000)
 				{
 					RB_ModelChange modelChange = (RB_ModelChange)gameObject.AddComponent(typeof(RB_ModelChange));
-					modelChange.become_name = RuntimeServices.op_Addition(string.Empty, (object)behavior_id);
+					modelChange.become_name = RuntimeServices.op_Addition(string.Empty, behavior_id);
 					rb = modelChange;
 				}
 				else if (behavior_id >= 2000)
