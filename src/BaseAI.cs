@@ -223,16 +223,7 @@ public class BaseAI : MonoBehaviour
 
 	public virtual bool IsEnemy(int check_type)
 	{
-		int result;
-		if (type == check_type)
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return result != 0;
+		return type != check_type;
 	}
 
 	public virtual void Set_Weapon(EM_WEAPONCATEGORY category, int id, int lv, float count_rate)
@@ -332,8 +323,8 @@ public class BaseAI : MonoBehaviour
 	{
 		ROLEINFO roleinfo_now = null;
 		ROLEINFO roleinfo_org = null;
-		int atk_powerEnemy = default(int);
-		float atk_rateEnemy = default(float);
+		int atk_powerEnemy = 0;
+		float atk_rateEnemy = 0;
 		switch (skillinfo.ref_srctarget)
 		{
 		case 1:
@@ -349,7 +340,6 @@ public class BaseAI : MonoBehaviour
 			atk_rateEnemy = bulletneed.atk_rate;
 			break;
 		}
-		float result = default(float);
 		switch (skillinfo.ref_type)
 		{
 		case 0:
@@ -375,7 +365,7 @@ public class BaseAI : MonoBehaviour
 		case 13:
 			return roleinfo_now.avoid * skillinfo.ref_rate + skillinfo.ref_value;
 		}
-		return result;
+		return 0;
 	}
 
 	public virtual void Set_DurationSkill(BULLETSKILLINFO skillinfo, float affect_value)
@@ -475,12 +465,10 @@ public class BaseAI : MonoBehaviour
 
 	public virtual void Process_DurationSkill()
 	{
-		MyTimeState state = default(MyTimeState);
 		int i = 0;
 		while (i < list_durationskill.Count)
 		{
-			state = list_durationskill[i].durationtime.CheckEnd(false);
-			switch (state)
+			switch (list_durationskill[i].durationtime.CheckEnd(false))
 			{
 			default:
 				Debug.Log(RuntimeServices.op_Addition("Skill duration no start : ", list_durationskill[i].skill_affect_type));
@@ -509,7 +497,7 @@ public class BaseAI : MonoBehaviour
 		{
 			info_now.speed_move = pvalue;
 			info_now.speed_move = Mathf.Min(info_now.speed_move, info_now.maxspeed_move);
-			if (!(myanimation == null))
+			if (myanimation != null)
 			{
 				for (int i = 0; i < myanimation.List_Animationinfo.Count; i++)
 				{
@@ -535,11 +523,11 @@ public class BaseAI : MonoBehaviour
 
 	public virtual void Process_SpeedRun(float pvalue)
 	{
-		if (!(myanimation == null))
+		if (myanimation != null)
 		{
 			info_now.speed_run = pvalue;
 			info_now.speed_run = Mathf.Min(info_now.speed_run, info_now.maxspeed_run);
-			if (!(myanimation == null))
+			if (myanimation != null)
 			{
 				for (int i = 0; i < myanimation.List_Animationinfo.Count; i++)
 				{
@@ -746,7 +734,7 @@ public class BaseAI : MonoBehaviour
 		{
 			if (list_areahurt_noclear[i].area == area)
 			{
-				list_areahurt_noclear[i].heap = list_areahurt_noclear[i].heap + -hurt;
+				list_areahurt_noclear[i].heap -= hurt;
 				found = true;
 			}
 		}
@@ -762,7 +750,7 @@ public class BaseAI : MonoBehaviour
 		{
 			if (list_areahurt_clear[j].area == area)
 			{
-				list_areahurt_clear[j].heap = list_areahurt_clear[j].heap + -hurt;
+				list_areahurt_clear[j].heap -= hurt;
 				found = true;
 			}
 		}
