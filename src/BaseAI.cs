@@ -80,7 +80,7 @@ public class BaseAI : MonoBehaviour
 	public virtual void AnimationInit()
 	{
 		myanimation = (MyAnimation)gameObject.GetComponentInChildren(typeof(MyAnimation));
-		if ((bool)myanimation)
+		if (myanimation)
 		{
 			org_myanimation = myanimation;
 			for (int i = 0; i < myanimation.List_Animationinfo.Count; i++)
@@ -142,7 +142,7 @@ public class BaseAI : MonoBehaviour
 
 	public virtual void Set_AnimationEndCall(int index, CompilerGenerated.AnimationEndCall fun)
 	{
-		if ((bool)myanimation)
+		if (myanimation)
 		{
 			myanimation.Set_EndCall(index, new AnimationEndCall(fun));
 		}
@@ -422,7 +422,7 @@ public class BaseAI : MonoBehaviour
 			weaponinfo.power = (int)Math.Round(weaponinfo.power / affect_value);
 			break;
 		case EM_SKILL_VALUE_TYPE.speed_move:
-			if ((bool)myanimation)
+			if (myanimation)
 			{
 				info_now.speed_move = info_org.speed_move;
 				for (int i = 0; i < myanimation.List_Animationinfo.Count; i++)
@@ -439,7 +439,7 @@ public class BaseAI : MonoBehaviour
 			speed_atkrate = 1f;
 			break;
 		case EM_SKILL_VALUE_TYPE.speed_run:
-			if ((bool)myanimation)
+			if (myanimation)
 			{
 				info_now.speed_run = info_org.speed_run;
 				for (int j = 0; j < myanimation.List_Animationinfo.Count; j++)
@@ -553,7 +553,7 @@ public class BaseAI : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)rb_skill)
+		if (rb_skill)
 		{
 			EM_SKILL_BEHAVIOR now_behavior = rb_skill.Get_RBType();
 			if (behavior == now_behavior)
@@ -664,7 +664,7 @@ public class BaseAI : MonoBehaviour
 				rb = (RB_Tornado)gameObject.AddComponent(typeof(RB_Tornado));
 				break;
 			}
-			if ((bool)rb)
+			if (rb)
 			{
 				rb.Init(this, duration);
 				rb.Set_EndCall(new MyDele.BehaviorEndCall(Skill_BehaviorEnd));
@@ -701,7 +701,7 @@ public class BaseAI : MonoBehaviour
 
 	public virtual void ForceEndRB()
 	{
-		if ((bool)rb_skill && rb_skill.enabled)
+		if (rb_skill && rb_skill.enabled)
 		{
 			rb_skill.EndCall();
 		}
@@ -814,7 +814,7 @@ public class BaseAI : MonoBehaviour
 	public virtual bool CanAction()
 	{
 		bool result = true;
-		if ((bool)rb_skill)
+		if (rb_skill)
 		{
 			EM_SKILL_BEHAVIOR now_behavior = rb_skill.Get_RBType();
 			switch (now_behavior)
@@ -872,7 +872,7 @@ public class BaseAI : MonoBehaviour
 			break;
 		}
 		}
-		if ((bool)roledie)
+		if (roledie)
 		{
 			for (int i = 0; i < list_rolearea.Length; i++)
 			{

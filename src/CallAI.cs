@@ -109,7 +109,7 @@ public class CallAI : MonoBehaviour
       }
       case 2:
       {
-        if ((bool) mybullet)
+        if (mybullet)
         {
           mybullet.DeleteObj();
         }
@@ -141,7 +141,7 @@ public class CallAI : MonoBehaviour
   }
   public virtual void Trace()
   {
-    if (baseAI.myTarget == null && ((bool) PlayerAI.self))
+    if (baseAI.myTarget == null && PlayerAI.self)
     {
       baseAI.myTarget = EnemyAI.FindClosest(PlayerAI.self.transform.position, 100);
     }
@@ -173,7 +173,7 @@ public class CallAI : MonoBehaviour
   {
     mytime_continue.Start();
     ManagerStage.self.CheckCD(sprite_time, mytime_continue, mytime_check_delay, 0, true);
-    if ((bool) mybullet)
+    if (mybullet)
     {
       mybullet.mytime_exist.Start();
     }

@@ -178,7 +178,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	{
 		this.state = EM_ENEMYSTATE.none;
 		this.debutmove = (EnemyDebutMove)this.gameObject.GetComponentInChildren(typeof(EnemyDebutMove));
-		if ((bool)this.debutmove) {
+		if (this.debutmove) {
 			this.debutmove.Init(this.gameObject, new CompilerGenerated.DebutMoveEndCall(this.onDebutMoveEnd));
 			this.next_state = EM_ENEMYSTATE.debutmove;
 			this.AnimationPlay("move", 1, true);
@@ -202,13 +202,13 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (this.next_state != EM_ENEMYSTATE.debut && this.next_state != EM_ENEMYSTATE.debutmove && this._type != 6014) {
 			EnemyAI.ally.Add(this);
 		}
-		if ((bool)DummyAI.self) {
+		if (DummyAI.self) {
 			this.baseAI.myTarget = DummyAI.self.baseAI;
 		}
 		else {
 			this.baseAI.myTarget = PlayerAI.self.baseAI;
 		}
-		if (this.enemyroleinfo.focus && (bool)this.baseAI.myTarget) {
+		if (this.enemyroleinfo.focus && this.baseAI.myTarget) {
 			UnityEngine.Vector3 forward = this.baseAI.myTarget.transform.position - this.transform.position;
 			forward.y = 0;
 			this.transform.forward = forward.normalized;
@@ -253,7 +253,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			case EM_ENEMYSTATE.trace:
 			{
 				this.Trace();
-				if (this.mytime_checkdisai.CheckEnd(true) == MyTimeState.End && (bool)this.baseAI.myTarget) {
+				if (this.mytime_checkdisai.CheckEnd(true) == MyTimeState.End && this.baseAI.myTarget) {
 					this.SetAI(EM_ENEMYAI_CHECKTIME.range, (this.baseAI.myTarget.transform.position - this.transform.position).sqrMagnitude);
 				}
 				this.SetTimeAI();
@@ -289,7 +289,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (this.baseAI == null) {
 			return;
 		}
-		if ((bool)this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
+		if (this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
 			return;
 		}
 		if (this.baseAI.myTarget == null) {
@@ -320,7 +320,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			played = 0;
 		}
 		else {
-			if ((bool)this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
+			if (this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
 				played = 0;
 			}
 			else {
@@ -415,12 +415,12 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public virtual UnityEngine.Vector3 SetFaceDir(bool ignoreally)
 	{
 		UnityEngine.Vector3 force;
-		if ((bool)this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
+		if (this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
 			force = UnityEngine.Vector3.zero;
 		}
 		else {
 			this.will_movedis = UnityEngine.Vector3.zero;
-			if ((bool)this.baseAI.myTarget) {
+			if (this.baseAI.myTarget) {
 				this.will_movedis = this.baseAI.myTarget.transform.position - this.transform.position;
 			}
 			this.will_movedis.y = 0;
@@ -428,7 +428,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			UnityEngine.Vector3 dir = (this.transform.forward) * (1 - trace_rate) + (this.will_movedis) * (trace_rate);
 			if (!ignoreally) {
 				for (int i = 0; i < EnemyAI.ally.Count; i++) {
-					if ((bool)EnemyAI.ally[i] && EnemyAI.ally[i] != this) {
+					if (EnemyAI.ally[i] && EnemyAI.ally[i] != this) {
 						if (EnemyAI.ally[i].enemyroleinfo.size < this.enemyroleinfo.size) {
 							continue;
 						}
@@ -447,7 +447,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual void Trace()
 	{
-		if ((bool)this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
+		if (this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
 			return;
 		}
 		if (this.baseAI.myTarget == null) {
@@ -530,7 +530,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			else {
 				bool replay = true;
 				if (clip_name.Contains("atk")) {
-					replay = (bool)this.baseAI.myTarget && this.SetAI(EM_ENEMYAI_CHECKTIME.range, (this.baseAI.myTarget.transform.position - this.transform.position).sqrMagnitude);
+					replay = this.baseAI.myTarget && this.SetAI(EM_ENEMYAI_CHECKTIME.range, (this.baseAI.myTarget.transform.position - this.transform.position).sqrMagnitude);
 					if (this.baseAI.Get_RoleBehaviorType() != EM_SKILL_BEHAVIOR.none) {
 						replay = false;
 					}
@@ -567,7 +567,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			return;
 		}
 		bool hurtable = true;
-		if (value_hp < 0 && (bool)this.baseAI.rb_skill && this.baseAI.rb_skill.Get_RBType() == EM_SKILL_BEHAVIOR.invincible) {
+		if (value_hp < 0 && this.baseAI.rb_skill && this.baseAI.rb_skill.Get_RBType() == EM_SKILL_BEHAVIOR.invincible) {
 			hurtable = false;
 		}
 		if (hurtable) {
@@ -688,7 +688,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				}
 				case 4:
 				{
-					if ((bool)this.baseAI.rb_skill && (int)this.baseAI.rb_skill.Get_RBType() == term.decide_value) {
+					if (this.baseAI.rb_skill && (int)this.baseAI.rb_skill.Get_RBType() == term.decide_value) {
 						pass = true;
 					}
 					break;
@@ -814,7 +814,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (this.now_action.count == 0) {
 			return;
 		}
-		if (this.now_action.priority > 0 && (bool)this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
+		if (this.now_action.priority > 0 && this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
 			this.now_action.count = 0;
 		}
 		else {
@@ -981,7 +981,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			result = 0;
 		}
 		else {
-			if ((bool)PlayerAI.self && PlayerAI.self.IsLucky()) {
+			if (PlayerAI.self && PlayerAI.self.IsLucky()) {
 				score *= 2;
 				this.scoreEffect = "097";
 			}
@@ -996,7 +996,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public static void DisableAll()
 	{
 		for (int i = 0; i < EnemyAI.ally_all.Count; i++) {
-			if ((bool)EnemyAI.ally_all[i]) {
+			if (EnemyAI.ally_all[i]) {
 				EnemyAI.ally_all[i].Disable();
 			}
 		}
@@ -1005,7 +1005,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public static void Turn_off_AllAI()
 	{
 		for (int i = 0; i < EnemyAI.ally_all.Count; i++) {
-			if ((bool)EnemyAI.ally_all[i]) {
+			if (EnemyAI.ally_all[i]) {
 				EnemyAI.ally_all[i].Turn_off_AI();
 			}
 		}
