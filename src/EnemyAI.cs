@@ -116,9 +116,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		this.baseAI.AreaInit();
 		this.baseAI.FirePointInit();
 		this.enemyroleinfo = ENEMYROLEINFO.GetData(id);
-		int key = sKey;
-		sKey = key + 1;
-		this.baseAI.key = key;
+		this.baseAI.key = sKey++;
 		this.gameObject.name = RuntimeServices.op_Addition(this.gameObject.name, RuntimeServices.op_Addition("_key#", this.baseAI.key));
 		this.size_pow2 = this.enemyroleinfo.size * this.enemyroleinfo.size;
 		if (create_point.x == -99) {
@@ -144,7 +142,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		}
 		if (id / 10000 % 10 != 1) {
 			CheckOutCamera checkOutCamera = (CheckOutCamera)this.gameObject.AddComponent(typeof(CheckOutCamera));
-			checkOutCamera.Init(Global.TheCamera, ManagerStage.self.Get_Icon(EM_STAGEICONTYPE.enemy), (float)0);
+			checkOutCamera.Init(Global.TheCamera, ManagerStage.self.Get_Icon(EM_STAGEICONTYPE.enemy), 0);
 		}
 		this._type = id / 1000;
 		EnemyAI.ally_all.Add(this);
@@ -230,7 +228,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (this.enemyroleinfo.sound_probability == 100 || this.enemyroleinfo.sound_probability >= EnemyAI.randomlist.GetNext()) {
 			int sound_idx = 0;
 			if (this.enemyroleinfo.sound_name.Length > 1) {
-				sound_idx = UnityEngine.Random.Range(0, (int)this.enemyroleinfo.sound_name.Length);
+				sound_idx = UnityEngine.Random.Range(0, this.enemyroleinfo.sound_name.Length);
 			}
 			SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound(this.enemyroleinfo.sound_name[sound_idx]), SoundManager.vol_sound, "EnemySound");
 		}
@@ -315,13 +313,13 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual bool AnimationPlay(string clip_name, float speed, bool dependAnimationIdx)
 	{
-		int played;
+		bool played;
 		if (this.baseAI.myanimation == null) {
-			played = 0;
+			played = false;
 		}
 		else {
 			if (this.baseAI.rb_skill && this.baseAI.rb_skill.enabled) {
-				played = 0;
+				played = false;
 			}
 			else {
 				this.baseAI.apinfo_now.name = clip_name;
@@ -335,10 +333,10 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				}
 				this.baseAI.myanimation.Set_AnimationSpeed(0, clip_name, speed, 1);
 				this.baseAI.myanimation.Play(0, clip_name);
-				played = 1;
+				played = true;
 			}
 		}
-		return played != 0;
+		return played;
 	}
 
 	public virtual void onDebutMoveEnd()
@@ -385,7 +383,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 						break;
 					}
 					this.baseAI.ColliderEnabled(true);
-					this.SetAI(EM_ENEMYAI_CHECKTIME.create, (float)0);
+					this.SetAI(EM_ENEMYAI_CHECKTIME.create, 0);
 					if (this._type != 6014) {
 						EnemyAI.ally.Add(this);
 					}
@@ -397,7 +395,6 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			}
 			this.state = this.next_state;
 			this.next_state = EM_ENEMYSTATE.none;
-			EM_ENEMYSTATE state = this.state;
 			if (state == EM_ENEMYSTATE.idle) {
 				if (this.baseAI.AnimationCheck(0, "wait", "enemy stateinit")) {
 					this.AnimationPlay("wait", 1, true);
@@ -454,11 +451,9 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			return;
 		}
 		UnityEngine.Vector3 dir;
-		dir = default(UnityEngine.Vector3);
 		bool delay_over = true;
 		if (this.mytime_tracedelay != null) {
-			MyTimeState myTimeState = this.mytime_tracedelay.CheckEnd(false);
-			if (myTimeState == MyTimeState.Run) {
+			if (this.mytime_tracedelay.CheckEnd(false) == MyTimeState.Run) {
 				delay_over = false;
 			}
 		}
@@ -506,9 +501,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual void onAnimationEnd(int index, string clip_name)
 	{
-		string clip;
-		clip = clip_name;
-		if (clip == "debut") {
+		if (clip_name == "debut") {
 			if (this.baseAI.info_now.speed_move == 0) {
 				this.next_state = EM_ENEMYSTATE.idle;
 			}
@@ -518,10 +511,10 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			return;
 		}
 		else {
-			if (clip == "jump_start" || clip == "jump_end" || clip == "dash_start" || clip == "dash_loop" || clip == "dash_end") {
+			if (clip_name == "jump_start" || clip_name == "jump_end" || clip_name == "dash_start" || clip_name == "dash_loop" || clip_name == "dash_end") {
 				return;
 			}
-			else if (clip == "die") {
+			else if (clip_name == "die") {
 				this.baseAI.CreateScoreEffect();
 				this.Do_Action();
 				this.DeleteObj();
@@ -590,7 +583,6 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 					if (UnityEngine.Mathf.Abs(to_hitter.x) > limit || UnityEngine.Mathf.Abs(to_hitter.y) > limit || !(UnityEngine.Mathf.Abs(to_hitter.z) <= limit)) {
 						UnityEngine.Ray ray = new UnityEngine.Ray(area_pos + (to_hitter.normalized * 10), -to_hitter);
 						UnityEngine.RaycastHit raycastHit;
-						raycastHit = default(UnityEngine.RaycastHit);
 						this.baseAI.list_rolearea[area].transform.collider.Raycast(ray, out raycastHit, 11);
 						UnityEngine.Vector3 point = raycastHit.point;
 						if (point == UnityEngine.Vector3.zero) {
@@ -703,8 +695,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual bool CheckTermValue(float compare_value, float term_value, int symbol)
 	{
-		bool match;
-		match = default(bool);
+		bool match = false;
 		switch (symbol) {
 			case 1:
 			{
@@ -734,16 +725,16 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public virtual bool Check_AI_Priority(int id)
 	{
 		int priority = this.Get_AI_Priority(id);
-		int accepted;
+		bool accepted;
 		if (this.now_action.count == 0 || this.now_action.priority > priority) {
 			this.now_action.priority = priority;
 			this.now_action.used = true;
-			accepted = 1;
+			accepted = true;
 		}
 		else {
-			accepted = 0;
+			accepted = false;
 		}
-		return accepted != 0;
+		return accepted;
 	}
 
 	public virtual bool Check_AI_Level(int id)
@@ -773,9 +764,9 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual bool Set_Action(AIINFO info)
 	{
-		int acted;
+		bool acted;
 		if (this.baseAI.apinfo_now.name.Contains("atk") && this.now_action.priority > 0) {
-			acted = 0;
+			acted = false;
 		}
 		else {
 			this.now_action.count = info.reply;
@@ -784,8 +775,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			this.now_action.list_effectinfo.Clear();
 			for (int i = 0; i < this.now_action.count; i++) {
 				int roll = UnityEngine.Random.Range(0, 100);
-				int chance_sum;
-				chance_sum = default(int);
+				int chance_sum = 0;
 				for (int j = 0; j < this.now_action.list_action.Count; j++) {
 					chance_sum += this.now_action.list_action[j].probability;
 					if (chance_sum >= roll) {
@@ -800,13 +790,13 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				}
 			}
 			if (this.now_action.list_weaponskillinfo.Count == 0) {
-				acted = 0;
+				acted = false;
 			}
 			else {
-				acted = 1;
+				acted = true;
 			}
 		}
-		return acted != 0;
+		return acted;
 	}
 
 	public virtual void Do_Action()
@@ -891,14 +881,13 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		if (wpnskillinfo != null) {
 			UnityEngine.GameObject firePoint = this.baseAI.ht_FirePoint[wpnskillinfo.location] as UnityEngine.GameObject;
 			UnityEngine.Vector3 fire_pos;
-			fire_pos = default(UnityEngine.Vector3);
 			if (firePoint == null) {
 				fire_pos = this.transform.position;
 			}
 			else {
 				fire_pos = firePoint.transform.position;
 			}
-			ManagerBullet.Create(wpnskillinfo.id_bullet, fire_pos, this.baseAI.Get_BulletNeed(), this.transform, (UnityEngine.Transform)null, (MyEmitter)null);
+			ManagerBullet.Create(wpnskillinfo.id_bullet, fire_pos, this.baseAI.Get_BulletNeed(), this.transform, null, null);
 		}
 	}
 
@@ -917,15 +906,15 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				this.baseAI.list_roledie[i].enabled = true;
 			}
 		}
-		int dead;
+		bool dead;
 		if (this.baseAI.list_roledie.Count >= this.baseAI.info_now.list_areainfo.Count) {
 			this.GoDie();
-			dead = 1;
+			dead = true;
 		}
 		else {
-			dead = 0;
+			dead = false;
 		}
-		return dead != 0;
+		return dead;
 	}
 
 	public virtual void GoDie()
@@ -935,7 +924,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		this.baseAI.ColliderEnabled(false);
 		this.baseAI.DestroyBullet();
 		ManagerEnemyWave.self.EnemyDie(this);
-		this.SetAI(EM_ENEMYAI_CHECKTIME.die, (float)0);
+		this.SetAI(EM_ENEMYAI_CHECKTIME.die, 0);
 		if (!this.baseAI.IsPlay(0, "die")) {
 			if (this.scoreEffect.Length > 0) {
 				this.baseAI.CreateEffect(0, this.scoreEffect, false);
