@@ -27,7 +27,7 @@ public class CallAI : MonoBehaviour
     baseAI = (BaseAI) gameObject.GetComponent(typeof(BaseAI));
     baseAI.Init(id, 0);
     CallAI result;
-    if ((UnityEngine.Object) RoleCreate.Model("Prefab/role/call/", id.ToString(), transform) == null)
+    if (RoleCreate.Model("Prefab/role/call/", id.ToString(), transform) == null)
     {
       result = null;
     }
@@ -61,9 +61,8 @@ public class CallAI : MonoBehaviour
     mytime_sound.Set_Block(2);
     mytime_sound.Start();
     baseAI.CreateEffect(0, "020", false);
-    int num = -5;
     Vector3 position = this.transform.position;
-    position.y = num;
+    position.y = -5;
     this.transform.position = position;
     baseAI.myanimation.Stop(0);
     state = 0;
@@ -81,15 +80,11 @@ public class CallAI : MonoBehaviour
         this.transform.position = position;
         if (!(this.transform.position.y < 0))
         {
-          checked
-          {
-            int num4 = 0;
-            Vector3 position2 = this.transform.position;
-            position2.y = num4;
-            this.transform.position = position2;
-            state = 1;
-            baseAI.myanimation.Play("move");
-          }
+          Vector3 landed = this.transform.position;
+          landed.y = 0;
+          this.transform.position = landed;
+          state = 1;
+          baseAI.myanimation.Play("move");
         }
         break;
       }
@@ -154,8 +149,7 @@ public class CallAI : MonoBehaviour
     }
     else
     {
-      Vector3 to_target = Vector3.zero;
-      to_target = (baseAI.myTarget.transform.position - this.transform.position);
+      Vector3 to_target = baseAI.myTarget.transform.position - this.transform.position;
       to_target.y = 0;
       float trace_rate = info.trace_rate;
       Vector3 dir = (this.transform.forward * (1 - trace_rate) + to_target * trace_rate);
@@ -181,8 +175,7 @@ public class CallAI : MonoBehaviour
   }
   public virtual void onAnimationEnd(int index, string clip_name)
   {
-    string a = clip_name;
-    if (a == "debut")
+    if (clip_name == "debut")
     {
       state = 1;
       baseAI.myanimation.Play(0, "move");
