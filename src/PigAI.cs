@@ -145,7 +145,7 @@ public class PigAI : MonoBehaviour
 		Vector2 dest = ManagerStage.self.mgrinfo_ui.list_sprite[12].GetPos();
 		guimoveline.Init(1, src, dest);
 		
-		(guimoveline as BaseGUIMove).Set_EndCall(onTitleMoveEnd);
+		guimoveline.Set_EndCall(onTitleMoveEnd);
 		
 		gui_title.Set_Move(guimoveline);
 	}

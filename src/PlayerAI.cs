@@ -32,7 +32,7 @@ public class PlayerAI : MonoBehaviour
         mytime_mprecover.Start();
 		
 		run_gui_Scale.Init(0.2f, new Vector2(1f, 1f), new Vector2(1.2f, 1.2f));
-		((BaseGUIMove)run_gui_Scale).Set_Key(0);
+		run_gui_Scale.Set_Key(0);
 		run_gui_Scale.Set_Enabled(false);
 		
 		list_sprite[9].Reset_ScaleAnimation(true);	//Role9.png
@@ -118,8 +118,7 @@ public class PlayerAI : MonoBehaviour
 	
 	public virtual void initUp(int playerID){
 		playerUp = PLAYERUP.GetData (playerID);
-		int index = 0;
-		index = 1;	//mp
+		int index = 1;	//mp
 		playerroleinfo.mp = (int)(playerroleinfo.mp + UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index])));
 		index = 2;	//mp recover
 		playerroleinfo.mp_recover = (int)(playerroleinfo.mp_recover + UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index])));
