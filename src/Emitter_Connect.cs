@@ -54,8 +54,8 @@ public class Emitter_Connect : Emitter_Base, IEmitter
     }
     else
     {
-      float num = 1000;
-      int num2 = 0;
+      float closeSqrDis = 1000;
+      int closeIdx = 0;
       for (int i = 0; i < list_target.Count; i = checked(i + 1))
       {
         if (list_target[i].baseAI.info_now.list_areainfo[0].hp <= 0)
@@ -63,14 +63,14 @@ public class Emitter_Connect : Emitter_Base, IEmitter
           continue;
         }
         float sqrMagnitude = (((Component) list_target[i]).transform.position - baseTarget.position).sqrMagnitude;
-        if (num > sqrMagnitude)
+        if (closeSqrDis > sqrMagnitude)
         {
-          num = sqrMagnitude;
-          num2 = i;
+          closeSqrDis = sqrMagnitude;
+          closeIdx = i;
         }
       }
-      Transform transform = ((Component) list_target[num2]).transform;
-      result = list_target[num2].baseAI.info_now.list_areainfo[0].hp > 0 ? transform : null;
+      Transform closeTransform = ((Component) list_target[closeIdx]).transform;
+      result = list_target[closeIdx].baseAI.info_now.list_areainfo[0].hp > 0 ? closeTransform : null;
     }
     return result;
   }
@@ -87,8 +87,8 @@ public class Emitter_Connect : Emitter_Base, IEmitter
     {
       return;
     }
-    Vector3 vector = (closeTarget.position - collidetarget.position);
-    vector.y = 0;
+    Vector3 dir = (closeTarget.position - collidetarget.position);
+    dir.y = 0;
     switch (type_create)
     {
       case 0:
@@ -98,7 +98,7 @@ public class Emitter_Connect : Emitter_Base, IEmitter
         checked
         {
           int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
-          BulletAI item = ManagerBullet.Create(id_bullet, firepos, vector, bulletneed, shoot_role, emitter);
+          BulletAI item = ManagerBullet.Create(id_bullet, firepos, dir, bulletneed, shoot_role, emitter);
           list_create.Add(((Component) item).gameObject);
           break;
         }

@@ -18,8 +18,8 @@ public class Emitter_Lightning : Emitter_Base, IEmitter
   }
   public virtual Vector3 GetClosePos()
   {
-    int num = -1;
-    float num2 = default(float);
+    int closeIdx = -1;
+    float closeSqrDis = default(float);
     int i = 0;
     while (i < list_collide.Count)
     {
@@ -29,25 +29,25 @@ public class Emitter_Lightning : Emitter_Base, IEmitter
       }
       else
       {
-        if (num == -1)
+        if (closeIdx == -1)
         {
-          num = i;
-          num2 = (list_collide[i].position - shoot_bullet.position).sqrMagnitude;
+          closeIdx = i;
+          closeSqrDis = (list_collide[i].position - shoot_bullet.position).sqrMagnitude;
         }
         else
         {
           float sqrMagnitude = (list_collide[i].position - shoot_bullet.position).sqrMagnitude;
-          if (num2 > sqrMagnitude)
+          if (closeSqrDis > sqrMagnitude)
           {
-            num2 = sqrMagnitude;
-            num = i;
+            closeSqrDis = sqrMagnitude;
+            closeIdx = i;
           }
         }
         i = checked(i + 1);
       }
     }
-    Vector3 position = list_collide[num].position;
-    list_collide.RemoveAt(num);
+    Vector3 position = list_collide[closeIdx].position;
+    list_collide.RemoveAt(closeIdx);
     return position;
   }
   public virtual void Create()

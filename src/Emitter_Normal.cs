@@ -11,44 +11,44 @@ public class Emitter_Normal : Emitter_Base, IEmitter
   }
   public virtual void SideBySide()
   {
-    Vector3 position = default(Vector3);
-    int num = (info.count + (bulletneed.lv * info.lvup_count));
-    if (num % 2 == 0)
+    Vector3 startPos = default(Vector3);
+    int bulletCount = (info.count + (bulletneed.lv * info.lvup_count));
+    if (bulletCount % 2 == 0)
     {
-      position = (shoot_bullet.position + (shoot_bullet.right * (info.array_blank / 2) + shoot_bullet.right * info.array_blank * (float) checked(num / 2 - 1)));
+      startPos = (shoot_bullet.position + (shoot_bullet.right * (info.array_blank / 2) + shoot_bullet.right * info.array_blank * (float) checked(bulletCount / 2 - 1)));
     }
     else
     {
-      position = (shoot_bullet.position + shoot_bullet.right * info.array_blank * (float) checked((num - 1) / 2));
+      startPos = (shoot_bullet.position + shoot_bullet.right * info.array_blank * (float) checked((bulletCount - 1) / 2));
     }
     int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
     checked
     {
-      for (int i = 0; i < num; i++)
+      for (int i = 0; i < bulletCount; i++)
       {
-        BulletAI item = ManagerBullet.Create(id_bullet, position - shoot_bullet.right * info.array_blank * (float) i, bulletneed, shoot_role, shoot_bullet, emitter);
+        BulletAI item = ManagerBullet.Create(id_bullet, startPos - shoot_bullet.right * info.array_blank * (float) i, bulletneed, shoot_role, shoot_bullet, emitter);
         list_create.Add(((Component) item).gameObject);
       }
     }
   }
   public virtual void Sector()
   {
-    float num = default(float);
-    int num2 = (info.count + (bulletneed.lv * info.lvup_count));
-    if (num2 % 2 == 0)
+    float startAngle = default(float);
+    int bulletCount = (info.count + (bulletneed.lv * info.lvup_count));
+    if (bulletCount % 2 == 0)
     {
-      num = (shoot_bullet.eulerAngles.y + info.array_angle / 2 + info.array_angle * (float) checked(num2 / 2 - 1));
+      startAngle = (shoot_bullet.eulerAngles.y + info.array_angle / 2 + info.array_angle * (float) checked(bulletCount / 2 - 1));
     }
     else
     {
-      num = (shoot_bullet.eulerAngles.y + info.array_angle * (float) checked((num2 - 1) / 2));
+      startAngle = (shoot_bullet.eulerAngles.y + info.array_angle * (float) checked((bulletCount - 1) / 2));
     }
     int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
     checked
     {
-      for (int i = 0; i < num2; i++)
+      for (int i = 0; i < bulletCount; i++)
       {
-        BulletAI item = ManagerBullet.Create(id_bullet, shoot_bullet.position, num - info.array_angle * (float) i, bulletneed, shoot_role, emitter);
+        BulletAI item = ManagerBullet.Create(id_bullet, shoot_bullet.position, startAngle - info.array_angle * (float) i, bulletneed, shoot_role, emitter);
         list_create.Add(((Component) item).gameObject);
       }
     }

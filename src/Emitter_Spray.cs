@@ -29,16 +29,16 @@ public class Emitter_Spray : Emitter_Base, IEmitter
         {
           for (int i = 0; i < info.count; i++)
           {
-            GameObject gameObject = ManagerItemPop.CreateObj(info.id_create[0], 30, shoot_bullet.position);
-            Transform transform = gameObject.transform;
-            BulletMove_Curve bulletMove_Curve = ((BulletMove_Curve) gameObject.AddComponent(typeof(BulletMove_Curve)));
-            Vector3 eulerAngles = transform.eulerAngles;
-            transform.eulerAngles = new Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
-            Vector3 vector = (transform.position + transform.forward * UnityEngine.Random.Range(1.5f, (float) 3));
-            vector = MapInfo.self.CorrectPosInMap(vector, 4);
-            vector.y = 0;
-            bulletMove_Curve.Init(transform.position, vector, UnityEngine.Random.Range(8f, 10f), 5);
-            transform.eulerAngles = eulerAngles;
+            GameObject popObj = ManagerItemPop.CreateObj(info.id_create[0], 30, shoot_bullet.position);
+            Transform popTransform = popObj.transform;
+            BulletMove_Curve moveCurve = ((BulletMove_Curve) popObj.AddComponent(typeof(BulletMove_Curve)));
+            Vector3 orgAngles = popTransform.eulerAngles;
+            popTransform.eulerAngles = new Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
+            Vector3 endPos = (popTransform.position + popTransform.forward * UnityEngine.Random.Range(1.5f, (float) 3));
+            endPos = MapInfo.self.CorrectPosInMap(endPos, 4);
+            endPos.y = 0;
+            moveCurve.Init(popTransform.position, endPos, UnityEngine.Random.Range(8f, 10f), 5);
+            popTransform.eulerAngles = orgAngles;
           }
           break;
         }

@@ -21,48 +21,48 @@ public class Emitter_Spread : Emitter_Base, IEmitter
     }
     float x = shoot_bullet.position.x;
     float y = 0.5f;
-    Vector3 v = shoot_bullet.position;
-    Vector3 position = new Vector3(x, y, v.z);
-    GameObject gameObject = ((GameObject) UnityEngine.Object.Instantiate(pre_spread, position, Quaternion.identity));
-    gameObject.transform.forward = shoot_bullet.forward;
-    int num = (checked(info.count + bulletneed.lv * info.lvup_count));
-    if (num > gameObject.transform.childCount)
+    Vector3 shootPos = shoot_bullet.position;
+    Vector3 position = new Vector3(x, y, shootPos.z);
+    GameObject spreadPos = ((GameObject) UnityEngine.Object.Instantiate(pre_spread, position, Quaternion.identity));
+    spreadPos.transform.forward = shoot_bullet.forward;
+    int createCount = (checked(info.count + bulletneed.lv * info.lvup_count));
+    if (createCount > spreadPos.transform.childCount)
     {
       Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*Emitter_Spread Lanch error : emitter id = ", ((object) info.id)), " create count is too big."));
-      num = gameObject.transform.childCount;
+      createCount = spreadPos.transform.childCount;
     }
-    Vector3[] array = new Vector3[gameObject.transform.childCount];
-    int num2 = 0;
-    IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(gameObject.transform);
+    Vector3[] positions = new Vector3[spreadPos.transform.childCount];
+    int index = 0;
+    IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(spreadPos.transform);
     while (enumerator.MoveNext())
     {
-      Transform transform = null;
-      object obj = enumerator.Current;
-      if (!(obj is Transform))
+      Transform child = null;
+      object current = enumerator.Current;
+      if (!(current is Transform))
       {
-        obj = RuntimeServices.Coerce(obj, typeof(Transform));
+        current = RuntimeServices.Coerce(current, typeof(Transform));
       }
-      transform = ((Transform) obj);
+      child = ((Transform) current);
       {
-        array[num2] = transform.position;
+        positions[index] = child.position;
       }
-      UnityRuntimeServices.Update(enumerator, transform);
+      UnityRuntimeServices.Update(enumerator, child);
       checked
       {
-        num2++;
+        index++;
       }
     }
     int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((System.Array) info.id_create).Length - 1))];
     checked
     {
-      num2 = 0;
-      while (num2 < num)
+      index = 0;
+      while (index < createCount)
       {
         BulletAI bulletAI = ManagerBullet.Create(id_bullet, position, shoot_bullet.forward, bulletneed, shoot_role, emitter);
-        array[num2].y = 0;
-        bulletAI.Set_CurveEnd(array[num2]);
+        positions[index].y = 0;
+        bulletAI.Set_CurveEnd(positions[index]);
         list_create.Add(((Component) bulletAI).gameObject);
-        num2++;
+        index++;
       }
     }
   }
