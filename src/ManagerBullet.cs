@@ -18,16 +18,16 @@ public class ManagerBullet : MonoBehaviour
   public static BulletAI CreateInit(int id_bullet, Vector3 firepos, cBulletNeed bulletneed, Transform shooter, MyEmitter emitter)
   {
     BULLETINFO info = BULLETINFO.GetData(id_bullet);
-    string str = info.id_model;
-    if (str == "0")
+    string modelName = info.id_model;
+    if (modelName == "0")
     {
-      str = "nomodel";
+      modelName = "nomodel";
     }
-    if (RuntimeServices.EqualityOperator(ht_bullet_model[str], null))
+    if (RuntimeServices.EqualityOperator(ht_bullet_model[modelName], null))
     {
-      ht_bullet_model[str] = ((GameObject) Resources.Load(RuntimeServices.op_Addition("Prefab/bullet/", str), typeof(GameObject)));
+      ht_bullet_model[modelName] = ((GameObject) Resources.Load(RuntimeServices.op_Addition("Prefab/bullet/", modelName), typeof(GameObject)));
     }
-    GameObject model = (ht_bullet_model[str] as GameObject);
+    GameObject model = (ht_bullet_model[modelName] as GameObject);
     BulletAI bulletAI;
     if (model == null)
     {
@@ -36,27 +36,27 @@ public class ManagerBullet : MonoBehaviour
     }
     else
     {
-      GameObject gameObject = ((GameObject) UnityEngine.Object.Instantiate(model, firepos, Quaternion.identity));
-      gameObject.name = RuntimeServices.op_Addition("bullet#", ((object) id_bullet));
-      BulletAI bulletAI2 = ((BulletAI) gameObject.AddComponent(typeof(BulletAI)));
-      bulletAI2.Init(info, bulletneed, shooter, emitter);
+      GameObject bulletObj = ((GameObject) UnityEngine.Object.Instantiate(model, firepos, Quaternion.identity));
+      bulletObj.name = RuntimeServices.op_Addition("bullet#", ((object) id_bullet));
+      BulletAI newBulletAI = ((BulletAI) bulletObj.AddComponent(typeof(BulletAI)));
+      newBulletAI.Init(info, bulletneed, shooter, emitter);
       if (info.look_camera)
       {
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(gameObject.transform);
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(bulletObj.transform);
         while (enumerator.MoveNext())
         {
-          Transform transform = null;
-          object obj = enumerator.Current;
-          if (!(obj is Transform))
+          Transform child = null;
+          object current = enumerator.Current;
+          if (!(current is Transform))
           {
-            obj = RuntimeServices.Coerce(obj, typeof(Transform));
+            current = RuntimeServices.Coerce(current, typeof(Transform));
           }
-          transform = ((Transform) obj);
-          ((Component) transform).gameObject.AddComponent(typeof(LookAtCameraPlus));
-          UnityRuntimeServices.Update(enumerator, transform);
+          child = ((Transform) current);
+          ((Component) child).gameObject.AddComponent(typeof(LookAtCameraPlus));
+          UnityRuntimeServices.Update(enumerator, child);
         }
       }
-      bulletAI = bulletAI2;
+      bulletAI = newBulletAI;
     }
     return bulletAI;
   }
