@@ -11,30 +11,30 @@ public class AnimEvent : MonoBehaviour
 	public virtual void onAnimationEvent (  AnimationEvent  @event  )
 	{
 		if (@event.objectReferenceParameter == null) return;
-		var obj = @event.objectReferenceParameter as GameObject;
-		if (transform.IsChildOf(obj.transform))
+		var callObj = @event.objectReferenceParameter as GameObject;
+		if (transform.IsChildOf(callObj.transform))
         {
-			var str = @event.stringParameter.Split(","[0])[ 2];
-			obj.SendMessage(str,@event);
+			var funName = @event.stringParameter.Split(","[0])[ 2];
+			callObj.SendMessage(funName,@event);
 		}
 	}
 
 	public virtual void onAtkAnimationEvent (  AnimationEvent  @event  )
 	{
-		var obj = @event.objectReferenceParameter as GameObject;
-		if (obj == null) return;
-		if (transform.IsChildOf(obj.transform))
+		var callObj = @event.objectReferenceParameter as GameObject;
+		if (callObj == null) return;
+		if (transform.IsChildOf(callObj.transform))
 		{
-			obj.SendMessage("onAtkAnimationEvent",@event);
+			callObj.SendMessage("onAtkAnimationEvent",@event);
 		}
 	}
 	public virtual void onEffectEvent (  AnimationEvent  @event  )
 	{
-		var obj = @event.objectReferenceParameter as GameObject;
-		if (obj == null) return;
-		if (transform.IsChildOf(obj.transform))
+		var callObj = @event.objectReferenceParameter as GameObject;
+		if (callObj == null) return;
+		if (transform.IsChildOf(callObj.transform))
 		{
-			obj.SendMessage("onEffectEvent",@event);
+			callObj.SendMessage("onEffectEvent",@event);
 		}
 	}
 }
@@ -43,17 +43,17 @@ public class AnimEvent : MonoBehaviour
 public class PauseInfo
 {
 	public string animeName ;
-	public Single speed ;
-	public Boolean use ;
+	public float speed ;
+	public bool use ;
 }
 
 [System.Serializable]
 public class AnimationInfo
 {
 	public Animation animation ;
-	public Boolean bSendAnimationEnd ;
-	public Boolean bAutoReplay ;
-	public Boolean PlayOnAwake ;
+	public bool bSendAnimationEnd ;
+	public bool bAutoReplay ;
+	public bool PlayOnAwake ;
 	public string clip_nowPlay ;
 	public PauseInfo pauseinfo ;
 	public List<AnimationEndCall> List_EndCall = new List<AnimationEndCall>();
@@ -72,9 +72,9 @@ public class AnimationInfo
 			List_EndCall.Clear();
 			if (PlayOnAwake) Play(clip_nowPlay);
 			else Stop();
-			foreach (AnimationState var  in animation)
+			foreach (AnimationState state  in animation)
 			{
-				List_ClipName.Add(var.name);
+				List_ClipName.Add(state.name);
 			}
 		}
 	}
@@ -108,28 +108,28 @@ public class AnimationInfo
 			pauseinfo.use = false;
 		}
 	}
-	public virtual Boolean IsPlaying (  )
+	public virtual bool IsPlaying (  )
 	{
 		return IsPlaying(clip_nowPlay);
 	}
-	public virtual Boolean IsPlaying (  string clip_name  )
+	public virtual bool IsPlaying (  string clip_name  )
 	{
 		return animation.IsPlaying(clip_name);
 	}
 	public virtual void CallEnd (  int index  )
 	{
-		foreach (AnimationEndCall var  in List_EndCall)
+		foreach (AnimationEndCall endCall  in List_EndCall)
 		{
-			var.Invoke(index,clip_nowPlay);
+			endCall.Invoke(index,clip_nowPlay);
 		}
 	}
-	public virtual Single GetAnimationLength (  string clip_name  )
+	public virtual float GetAnimationLength (  string clip_name  )
 	{
 		return animation[clip_name].length;
 	}
 	public virtual void SetAnimationSpeed (  string containName  ,  float speed  )
 	{
-		for (Int32 i = 0; i < List_ClipName.Count; ++i)
+		for (int i = 0; i < List_ClipName.Count; ++i)
 		{
 			if (List_ClipName[i].Contains(containName))
 			{
@@ -146,14 +146,14 @@ public class AnimationInfo
 [System.Serializable]
 public class MyAnimation : MonoBehaviour
 {
-	public Boolean b_NoPlay;
-	public Boolean b_OrgNoPlay;
+	public bool b_NoPlay;
+	public bool b_OrgNoPlay;
 	public List<AnimationInfo>List_Animationinfo = new List<AnimationInfo>();
 	public List<AnimationEvent>EventList = new List<AnimationEvent>();
 	public virtual void Awake (  )
 	{
 		b_OrgNoPlay = b_NoPlay;
-		for (Int32 i = 0; i < List_Animationinfo.Count; i++)
+		for (int i = 0; i < List_Animationinfo.Count; i++)
 		{
 			List_Animationinfo[i].Init(gameObject);
 		}
@@ -186,15 +186,15 @@ public class MyAnimation : MonoBehaviour
     }
 
 
-	public virtual Boolean AnimationIndexCheck (  Int32 index  ,  String whocheck  )
+	public virtual bool AnimationIndexCheck (  int index  ,  string whocheck  )
 	{
 		return index < List_Animationinfo.Count;
 	}
-	public virtual Boolean AnimationClipNameCheck (  int index  ,  string clip_name  ,  string whocheck  )
+	public virtual bool AnimationClipNameCheck (  int index  ,  string clip_name  ,  string whocheck  )
 	{
         return (AnimationIndexCheck(index, "AnimationClipNameCheck") && List_Animationinfo[index].animation[clip_name] != null);
 	}
-	public virtual Boolean AnimationCheck ( int index, string clip_name, string whocheck )
+	public virtual bool AnimationCheck ( int index, string clip_name, string whocheck )
 	{
         return (AnimationIndexCheck(index, whocheck) && AnimationClipNameCheck(index, clip_name, whocheck) == true);
 	}
@@ -211,14 +211,14 @@ public class MyAnimation : MonoBehaviour
 	{
 		Set_EndCall(0,fun);
 	}
-	public virtual void Set_EndCall (  Int32 index  ,  AnimationEndCall fun )
+	public virtual void Set_EndCall (  int index  ,  AnimationEndCall fun )
 	{
 		if (AnimationIndexCheck(index ,"Set_EndCall")==false ) return;
 		List_Animationinfo[index].List_EndCall.Add(fun);
 	}
 	public virtual void Set_EndCallAll (  AnimationEndCall fun )
 	{
-		for (Int32 i =  0; i < List_Animationinfo.Count; i++)
+		for (int i =  0; i < List_Animationinfo.Count; i++)
 		{
 			List_Animationinfo[i].List_EndCall.Add(fun);
 		}
@@ -232,11 +232,11 @@ public class MyAnimation : MonoBehaviour
 		var animationclip = List_Animationinfo[index].animation.GetClip(clip_name);
 		if (animationclip )
 		{
-			foreach (AnimationEvent var  in EventList)
+			foreach (AnimationEvent evt  in EventList)
 			{
-				String[] param  =  (var.stringParameter.Split(","[0]));
-				if (int.Parse(param[0]) == index && param[1] == clip_name && param[2] == fun_name && var.intParameter == eventFrame &&
-				    var.objectReferenceParameter == callObj)
+				string[] param  =  (evt.stringParameter.Split(","[0]));
+				if (int.Parse(param[0]) == index && param[1] == clip_name && param[2] == fun_name && evt.intParameter == eventFrame &&
+				    evt.objectReferenceParameter == callObj)
 					return;
 			}
 			var   e = new AnimationEvent();
@@ -251,7 +251,7 @@ public class MyAnimation : MonoBehaviour
 	}
 	public virtual void Del_Event (  int index  ,  string clip_name  ,  string fun_name  ,  int eventFrame  ,  GameObject callObj  )
 	{
-		for(Int32 i = 0;i<EventList.Count;i++)
+		for(int i = 0;i<EventList.Count;i++)
 		{
 			var stringparameter  =string.Empty + index + "," + clip_name + "," + fun_name;
 			if (stringparameter ==EventList[i].stringParameter &&
@@ -281,15 +281,15 @@ public class MyAnimation : MonoBehaviour
 	}
 	public virtual void PlayAll (  )
     {
-		for (Int32 i = 0; i < List_Animationinfo.Count; i++)
+		for (int i = 0; i < List_Animationinfo.Count; i++)
 			Play(i);
 	}
 	public virtual void PlayAll (  string clip_name  )
     {
-		for (Int32 i = 0; i < List_Animationinfo.Count; i++)
+		for (int i = 0; i < List_Animationinfo.Count; i++)
 			Play(i,clip_name);
 	}
-	public virtual Boolean Play (  int index  ,  string clip_name  )
+	public virtual bool Play (  int index  ,  string clip_name  )
     {
 		if (clip_name ==null || clip_name.Length ==0)
 			clip_name = List_Animationinfo[index].clip_nowPlay;
@@ -300,19 +300,19 @@ public class MyAnimation : MonoBehaviour
 		List_Animationinfo[index].Play(clip_name);
 		return true;
 	}
-	public virtual Boolean IsPlaying (  )
+	public virtual bool IsPlaying (  )
     {
 		return IsPlaying(0);
 	}
-	public virtual Boolean IsPlaying (  string clip_name  )
+	public virtual bool IsPlaying (  string clip_name  )
     {
 		return IsPlaying(0,clip_name);
 	}
-	public virtual Boolean IsPlaying (  int index  )
+	public virtual bool IsPlaying (  int index  )
     {
 		return (AnimationIndexCheck(index,"IsPlaying(no clip name)" )) ? List_Animationinfo[index].IsPlaying() : false ;
 	}
-	public virtual Boolean IsPlaying (  int index  ,  string clip_name  )
+	public virtual bool IsPlaying (  int index  ,  string clip_name  )
     {
 		return (AnimationCheck(index,clip_name,"IsPlaying")) ?  List_Animationinfo[index].IsPlaying(clip_name) : false;
 	}
@@ -345,11 +345,11 @@ public class MyAnimation : MonoBehaviour
 		if (AnimationIndexCheck(index ,"Continue")==false ) return;
 		List_Animationinfo[index].Continue();
 	}
-	public virtual Single Get_AnimationLength (  int index  )
+	public virtual float Get_AnimationLength (  int index  )
 	{
 		return Get_AnimationLength (index,Get_PlayingAnime(index));
 	}
-	public virtual Single Get_AnimationLength (  int index  ,  string clip_name  )
+	public virtual float Get_AnimationLength (  int index  ,  string clip_name  )
 	{
 		return (AnimationIndexCheck(index,"Get_AnimationLength")) ? 
 			(AnimationCheck(index,clip_name,"Get_AnimationLength")) ? List_Animationinfo[index].GetAnimationLength(clip_name) : 0 :0;
