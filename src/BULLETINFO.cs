@@ -154,10 +154,10 @@ public class BULLETINFO
 
 				instance.emitter_max = int.Parse(values[idx++]);
 
-				string[] Emitter_exclude = values[idx++].Split(";"[0]);
-				instance.emitter_exclude = new int[Emitter_exclude.Length];
-				for (int j = 0; j < Emitter_exclude.Length; j++)
-					instance.emitter_exclude[j] = int.Parse(Emitter_exclude[j]);
+				string[] emitter_exclude = values[idx++].Split(";"[0]);
+				instance.emitter_exclude = new int[emitter_exclude.Length];
+				for (int j = 0; j < emitter_exclude.Length; j++)
+					instance.emitter_exclude[j] = int.Parse(emitter_exclude[j]);
 
 				string[] emitter_id = values[idx++].Split(";"[0]);
 				instance.emitter_id = new int[emitter_id.Length];

@@ -73,15 +73,15 @@ public class BulletAI : MonoBehaviour{
 				bulletmove.speed = info.move_speed;
 				break;
 			case 1:
-				BulletMove_Curve movebase1 = (BulletMove_Curve)gameObject.AddComponent(typeof(BulletMove_Curve));
+				BulletMove_Curve moveCurve = (BulletMove_Curve)gameObject.AddComponent(typeof(BulletMove_Curve));
 				Vector3 end_pos = new Vector3();
 				if(curve_end) end_pos = curve_end.transform.position;
 				else {
 					end_pos = transform.position + transform.forward * info.move_dis;
 				}
 				end_pos.y = 0;
-				movebase1.Init(transform.position,end_pos,info.move_speed,info.move_height);
-				bulletmove = movebase1 as BulletMove_Base;
+				moveCurve.Init(transform.position,end_pos,info.move_speed,info.move_height);
+				bulletmove = moveCurve as BulletMove_Base;
 				break;
 			case 2:
 				if(shooter) {
@@ -217,22 +217,22 @@ public class BulletAI : MonoBehaviour{
 			createEmitter[i].Update();
 		}
 
-		MyTimeState Estate = mytime_exist.CheckEnd(false);
-		if(info.IsDisappearTime(4) && Estate == MyTimeState.End) GoDie();
+		MyTimeState existState = mytime_exist.CheckEnd(false);
+		if(info.IsDisappearTime(4) && existState == MyTimeState.End) GoDie();
 		if(bHit && info.IsDisappearTime(1)) GoDie();
 		if(bfalldown && info.IsDisappearTime(2)) GoDie();
 	}
 	public void TriggerEnter(Collider other) {
-		string[] tmp_array = other.gameObject.tag.Split('_');
-		if(tmp_array[0] == "map") {
+		string[] tagParts = other.gameObject.tag.Split('_');
+		if(tagParts[0] == "map") {
 			if(info.IsEmitterCreateTime(2)) CreateEmitter();
 			bfalldown = true;
-		} else if(tmp_array[0] == "role") {
+		} else if(tagParts[0] == "role") {
 			if(info.collide_type == 1 || Utility.CheckPositionOutOfCamera(other.transform.position,Global.TheCamera)) {
-				COLLIDEROLE obj = new COLLIDEROLE();
-				obj.collider = other;
-				obj.area = UnityScript.Lang.UnityBuiltins.parseInt(tmp_array[1]);
-				list_collider.Add(obj); //lateupdate 時碰撞的對像會消失，顯示出來等 animation event 發動
+				COLLIDEROLE hitRole = new COLLIDEROLE();
+				hitRole.collider = other;
+				hitRole.area = UnityScript.Lang.UnityBuiltins.parseInt(tagParts[1]);
+				list_collider.Add(hitRole); //lateupdate 時碰撞的對像會消失，顯示出來等 animation event 發動
 			}
 		}
 	}

@@ -49,8 +49,8 @@ public void Update ()
 {
     if ( bAnimationEnd )
     {
-        var time =	EndDelayTime.CheckEnd(false);
-        if ( time == MyTimeState.End || time == MyTimeState.NoLoop )
+        var endState =	EndDelayTime.CheckEnd(false);
+        if ( endState == MyTimeState.End || endState == MyTimeState.NoLoop )
             DeleteAnimation();
     }
     if ( bRotaion )if ( FollowTransform ) transform.rotation = FollowTransform.rotation;
@@ -61,12 +61,12 @@ public void Init ( int id, BaseAI Creater, Transform CreateLoc, bool bLoop, bool
 {
     Init(id,Creater,CreateLoc,bLoop,bFollow,false);
     
-    var p = CreateLoc.position;//발사 시키는 쪽의 위치
-    var forward = ForwardTarget.position - p;    //상대 위치 - 발사시키는 곳의 위치 -> 방향
+    var createPos = CreateLoc.position;//발사 시키는 쪽의 위치
+    var forward = ForwardTarget.position - createPos;    //상대 위치 - 발사시키는 곳의 위치 -> 방향
     float tinyNumber = 0.01f;
     if ( Mathf.Abs( forward.x ) > tinyNumber || Mathf.Abs( forward.y ) > tinyNumber || Mathf.Abs( forward.z ) > tinyNumber )  // 거의 0
     {
-        var ray = new Ray( p + (forward.normalized * 10 ) , - forward  );
+        var ray = new Ray( createPos + (forward.normalized * 10 ) , - forward  );
         RaycastHit hit ; 
          
         if ( Creater.transform.collider.Raycast(ray , out hit, 11) )

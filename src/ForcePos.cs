@@ -9,21 +9,21 @@ public class ForcePos : MonoBehaviour {
 	public void LateUpdate () {
 		if(bForce[0]) {
 			float x = force_pos.x;
-			Vector3 tmp = transform.position;
-			tmp.x = x;
-			transform.position = tmp;
+			Vector3 pos = transform.position;
+			pos.x = x;
+			transform.position = pos;
 		}
 		if(bForce[1]) {
 			float y = force_pos.y;
-			Vector3 tmp = transform.position;
-			tmp.y = y;
-			transform.position = tmp;
+			Vector3 pos = transform.position;
+			pos.y = y;
+			transform.position = pos;
 		}
 		if(bForce[2]) {
 			float z = force_pos.z;
-			Vector3 tmp = transform.position;
-			tmp.z = z;
-			transform.position = tmp;
+			Vector3 pos = transform.position;
+			pos.z = z;
+			transform.position = pos;
 		}
 	}
 	public void Main () {}

@@ -23,36 +23,36 @@ public class ManagerEffect : MonoBehaviour
 
     public EffectAI Create(string name)
     {
-        GameObject go = (GameObject) nameTable[name];
-        if (go == null)
+        GameObject prefab = (GameObject) nameTable[name];
+        if (prefab == null)
         {
-            go = (GameObject) Resources.Load("Prefab/effect/fx" + name, typeof(GameObject));
-            nameTable[name] = go;
+            prefab = (GameObject) Resources.Load("Prefab/effect/fx" + name, typeof(GameObject));
+            nameTable[name] = prefab;
         }
-        if (go == null)
+        if (prefab == null)
         {
             Debug.Log(name);
         }
-        GameObject bullet = (GameObject) Instantiate(go, new Vector3(0,0,0), Quaternion.identity);
+        GameObject effectObj = (GameObject) Instantiate(prefab, new Vector3(0,0,0), Quaternion.identity);
 
-        return (EffectAI) bullet.GetComponent("EffectAI");
+        return (EffectAI) effectObj.GetComponent("EffectAI");
     }
 
     public void CreateParticle(int count1, int count2, Vector3 pos_start, string particle_name)
     {
         if (particle_name.Length <= 1)
             return;
-        GameObject temp = null;
-        GameObject bullet = null;
+        GameObject prefab = null;
+        GameObject effectObj = null;
         if (table_parabolaparticle1[particle_name] == null)
         {
-            temp = (GameObject) Resources.Load("Prefab/effect/fx" + particle_name, typeof(GameObject));
-            if (temp == null)
+            prefab = (GameObject) Resources.Load("Prefab/effect/fx" + particle_name, typeof(GameObject));
+            if (prefab == null)
             {
                 Debug.Log(particle_name);
             }
-            bullet = (GameObject) Instantiate(temp, new Vector3(0,0,0), Quaternion.identity);
-            table_parabolaparticle1[particle_name] = (ParabolaParticleControl) bullet.GetComponent(typeof(ParabolaParticleControl));
+            effectObj = (GameObject) Instantiate(prefab, new Vector3(0,0,0), Quaternion.identity);
+            table_parabolaparticle1[particle_name] = (ParabolaParticleControl) effectObj.GetComponent(typeof(ParabolaParticleControl));
         }
 
         ParabolaParticleControl ppc = table_parabolaparticle1[particle_name] as ParabolaParticleControl;
@@ -63,9 +63,9 @@ public class ManagerEffect : MonoBehaviour
         string pname2 = particle_name + "_2";
         if (table_parabolaparticle2[pname2] == null)
         {
-            temp = (GameObject) Resources.Load("Prefab/effect/fx" + pname2, typeof(GameObject));
-            bullet = (GameObject) Instantiate(temp, new Vector3(0,0,0), Quaternion.identity);
-            table_parabolaparticle2[pname2] = (ParabolaParticleControl) bullet.GetComponent(typeof(ParabolaParticleControl));
+            prefab = (GameObject) Resources.Load("Prefab/effect/fx" + pname2, typeof(GameObject));
+            effectObj = (GameObject) Instantiate(prefab, new Vector3(0,0,0), Quaternion.identity);
+            table_parabolaparticle2[pname2] = (ParabolaParticleControl) effectObj.GetComponent(typeof(ParabolaParticleControl));
         }
 
         ppc = table_parabolaparticle2[pname2] as ParabolaParticleControl;

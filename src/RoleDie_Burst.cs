@@ -10,9 +10,9 @@ public class RoleDie_Burst : RoleDie_Base
 	{
 		base.Init(rolearea);
 
-		GameObject go = rolearea.ht_EffectPoints["roleff_mid"] as GameObject;
+		GameObject midPoint = rolearea.ht_EffectPoints["roleff_mid"] as GameObject;
 		Vector3 pos = rolearea.transform.position;
-		if(go) pos = go.transform.position;
+		if(midPoint) pos = midPoint.transform.position;
 		float size = rolearea.baseAI.info_now.size;
 		size *= size * size;//體積面積的大小
 		ManagerEffect.Self.CreateParticle((int)(4*size), (int)(8*size), pos, "099");

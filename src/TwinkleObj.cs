@@ -11,7 +11,7 @@ public class TwinkleObj : MonoBehaviour {
 	MYTIME myTimeVisible = new MYTIME();
 
 	bool visible = false;
-	GameObject obj;
+	GameObject twinkleChild;
 	
 	public virtual  void Init (float total ){
 		
@@ -23,8 +23,8 @@ public class TwinkleObj : MonoBehaviour {
 			this.enabled = false;
 		}
 		else foreach (Transform child in transform) {
-			obj = child.gameObject;
-			obj.SetActiveRecursively(false);
+			twinkleChild = child.gameObject;
+			twinkleChild.SetActiveRecursively(false);
 			break;
 		}
 	
@@ -33,7 +33,7 @@ public class TwinkleObj : MonoBehaviour {
 	}
 	
 	public virtual  void Update (){
-		if (obj == null) return;
+		if (twinkleChild == null) return;
 		if (myTimeVisible.CheckEnd(false)== MyTimeState.End)
 		{	
 			if (visible == false) {
@@ -45,7 +45,7 @@ public class TwinkleObj : MonoBehaviour {
 				invisibleTime = Mathf.Max(0.1f,invisibleTime-0.05f);
 			}
 			visible = !visible;
-			obj.SetActiveRecursively(visible);
+			twinkleChild.SetActiveRecursively(visible);
 			myTimeVisible.Start ();
 		}
 	}

@@ -63,11 +63,11 @@ public class UVAnimation : MonoBehaviour
 	public  void Update (){
 		if(Time.time - TimeCount >= AnimationTime)
 		{
-			int temp = (int)AnimationIndexs[CurIndex]/ImageUnitX;
+			int row = (int)AnimationIndexs[CurIndex]/ImageUnitX;
 			bool bRow = false;
-			if(temp > CurYuvIndex)
+			if(row > CurYuvIndex)
 			{
-				CurYuvIndex = temp;				
+				CurYuvIndex = row;				
 				OffsetYCount += 1;
 				bRow = true;
 			}
