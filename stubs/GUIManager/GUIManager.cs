@@ -30,6 +30,7 @@ public class GUIManager : MonoBehaviour
         obj.transform.parent = transform;
         obj.layer = layer;
         GUITextObj text = (GUITextObj)obj.AddComponent(typeof(GUITextObj));
+        text.TextObj = (TextMesh)obj.AddComponent(typeof(TextMesh));
         texts.Add(text);
         return text;
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's rendering types (Renderer, Material, Texture, Texture2D, Mesh, MeshFilter, RenderSettings, Font): they hold values; nothing is drawn.
+// Stand-in for Unity's rendering types (Renderer, Material, Texture, Texture2D, Mesh, MeshFilter, RenderSettings, Font, TextMesh): they hold values; nothing is drawn.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -12,9 +12,10 @@ namespace UnityEngine
     public class Material : Object
     {
         public Texture mainTexture;
+        public Color color = Color.white;
 
         public Material() { }
-        public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
+        public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
     }
 
     public class Texture : Object
@@ -46,5 +47,15 @@ namespace UnityEngine
 
     public class Font : Object
     {
+    }
+
+    // A 3D text: its format; the text itself is not drawn.
+    public class TextMesh : Component
+    {
+        public Font font;
+        public TextAnchor anchor = TextAnchor.UpperLeft;
+        public TextAlignment alignment = TextAlignment.Left;
+        public float characterSize = 1;
+        public float lineSpacing = 1;
     }
 }
