@@ -8,36 +8,36 @@ static class Program
 {
     static void Main(string[] args)
     {
-        int data = Array.IndexOf(args, "--data");
-        if (data >= 0)
-            EngineHost.DataFolder = Path.GetFullPath(args[data + 1]);
-        string script = Array.Find(args, a => a != "--data" && (data < 0 || a != args[data + 1]));
+        int dataAt = Array.IndexOf(args, "--data");
+        if (dataAt >= 0)
+            EngineHost.DataFolder = Path.GetFullPath(args[dataAt + 1]);
+        string script = Array.Find(args, a => a != "--data" && (dataAt < 0 || a != args[dataAt + 1]));
         TextReader input = script != null ? File.OpenText(script) : Console.In;
         EngineHost.SceneLoaded += name => Console.WriteLine("Scene loaded: " + name);
         Scenes.Define();
         EngineHost.Start(Scenes.Boot);
         for (string line; !EngineHost.Quit && (line = input.ReadLine()) != null;)
         {
-            string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0 || w[0].StartsWith("#"))
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#"))
                 continue;
             Console.WriteLine("> " + line.Trim());
-            float X(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
-            switch (w[0])
+            float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
+            switch (words[0])
             {
-                case "wait": EngineHost.Run(X(1)); break;
-                case "tap": EngineHost.Tap(X(1), X(2)); Frames(2); break;
-                case "down": EngineHost.Down(X(1), X(2)); Frames(1); break;
-                case "move": EngineHost.Move(X(1), X(2)); Frames(1); break;
+                case "wait": EngineHost.Run(Number(1)); break;
+                case "tap": EngineHost.Tap(Number(1), Number(2)); Frames(2); break;
+                case "down": EngineHost.Down(Number(1), Number(2)); Frames(1); break;
+                case "move": EngineHost.Move(Number(1), Number(2)); Frames(1); break;
                 case "up": EngineHost.Up(); Frames(1); break;
-                case "key": EngineHost.KeyDown(Enum.Parse<KeyCode>(w[1])); Frames(2); break;
+                case "key": EngineHost.KeyDown(Enum.Parse<KeyCode>(words[1])); Frames(2); break;
                 case "pause": EngineHost.Pause(true); break;
                 case "resume": EngineHost.Pause(false); break;
-                case "answer": AlertViewPlugin.answers.Enqueue((int.Parse(w[1]), w.Length > 2 ? string.Join(" ", w, 2, w.Length - 2) : null)); break;
+                case "answer": AlertViewPlugin.answers.Enqueue((int.Parse(words[1]), words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : null)); break;
                 case "screen": foreach (string s in GUIManager.Listing()) Console.WriteLine(s); break;
                 case "prefs": string file = Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt"); if (File.Exists(file)) Console.Write(File.ReadAllText(file)); break;
                 case "quit": return;
-                default: Console.WriteLine("Unknown command: " + w[0]); break;
+                default: Console.WriteLine("Unknown command: " + words[0]); break;
             }
         }
     }

@@ -48,11 +48,11 @@ public class GUIManager : MonoBehaviour
                 continue;
             for (int i = 0; i < mgr.quads.Count; i++)
             {
-                GUIQuadObj q = mgr.quads[i];
-                if (q == null || !q.mVisible || !q.gameObject.active || q.Tint.a <= 0)
+                GUIQuadObj quad = mgr.quads[i];
+                if (quad == null || !quad.mVisible || !quad.gameObject.active || quad.Tint.a <= 0)
                     continue;
-                float w = q.mWidth * q.Scale.x, h = q.mHeight * q.Scale.y;
-                lines.Add("sprite " + mgr.material.mainTexture.name + " " + i + " " + Box(q.mLocation.x - w / 2, q.mLocation.y - h / 2, w, h));
+                float w = quad.mWidth * quad.Scale.x, h = quad.mHeight * quad.Scale.y;
+                lines.Add("sprite " + mgr.material.mainTexture.name + " " + i + " " + Box(quad.mLocation.x - w / 2, quad.mLocation.y - h / 2, w, h));
             }
         }
         foreach (GUITextObj t in texts)
@@ -63,8 +63,8 @@ public class GUIManager : MonoBehaviour
             int chars = rows.Max(r => r.Length);
             float size = GUITextObj.GlyphHeight * t.TextObj.characterSize;
             float w = chars * size / 2, h = rows.Length * size * t.TextObj.lineSpacing;
-            int a = (int)t.TextObj.anchor; // Upper/Middle/Lower x Left/Center/Right
-            float x = t.Location.x - w * (a % 3) / 2, y = t.Location.y - h * (a / 3) / 2;
+            int anchor = (int)t.TextObj.anchor; // Upper/Middle/Lower x Left/Center/Right
+            float x = t.Location.x - w * (anchor % 3) / 2, y = t.Location.y - h * (anchor / 3) / 2;
             lines.Add("text " + Box(x, y, w, h) + " " + t.Text.Replace("\n", "\\n"));
         }
         return lines;
@@ -73,8 +73,8 @@ public class GUIManager : MonoBehaviour
     // A GM2 box (top-left corner, y down) as a screen rectangle "X Y W H" (bottom-left corner, y up).
     static string Box(float x, float top, float w, float h)
     {
-        return N(x) + " " + N(sScreenHeight - top - h) + " " + N(w) + " " + N(h);
+        return Pixels(x) + " " + Pixels(sScreenHeight - top - h) + " " + Pixels(w) + " " + Pixels(h);
     }
 
-    static string N(float f) => f.ToString("0.#", CultureInfo.InvariantCulture);
+    static string Pixels(float f) => f.ToString("0.#", CultureInfo.InvariantCulture);
 }

@@ -3,15 +3,15 @@ namespace UnityEngine
 {
     public struct Ray
     {
-        Vector3 o, d;
+        Vector3 rayOrigin, rayDirection;
 
-        public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
+        public Ray(Vector3 origin, Vector3 direction) { rayOrigin = origin; rayDirection = direction.normalized; }
 
-        public Vector3 origin { get => o; set => o = value; }
-        public Vector3 direction { get => d; set => d = value.normalized; }
+        public Vector3 origin { get => rayOrigin; set => rayOrigin = value; }
+        public Vector3 direction { get => rayDirection; set => rayDirection = value.normalized; }
 
-        public Vector3 GetPoint(float distance) => o + d * distance;
+        public Vector3 GetPoint(float distance) => rayOrigin + rayDirection * distance;
 
-        public override string ToString() => $"Origin: {o}, Dir: {d}";
+        public override string ToString() => $"Origin: {rayOrigin}, Dir: {rayDirection}";
     }
 }

@@ -4,9 +4,9 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        Material mat;
+        Material materialInstance;
 
-        public Material material { get => mat ??= new Material(); set => mat = value; }
+        public Material material { get => materialInstance ??= new Material(); set => materialInstance = value; }
     }
 
     public class Material : Object
@@ -35,9 +35,9 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        Mesh m;
+        Mesh meshInstance;
 
-        public Mesh mesh { get => m ??= new Mesh(); set => m = value; }
+        public Mesh mesh { get => meshInstance ??= new Mesh(); set => meshInstance = value; }
     }
 
     public static class RenderSettings
