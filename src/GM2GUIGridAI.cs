@@ -17,10 +17,10 @@ public class GM2GUIGridAI
 
 		public virtual void onShowItem(GM2GUIGridAI gridAI, GM2GUITouchAI spriteAI, int row, int col)
 		{
-			var zero = new Vector2(gridAI.GetItemCenterXByColumn(col), gridAI.GetItemCenterYByRow(row));
-			var num = 0.25f * gridAI.GetItemRectHeight();
-			spriteAI.SetPos(zero.x, zero.y - num);
-			spriteAI.SetPosOffset(0f, num, showItemAnimateTime, false);
+			var center = new Vector2(gridAI.GetItemCenterXByColumn(col), gridAI.GetItemCenterYByRow(row));
+			var rise = 0.25f * gridAI.GetItemRectHeight();
+			spriteAI.SetPos(center.x, center.y - rise);
+			spriteAI.SetPosOffset(0f, rise, showItemAnimateTime, false);
 			spriteAI.SetVisible(true);
 		}
 
@@ -31,9 +31,9 @@ public class GM2GUIGridAI
 
 		public virtual void onSetItem(GM2GUIGridAI gridAI, GM2GUITouchAI spriteAI, int row, int col)
 		{
-			var vector = new Vector2(gridAI.GetItemCenterXByColumn(col), gridAI.GetItemCenterYByRow(row));
-			var vector2 = vector - spriteAI.GetGuiAI().Location;
-			spriteAI.SetPosOffset(vector2.x, vector2.y, setItemAnimateTime, false);
+			var center = new Vector2(gridAI.GetItemCenterXByColumn(col), gridAI.GetItemCenterYByRow(row));
+			var offset = center - spriteAI.GetGuiAI().Location;
+			spriteAI.SetPosOffset(offset.x, offset.y, setItemAnimateTime, false);
 			spriteAI.SetVisible(true);
 		}
 	}
@@ -83,8 +83,7 @@ public class GM2GUIGridAI
 		mColumns = columnsPerPage;
 		mItemCountsPerPage = mRows * mColumns;
 		mMaxPages = (int)Mathf.Ceil(1f * mSpriteAIArray.Count / mItemCountsPerPage);
-		var flag = mSpriteAIArray.Count != mItemCountsPerPage * mMaxPages;
-		if (flag)
+		if (mSpriteAIArray.Count != mItemCountsPerPage * mMaxPages)
 		{
 			Debug.LogError("* Mismatch: SpriteAIArray.Count != ItemCountsPerPage * Pages");
 		}
@@ -96,46 +95,40 @@ public class GM2GUIGridAI
 		mGM2GridRect.x = firstItemGM2Rect.x - firstItemGM2Rect.width / 2;
 		mGM2GridRect.y = firstItemGM2Rect.y - firstItemGM2Rect.height / 2;
 		mGM2GridRect.width = firstItemGM2Rect.width * mColumns;
-		var num = mHorizontalSpacing != 0f;
-		if (num)
+		if (mHorizontalSpacing != 0f)
 		{
 			mGM2GridRect.width = mGM2GridRect.width + (mColumns - 1) * mHorizontalSpacing;
 		}
 		mGM2GridRect.height = firstItemGM2Rect.height * mRows;
-		var num2 = mVerticalSpacing != 0f;
-		if (num2)
+		if (mVerticalSpacing != 0f)
 		{
 			mGM2GridRect.height = mGM2GridRect.height + (mRows - 1) * mVerticalSpacing;
 		}
 		mCenterXTable = new float[mColumns];
 		for (var col = 0; col < mColumns; col++)
 		{
-			var num3 = mGM2GridRect.x + col * mGM2ItemRect.width;
-			var num4 = mHorizontalSpacing != 0f;
-			if (num4)
+			var left = mGM2GridRect.x + col * mGM2ItemRect.width;
+			if (mHorizontalSpacing != 0f)
 			{
-				var flag2 = col > 0;
-				if (flag2)
+				if (col > 0)
 				{
-					num3 += col * mHorizontalSpacing;
+					left += col * mHorizontalSpacing;
 				}
 			}
-			mCenterXTable[col] = num3 + mGM2ItemRect.width / 2;
+			mCenterXTable[col] = left + mGM2ItemRect.width / 2;
 		}
 		mCenterYTable = new float[mRows];
 		for (var row = 0; row < mRows; row++)
 		{
-			var num5 = mGM2GridRect.y + row * mGM2ItemRect.height;
-			var num6 = mVerticalSpacing != 0f;
-			if (num6)
+			var top = mGM2GridRect.y + row * mGM2ItemRect.height;
+			if (mVerticalSpacing != 0f)
 			{
-				var flag3 = row > 0;
-				if (flag3)
+				if (row > 0)
 				{
-					num5 += row * mVerticalSpacing;
+					top += row * mVerticalSpacing;
 				}
 			}
-			mCenterYTable[row] = num5 + mGM2ItemRect.height / 2;
+			mCenterYTable[row] = top + mGM2ItemRect.height / 2;
 		}
 		mCurrentPage = 0;
 		mGM2ScreenHeight = GameObject.Find("GUI").GetComponent<GUIManager>().ScreenHeight;
@@ -188,27 +181,17 @@ public class GM2GUIGridAI
 
 	public virtual bool HasPage(int pageIndex)
 	{
-		var num = pageIndex >= 0;
-		if (num)
-		{
-			num = pageIndex < mMaxPages;
-		}
-		var flag = num;
-		return flag;
+		return pageIndex >= 0 && pageIndex < mMaxPages;
 	}
 
 	public virtual bool HasPrevPage()
 	{
-		var num = mCurrentPage - 1;
-		var flag = num >= 0;
-		return flag;
+		return mCurrentPage - 1 >= 0;
 	}
 
 	public virtual bool HasNextPage()
 	{
-		var num = mCurrentPage + 1;
-		var flag = num < mMaxPages;
-		return flag;
+		return mCurrentPage + 1 < mMaxPages;
 	}
 
 	public virtual int GetItemCountsPerPage()
@@ -228,11 +211,9 @@ public class GM2GUIGridAI
 
 	public virtual void ToPage(int pageIndex)
 	{
-		var flag = HasPage(pageIndex);
-		if (flag)
+		if (HasPage(pageIndex))
 		{
-			var flag2 = pageIndex != mCurrentPage;
-			if (flag2)
+			if (pageIndex != mCurrentPage)
 			{
 				Hide();
 				ShowPage(pageIndex, true);
@@ -242,8 +223,7 @@ public class GM2GUIGridAI
 
 	public virtual void ToPrevPage()
 	{
-		var flag = HasPrevPage();
-		if (flag)
+		if (HasPrevPage())
 		{
 			Hide();
 			ShowPage(mCurrentPage - 1, true);
@@ -252,8 +232,7 @@ public class GM2GUIGridAI
 
 	public virtual void ToNextPage()
 	{
-		var flag = HasNextPage();
-		if (flag)
+		if (HasNextPage())
 		{
 			Hide();
 			ShowPage(mCurrentPage + 1, true);
@@ -262,44 +241,33 @@ public class GM2GUIGridAI
 
 	public virtual bool IsEmptyItem(int itemIndex)
 	{
-		var reference = mSpriteAIArray[itemIndex];
-		var result = RuntimeServices.EqualityOperator(reference, null);
-		return result;
+		return RuntimeServices.EqualityOperator(mSpriteAIArray[itemIndex], null);
 	}
 
 	public virtual int FirstEmptyItem()
 	{
-		int num = mSpriteAIArray.IndexOf(null);
-		return num;
+		return mSpriteAIArray.IndexOf(null);
 	}
 
 	public virtual GM2GUITouchAI GetItemAt(int itemIndex)
 	{
-		var result = mSpriteAIArray[itemIndex];
-		var flag = !(result is GM2GUITouchAI);
-		if (flag)
-		{
-			result = RuntimeServices.Coerce(result, typeof(GM2GUITouchAI));
-		}
-		return (GM2GUITouchAI)result;
+		return (GM2GUITouchAI)mSpriteAIArray[itemIndex];
 	}
 
 	public virtual void SetItemAt(int itemIndex, GM2GUITouchAI spriteAI)
 	{
 		RemoveItemAt(itemIndex);
-		var flag = spriteAI != null;
-		if (flag)
+		if (spriteAI != null)
 		{
 			mSpriteAIArray[itemIndex] = spriteAI;
 			var idx = ItemIndexToRowCol(itemIndex);
-			var flag2 = !RuntimeServices.EqualityOperator(mAnimation, null);
-			if (flag2)
+			if (!RuntimeServices.EqualityOperator(mAnimation, null))
 			{
-				mAnimation.onSetItem(this, spriteAI, (int)idx[0], (int)idx[1]);
+				mAnimation.onSetItem(this, spriteAI, idx[0], idx[1]);
 			}
 			else
 			{
-				UpdateItemPosition(spriteAI, (int)idx[0], (int)idx[1]);
+				UpdateItemPosition(spriteAI, idx[0], idx[1]);
 				spriteAI.SetVisible(true);
 			}
 		}
@@ -307,32 +275,18 @@ public class GM2GUIGridAI
 
 	public virtual void RemoveItemAt(int itemIndex)
 	{
-		var logic = IsEmptyItem(itemIndex);
-		var flag = !logic;
-		if (flag)
+		if (!IsEmptyItem(itemIndex))
 		{
-			var ai = mSpriteAIArray[itemIndex] as GM2GUITouchAI;
-			ai.SetVisible(false);
+			var spriteAI = mSpriteAIArray[itemIndex] as GM2GUITouchAI;
+			spriteAI.SetVisible(false);
 			mSpriteAIArray[itemIndex] = null;
 		}
 	}
 
 	public virtual void ExchangeItem(int firstItemIndex, int secondItemIndex)
 	{
-		var result = mSpriteAIArray[firstItemIndex];
-		var flag = !(result is GM2GUITouchAI);
-		if (flag)
-		{
-			result = RuntimeServices.Coerce(result, typeof(GM2GUITouchAI));
-		}
-		var first = (GM2GUITouchAI)result;
-		var result2 = mSpriteAIArray[secondItemIndex];
-		var flag2 = !(result2 is GM2GUITouchAI);
-		if (flag2)
-		{
-			result2 = RuntimeServices.Coerce(result2, typeof(GM2GUITouchAI));
-		}
-		var second = (GM2GUITouchAI)result2;
+		var first = (GM2GUITouchAI)mSpriteAIArray[firstItemIndex];
+		var second = (GM2GUITouchAI)mSpriteAIArray[secondItemIndex];
 		RemoveItemAt(firstItemIndex);
 		RemoveItemAt(secondItemIndex);
 		SetItemAt(firstItemIndex, second);
@@ -342,9 +296,7 @@ public class GM2GUIGridAI
 	public virtual bool IsTouchInside(Vector2 touchPosition)
 	{
 		touchPosition.y = mGM2ScreenHeight - touchPosition.y;
-		var mGM2GridRect = this.mGM2GridRect;
-		var result = mGM2GridRect.Contains(touchPosition);
-		return result;
+		return mGM2GridRect.Contains(touchPosition);
 	}
 
 	public virtual int GetTouchedItemIndex(Vector2 touchPosition)
@@ -352,82 +304,72 @@ public class GM2GUIGridAI
 		touchPosition.y = mGM2ScreenHeight - touchPosition.y;
 		touchPosition.x = touchPosition.x - mGM2GridRect.x;
 		touchPosition.y = touchPosition.y - mGM2GridRect.y;
-		var num = (int)Mathf.Floor(touchPosition.y / (mGM2ItemRect.height + mVerticalSpacing));
-		num = Mathf.Clamp(num, 0, mRows - 1);
-		var num2 = (int)Mathf.Floor(touchPosition.x / (mGM2ItemRect.width + mHorizontalSpacing));
-		num2 = Mathf.Clamp(num2, 0, mColumns - 1);
-		var num3 = mItemCountsPerPage * mCurrentPage + num * mColumns + num2;
-		var flag = num3 >= mSpriteAIArray.Count;
-		if (flag)
+		var row = (int)Mathf.Floor(touchPosition.y / (mGM2ItemRect.height + mVerticalSpacing));
+		row = Mathf.Clamp(row, 0, mRows - 1);
+		var col = (int)Mathf.Floor(touchPosition.x / (mGM2ItemRect.width + mHorizontalSpacing));
+		col = Mathf.Clamp(col, 0, mColumns - 1);
+		var itemIndex = mItemCountsPerPage * mCurrentPage + row * mColumns + col;
+		if (itemIndex >= mSpriteAIArray.Count)
 		{
-			num3 = -1;
+			itemIndex = -1;
 		}
-		return num3;
+		return itemIndex;
 	}
 
 	public virtual bool IsSpritePosInside(GM2GUITouchAI spriteAI)
 	{
-		var gM2GridRect = mGM2GridRect;
-		var location = spriteAI.GetGuiAI().Location;
-		var result = gM2GridRect.Contains(location);
-		return result;
+		return mGM2GridRect.Contains(spriteAI.GetGuiAI().Location);
 	}
 
 	public virtual int GetSpritePosItemIndex(GM2GUITouchAI spriteAI)
 	{
 		var pos = spriteAI.GetGuiAI().Location;
 		pos.y = mGM2ScreenHeight - pos.y;
-		var result = GetTouchedItemIndex(pos);
-		return result;
+		return GetTouchedItemIndex(pos);
 	}
 
 	public virtual void FocusToItem(int itemIndex, GM2GUITouchAI selectionSpriteAI, float offsettime, bool decreas)
 	{
 		var idx = ItemIndexToRowCol(itemIndex);
-		var selectionAI = selectionSpriteAI.GetGuiAI();
-		selectionSpriteAI.SetPos(GetItemCenterXByColumn((int)idx[1]), GetItemCenterYByRow((int)idx[0]));
+		selectionSpriteAI.SetPos(GetItemCenterXByColumn(idx[1]), GetItemCenterYByRow(idx[0]));
 	}
 
 	public virtual int WhichPage(int itemIndex)
 	{
-		var num = (int)Mathf.Floor(itemIndex / mItemCountsPerPage);
-		return num;
+		return (int)Mathf.Floor(itemIndex / mItemCountsPerPage);
 	}
 
 	public virtual int[] ItemIndexToRowCol(int itemIndex)
 	{
-		var array = new int[2];
+		var rowCol = new int[2];
 		while (itemIndex >= mItemCountsPerPage)
 		{
 			itemIndex -= mItemCountsPerPage;
 		}
-		array[0] = 0;
+		rowCol[0] = 0;
 		while (itemIndex >= mColumns)
 		{
 			itemIndex -= mColumns;
-			array[0] = array[0] + 1;
+			rowCol[0] = rowCol[0] + 1;
 		}
-		array[1] = itemIndex;
-		return array;
+		rowCol[1] = itemIndex;
+		return rowCol;
 	}
 
 	public virtual float GetItemCenterXByColumn(int col)
 	{
-		var num = mCenterXTable[col];
-		return num;
+		return mCenterXTable[col];
 	}
 
 	public virtual float GetItemCenterYByRow(int row)
 	{
-		var num = mCenterYTable[row];
-		return num;
+		return mCenterYTable[row];
 	}
 
 	public virtual int GetItemSelectIndex(int select)
 	{
 		var idx = ItemIndexToRowCol(select);
-		var num = mItemCountsPerPage * mCurrentPage + idx[0] * mColumns + idx[1];
-		return num;
+		return mItemCountsPerPage * mCurrentPage + idx[0] * mColumns + idx[1];
 	}
 
 	public virtual IGridAnimation GetAnimation()
@@ -447,65 +389,53 @@ public class GM2GUIGridAI
 
 	private void ShowPage(int pageIndex, bool visible)
 	{
-		var flag = visible;
-		if (flag)
+		if (visible)
 		{
 			mCurrentPage = pageIndex;
 		}
-		int num = 0, num2 = 0;
-		int num3 = pageIndex * mItemCountsPerPage;
-		var num4 = num3 + mItemCountsPerPage;
-		for (var itemIndex = num3; itemIndex < num4; itemIndex++)
+		int row = 0, col = 0;
+		int first = pageIndex * mItemCountsPerPage;
+		var end = first + mItemCountsPerPage;
+		for (var itemIndex = first; itemIndex < end; itemIndex++)
 		{
-			var flag2 = itemIndex >= mSpriteAIArray.Count;
-			if (flag2)
+			if (itemIndex >= mSpriteAIArray.Count)
 			{
 				return;
 			}
-			var result = mSpriteAIArray[itemIndex];
-			var flag3 = !(result is GM2GUITouchAI);
-			if (flag3)
+			var spriteAI = (GM2GUITouchAI)mSpriteAIArray[itemIndex];
+			if (spriteAI != null)
 			{
-				result = RuntimeServices.Coerce(result, typeof(GM2GUITouchAI));
-			}
-			var spriteAI = (GM2GUITouchAI)result;
-			var flag4 = spriteAI != null;
-			if (flag4)
-			{
-				var flag5 = !RuntimeServices.EqualityOperator(mAnimation, null);
-				if (flag5)
+				if (!RuntimeServices.EqualityOperator(mAnimation, null))
 				{
 					if (visible)
 					{
-						mAnimation.onShowItem(this, spriteAI, num, num2);
+						mAnimation.onShowItem(this, spriteAI, row, col);
 					}
 					else
 					{
-						mAnimation.onHideItem(this, spriteAI, num, num2);
+						mAnimation.onHideItem(this, spriteAI, row, col);
 					}
 				}
 				else
 				{
 					if (visible)
 					{
-						UpdateItemPosition(spriteAI, num, num2);
+						UpdateItemPosition(spriteAI, row, col);
 					}
 					spriteAI.SetVisible(visible);
 				}
 			}
-			var num5 = num2 + 1;
-			num2 = num5;
-			var flag6 = num5 >= mColumns;
-			if (flag6)
+			var next = col + 1;
+			col = next;
+			if (next >= mColumns)
 			{
-				num2 = 0;
-				num5 = num + 1;
-				var flag7 = num5 >= mRows;
-				if (flag7)
+				col = 0;
+				next = row + 1;
+				if (next >= mRows)
 				{
-					num5 = 0;
+					next = 0;
 				}
-				num = num5;
+				row = next;
 			}
 		}
 	}
