@@ -19,17 +19,14 @@ public class DragToRotateObj : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var flag = Input.touchCount != 0;
-		if (flag)
+		if (Input.touchCount != 0)
 		{
 			var touch = Input.GetTouch(0);
 			var phase = touch.phase;
 			//TouchBegan
-			var flag2 = phase == TouchPhase.Began;
-			if (flag2)
+			if (phase == TouchPhase.Began)
 			{
-				var flag12 = rectTouch.Contains(touch.position);
-				if (flag12)
+				if (rectTouch.Contains(touch.position))
 				{
 					bTouchRect = true;
 					RotateState = 1;
@@ -40,28 +37,24 @@ public class DragToRotateObj : MonoBehaviour
 			else
 			{
 				//TouchMoved
-				var flag6 = phase == TouchPhase.Moved;
-				if (flag6)
+				if (phase == TouchPhase.Moved)
 				{
-					var flag7 = bTouchRect;
-					if (flag7)
+					if (bTouchRect)
 					{
-						var flag8 = touch.position.x > LastTouchPos.x;
-						if (flag8)
+						if (touch.position.x > LastTouchPos.x)
 						{
-							var num = transform.eulerAngles.y - 2 * (touch.position.x - LastTouchPos.x);
+							var angleY = transform.eulerAngles.y - 2 * (touch.position.x - LastTouchPos.x);
 							var eulerAngles = transform.eulerAngles;
-							var num2 = eulerAngles.y = num;
+							eulerAngles.y = angleY;
 							transform.eulerAngles = eulerAngles;
 							RotateDir = 1;
 						}
-						var flag9 = touch.position.x < LastTouchPos.x;
-						if (flag9)
+						if (touch.position.x < LastTouchPos.x)
 						{
-							var num3 = transform.eulerAngles.y + 2 * (LastTouchPos.x - touch.position.x);
-							var eulerAngles2 = transform.eulerAngles;
-							var num4 = eulerAngles2.y = num3;
-							transform.eulerAngles = eulerAngles2;
+							var angleY = transform.eulerAngles.y + 2 * (LastTouchPos.x - touch.position.x);
+							var eulerAngles = transform.eulerAngles;
+							eulerAngles.y = angleY;
+							transform.eulerAngles = eulerAngles;
 							RotateDir = 0;
 						}
 						LastTouchPos = touch.position;
@@ -71,11 +64,9 @@ public class DragToRotateObj : MonoBehaviour
 				else
 				{
 					//TouchEnded
-					var flag10 = phase == TouchPhase.Ended;
-					if (flag10)
+					if (phase == TouchPhase.Ended)
 					{
-						var flag11 = bTouchRect;
-						if (flag11)
+						if (bTouchRect)
 						{
 							Velocity = Mathf.Abs(LastTouchPos.x - touch.position.x) / (Time.time - TouchIntervalTime) * 3;
 							RotateState = 2;
@@ -87,34 +78,31 @@ public class DragToRotateObj : MonoBehaviour
 		}
 		if (RotateState == 0)
 		{
-			var num5 = transform.eulerAngles.y + 15 * Time.deltaTime;
-			var eulerAngles3 = transform.eulerAngles;
-			var num6 = eulerAngles3.y = num5;
-			transform.eulerAngles = eulerAngles3;
+			var angleY = transform.eulerAngles.y + 15 * Time.deltaTime;
+			var eulerAngles = transform.eulerAngles;
+			eulerAngles.y = angleY;
+			transform.eulerAngles = eulerAngles;
 		}
 		else
 		{
-			var flag13 = RotateState == 2;
-			if (flag13)
+			if (RotateState == 2)
 			{
-				var flag14 = RotateDir == 0;
-				if (flag14)
+				if (RotateDir == 0)
 				{
-					var num7 = transform.eulerAngles.y + Velocity * Time.deltaTime;
-					var eulerAngles4 = transform.eulerAngles;
-					var num8 = eulerAngles4.y = num7;
-					transform.eulerAngles = eulerAngles4;
+					var angleY = transform.eulerAngles.y + Velocity * Time.deltaTime;
+					var eulerAngles = transform.eulerAngles;
+					eulerAngles.y = angleY;
+					transform.eulerAngles = eulerAngles;
 				}
 				else
 				{
-					var num9 = transform.eulerAngles.y - Velocity * Time.deltaTime;
-					var eulerAngles5 = transform.eulerAngles;
-					var num10 = eulerAngles5.y = num9;
-					transform.eulerAngles = eulerAngles5;
+					var angleY = transform.eulerAngles.y - Velocity * Time.deltaTime;
+					var eulerAngles = transform.eulerAngles;
+					eulerAngles.y = angleY;
+					transform.eulerAngles = eulerAngles;
 				}
 				Velocity -= 1000 * Time.deltaTime;
-				var flag15 = !(Velocity > 0);
-				if (flag15)
+				if (!(Velocity > 0))
 				{
 					RotateState = 0;
 				}
