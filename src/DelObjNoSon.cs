@@ -14,13 +14,10 @@ public class DelObjNoSon : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var flag = Time.time - start_time <= check_time;
-		if (!flag)
+		if (!(Time.time - start_time <= check_time))
 		{
 			start_time = Time.time;
-			var num = transform.childCount;
-			var flag2 = num == 0;
-			if (flag2)
+			if (transform.childCount == 0)
 			{
 				UnityEngine.Object.Destroy(gameObject);
 			}

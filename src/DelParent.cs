@@ -6,13 +6,9 @@ public class DelParent : MonoBehaviour
 {
 	public virtual void OnDestroy()
 	{
-		var parent = transform.parent;
-		var flag = (bool)parent;
-		if (flag)
+		if (transform.parent)
 		{
-			var parent2 = transform.parent;
-			var gObj = parent2.gameObject;
-			UnityEngine.Object.Destroy(gObj);
+			UnityEngine.Object.Destroy(transform.parent.gameObject);
 		}
 	}
 

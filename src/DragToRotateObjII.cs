@@ -12,8 +12,7 @@ public class DragToRotateObjII : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		var flag = !bAutoRotate;
-		if (flag)
+		if (!bAutoRotate)
 		{
 			enabled = false;
 		}
@@ -27,8 +26,7 @@ public class DragToRotateObjII : MonoBehaviour
 
 	public virtual void TouchUp()
 	{
-		var flag = bAutoRotate;
-		if (flag)
+		if (bAutoRotate)
 		{
 			enabled = true;
 		}
@@ -36,16 +34,14 @@ public class DragToRotateObjII : MonoBehaviour
 
 	public virtual void Drag(Vector2 touchPos)
 	{
-		var vector = new Vector2(0f, (0f - 2) * (touchPos.x - LastTouchPos.x));
-		transform.Rotate(vector);
+		var angles = new Vector2(0f, -2 * (touchPos.x - LastTouchPos.x));
+		transform.Rotate(angles);
 		LastTouchPos = touchPos;
 	}
 
 	public virtual void Update()
 	{
-		var time = Time.time;
-		var flag = time - Timer >= RotateTime;
-		if (flag)
+		if (Time.time - Timer >= RotateTime)
 		{
 			transform.Rotate(RotateUnit);
 			Timer = Time.time;

@@ -23,9 +23,7 @@ public class EffectColliderSwitch : MonoBehaviour
 	{
 		for (var i = 0; i < Info.Length; i++)
 		{
-			var text = Info[i].anime_name;
-			var flag = text == anim;
-			if (flag)
+			if (Info[i].anime_name == anim)
 			{
 				collider.enabled = Info[i].bOpen;
 				break;

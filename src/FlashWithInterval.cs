@@ -14,9 +14,7 @@ public class FlashWithInterval : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var time = Time.time;
-		var flag = time - Timer < IntervalTime;
-		if (!flag)
+		if (!(Time.time - Timer < IntervalTime))
 		{
 			if (renderer.enabled)
 			{
