@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -20,22 +19,18 @@ public class FlashManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var myTimeState = myTime_Wait.CheckEnd(false);
-		if (RuntimeServices.EqualityOperator(myTimeState, MyTimeState.End))
+		if (myTime_Wait.CheckEnd(false) == MyTimeState.End)
 		{
 			myTime_Frequency.Start();
 		}
-		var myTimeState2 = myTime_Frequency.CheckEnd(false);
-		if (RuntimeServices.EqualityOperator(myTimeState2, MyTimeState.End))
+		if (myTime_Frequency.CheckEnd(false) == MyTimeState.End)
 		{
 			myTime_Frequency.Start();
-			var flag = (bool)renderer;
-			if (!flag)
+			if (!renderer)
 			{
-				var flag2 = (bool)ObjRender;
-				if (!flag2)
+				if (!ObjRender)
 				{
-					Obj.SetActiveRecursively(Obj.active ? false : true);
+					Obj.SetActiveRecursively(!Obj.active);
 				}
 				else
 				{
