@@ -45,7 +45,7 @@ public class Emitter_Base
     {
       type_create = 4;
     }
-    if (((bool) PlayerAI.self))
+    if (PlayerAI.self)
     {
       int notice_type = info.notice_type;
       if (notice_type == 0)
@@ -66,14 +66,14 @@ public class Emitter_Base
   {
     for (int i = 0; i < list_create.Count; i = checked(i + 1))
     {
-      if (((bool) list_create[i]))
+      if (list_create[i])
       {
         switch (type_create)
         {
           case 0:
           {
             BulletAI bulletAI = ((BulletAI) list_create[i].GetComponent(typeof(BulletAI)));
-            if (((bool) bulletAI))
+            if (bulletAI)
             {
               bulletAI.GoDie();
             }

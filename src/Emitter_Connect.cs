@@ -45,7 +45,7 @@ public class Emitter_Connect : Emitter_Base, IEmitter
   }
   public virtual Transform GetCloseTarget(Transform baseTarget)
   {
-    BaseAI baseAI = ((BaseAI) ((Component) baseTarget.root).GetComponentInChildren(typeof(BaseAI)));
+    BaseAI baseAI = ((BaseAI) baseTarget.root.GetComponentInChildren(typeof(BaseAI)));
     DelBaseTargetFromList(baseAI);
     Transform result;
     if (list_target.Count <= 0)
@@ -62,14 +62,14 @@ public class Emitter_Connect : Emitter_Base, IEmitter
         {
           continue;
         }
-        float sqrMagnitude = (((Component) list_target[i]).transform.position - baseTarget.position).sqrMagnitude;
+        float sqrMagnitude = (list_target[i].transform.position - baseTarget.position).sqrMagnitude;
         if (closeSqrDis > sqrMagnitude)
         {
           closeSqrDis = sqrMagnitude;
           closeIdx = i;
         }
       }
-      Transform closeTransform = ((Component) list_target[closeIdx]).transform;
+      Transform closeTransform = list_target[closeIdx].transform;
       result = list_target[closeIdx].baseAI.info_now.list_areainfo[0].hp > 0 ? closeTransform : null;
     }
     return result;
@@ -83,7 +83,7 @@ public class Emitter_Connect : Emitter_Base, IEmitter
     connect_count = checked(connect_count + 1);
     list_target = new List<EnemyAI>(EnemyAI.ally);
     Transform closeTarget = GetCloseTarget(collidetarget);
-    if (!((bool) closeTarget))
+    if (!closeTarget)
     {
       return;
     }
@@ -97,9 +97,9 @@ public class Emitter_Connect : Emitter_Base, IEmitter
         firepos.y = 0.5f;
         checked
         {
-          int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
+          int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(info.id_create.Length - 1))];
           BulletAI item = ManagerBullet.Create(id_bullet, firepos, dir, bulletneed, shoot_role, emitter);
-          list_create.Add(((Component) item).gameObject);
+          list_create.Add(item.gameObject);
           break;
         }
       }

@@ -66,7 +66,7 @@ public class Emitter_Lightning : Emitter_Base, IEmitter
         {
           case 0:
           {
-            int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, ((Array) info.id_create).Length - 1)];
+            int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, info.id_create.Length - 1)];
             ManagerBullet.Create(id_bullet, closePos, shoot_bullet.forward, bulletneed, shoot_role, emitter);
             break;
           }

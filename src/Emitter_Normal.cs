@@ -15,19 +15,19 @@ public class Emitter_Normal : Emitter_Base, IEmitter
     int bulletCount = (info.count + (bulletneed.lv * info.lvup_count));
     if (bulletCount % 2 == 0)
     {
-      startPos = (shoot_bullet.position + (shoot_bullet.right * (info.array_blank / 2) + shoot_bullet.right * info.array_blank * (float) checked(bulletCount / 2 - 1)));
+      startPos = (shoot_bullet.position + (shoot_bullet.right * (info.array_blank / 2) + shoot_bullet.right * info.array_blank * checked(bulletCount / 2 - 1)));
     }
     else
     {
-      startPos = (shoot_bullet.position + shoot_bullet.right * info.array_blank * (float) checked((bulletCount - 1) / 2));
+      startPos = (shoot_bullet.position + shoot_bullet.right * info.array_blank * checked((bulletCount - 1) / 2));
     }
-    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
+    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(info.id_create.Length - 1))];
     checked
     {
       for (int i = 0; i < bulletCount; i++)
       {
-        BulletAI item = ManagerBullet.Create(id_bullet, startPos - shoot_bullet.right * info.array_blank * (float) i, bulletneed, shoot_role, shoot_bullet, emitter);
-        list_create.Add(((Component) item).gameObject);
+        BulletAI item = ManagerBullet.Create(id_bullet, startPos - shoot_bullet.right * info.array_blank * i, bulletneed, shoot_role, shoot_bullet, emitter);
+        list_create.Add(item.gameObject);
       }
     }
   }
@@ -37,19 +37,19 @@ public class Emitter_Normal : Emitter_Base, IEmitter
     int bulletCount = (info.count + (bulletneed.lv * info.lvup_count));
     if (bulletCount % 2 == 0)
     {
-      startAngle = (shoot_bullet.eulerAngles.y + info.array_angle / 2 + info.array_angle * (float) checked(bulletCount / 2 - 1));
+      startAngle = (shoot_bullet.eulerAngles.y + info.array_angle / 2 + info.array_angle * checked(bulletCount / 2 - 1));
     }
     else
     {
-      startAngle = (shoot_bullet.eulerAngles.y + info.array_angle * (float) checked((bulletCount - 1) / 2));
+      startAngle = (shoot_bullet.eulerAngles.y + info.array_angle * checked((bulletCount - 1) / 2));
     }
-    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((Array) info.id_create).Length - 1))];
+    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(info.id_create.Length - 1))];
     checked
     {
       for (int i = 0; i < bulletCount; i++)
       {
-        BulletAI item = ManagerBullet.Create(id_bullet, shoot_bullet.position, startAngle - info.array_angle * (float) i, bulletneed, shoot_role, emitter);
-        list_create.Add(((Component) item).gameObject);
+        BulletAI item = ManagerBullet.Create(id_bullet, shoot_bullet.position, startAngle - info.array_angle * i, bulletneed, shoot_role, emitter);
+        list_create.Add(item.gameObject);
       }
     }
   }

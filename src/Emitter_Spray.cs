@@ -33,8 +33,8 @@ public class Emitter_Spray : Emitter_Base, IEmitter
             Transform popTransform = popObj.transform;
             BulletMove_Curve moveCurve = ((BulletMove_Curve) popObj.AddComponent(typeof(BulletMove_Curve)));
             Vector3 orgAngles = popTransform.eulerAngles;
-            popTransform.eulerAngles = new Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
-            Vector3 endPos = (popTransform.position + popTransform.forward * UnityEngine.Random.Range(1.5f, (float) 3));
+            popTransform.eulerAngles = new Vector3(0, UnityEngine.Random.Range(0, 360), 0);
+            Vector3 endPos = (popTransform.position + popTransform.forward * UnityEngine.Random.Range(1.5f, 3));
             endPos = MapInfo.self.CorrectPosInMap(endPos, 4);
             endPos.y = 0;
             moveCurve.Init(popTransform.position, endPos, UnityEngine.Random.Range(8f, 10f), 5);

@@ -28,7 +28,7 @@ public class Emitter_Spread : Emitter_Base, IEmitter
     int createCount = (checked(info.count + bulletneed.lv * info.lvup_count));
     if (createCount > spreadPos.transform.childCount)
     {
-      Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*Emitter_Spread Lanch error : emitter id = ", ((object) info.id)), " create count is too big."));
+      Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*Emitter_Spread Lanch error : emitter id = ", info.id), " create count is too big."));
       createCount = spreadPos.transform.childCount;
     }
     Vector3[] positions = new Vector3[spreadPos.transform.childCount];
@@ -52,7 +52,7 @@ public class Emitter_Spread : Emitter_Base, IEmitter
         index++;
       }
     }
-    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(((System.Array) info.id_create).Length - 1))];
+    int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(info.id_create.Length - 1))];
     checked
     {
       index = 0;
@@ -61,7 +61,7 @@ public class Emitter_Spread : Emitter_Base, IEmitter
         BulletAI bulletAI = ManagerBullet.Create(id_bullet, position, shoot_bullet.forward, bulletneed, shoot_role, emitter);
         positions[index].y = 0;
         bulletAI.Set_CurveEnd(positions[index]);
-        list_create.Add(((Component) bulletAI).gameObject);
+        list_create.Add(bulletAI.gameObject);
         index++;
       }
     }

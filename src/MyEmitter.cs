@@ -16,7 +16,7 @@ public class MyEmitter
     if (data.blanktime >= 0)
     {
       mytime_blank = new MYTIME();
-      mytime_blank.Set_Block(data.blanktime * Mathf.Pow(data.lvup_blanktime, (float) bulletneed.lv));
+      mytime_blank.Set_Block(data.blanktime * Mathf.Pow(data.lvup_blanktime, bulletneed.lv));
     }
     switch (data.type)
     {
