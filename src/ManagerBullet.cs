@@ -37,7 +37,7 @@ public class ManagerBullet : MonoBehaviour
     else
     {
       GameObject bulletObj = ((GameObject) UnityEngine.Object.Instantiate(model, firepos, Quaternion.identity));
-      bulletObj.name = RuntimeServices.op_Addition("bullet#", ((object) id_bullet));
+      bulletObj.name = RuntimeServices.op_Addition("bullet#", id_bullet);
       BulletAI newBulletAI = ((BulletAI) bulletObj.AddComponent(typeof(BulletAI)));
       newBulletAI.Init(info, bulletneed, shooter, emitter);
       if (info.look_camera)
@@ -52,7 +52,7 @@ public class ManagerBullet : MonoBehaviour
             current = RuntimeServices.Coerce(current, typeof(Transform));
           }
           child = ((Transform) current);
-          ((Component) child).gameObject.AddComponent(typeof(LookAtCameraPlus));
+          child.gameObject.AddComponent(typeof(LookAtCameraPlus));
           UnityRuntimeServices.Update(enumerator, child);
         }
       }
@@ -63,31 +63,31 @@ public class ManagerBullet : MonoBehaviour
   public static BulletAI Create(int id_bullet, Vector3 firepos, cBulletNeed bulletneed, Transform shooter, Transform fatherbullet, MyEmitter emitter)
   {
     BulletAI bulletAI = ManagerBullet.CreateInit(id_bullet, firepos, bulletneed, shooter, emitter);
-    if (!((bool) bulletAI))
+    if (!bulletAI)
     {
       return bulletAI;
     }
     int rotate_type = bulletAI.info.rotate_type;
     if (rotate_type == 0)
     {
-      if (((bool) shooter))
+      if (shooter)
       {
-        ((Component) bulletAI).transform.forward = shooter.forward;
+        bulletAI.transform.forward = shooter.forward;
       }
     }
     else if (rotate_type == 1)
     {
-      ((Component) bulletAI).transform.eulerAngles = new Vector3((float) 0, (float) UnityEngine.Random.Range(0, 360), (float) 0);
+      bulletAI.transform.eulerAngles = new Vector3(0, UnityEngine.Random.Range(0, 360), 0);
     }
     else if (rotate_type == 4)
     {
-      if (((bool) fatherbullet))
+      if (fatherbullet)
       {
-        ((Component) bulletAI).transform.forward = fatherbullet.forward;
+        bulletAI.transform.forward = fatherbullet.forward;
       }
-      else if (((bool) shooter))
+      else if (shooter)
       {
-        ((Component) bulletAI).transform.forward = shooter.forward;
+        bulletAI.transform.forward = shooter.forward;
       }
     }
     return bulletAI;
@@ -95,19 +95,19 @@ public class ManagerBullet : MonoBehaviour
   public static BulletAI Create(int id_bullet, Vector3 firepos, float angle, cBulletNeed bulletneed, Transform shooter, MyEmitter emitter)
   {
     BulletAI bulletAI = ManagerBullet.CreateInit(id_bullet, firepos, bulletneed, shooter, emitter);
-    if (((bool) bulletAI))
+    if (bulletAI)
     {
-      Vector3 eulerAngles = ((Component) bulletAI).transform.eulerAngles;
-      ((Component) bulletAI).transform.eulerAngles = new Vector3(eulerAngles.x, angle, eulerAngles.z);
+      Vector3 eulerAngles = bulletAI.transform.eulerAngles;
+      bulletAI.transform.eulerAngles = new Vector3(eulerAngles.x, angle, eulerAngles.z);
     }
     return bulletAI;
   }
   public static BulletAI Create(int id_bullet, Vector3 firepos, Vector3 dir, cBulletNeed bulletneed, Transform shooter, MyEmitter emitter)
   {
     BulletAI bulletAI = ManagerBullet.CreateInit(id_bullet, firepos, bulletneed, shooter, emitter);
-    if (((bool) bulletAI) && dir != Vector3.zero)
+    if (bulletAI && dir != Vector3.zero)
     {
-      ((Component) bulletAI).transform.forward = dir;
+      bulletAI.transform.forward = dir;
     }
     return bulletAI;
   }
