@@ -42,8 +42,8 @@ public class UVAnimation : MonoBehaviour
 		
 		CurXuvIndex = AnimationIndexs[0]%ImageUnitX;
 		CurYuvIndex = AnimationIndexs[0]/ImageUnitX;
-		float OffsetX = AnimationOffsetX*((int)AnimationIndexs[0]%ImageUnitX);		
-		float OffsetY = AnimationOffsetY*((int)AnimationIndexs[0]/ImageUnitX);	
+		float OffsetX = AnimationOffsetX*(AnimationIndexs[0]%ImageUnitX);		
+		float OffsetY = AnimationOffsetY*(AnimationIndexs[0]/ImageUnitX);	
 		for(int i=0;i<uvs.Length;i++)
 		{
 			uvs[i] = mesh.uv[i];
@@ -63,7 +63,7 @@ public class UVAnimation : MonoBehaviour
 	public  void Update (){
 		if(Time.time - TimeCount >= AnimationTime)
 		{
-			int row = (int)AnimationIndexs[CurIndex]/ImageUnitX;
+			int row = AnimationIndexs[CurIndex]/ImageUnitX;
 			bool bRow = false;
 			if(row > CurYuvIndex)
 			{
@@ -81,7 +81,7 @@ public class UVAnimation : MonoBehaviour
 			float yAdd;
 			if(bPlayFinish==true)	
 			{
-				xAdd = AnimationOffsetX*((int)AnimationIndexs[0]%ImageUnitX-(int)AnimationIndexs[AnimationIndexs.Length-1]%ImageUnitX);				
+				xAdd = AnimationOffsetX*(AnimationIndexs[0]%ImageUnitX-AnimationIndexs[AnimationIndexs.Length-1]%ImageUnitX);				
 				yAdd = AnimationOffsetY*OffsetYCount;
 			}
 			else			
@@ -127,8 +127,8 @@ public class UVAnimation : MonoBehaviour
 	public  void OnEnable (){	
 		CurXuvIndex = AnimationIndexs[0]%ImageUnitX;
 		CurYuvIndex = AnimationIndexs[0]/ImageUnitX;
-		float OffsetX = AnimationOffsetX*((int)AnimationIndexs[0]%ImageUnitX);		
-		float OffsetY = AnimationOffsetY*((int)AnimationIndexs[0]/ImageUnitX);	
+		float OffsetX = AnimationOffsetX*(AnimationIndexs[0]%ImageUnitX);		
+		float OffsetY = AnimationOffsetY*(AnimationIndexs[0]/ImageUnitX);	
 		for(int i=0;i<uvs.Length;i++)
 		{
 			uvs[i] = uvsOrg[i];
