@@ -81,7 +81,7 @@ public class BulletAI : MonoBehaviour{
 				}
 				end_pos.y = 0;
 				moveCurve.Init(transform.position,end_pos,info.move_speed,info.move_height);
-				bulletmove = moveCurve as BulletMove_Base;
+				bulletmove = moveCurve;
 				break;
 			case 2:
 				if(shooter) {
@@ -90,7 +90,7 @@ public class BulletAI : MonoBehaviour{
 					GameObject fire_point = baseai.ht_FirePoint[info.move_follow] as GameObject;
 					if(fire_point) follow.Init(fire_point.transform);
 					else follow.Init(shooter.transform);
-					bulletmove = follow as BulletMove_Base;
+					bulletmove = follow;
 				} else {
 					Debug.LogWarning("*Set_MoveType shooter is null - " + gameObject);
 				}
@@ -98,7 +98,7 @@ public class BulletAI : MonoBehaviour{
 			case 4:
 				BulletMove_AnimationEnd animationend = (BulletMove_AnimationEnd)gameObject.AddComponent(typeof(BulletMove_AnimationEnd));
 				animationend.Init(myanimation);
-				bulletmove = animationend as BulletMove_Base;
+				bulletmove = animationend;
 				bulletmove.speed = info.move_speed;
 				break;
 			case 5:
@@ -108,7 +108,7 @@ public class BulletAI : MonoBehaviour{
 			case 6:
 				BulletMove_Nova move_nova = (BulletMove_Nova)gameObject.AddComponent(typeof(BulletMove_Nova));
 				move_nova.Init(shooter.transform);
-				bulletmove = move_nova as BulletMove_Base;
+				bulletmove = move_nova;
 				bulletmove.speed = info.move_speed;
 				break;
 			case 7:
@@ -118,7 +118,7 @@ public class BulletAI : MonoBehaviour{
 			case 8:
 				BulletMove_Nova2 move_nova2 = (BulletMove_Nova2)gameObject.AddComponent(typeof(BulletMove_Nova2));
 				move_nova2.Init();
-				bulletmove = move_nova2 as BulletMove_Base;
+				bulletmove = move_nova2;
 				bulletmove.speed = info.move_speed;
 				break;
 			case 9:
