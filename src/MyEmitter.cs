@@ -20,32 +20,32 @@ public class MyEmitter
     }
     switch (data.type)
     {
-      case 1:
+      case (int)EMITTERTYPE.normal:
       {
         base_emitter = new Emitter_Normal();
         break;
       }
-      case 2:
+      case (int)EMITTERTYPE.lightning:
       {
         base_emitter = new Emitter_Lightning();
         break;
       }
-      case 3:
+      case (int)EMITTERTYPE.connect:
       {
         base_emitter = new Emitter_Connect();
         break;
       }
-      case 4:
+      case (int)EMITTERTYPE.spread:
       {
         base_emitter = new Emitter_Spread();
         break;
       }
-      case 5:
+      case (int)EMITTERTYPE.rotate:
       {
         base_emitter = new Emitter_Rotate();
         break;
       }
-      case 6:
+      case (int)EMITTERTYPE.spray:
       {
         base_emitter = new Emitter_Spray();
         break;
