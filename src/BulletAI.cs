@@ -35,7 +35,7 @@ public class BulletAI : MonoBehaviour{
 		if(info.lvup_size > 0) transform.localScale = transform.localScale * Mathf.Pow(info.lvup_size,bulletneed.lv);
 		mytime_exist.Set_Block(info.existtime);
 		Set_SkillInfo();
-		if(info.IsEmitterCreateTime(3)) CreateEmitter();
+		if(info.IsEmitterCreateTime((int)EMITTERCREATETIME.create)) CreateEmitter();
 		if(info.sound_name.Length > 1) {
 			if(info.sound_loop) {
 				MyAudio myaudio = SoundManager.CreateLoopAudio(SoundPlay.Self.Get_Sound(info.sound_name),SoundManager.vol_sound,"BulletSound#"+info.id);
@@ -44,7 +44,7 @@ public class BulletAI : MonoBehaviour{
 				SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound(info.sound_name),SoundManager.vol_sound,"BulletSound#"+info.id);
 			}
 		}
-		if(info.IsDisappearTime(5) && shooter) {
+		if(info.IsDisappearTime((int)EM_BULLETDISAPPEAR.playercontrol) && shooter) {
 			BaseAI baseAI = (BaseAI)shooter.GetComponent(typeof(BaseAI));
 			if(baseAI) baseAI.list_bullet.Add(this);
 		}
@@ -68,11 +68,11 @@ public class BulletAI : MonoBehaviour{
 	}
 	public void Set_MoveType() {
 		switch(info.move_type) {
-			case 0:
+			case (int)BULLETMOVETYPE.line:
 				bulletmove = gameObject.AddComponent(typeof(BulletMove_Line)) as BulletMove_Base;
 				bulletmove.speed = info.move_speed;
 				break;
-			case 1:
+			case (int)BULLETMOVETYPE.curve:
 				BulletMove_Curve moveCurve = (BulletMove_Curve)gameObject.AddComponent(typeof(BulletMove_Curve));
 				Vector3 end_pos = new Vector3();
 				if(curve_end) end_pos = curve_end.transform.position;
@@ -83,7 +83,7 @@ public class BulletAI : MonoBehaviour{
 				moveCurve.Init(transform.position,end_pos,info.move_speed,info.move_height);
 				bulletmove = moveCurve;
 				break;
-			case 2:
+			case (int)BULLETMOVETYPE.follow:
 				if(shooter) {
 					BaseAI baseai = (BaseAI)shooter.GetComponent(typeof(BaseAI));
 					BulletMove_Follow follow = (BulletMove_Follow)gameObject.AddComponent(typeof(BulletMove_Follow));
@@ -95,33 +95,33 @@ public class BulletAI : MonoBehaviour{
 					Debug.LogWarning("*Set_MoveType shooter is null - " + gameObject);
 				}
 				break;
-			case 4:
+			case (int)BULLETMOVETYPE.animend:
 				BulletMove_AnimationEnd animationend = (BulletMove_AnimationEnd)gameObject.AddComponent(typeof(BulletMove_AnimationEnd));
 				animationend.Init(myanimation);
 				bulletmove = animationend;
 				bulletmove.speed = info.move_speed;
 				break;
-			case 5:
+			case (int)BULLETMOVETYPE.connect:
 				bulletmove = gameObject.AddComponent(typeof(BulletMove_Connect)) as BulletMove_Base;
 				bulletmove.speed = info.move_speed;
 				break;
-			case 6:
+			case (int)BULLETMOVETYPE.nova:
 				BulletMove_Nova move_nova = (BulletMove_Nova)gameObject.AddComponent(typeof(BulletMove_Nova));
 				move_nova.Init(shooter.transform);
 				bulletmove = move_nova;
 				bulletmove.speed = info.move_speed;
 				break;
-			case 7:
+			case (int)BULLETMOVETYPE.traceEnemy:
 				bulletmove = gameObject.AddComponent(typeof(BulletMove_TraceEnemy)) as BulletMove_Base;
 				bulletmove.speed = info.move_speed;
 				break;
-			case 8:
+			case (int)BULLETMOVETYPE.nova2:
 				BulletMove_Nova2 move_nova2 = (BulletMove_Nova2)gameObject.AddComponent(typeof(BulletMove_Nova2));
 				move_nova2.Init();
 				bulletmove = move_nova2;
 				bulletmove.speed = info.move_speed;
 				break;
-			case 9:
+			case (int)BULLETMOVETYPE.tracePlayer:
 				bulletmove = gameObject.AddComponent(typeof(BulletMove_TracePlayer)) as BulletMove_Base;
 				bulletmove.speed = info.move_speed;
 				break;
@@ -140,15 +140,15 @@ public class BulletAI : MonoBehaviour{
 			bool check_term = false;
 			RoleArea roleArea = null;
 			switch(skillinfo[i].target_type) { //技能目標條件
-				case 0: //增益己身
+				case (int)EM_SKILL_TARGET.shooter: //增益己身
 					roleArea = (RoleArea)colliderole.collider.transform.GetComponent(typeof(RoleArea));
 					if(roleArea && shooter == roleArea.baseAI.transform) check_term = true;
 					break;
-				case 1: //增益種族
+				case (int)EM_SKILL_TARGET.group: //增益種族
 					roleArea = (RoleArea)colliderole.collider.transform.GetComponent(typeof(RoleArea));
 					if(roleArea) check_term = CheckTargetTerm(roleArea.baseAI.type,skillinfo[i].target_term);
 					break;
-				case 2://增益id
+				case (int)EM_SKILL_TARGET.assign://增益id
 					roleArea = (RoleArea)colliderole.collider.transform.GetComponent(typeof(RoleArea));
 					if(roleArea) check_term = CheckTargetTerm(roleArea.baseAI.info_now.id,skillinfo[i].target_term);
 					if(check_term) Debug.Log("assign : "+colliderole.collider.transform.gameObject);
@@ -165,7 +165,7 @@ public class BulletAI : MonoBehaviour{
 		}
 		if(bInTarget) { //only once
 			NoticeEmitter(colliderole.collider.transform);
-			if(info.IsEmitterCreateTime(1)) CreateEmitter();
+			if(info.IsEmitterCreateTime((int)EMITTERCREATETIME.hit)) CreateEmitter();
 		}
 	}
 	public void NoticeEmitter(Transform target) {
@@ -188,12 +188,12 @@ public class BulletAI : MonoBehaviour{
 		switch(clip_name) {
 			case "start": myanimation.Play(index,"loop"); break;
 			case "loop":
-				if(info.IsDisappearTime(3)) GoDie();
+				if(info.IsDisappearTime((int)EM_BULLETDISAPPEAR.animationend)) GoDie();
 				else myanimation.Play(index,"loop");
 				break;
 			case "die": DeleteObj(); break;
 			default:
-				if(info.IsDisappearTime(3)) GoDie();
+				if(info.IsDisappearTime((int)EM_BULLETDISAPPEAR.animationend)) GoDie();
 				else if(!clip_name.Contains("atk")) myanimation.Play(index,clip_name);
 				break;
 		}
@@ -218,14 +218,14 @@ public class BulletAI : MonoBehaviour{
 		}
 
 		MyTimeState existState = mytime_exist.CheckEnd(false);
-		if(info.IsDisappearTime(4) && existState == MyTimeState.End) GoDie();
-		if(bHit && info.IsDisappearTime(1)) GoDie();
-		if(bfalldown && info.IsDisappearTime(2)) GoDie();
+		if(info.IsDisappearTime((int)EM_BULLETDISAPPEAR.continuetime) && existState == MyTimeState.End) GoDie();
+		if(bHit && info.IsDisappearTime((int)EM_BULLETDISAPPEAR.target)) GoDie();
+		if(bfalldown && info.IsDisappearTime((int)EM_BULLETDISAPPEAR.ground)) GoDie();
 	}
 	public void TriggerEnter(Collider other) {
 		string[] tagParts = other.gameObject.tag.Split('_');
 		if(tagParts[0] == "map") {
-			if(info.IsEmitterCreateTime(2)) CreateEmitter();
+			if(info.IsEmitterCreateTime((int)EMITTERCREATETIME.falldown)) CreateEmitter();
 			bfalldown = true;
 		} else if(tagParts[0] == "role") {
 			if(info.collide_type == 1 || Utility.CheckPositionOutOfCamera(other.transform.position,Global.TheCamera)) {
@@ -261,7 +261,7 @@ public class BulletAI : MonoBehaviour{
 	public void DeleteObj() {
 		if(bDie == true) return;
 		bDie = true;
-		if(info.IsEmitterCreateTime(4)) {
+		if(info.IsEmitterCreateTime((int)EMITTERCREATETIME.die)) {
 			CreateEmitter();
 			for(int i=0;i<createEmitter.Count;i++) {
 				createEmitter[i].Update();
@@ -273,7 +273,7 @@ public class BulletAI : MonoBehaviour{
 		Destroy(gameObject);
 	}
 	public void ReleaseJoystick() {
-			if(info.IsDisappearTime(5)) GoDie();
+			if(info.IsDisappearTime((int)EM_BULLETDISAPPEAR.playercontrol)) GoDie();
 	}
 	public void Main () {}
 }
