@@ -27,23 +27,23 @@ public class Emitter_Base
     this.bulletneed = bulletneed;
     if (info.id_create[0] >= 2000000 && info.id_create[0] < 3000000)
     {
-      type_create = 0;
+      type_create = (int)EM_EMITTERCREATETYPE.bullet;
     }
     else if (info.id_create[0] >= 6000000 && info.id_create[0] < 7000000)
     {
-      type_create = 1;
+      type_create = (int)EM_EMITTERCREATETYPE.role;
     }
     else if (info.id_create[0] >= 1000 && info.id_create[0] < 10000)
     {
-      type_create = 2;
+      type_create = (int)EM_EMITTERCREATETYPE.item;
     }
     else if (info.id_create[0] >= 100 && info.id_create[0] < 500)
     {
-      type_create = 3;
+      type_create = (int)EM_EMITTERCREATETYPE.littleenemy;
     }
     else if (info.id_create[0] == 0)
     {
-      type_create = 4;
+      type_create = (int)EM_EMITTERCREATETYPE.none;
     }
     if (PlayerAI.self)
     {
@@ -70,7 +70,7 @@ public class Emitter_Base
       {
         switch (type_create)
         {
-          case 0:
+          case (int)EM_EMITTERCREATETYPE.bullet:
           {
             BulletAI bulletAI = ((BulletAI) list_create[i].GetComponent(typeof(BulletAI)));
             if (bulletAI)

@@ -91,7 +91,7 @@ public class Emitter_Connect : Emitter_Base, IEmitter
     dir.y = 0;
     switch (type_create)
     {
-      case 0:
+      case (int)EM_EMITTERCREATETYPE.bullet:
       {
         Vector3 firepos = collidetarget.position;
         firepos.y = 0.5f;
@@ -103,15 +103,15 @@ public class Emitter_Connect : Emitter_Base, IEmitter
           break;
         }
       }
-      case 1:
+      case (int)EM_EMITTERCREATETYPE.role:
       {
         return;
       }
-      case 2:
+      case (int)EM_EMITTERCREATETYPE.item:
       {
         return;
       }
-      case 3:
+      case (int)EM_EMITTERCREATETYPE.littleenemy:
         break;
     }
   }

@@ -64,21 +64,21 @@ public class Emitter_Lightning : Emitter_Base, IEmitter
         Vector3 closePos = GetClosePos();
         switch (type_create)
         {
-          case 0:
+          case (int)EM_EMITTERCREATETYPE.bullet:
           {
             int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, info.id_create.Length - 1)];
             ManagerBullet.Create(id_bullet, closePos, shoot_bullet.forward, bulletneed, shoot_role, emitter);
             break;
           }
-          case 1:
+          case (int)EM_EMITTERCREATETYPE.role:
           {
             continue;
           }
-          case 2:
+          case (int)EM_EMITTERCREATETYPE.item:
           {
             continue;
           }
-          case 3:
+          case (int)EM_EMITTERCREATETYPE.littleenemy:
           {
             continue;
           }

@@ -57,16 +57,16 @@ public class Emitter_Normal : Emitter_Base, IEmitter
   {
     switch (type_create)
     {
-      case 0:
+      case (int)EM_EMITTERCREATETYPE.bullet:
       {
         switch (info.array_type)
         {
-          case 0:
+          case (int)EMITTERARRAYTYPE.sidebyside:
           {
             SideBySide();
             break;
           }
-          case 1:
+          case (int)EMITTERARRAYTYPE.sector:
           {
             Sector();
             break;
@@ -74,7 +74,7 @@ public class Emitter_Normal : Emitter_Base, IEmitter
         }
         break;
       }
-      case 1:
+      case (int)EM_EMITTERCREATETYPE.role:
       {
         checked
         {
@@ -85,11 +85,11 @@ public class Emitter_Normal : Emitter_Base, IEmitter
         }
         break;
       }
-      case 2:
+      case (int)EM_EMITTERCREATETYPE.item:
       {
         return;
       }
-      case 3:
+      case (int)EM_EMITTERCREATETYPE.littleenemy:
       {
         checked
         {

@@ -15,15 +15,15 @@ public class Emitter_Spray : Emitter_Base, IEmitter
   {
     switch (type_create)
     {
-      case 0:
+      case (int)EM_EMITTERCREATETYPE.bullet:
       {
         return;
       }
-      case 1:
+      case (int)EM_EMITTERCREATETYPE.role:
       {
         return;
       }
-      case 2:
+      case (int)EM_EMITTERCREATETYPE.item:
       {
         checked
         {
@@ -43,7 +43,7 @@ public class Emitter_Spray : Emitter_Base, IEmitter
           break;
         }
       }
-      case 3:
+      case (int)EM_EMITTERCREATETYPE.littleenemy:
       {
         return;
       }
