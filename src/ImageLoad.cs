@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -41,12 +40,12 @@ public class ImageLoad : MonoBehaviour
 
     public virtual Material Get_EmptyMat()
     {
-      int num = 0;
-      while (num < list_mat.Count)
+      int i = 0;
+      while (i < list_mat.Count)
       {
-        if (list_mat[num].mainTexture == null)
-          return list_mat[num];
-        num++;
+        if (list_mat[i].mainTexture == null)
+          return list_mat[i];
+        i++;
       }
       return Create_Material();
     }
@@ -60,23 +59,22 @@ public class ImageLoad : MonoBehaviour
 
     public virtual Texture2D Get_Texture(string name)
     {
-      int num = 0;
-      while (num < list_texture.Count)
+      int i = 0;
+      while (i < list_texture.Count)
       {
-        if (list_texture[num] == null)
-          list_texture.RemoveAt(num);
-        else if (((UnityEngine.Object)list_texture[num]).name == name)
-          return list_texture[num];
+        if (list_texture[i] == null)
+          list_texture.RemoveAt(i);
+        else if (list_texture[i].name == name)
+          return list_texture[i];
         else
-          num++;
+          i++;
       }
       return null;
     }
 
     public virtual Texture2D Get_Texture(string path, string name)
     {
-      Texture2D result = null;
-      result = (Texture2D)Resources.Load(path + name, typeof(Texture2D));
+      Texture2D result = (Texture2D)Resources.Load(path + name, typeof(Texture2D));
       if (result == null)
         Debug.Log("*Warning : texture is null - " + path + name);
       return result;
@@ -92,97 +90,97 @@ public class ImageLoad : MonoBehaviour
 
     public virtual GUIQuadMgr Get_GUIMgr(GUIManager.Layers layer)
     {
-      int num = 0;
-      while (num < list_guimgr.Count)
+      int i = 0;
+      while (i < list_guimgr.Count)
       {
-        if (list_guimgr[num].LayerNumber == layer)
-          return list_guimgr[num];
-        num++;
+        if (list_guimgr[i].LayerNumber == layer)
+          return list_guimgr[i];
+        i++;
       }
       return null;
     }
 
     public virtual GUIQuadMgr Add_GUIMgr(GUIManager.Layers layer, Material mat)
     {
-      GameObject gameObject = (GameObject)Instantiate(GUIMgrObj, new Vector3((float)0, (float)0, (float)0), Quaternion.identity);
-      ((Transform)gameObject.transform).parent = this.GUIObj.transform;
-      GUIQuadMgr gUIQuadMgr = (GUIQuadMgr)gameObject.GetComponent(typeof(GUIQuadMgr));
-      gUIQuadMgr.material = mat;
-      gUIQuadMgr.LayerNumber = layer;
-      list_guimgr.Add(gUIQuadMgr);
-      ((UnityEngine.Object)gameObject).name = RuntimeServices.op_Addition("GUIMgr#", ((UnityEngine.Object)mat.mainTexture).name);
-      return gUIQuadMgr;
+      GameObject mgrObject = (GameObject)Instantiate(GUIMgrObj, new Vector3(0, 0, 0), Quaternion.identity);
+      mgrObject.transform.parent = GUIObj.transform;
+      GUIQuadMgr quadMgr = (GUIQuadMgr)mgrObject.GetComponent(typeof(GUIQuadMgr));
+      quadMgr.material = mat;
+      quadMgr.LayerNumber = layer;
+      list_guimgr.Add(quadMgr);
+      mgrObject.name = "GUIMgr#" + mat.mainTexture.name;
+      return quadMgr;
     }
 
     public virtual void UnLoadRes() => Resources.UnloadUnusedAssets();
 
     public virtual GUIMgrInfo Create_SpriteList(string name, UnityScript.Lang.Array list_info_tex, UnityScript.Lang.Array list_info_plist, GUIManager.Layers layer, Material mat)
     {
-      GUIMgrInfo gUIMgrInfo = Create_Mgrinfo(name, layer, mat);
+      GUIMgrInfo mgrInfo = Create_Mgrinfo(name, layer, mat);
       List<GM2GUITouchAI> list = new List<GM2GUITouchAI>();
-      int index = 0;
+      int parentIndex = 0;
       for (int i = 0; i < list_info_tex.length; i++)
       {
-        list.Add((GM2GUITouchAI)Utility.CreateSrpite(((UnityEngine.Component)gUIMgrInfo.guimgr).gameObject, this.SpriteObj, list_info_plist, list_info_tex, i, (list_info_tex[i] as TEXFILESTRUCT).bShowBegain, 2).AddComponent(typeof(GM2GUITouchAI)));
+        list.Add((GM2GUITouchAI)Utility.CreateSrpite(mgrInfo.guimgr.gameObject, SpriteObj, list_info_plist, list_info_tex, i, (list_info_tex[i] as TEXFILESTRUCT).bShowBegain, 2).AddComponent(typeof(GM2GUITouchAI)));
         list[i].Init();
-        index = (list_info_tex[i] as TEXFILESTRUCT).parentIndex;
-        if (index != -1)
-          list[index].AddChild(((UnityEngine.Component)list[i]).gameObject);
+        parentIndex = (list_info_tex[i] as TEXFILESTRUCT).parentIndex;
+        if (parentIndex != -1)
+          list[parentIndex].AddChild(list[i].gameObject);
       }
-      gUIMgrInfo.Init(list);
-      return gUIMgrInfo;
+      mgrInfo.Init(list);
+      return mgrInfo;
     }
 
     public virtual GUIMgrInfo Create_SpriteList(string name, GUIManager.Layers layer, Rect rect, bool visible, Material mat)
     {
-      GUIMgrInfo gUIMgrInfo = Create_Mgrinfo(name, layer, mat);
+      GUIMgrInfo mgrInfo = Create_Mgrinfo(name, layer, mat);
       List<GM2GUITouchAI> list = new List<GM2GUITouchAI>();
-      list.Add((GM2GUITouchAI)Utility.CreateSrpite(((UnityEngine.Component)gUIMgrInfo.guimgr).gameObject, this.SpriteObj, rect, visible, 2).AddComponent(typeof(GM2GUITouchAI)));
+      list.Add((GM2GUITouchAI)Utility.CreateSrpite(mgrInfo.guimgr.gameObject, SpriteObj, rect, visible, 2).AddComponent(typeof(GM2GUITouchAI)));
       list[list.Count - 1].Init();
-      gUIMgrInfo.Init(list);
-      return gUIMgrInfo;
+      mgrInfo.Init(list);
+      return mgrInfo;
     }
 
     public virtual GM2GUITouchAI Create_SpriteDyn(GUIQuadMgr guimgr, TEXFILESTRUCT info_tex, UnityScript.Lang.Array list_info_plist)
     {
-      GM2GUITouchAI gM2GUITouchAI = (GM2GUITouchAI)Utility.CreateSpriteDynamic(((UnityEngine.Component)guimgr).gameObject, this.SpriteObj, list_info_plist, info_tex, 2).AddComponent(typeof(GM2GUITouchAI));
-      gM2GUITouchAI.Init();
-      return gM2GUITouchAI;
+      GM2GUITouchAI touchAI = (GM2GUITouchAI)Utility.CreateSpriteDynamic(guimgr.gameObject, SpriteObj, list_info_plist, info_tex, 2).AddComponent(typeof(GM2GUITouchAI));
+      touchAI.Init();
+      return touchAI;
     }
 
     public virtual GUIMgrInfo Create_Mgrinfo(string name, GUIManager.Layers layer, Material mat)
     {
-      GUIMgrInfo gUIMgrInfo = new GUIMgrInfo();
-      gUIMgrInfo.name = name;
-      gUIMgrInfo.guimgr = Add_GUIMgr(layer, mat);
-      list_guimgrinfo.Add(gUIMgrInfo);
-      return gUIMgrInfo;
+      GUIMgrInfo mgrInfo = new GUIMgrInfo();
+      mgrInfo.name = name;
+      mgrInfo.guimgr = Add_GUIMgr(layer, mat);
+      list_guimgrinfo.Add(mgrInfo);
+      return mgrInfo;
     }
 
     public virtual GUIMgrInfo Get_Mgrinfo(string name)
     {
-      int num = 0;
-      while (num < list_guimgrinfo.Count)
+      int i = 0;
+      while (i < list_guimgrinfo.Count)
       {
-        if (list_guimgrinfo[num].name == name)
-          return list_guimgrinfo[num];
-        num++;
+        if (list_guimgrinfo[i].name == name)
+          return list_guimgrinfo[i];
+        i++;
       }
       return null;
     }
 
     public virtual void Close_Mgrinfo(string name)
     {
-      GUIMgrInfo gUIMgrInfo = Get_Mgrinfo(name);
-      if (gUIMgrInfo != null)
-        gUIMgrInfo.Hide();
+      GUIMgrInfo mgrInfo = Get_Mgrinfo(name);
+      if (mgrInfo != null)
+        mgrInfo.Hide();
     }
 
     public virtual void Show_Mgrinfo(string name)
     {
-      GUIMgrInfo gUIMgrInfo = Get_Mgrinfo(name);
-      if (gUIMgrInfo != null)
-        gUIMgrInfo.Show();
+      GUIMgrInfo mgrInfo = Get_Mgrinfo(name);
+      if (mgrInfo != null)
+        mgrInfo.Show();
     }
 
     public virtual void Main()
