@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityScript.Lang;
@@ -8,7 +7,7 @@ public class GUIGroupMove
 {
     public List<GM2GUITouchAI> list_sprite;
 
-    public GUIGroupMove.EM_FIRSTTYPE show_type;
+    public EM_FIRSTTYPE show_type;
 
     public int First_idx;
 
@@ -28,9 +27,9 @@ public class GUIGroupMove
 
     private int lastIdx;
 
-    public GUIGroupMove() => show_type = GUIGroupMove.EM_FIRSTTYPE.mid;
+    public GUIGroupMove() => show_type = EM_FIRSTTYPE.mid;
 
-    public virtual void Init(List<GM2GUITouchAI> list_sprite, int show_count, GUIGroupMove.EM_FIRSTTYPE show_type, Vector2 left_pos, int blank)
+    public virtual void Init(List<GM2GUITouchAI> list_sprite, int show_count, EM_FIRSTTYPE show_type, Vector2 left_pos, int blank)
     {
       this.list_sprite = list_sprite;
       this.blank = blank;
@@ -38,12 +37,12 @@ public class GUIGroupMove
       dis_move_check = list_sprite[0].GetWidth() / 2;
       switch (show_type)
       {
-        case GUIGroupMove.EM_FIRSTTYPE.left:
+        case EM_FIRSTTYPE.left:
           First_idx = 0;
           left_show = 0;
           right_show = show_count - 1;
           break;
-        case GUIGroupMove.EM_FIRSTTYPE.mid:
+        case EM_FIRSTTYPE.mid:
           First_idx = show_count / 2;
           if (show_count % 2 > 0)
           {
@@ -56,7 +55,7 @@ public class GUIGroupMove
             right_show = First_idx + 1;
           }
           break;
-        case GUIGroupMove.EM_FIRSTTYPE.right:
+        case EM_FIRSTTYPE.right:
           First_idx = show_count - 1;
           left_show = show_count - 1;
           right_show = 0;
@@ -74,7 +73,7 @@ public class GUIGroupMove
         else
         {
           list_sprite[i].SetColor(Color.gray);
-          list_sprite[i].SetSize((float)1, (float)1);
+          list_sprite[i].SetSize(1f, 1f);
         }
       }
       pic_check_pos = list_sprite[0].GetPos();
@@ -84,12 +83,12 @@ public class GUIGroupMove
     {
       lastIdx = now_idx;
       for (int i = 0; i < list_sprite.Count; i++)
-        pic_org_pos[i].x = pic_check_pos.x - (float)(now_idx - i) * blank;
+        pic_org_pos[i].x = pic_check_pos.x - (now_idx - i) * blank;
     }
 
     public virtual void DragMove(float dis_x)
     {
-      int centerIdx = now_idx - UnityBuiltins.parseInt(dis_x / (float)blank);
+      int centerIdx = now_idx - UnityBuiltins.parseInt(dis_x / blank);
       if (centerIdx <= 0 && dis_x > 0)
       {
         if (now_idx == 0)
@@ -99,7 +98,7 @@ public class GUIGroupMove
         }
         else if (centerIdx <= 0)
         {
-          dis_x = (float)now_idx * blank;
+          dis_x = now_idx * blank;
           centerIdx = 0;
         }
       }
@@ -113,7 +112,7 @@ public class GUIGroupMove
         else if (centerIdx >= list_sprite.Count)
         {
           centerIdx = list_sprite.Count - 1;
-          dis_x = (float)(-blank * (list_sprite.Count - 1 - now_idx));
+          dis_x = -blank * (list_sprite.Count - 1 - now_idx);
         }
       }
       for (int i = 0; i < list_sprite.Count; i++)
@@ -127,7 +126,7 @@ public class GUIGroupMove
         else
         {
           list_sprite[i].SetColor(Color.gray);
-          list_sprite[i].SetSize((float)1, (float)1);
+          list_sprite[i].SetSize(1f, 1f);
         }
       }
     }
@@ -140,7 +139,7 @@ public class GUIGroupMove
         i = 0;
         while (i < list_sprite.Count)
         {
-          if (dis_x <= dis_move_check + (float)(i * blank))
+          if (dis_x <= dis_move_check + i * blank)
             break;
           now_idx--;
           i++;
@@ -151,7 +150,7 @@ public class GUIGroupMove
         i = 0;
         while (i < list_sprite.Count)
         {
-          if (dis_x >= -(dis_move_check + (float)(i * blank)))
+          if (dis_x >= -(dis_move_check + i * blank))
             break;
           now_idx++;
           i++;
@@ -161,7 +160,7 @@ public class GUIGroupMove
       i = 0;
       while (i < list_sprite.Count)
       {
-        list_sprite[i].SetDestPosX(pic_check_pos.x - (float)(now_idx - i) * blank, 0.1f, false);
+        list_sprite[i].SetDestPosX(pic_check_pos.x - (now_idx - i) * blank, 0.1f, false);
         if (i == now_idx)
         {
           list_sprite[i].SetColor(Color.white);
@@ -170,7 +169,7 @@ public class GUIGroupMove
         else
         {
           list_sprite[i].SetColor(Color.gray);
-          list_sprite[i].SetSize((float)1, (float)1);
+          list_sprite[i].SetSize(1f, 1f);
         }
         i++;
       }
@@ -190,7 +189,7 @@ public class GUIGroupMove
       DragUp(dis_x);
     }
 
-    public virtual bool IsDifference() => !(now_idx == lastIdx);
+    public virtual bool IsDifference() => now_idx != lastIdx;
 
     [System.Serializable]
     public enum EM_FIRSTTYPE
