@@ -101,10 +101,10 @@ public	static	string	test;
 		public	static	GameObject	CreateSrpite	(	GameObject	guimgr,	GameObject	spritobj	,	Array	texinfo	,	Array	texfile	,	
 															int			AnimIndex,	bool	visible,	int	collidertype )
 		{
-			GameObject	bar	=	(GameObject	)Object.Instantiate(	spritobj	,	new Vector3(0,0,0),	Quaternion.identity );
-					            bar.transform.parent	=	guimgr.transform;
+			GameObject	sprite	=	(GameObject	)Object.Instantiate(	spritobj	,	new Vector3(0,0,0),	Quaternion.identity );
+					            sprite.transform.parent	=	guimgr.transform;
 			
-			GUIQuadObj	ai	=	((GUIQuadObj)bar.GetComponent(	typeof(GUIQuadObj)	));
+			GUIQuadObj	ai	=	((GUIQuadObj)sprite.GetComponent(	typeof(GUIQuadObj)	));
 			
 			int	index	=	((TEXFILESTRUCT)texfile[AnimIndex]).AnimationIndex[0];
 			ai.mUV.x		=	((TextureInfo)texinfo[index]).x;
@@ -117,16 +117,16 @@ public	static	string	test;
 			ai.mVisible = visible;
 			ai.mCollider = (GUIQuadObj.ColliderType)collidertype;
 		    
-			return	(bar);
+			return	(sprite);
 		}
 //	建立精灵
 		public	static	GameObject	CreateSrpite	(	GameObject	guimgr,	GameObject	spritobj	,	Array	texinfo	,	TEXFILESTRUCT	texfile,	
 															int			collidertype )
 		{
-			GameObject	bar	=	(GameObject	)Object.Instantiate(	spritobj	,	new Vector3(0,0,0),	Quaternion.identity );
-					            bar.transform.parent	=	guimgr.transform;
+			GameObject	sprite	=	(GameObject	)Object.Instantiate(	spritobj	,	new Vector3(0,0,0),	Quaternion.identity );
+					            sprite.transform.parent	=	guimgr.transform;
 			
-			GUIQuadObj	ai	=	((GUIQuadObj)bar.GetComponent(	typeof(GUIQuadObj)	));
+			GUIQuadObj	ai	=	((GUIQuadObj)sprite.GetComponent(	typeof(GUIQuadObj)	));
 			
 			int	index	=	texfile.AnimationIndex[0];
 			ai.mUV.x		=	((TextureInfo)texinfo[index]).x;
@@ -139,7 +139,7 @@ public	static	string	test;
 			ai.mVisible = texfile.bShowBegain;
 			ai.mCollider = (GUIQuadObj.ColliderType)collidertype;
 		    
-			return	(bar);
+			return	(sprite);
 		}
 //	产生精灵( 给定　PlistInfo和　TexInfo)	
 		public	static	GameObject	CreateSprite	(	GameObject	GUIMgr,	Array	plistInfo	,	TEXFILESTRUCT	texInfo ,	int collidertype	)		
@@ -196,11 +196,11 @@ public	static	string	test;
 //  产生一个 GM2静态/延立的精灵	
 		public	static	GameObject	CreateSrpite	(	GameObject	guimgr,	GameObject	spritobj	,	Rect	rect	,	bool	visible,	int	collidertype )
 		{
-			GameObject	bar = (GameObject)Object.Instantiate( spritobj,	new Vector3(0,0,0),	Quaternion.identity	);
+			GameObject	sprite = (GameObject)Object.Instantiate( spritobj,	new Vector3(0,0,0),	Quaternion.identity	);
 			
-			            bar.transform.parent	=	guimgr.transform;
+			            sprite.transform.parent	=	guimgr.transform;
 	
-			GUIQuadObj	ai = ((GUIQuadObj)bar.GetComponent( typeof(GUIQuadObj) ));
+			GUIQuadObj	ai = ((GUIQuadObj)sprite.GetComponent( typeof(GUIQuadObj) ));
 			ai.mWidth		=	(int)rect.width;
 			ai.mHeight		=	(int)rect.height;
 			ai.mLocation.x	=	rect.x;
@@ -210,16 +210,16 @@ public	static	string	test;
 			ai.mVisible 	= 	visible;
 			ai.mCollider 	= 	(GUIQuadObj.ColliderType)collidertype;
 			
-			return bar;
+			return sprite;
 		}
 		public	static	GameObject	CreateSrpite	(	GameObject	guimgr,	GameObject	spritobj,	
 														Rect	uvrect,	Vector2	loc,	bool	visible,	int	collidertype )
 		{
-			GameObject	bar = (GameObject)Object.Instantiate( spritobj,	new Vector3(0,0,0),	Quaternion.identity	);
+			GameObject	sprite = (GameObject)Object.Instantiate( spritobj,	new Vector3(0,0,0),	Quaternion.identity	);
 			
-			            bar.transform.parent	=	guimgr.transform;
+			            sprite.transform.parent	=	guimgr.transform;
 	
-			GUIQuadObj	ai = ((GUIQuadObj)bar.GetComponent( typeof(GUIQuadObj) ) );
+			GUIQuadObj	ai = ((GUIQuadObj)sprite.GetComponent( typeof(GUIQuadObj) ) );
 			ai.mWidth		=	(int)uvrect.width;
 			ai.mHeight		=	(int)uvrect.height;
 			ai.mLocation.x	=	loc.x;
@@ -228,7 +228,7 @@ public	static	string	test;
 			ai.mUV.y		=	(uvrect.y+uvrect.height);
 			ai.mVisible 	= 	visible;
 			ai.mCollider 	= 	(GUIQuadObj.ColliderType)collidertype;
-			return bar;
+			return sprite;
 		}
 	
 
@@ -240,9 +240,7 @@ public	static	string	test;
 //  产生一个文字
 	public	static	GUITextObj	CreateText( GameObject guiobj, string text, Font font, Vector2 pos, bool visible, int layer )	
 	{
-		GUITextObj	text_ai	=	null;
-		
-		text_ai	=	((GUIManager	)guiobj.GetComponent(	typeof(GUIManager)	)).ptrTextMgr.GetGUIText( layer );
+		GUITextObj	text_ai	=	((GUIManager	)guiobj.GetComponent(	typeof(GUIManager)	)).ptrTextMgr.GetGUIText( layer );
 					
 		text_ai.Text		=	text;
 		text_ai.Location	=	pos;
@@ -317,12 +315,12 @@ public	static	string	test;
     {
         Transform t = father.transform;
 
-        foreach (Transform b in t)
+        foreach (Transform child in t)
         {
-            if (b.name == name)
-                return b.gameObject;
+            if (child.name == name)
+                return child.gameObject;
 
-            GameObject go = Find_ChildGameObject(b.gameObject, name);
+            GameObject go = Find_ChildGameObject(child.gameObject, name);
             if (go)
                 return go;
         }
@@ -337,9 +335,9 @@ public	static	string	test;
     {
         Transform t = father.transform;
 
-        foreach (Transform b in t)
+        foreach (Transform child in t)
         {
-			Find_ChildGameObject_Contains(b.gameObject,str_contains,ht_obj);
+			Find_ChildGameObject_Contains(child.gameObject,str_contains,ht_obj);
         }
 
         if (t.name.Contains(str_contains))
