@@ -67,7 +67,7 @@ public class iPhoneConver : MonoBehaviour
 		}
 		return pos;
 	}
-	public static Single ScreenY_To_Gm2TextY (  Single  y  )
+	public static float ScreenY_To_Gm2TextY (  float  y  )
 	{
 		switch (@base)
 		{
