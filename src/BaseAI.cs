@@ -270,44 +270,44 @@ public class BaseAI : MonoBehaviour
 		}
 		float value = Skill_EffectValue(area, skillinfo, bulletneed);
 		Set_DurationSkill(skillinfo, value);
-		switch (skillinfo.affect_type)
+		switch ((EM_SKILL_VALUE_TYPE)skillinfo.affect_type)
 		{
-		case 0:
+		case EM_SKILL_VALUE_TYPE.none:
 			break;
-		case 1:
+		case EM_SKILL_VALUE_TYPE.hp:
 			onProcessHp(area, value, effect_die_type, effect_die, hit_bullet);
 			break;
-		case 2:
+		case EM_SKILL_VALUE_TYPE.atk:
 			Process_Atk(value);
 			break;
-		case 3:
+		case EM_SKILL_VALUE_TYPE.speed_move:
 			Process_SpeedMove(value);
 			break;
-		case 4:
+		case EM_SKILL_VALUE_TYPE.speed_atk:
 			Process_SpeedAtk(value);
 			break;
-		case 7:
+		case EM_SKILL_VALUE_TYPE.mp:
 			if (onProcessMp != null)
 			{
 				onProcessMp((int)skillinfo.ref_value, skillinfo.ref_rate);
 			}
 			break;
-		case 6:
+		case EM_SKILL_VALUE_TYPE.speed_run:
 			Process_SpeedRun(value);
 			break;
-		case 9:
+		case EM_SKILL_VALUE_TYPE.speed_move_max:
 			Process_SpeedMove_Max(value);
 			break;
-		case 10:
+		case EM_SKILL_VALUE_TYPE.score:
 			Process_Score(value);
 			break;
-		case 11:
+		case EM_SKILL_VALUE_TYPE.speed_move_org:
 			Process_SpeedMove_Org(value);
 			break;
-		case 12:
+		case EM_SKILL_VALUE_TYPE.animation_name_idx:
 			animation_name_idx = (int)skillinfo.ref_value;
 			break;
-		case 13:
+		case EM_SKILL_VALUE_TYPE.avoid:
 			info_now.avoid = (int)value;
 			break;
 		}
@@ -325,44 +325,44 @@ public class BaseAI : MonoBehaviour
 		ROLEINFO roleinfo_org = null;
 		int atk_powerEnemy = 0;
 		float atk_rateEnemy = 0;
-		switch (skillinfo.ref_srctarget)
+		switch ((EM_SKILL_TARGET_REFVALUE)skillinfo.ref_srctarget)
 		{
-		case 1:
+		case EM_SKILL_TARGET_REFVALUE.receiver:
 			roleinfo_now = info_now;
 			roleinfo_org = info_org;
 			atk_powerEnemy = weaponinfo.power;
 			atk_rateEnemy = speed_atkrate;
 			break;
-		case 2:
+		case EM_SKILL_TARGET_REFVALUE.shooter:
 			roleinfo_now = bulletneed.roleinfo_now;
 			roleinfo_org = bulletneed.roleinfo_org;
 			atk_powerEnemy = bulletneed.atk_power;
 			atk_rateEnemy = bulletneed.atk_rate;
 			break;
 		}
-		switch (skillinfo.ref_type)
+		switch ((EM_SKILL_VALUE_TYPE)skillinfo.ref_type)
 		{
-		case 0:
+		case EM_SKILL_VALUE_TYPE.none:
 			return skillinfo.ref_value;
-		case 1:
+		case EM_SKILL_VALUE_TYPE.hp:
 			return roleinfo_now.list_areainfo[area].hp * skillinfo.ref_rate + skillinfo.ref_value;
-		case 2:
+		case EM_SKILL_VALUE_TYPE.atk:
 			return atk_powerEnemy * skillinfo.ref_rate + skillinfo.ref_value;
-		case 3:
+		case EM_SKILL_VALUE_TYPE.speed_move:
 			return roleinfo_org.speed_move * skillinfo.ref_rate + skillinfo.ref_value;
-		case 4:
+		case EM_SKILL_VALUE_TYPE.speed_atk:
 			return atk_rateEnemy * skillinfo.ref_rate + skillinfo.ref_value;
-		case 5:
+		case EM_SKILL_VALUE_TYPE.hp_max:
 			return roleinfo_org.list_areainfo[area].hp * skillinfo.ref_rate + skillinfo.ref_value;
-		case 6:
+		case EM_SKILL_VALUE_TYPE.speed_run:
 			return roleinfo_org.speed_run * skillinfo.ref_rate + skillinfo.ref_value;
-		case 9:
+		case EM_SKILL_VALUE_TYPE.speed_move_max:
 			return roleinfo_org.maxspeed_move * skillinfo.ref_rate + skillinfo.ref_value;
-		case 10:
+		case EM_SKILL_VALUE_TYPE.score:
 			return roleinfo_org.score * skillinfo.ref_rate + skillinfo.ref_value;
-		case 11:
+		case EM_SKILL_VALUE_TYPE.speed_move_org:
 			return roleinfo_org.speed_move * skillinfo.ref_rate + skillinfo.ref_value;
-		case 13:
+		case EM_SKILL_VALUE_TYPE.avoid:
 			return roleinfo_now.avoid * skillinfo.ref_rate + skillinfo.ref_value;
 		}
 		return 0;
@@ -835,36 +835,36 @@ public class BaseAI : MonoBehaviour
 		RoleDie_Base roledie = null;
 		if (UnityBuiltins.parseInt(info_now.list_areainfo[area].effect_die) != 0)
 		{
-			type = 99;
+			type = (int)EM_DIETYPE.effect;
 		}
-		switch (type)
+		switch ((EM_DIETYPE)type)
 		{
-		case 99:
+		case EM_DIETYPE.effect:
 		{
 			RoleDie_DieEffect dieEffect = (RoleDie_DieEffect)gameObject.AddComponent(typeof(RoleDie_DieEffect));
 			dieEffect.Set_Effect(info_now.list_areainfo[area].effect_die, info_now.list_areainfo[area].frame_die);
 			roledie = dieEffect;
 			break;
 		}
-		case 0:
+		case EM_DIETYPE.notype:
 			roledie = (RoleDie_Destroy)gameObject.AddComponent(typeof(RoleDie_Destroy));
 			break;
-		case 1:
+		case EM_DIETYPE.burst:
 			roledie = (RoleDie_Burst)gameObject.AddComponent(typeof(RoleDie_Burst));
 			break;
-		case 2:
+		case EM_DIETYPE.black:
 			roledie = (RoleDie_Black)gameObject.AddComponent(typeof(RoleDie_Black));
 			break;
-		case 3:
+		case EM_DIETYPE.ice:
 			roledie = (RoleDie_Ice)gameObject.AddComponent(typeof(RoleDie_Ice));
 			break;
-		case 4:
+		case EM_DIETYPE.explosion:
 			roledie = (RoleDie_Explosion)gameObject.AddComponent(typeof(RoleDie_Explosion));
 			break;
-		case 5:
+		case EM_DIETYPE.squash:
 			roledie = (RoleDie_Squash)gameObject.AddComponent(typeof(RoleDie_Squash));
 			break;
-		case 6:
+		case EM_DIETYPE.bulleteffect:
 		{
 			RoleDie_BulletEffect bulletEffect = (RoleDie_BulletEffect)gameObject.AddComponent(typeof(RoleDie_BulletEffect));
 			bulletEffect.Set_Effect(name);
