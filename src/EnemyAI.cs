@@ -157,14 +157,14 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		this.enemyai_infos = ENEMYAIINFO.Read(id);
 		for (int i = 0; i < this.enemyai_infos.Count; i++) {
 			AIINFO data = AIINFO.GetData(this.enemyai_infos[i].id);
-			if (data.check_time == 4) {
+			if (data.check_time == (int)EM_ENEMYAI_CHECKTIME.sec) {
 				TIMEAIINFO timeAiInfo = new TIMEAIINFO();
 				timeAiInfo.info = data;
 				timeAiInfo.mytime.Set_Block(data.time_value);
 				this.list_timeai_info.Add(timeAiInfo);
 			}
 			else {
-				if (data.check_time == 7) {
+				if (data.check_time == (int)EM_ENEMYAI_CHECKTIME.range) {
 					this.mytime_checkdisai.Set_Block(0.1f);
 				}
 				this.list_ai_info.Add(data);
@@ -641,7 +641,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public virtual bool HaveTime(int aitime, float aitime_value, int checktime, float checktime_value)
 	{
 		if (aitime == checktime) {
-			if (aitime == 7) {
+			if (aitime == (int)EM_ENEMYAI_CHECKTIME.range) {
 				return !(aitime_value < checktime_value);
 			}
 			return aitime_value == checktime_value;
@@ -654,23 +654,23 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		bool pass = false;
 		for (int i = 0; i < ai_info.terminfo.Length; i++) {
 			AITERMINFO term = ai_info.terminfo[i];
-			switch (term.term_select) {
-				case 0:
+			switch ((EM_ENEMYAI_CHECKTERM)term.term_select) {
+				case EM_ENEMYAI_CHECKTERM.none:
 				{
 					pass = true;
 					break;
 				}
-				case 1:
+				case EM_ENEMYAI_CHECKTERM.rate_hp:
 				{
 					pass = this.CheckTermValue(this.baseAI.info_now.list_areainfo[term.select_area].hp, term.decide_value, term.symbol);
 					break;
 				}
-				case 2:
+				case EM_ENEMYAI_CHECKTERM.rate_hpreduce1:
 				{
 					pass = this.CheckTermValue(this.baseAI.Get_AreaHeapHurtRate_NoClear(term.select_area), term.decide_value, term.symbol);
 					break;
 				}
-				case 3:
+				case EM_ENEMYAI_CHECKTERM.rate_hpreduce2:
 				{
 					pass = this.CheckTermValue(this.baseAI.Get_AreaHeapHurtRate_Clear(term.select_area), term.decide_value, term.symbol);
 					if (pass) {
@@ -678,7 +678,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 					}
 					break;
 				}
-				case 4:
+				case EM_ENEMYAI_CHECKTERM.state:
 				{
 					if (this.baseAI.rb_skill && (int)this.baseAI.rb_skill.Get_RBType() == term.decide_value) {
 						pass = true;
@@ -696,22 +696,22 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 	public virtual bool CheckTermValue(float compare_value, float term_value, int symbol)
 	{
 		bool match = false;
-		switch (symbol) {
-			case 1:
+		switch ((MathSymbol)symbol) {
+			case MathSymbol.Equal:
 			{
 				if (compare_value == term_value) {
 					match = true;
 				}
 				break;
 			}
-			case 2:
+			case MathSymbol.BigEqual:
 			{
 				if (!(compare_value < term_value)) {
 					match = true;
 				}
 				break;
 			}
-			case 3:
+			case MathSymbol.LessEqual:
 			{
 				if (!(compare_value > term_value)) {
 					match = true;
