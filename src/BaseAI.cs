@@ -614,16 +614,16 @@ public class BaseAI : MonoBehaviour
 			default:
 			{
 				int behavior_id = UnityBuiltins.parseInt((int)behavior);
-				if (behavior_id >= 1000 && behavior_id < 2000)
+				if (behavior_id >= (int)EM_SKILL_BEHAVIOR.modelchange && behavior_id < (int)EM_SKILL_BEHAVIOR.assignAnimation)
 				{
 					RB_ModelChange modelChange = (RB_ModelChange)gameObject.AddComponent(typeof(RB_ModelChange));
 					modelChange.become_name = RuntimeServices.op_Addition(string.Empty, behavior_id);
 					rb = modelChange;
 				}
-				else if (behavior_id >= 2000)
+				else if (behavior_id >= (int)EM_SKILL_BEHAVIOR.assignAnimation)
 				{
 					RB_AssignAnimation assignAnimation = (RB_AssignAnimation)gameObject.AddComponent(typeof(RB_AssignAnimation));
-					assignAnimation.name_idx = behavior_id - 2000;
+					assignAnimation.name_idx = behavior_id - (int)EM_SKILL_BEHAVIOR.assignAnimation;
 					rb = assignAnimation;
 				}
 				break;

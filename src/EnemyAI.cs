@@ -491,7 +491,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual void onRoleBehaviorEnd(int behavior)
 	{
-		if (behavior == 2000) {
+		if (behavior == (int)EM_SKILL_BEHAVIOR.assignAnimation) {
 			this.AnimationPlay("move", this.baseAI.info_now.speed_move, true);
 		}
 		else {

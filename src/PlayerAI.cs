@@ -182,7 +182,7 @@ public class PlayerAI : MonoBehaviour
 			Utility.ResetGM2SpriteWidth(list_sprite[25], list_sprite[25].GetOrgRect(), 1);
 		
 		int type = (int)baseAI.Get_RoleBehaviorType();
-		if( type>=1000 )
+		if( type>=(int)EM_SKILL_BEHAVIOR.modelchange )
 		{
 			obj_weapon.SetActiveRecursively(false);
 		}
@@ -708,7 +708,7 @@ public class PlayerAI : MonoBehaviour
 				list_sprite[19+baseAI.info_now.list_areainfo[area].hp].SetVisible(false);	//Role19.png
 				
 				int type = (int)baseAI.Get_RoleBehaviorType();
-				if( type<1000 )
+				if( type<(int)EM_SKILL_BEHAVIOR.modelchange )
 				{
 					int area_hp = baseAI.info_now.list_areainfo[area].hp;
 					if( area_hp==1 )
@@ -1381,7 +1381,7 @@ public class PlayerAI : MonoBehaviour
 	/// service call to player.		act on start and end
 	public virtual void onRoleBehavior(int behavior)
 	{
-		if( behavior<1000 )
+		if( behavior<(int)EM_SKILL_BEHAVIOR.modelchange )
 			return;
 		
 		Run_End(true);
@@ -1400,7 +1400,7 @@ public class PlayerAI : MonoBehaviour
 	/// service call to player.		act on start and end
 	public virtual void onRoleBehaviorEnd(int behavior)
 	{
-		if( behavior<1000 )
+		if( behavior<(int)EM_SKILL_BEHAVIOR.modelchange )
 			return;
 
 		SetGuiVisibleSkillButton(true);

@@ -908,7 +908,7 @@ public class RB_AssignAnimation : RB_Base
     public override void Init(BaseAI baseAI, float time)
     {
         base.Init(baseAI, time);
-        type = (EM_SKILL_BEHAVIOR)(2000 + name_idx);
+        type = (EM_SKILL_BEHAVIOR)((int)EM_SKILL_BEHAVIOR.assignAnimation + name_idx);
         bFirst = false;
     }
     //
