@@ -118,25 +118,25 @@ public class PlayerAI : MonoBehaviour
 	
 	public virtual void initUp(int playerID){
 		playerUp = PLAYERUP.GetData (playerID);
-		int index = 1;	//mp
+		int index = (int)EM_UP.maxMp;	//mp
 		playerroleinfo.mp = (int)(playerroleinfo.mp + UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index])));
-		index = 2;	//mp recover
+		index = (int)EM_UP.recoverMp;	//mp recover
 		playerroleinfo.mp_recover = (int)(playerroleinfo.mp_recover + UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index])));
-		index = 4;	//move speed
+		index = (int)EM_UP.speed;	//move speed
 		baseAI.info_now.speed_move += UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index]));
 		baseAI.info_org.speed_move = baseAI.info_now.speed_move;
-		index = 7;	//avoid
+		index = (int)EM_UP.avoid;	//avoid
 		baseAI.info_now.avoid = (int)(baseAI.info_now.avoid + UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index])));
 		baseAI.info_org.avoid = baseAI.info_now.avoid;
-		index = 3;	//auto range
+		index = (int)EM_UP.aimRange;	//auto range
 		upAutoRange = UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index]));
-		index = 5;	//lucky
+		index = (int)EM_UP.lucky;	//lucky
 		upLucky = (int)UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index]));
-		index = 6;	//bullets
+		index = (int)EM_UP.bullets;	//bullets
 		upBullets = (UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index])))/100f;
-		index = 8;	//invincible time
+		index = (int)EM_UP.invincibleTime;	//invincible time
 		upInvincibleTime = (3 + UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index])));
-		index = 9;	//gold range
+		index = (int)EM_UP.getRange;	//gold range
 		upGoldRange = UPINFO.Compute (index, System.Convert.ToInt32(playerUp.up[index]));
 	}
 	public virtual bool IsLucky(){
