@@ -47,16 +47,15 @@ public class Emitter_Base
     }
     if (PlayerAI.self)
     {
-      int notice_type = info.notice_type;
-      if (notice_type == 0)
+      if (info.notice_type == 0)
       {
         return;
       }
-      if (notice_type == 1)
+      if (info.notice_type == 1)
       {
         PlayerAI.self.HeapSound(0, info.notice_value);
       }
-      else if (notice_type == 2)
+      else if (info.notice_type == 2)
       {
         PlayerAI.self.HeapSound(2, info.notice_value);
       }

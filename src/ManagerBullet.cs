@@ -67,19 +67,18 @@ public class ManagerBullet : MonoBehaviour
     {
       return bulletAI;
     }
-    int rotate_type = bulletAI.info.rotate_type;
-    if (rotate_type == 0)
+    if (bulletAI.info.rotate_type == 0)
     {
       if (shooter)
       {
         bulletAI.transform.forward = shooter.forward;
       }
     }
-    else if (rotate_type == 1)
+    else if (bulletAI.info.rotate_type == 1)
     {
       bulletAI.transform.eulerAngles = new Vector3(0, UnityEngine.Random.Range(0, 360), 0);
     }
-    else if (rotate_type == 4)
+    else if (bulletAI.info.rotate_type == 4)
     {
       if (fatherbullet)
       {
