@@ -25,8 +25,7 @@ public class AutoCrossBow : MonoBehaviour{
 		} else {
 			baseAI.myTarget = EnemyAI.FindClosest(playerTransform.position,100);
 			if(baseAI.myTarget != null) {
-				Vector3 dis = Vector3.zero;
-				dis = baseAI.myTarget.transform.position - transform.position;
+				Vector3 dis = baseAI.myTarget.transform.position - transform.position;
 				dis.y = 0;
 				float mul_value = 0.2f;
 				Vector3 dir = transform.forward * (1-mul_value) + dis * mul_value;

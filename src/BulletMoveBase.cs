@@ -82,12 +82,11 @@ public class BulletMove_Curve2: BulletMove_Base {
 }
 public class BulletMove_Connect: BulletMove_Base {
 	public void Start() {
-		int x = 0;
-		transform.localScale = new Vector3(transform.localScale.x,transform.localScale.y,x);
+		transform.localScale = new Vector3(transform.localScale.x,transform.localScale.y,0);
 	}
 	public void Update () {
 		float z = transform.localScale.z + (speed*Time.deltaTime);
-		transform.localScale = new Vector3(transform.localScale.x,transform.localScale.y,z);;
+		transform.localScale = new Vector3(transform.localScale.x,transform.localScale.y,z);
 	}
 	public override void CollideRightTarget() {
 		this.enabled = false;
@@ -159,8 +158,7 @@ public class BulletMove_TraceEnemy: BulletMove_Base {
 	public void Update () {
 		if(PlayerAI.self) traceAI = EnemyAI.FindClosest(PlayerAI.self.transform.position,100);
 		if(traceAI) {
-			Vector3 dis = Vector3.zero;
-			dis = traceAI.transform.position - transform.position;
+			Vector3 dis = traceAI.transform.position - transform.position;
 			dis.y = 0;
 			Vector3 dir = transform.forward * 0.7f + dis * 0.3f;
 			Vector3 new_pos = transform.position + dir;
@@ -176,8 +174,7 @@ public class BulletMove_TracePlayer: BulletMove_Base {
 	public void Update () {
 		if(PlayerAI.self) traceAI = PlayerAI.self.baseAI;
 		if(traceAI) {
-			Vector3 dis = Vector3.zero;
-			dis = traceAI.transform.position - transform.position;
+			Vector3 dis = traceAI.transform.position - transform.position;
 			dis.y = 0;
 			Vector3 dir = transform.forward * 0.7f + dis * 0.3f;
 			Vector3 new_pos = transform.position + dir;

@@ -8,21 +8,18 @@ public class ForcePos : MonoBehaviour {
 	}
 	public void LateUpdate () {
 		if(bForce[0]) {
-			float x = force_pos.x;
 			Vector3 pos = transform.position;
-			pos.x = x;
+			pos.x = force_pos.x;
 			transform.position = pos;
 		}
 		if(bForce[1]) {
-			float y = force_pos.y;
 			Vector3 pos = transform.position;
-			pos.y = y;
+			pos.y = force_pos.y;
 			transform.position = pos;
 		}
 		if(bForce[2]) {
-			float z = force_pos.z;
 			Vector3 pos = transform.position;
-			pos.z = z;
+			pos.z = force_pos.z;
 			transform.position = pos;
 		}
 	}

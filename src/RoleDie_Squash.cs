@@ -23,9 +23,8 @@ public class RoleDie_Squash : RoleDie_Base
 		switch (state)
 		{
 		case 0:			//初始化
-			float y = 0.01f;
 			Vector3 scale = transform.localScale;
-			scale.y = y;
+			scale.y = 0.01f;
 			transform.localScale = scale;
 			mytime_wait.Start();
 			state = 1;
