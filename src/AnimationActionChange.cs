@@ -15,7 +15,7 @@ public class MyClipSpeed {
 public class AnimationActionChange : MonoBehaviour {
 	public GameObject AnimationObj;
 	public float moveSpeed;
-	private GameObject TmpAnimationObj;
+	private GameObject PreAnimationObj;
 	private Animation[] anims;
 	public List<MyClipSpeed> Top_ActionSpeed=new List<MyClipSpeed>();
 	public List<MyClipSpeed> Bottom_ActionSpeed=new List<MyClipSpeed>();
@@ -35,8 +35,8 @@ public class AnimationActionChange : MonoBehaviour {
 	}
 	
 	public void Update () {
-		if (TmpAnimationObj != AnimationObj){
-			TmpAnimationObj=AnimationObj;
+		if (PreAnimationObj != AnimationObj){
+			PreAnimationObj=AnimationObj;
 			Top_ActionSpeed.Clear();
 			Bottom_ActionSpeed.Clear();
 			if (AnimationObj==null) return;
@@ -77,13 +77,13 @@ public class AnimationActionChange : MonoBehaviour {
 	
 	
 	public List<MyClipSpeed> GetClipList(Animation anim) {
-		List<MyClipSpeed> goStateList = new List<MyClipSpeed>();
+		List<MyClipSpeed> clipList = new List<MyClipSpeed>();
 		foreach(AnimationState state in anim){
-			MyClipSpeed goState = new MyClipSpeed();
-			goState.statename = state.name;
-			goStateList.Add(goState);
+			MyClipSpeed clipSpeed = new MyClipSpeed();
+			clipSpeed.statename = state.name;
+			clipList.Add(clipSpeed);
 		}
-		return goStateList;
+		return clipList;
 	}
 	
 	public void OnGUI(){

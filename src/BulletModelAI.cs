@@ -15,27 +15,27 @@ public class BulletModelAI : MonoBehaviour{
 	public void OnTriggerStay(Collider other) {
 		//有用trigger stay 改由stay 設定傷害
 		if(!bTriggerstay) return;
-		bool bcomeon = false;
+		bool bSendEnter = false;
 		MyTimeState state = mytime_triggerstay_delay.CheckEnd(false);
 		if(state == MyTimeState.NoStart) {
 			if(triggerTime == -1 || triggerTime == Time.time) {
 				triggerTime = Time.time;
-				bcomeon = true;
+				bSendEnter = true;
 			} else if(triggerTime != Time.time) {
 				mytime_triggerstay_delay.Start();
 			}
 		} else if(state == MyTimeState.End) {
 			triggerTime = Time.time;
-			bcomeon = true;
+			bSendEnter = true;
 		} else if(state == MyTimeState.NoLoop) { //一開始就碰撞到，triggerstay delay計算會從前一次結束後直接延續，所以再往下判斷有無連續碰撞
 			if(triggerTime != Time.time) {
 				//開始計算碰撞結束偵測時間
 				mytime_triggerstay_delay.Start();
 			} else {
-				bcomeon = true;
+				bSendEnter = true;
 			}
 		}
-		if(bcomeon) transform.root.SendMessage("TriggerEnter",other,SendMessageOptions.DontRequireReceiver);
+		if(bSendEnter) transform.root.SendMessage("TriggerEnter",other,SendMessageOptions.DontRequireReceiver);
 	}
 	public void Update () {}
 	public void Main() {}
