@@ -49,8 +49,8 @@ public class DEFAULTDATA
 			instance.equip_item[i] = new OWNITEM();
 			instance.equip_item[i].id = int.Parse(ids[i]);
 		}
-		instance.own_wpn = new int[2][];
-		for (int i = 0; i < 2; i++)
+		instance.own_wpn = new int[(int)EM_WEAPONCATEGORY.max][];
+		for (int i = 0; i < (int)EM_WEAPONCATEGORY.max; i++)
 			instance.own_wpn[i] = Array.ConvertAll(values[idx++].Split(";"[0]), int.Parse);
 		instance.soundheap_kill = int.Parse(values[idx++]);
 		instance.soundheap_gold = int.Parse(values[idx++]);

@@ -63,8 +63,8 @@ public class WEAPONINFO
         if (bRead)
             return;
 
-        list = new List<WEAPONINFO>[2];
-        for (int i = 0; i < 2; i++)
+        list = new List<WEAPONINFO>[(int)EM_WEAPONCATEGORY.max];
+        for (int i = 0; i < (int)EM_WEAPONCATEGORY.max; i++)
             list[i] = new List<WEAPONINFO>();
 
         string[] dataset =
