@@ -2,8 +2,6 @@ using System;
 
 using UnityEngine;
 
-using UObject = UnityEngine.Object;
-
 [System.Serializable]
 public enum EM_BULLETDISAPPEAR
 {
