@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class MenuCredit : BaseUIClass
@@ -20,82 +19,82 @@ public class MenuCredit : BaseUIClass
     private DDMenuCredit dd_credit = new DDMenuCredit();
     public override void Init(MyTouchRect[] touchRect, UnityScript.Lang.Array[] list_info_tex, UnityScript.Lang.Array[] list_info_plist)
     {
-        ((BaseUIClass)this).buttonTouch.touchRect = (MyTouchRect[])touchRect;
-        ((BaseUIClass)this).list_info_plist = (UnityScript.Lang.Array[])list_info_plist;
-        ((BaseUIClass)this).list_info_tex = (UnityScript.Lang.Array[])list_info_tex;
-        ((BaseUIClass)this).keyState = (int)2;
-        ((BaseUIClass)this).mat = (new Material[3]);
+        buttonTouch.touchRect = touchRect;
+        this.list_info_plist = list_info_plist;
+        this.list_info_tex = list_info_tex;
+        keyState = (int)EM_MenuState.credits;
+        mat = new Material[3];
         dd_credit.Init();
     }
     public override void CheckIn()
     {
         int j = 0;
-        while (((j < 1)? 1 : 0) != 0) {
-            GUITextObj text_obj = ManagerText.self.GetTextObj((int)j);
-            dd_credit.Set_TextInfo((int)j, (GUITextObj)text_obj);
+        while (j < (int)EM_TEXT.max) {
+            GUITextObj text_obj = ManagerText.self.GetTextObj(j);
+            dd_credit.Set_TextInfo(j, text_obj);
             j++;
         }
-        ManagerText.self.SetText((int)0, (string)("Ver. " + MyGameSetting.ver));
-        GUIMgrInfo gui_mgr = ImageLoad.self.Get_Mgrinfo((string)"bg");
-        Rect temp_rect = default(Rect);
-        if (RuntimeServices.EqualityOperator((object)gui_mgr, (object)null)) {
-            ((BaseUIClass)this).mat[0] = ImageLoad.self.Create_Material();
-            ((Material)((BaseUIClass)this).mat[0]).mainTexture = (Texture)(Texture)ImageLoad.self.Get_Texture((string)(MyDevice.DevicePath + "UITexture/common/"), (string)"bg00");
-            temp_rect = new Rect((float)((((Texture)((Material)((BaseUIClass)this).mat[0]).mainTexture).width) / 2), (float)((((Texture)((Material)((BaseUIClass)this).mat[0]).mainTexture).height) / 2), (float)(((Texture)((Material)((BaseUIClass)this).mat[0]).mainTexture).width), (float)(((Texture)((Material)((BaseUIClass)this).mat[0]).mainTexture).height));
-            gui_mgr = (GUIMgrInfo)ImageLoad.self.Create_SpriteList((string)"bg", (GUIManager.Layers)16, (Rect)temp_rect, (bool)false, (Material)((BaseUIClass)this).mat[0]);
-            bg_sprite = (GM2GUITouchAI)((GM2GUITouchAI)((List<GM2GUITouchAI>)((GUIMgrInfo)gui_mgr).list_sprite)[((GUIMgrInfo)gui_mgr).list_sprite.Count - 1]);
+        ManagerText.self.SetText((int)EM_TEXT.version, "Ver. " + MyGameSetting.ver);
+        GUIMgrInfo gui_mgr = ImageLoad.self.Get_Mgrinfo("bg");
+        Rect rect = default(Rect);
+        if (gui_mgr == null) {
+            mat[0] = ImageLoad.self.Create_Material();
+            mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
+            rect = new Rect(mat[0].mainTexture.width / 2, mat[0].mainTexture.height / 2, mat[0].mainTexture.width, mat[0].mainTexture.height);
+            gui_mgr = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.UI, rect, false, mat[0]);
+            bg_sprite = gui_mgr.list_sprite[gui_mgr.list_sprite.Count - 1];
         }
         else {
-            ((BaseUIClass)this).mat[0] = ((Material)((GUIMgrInfo)gui_mgr).guimgr.material);
-            ((Material)((BaseUIClass)this).mat[0]).mainTexture = (Texture)(Texture)ImageLoad.self.Get_Texture((string)(MyDevice.DevicePath + "UITexture/common/"), (string)"bg00");
+            mat[0] = gui_mgr.guimgr.material;
+            mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
             if (bg_sprite == null) {
-                bg_sprite = (GM2GUITouchAI)((GM2GUITouchAI)((List<GM2GUITouchAI>)((GUIMgrInfo)gui_mgr).list_sprite)[((GUIMgrInfo)gui_mgr).list_sprite.Count - 1]);
+                bg_sprite = gui_mgr.list_sprite[gui_mgr.list_sprite.Count - 1];
             }
         }
-        gui_mgr = ImageLoad.self.Get_Mgrinfo((string)"credits");
-        if (RuntimeServices.EqualityOperator((object)gui_mgr, (object)null)) {
-            ((BaseUIClass)this).mat[2] = ImageLoad.self.Create_Material();
-            ((Material)((BaseUIClass)this).mat[2]).mainTexture = (Texture)(Texture)ImageLoad.self.Get_Texture((string)(MyDevice.DevicePath + "UITexture/common/"), (string)"credits");
-            temp_rect = new Rect((float)((Screen.width) / 2), (float)((Screen.height) / 2), (float)(((Texture)((Material)((BaseUIClass)this).mat[2]).mainTexture).width), (float)(((Texture)((Material)((BaseUIClass)this).mat[2]).mainTexture).height));
-            gui_mgr = (GUIMgrInfo)ImageLoad.self.Create_SpriteList((string)"credits", (GUIManager.Layers)15, (Rect)temp_rect, (bool)false, (Material)((BaseUIClass)this).mat[2]);
-            spriteCredits = (GM2GUITouchAI)((GM2GUITouchAI)((List<GM2GUITouchAI>)((GUIMgrInfo)gui_mgr).list_sprite)[((GUIMgrInfo)gui_mgr).list_sprite.Count - 1]);
+        gui_mgr = ImageLoad.self.Get_Mgrinfo("credits");
+        if (gui_mgr == null) {
+            mat[2] = ImageLoad.self.Create_Material();
+            mat[2].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "credits");
+            rect = new Rect(Screen.width / 2, Screen.height / 2, mat[2].mainTexture.width, mat[2].mainTexture.height);
+            gui_mgr = ImageLoad.self.Create_SpriteList("credits", GUIManager.Layers.Window, rect, false, mat[2]);
+            spriteCredits = gui_mgr.list_sprite[gui_mgr.list_sprite.Count - 1];
         }
         else {
-            ((BaseUIClass)this).mat[2] = ((Material)((GUIMgrInfo)gui_mgr).guimgr.material);
-            ((Material)((BaseUIClass)this).mat[2]).mainTexture = (Texture)(Texture)ImageLoad.self.Get_Texture((string)(MyDevice.DevicePath + "UITexture/common/"), (string)"credits");
+            mat[2] = gui_mgr.guimgr.material;
+            mat[2].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "credits");
             if (spriteCredits == null) {
-                spriteCredits = (GM2GUITouchAI)((GM2GUITouchAI)((List<GM2GUITouchAI>)((GUIMgrInfo)gui_mgr).list_sprite)[((GUIMgrInfo)gui_mgr).list_sprite.Count - 1]);
+                spriteCredits = gui_mgr.list_sprite[gui_mgr.list_sprite.Count - 1];
             }
         }
-        gui_mgr = ImageLoad.self.Get_Mgrinfo((string)"menu00");
-        if (RuntimeServices.EqualityOperator((object)gui_mgr, (object)null)) {
-            ((BaseUIClass)this).mat[1] = ImageLoad.self.Create_Material();
-            ((Material)((BaseUIClass)this).mat[1]).mainTexture = (Texture)(Texture)ImageLoad.self.Get_Texture((string)(MyDevice.DevicePath + "UITexture/" + Global.LocalPath), (string)"menu00");
-            gui_mgr = (GUIMgrInfo)ImageLoad.self.Create_SpriteList((string)"menu00", (UnityScript.Lang.Array)((BaseUIClass)this).list_info_tex[0], (UnityScript.Lang.Array)((BaseUIClass)this).list_info_plist[0], (GUIManager.Layers)8, (Material)((BaseUIClass)this).mat[1]);
-            list_sprite_menu00 = (List<GM2GUITouchAI>)((GUIMgrInfo)gui_mgr).list_sprite;
+        gui_mgr = ImageLoad.self.Get_Mgrinfo("menu00");
+        if (gui_mgr == null) {
+            mat[1] = ImageLoad.self.Create_Material();
+            mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
+            gui_mgr = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers._10Logo, mat[1]);
+            list_sprite_menu00 = gui_mgr.list_sprite;
         }
         else {
-            list_sprite_menu00 = (List<GM2GUITouchAI>)((GUIMgrInfo)gui_mgr).list_sprite;
-            ((BaseUIClass)this).mat[1] = ((Material)((GUIMgrInfo)gui_mgr).guimgr.material);
-            ((Material)((BaseUIClass)this).mat[1]).mainTexture = (Texture)(Texture)ImageLoad.self.Get_Texture((string)(MyDevice.DevicePath + "UITexture/" + Global.LocalPath), (string)"menu00");
+            list_sprite_menu00 = gui_mgr.list_sprite;
+            mat[1] = gui_mgr.guimgr.material;
+            mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
         }
         isCredit = true;
-        Show((int)0, (bool)true);
-        ShowBase((bool)true);
-        bg_sprite.SetColor((Color)Color.gray);
-        ((BaseUIClass)this).buttonTouch.Switch((int)4, (bool)true);
+        Show(0, true);
+        ShowBase(true);
+        bg_sprite.SetColor(Color.gray);
+        buttonTouch.Switch((int)EM_MenuTouch.back, true);
         return;
     }
     public override void CheckOut()
     {
-        Show((int)0, (bool)false);
-        Show((int)1, (bool)false);
-        ShowBase((bool)false);
-        ManagerText.self.SetEnable((int)0, (bool)false);
-        ((BaseUIClass)this).buttonTouch.Switch((int)4, (bool)false);
+        Show(0, false);
+        Show(1, false);
+        ShowBase(false);
+        ManagerText.self.SetEnable((int)EM_TEXT.version, false);
+        buttonTouch.Switch((int)EM_MenuTouch.back, false);
         int i = 0;
-        while (((i < ((BaseUIClass)this).mat.Length)? 1 : 0) != 0) {
-            ((Material)((BaseUIClass)this).mat[i]).mainTexture = (Texture)null;
+        while (i < mat.Length) {
+            mat[i].mainTexture = null;
             i++;
         }
         ImageLoad.self.UnLoadRes();
@@ -103,37 +102,37 @@ public class MenuCredit : BaseUIClass
     }
     public override int CheckButton()
     {
-        EM_MenuState mode = (EM_MenuState)((BaseUIClass)this).keyState;
-        ((BaseUIClass)this).buttonTouch.Check();
-        if (((BaseUIClass)this).buttonTouch.touchState == TOUCHSTATE.down) {
-            int b = (int)((BaseUIClass)this).buttonTouch.touchIndex;
-            if (b == 4) {
-                ((GM2GUITouchAI)((List<GM2GUITouchAI>)this.list_sprite_menu00)[5]).SetSize((float)1.2, (float)1.2);
-                SoundPlay.Self.PlaySound((string)"button");
+        EM_MenuState mode = (EM_MenuState)keyState;
+        buttonTouch.Check();
+        if (buttonTouch.touchState == TOUCHSTATE.down) {
+            int button = buttonTouch.touchIndex;
+            if (button == 4) {
+                list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1.2f, 1.2f);
+                SoundPlay.Self.PlaySound("button");
             }
             else {
                 ChangeCredit();
             }
         }
         else {
-            if (((BaseUIClass)this).buttonTouch.touchState == TOUCHSTATE.sameup) {
-                int b = (int)((BaseUIClass)this).buttonTouch.touchIndex;
-                if (b == 4) {
-                    ((GM2GUITouchAI)((List<GM2GUITouchAI>)this.list_sprite_menu00)[5]).SetSize((float)1, (float)1);
-                    mode = (EM_MenuState)EM_MenuState.begin;
+            if (buttonTouch.touchState == TOUCHSTATE.sameup) {
+                int button = buttonTouch.touchIndex;
+                if (button == 4) {
+                    list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1, 1);
+                    mode = EM_MenuState.begin;
                 }
             }
             else {
-                if (((BaseUIClass)this).buttonTouch.touchState == TOUCHSTATE.anotherup) {
-                    int b = (int)((BaseUIClass)this).buttonTouch.touchIndex;
-                    if (b == 4) {
-                        ((GM2GUITouchAI)((List<GM2GUITouchAI>)this.list_sprite_menu00)[5]).SetSize((float)1, (float)1);
+                if (buttonTouch.touchState == TOUCHSTATE.anotherup) {
+                    int button = buttonTouch.touchIndex;
+                    if (button == 4) {
+                        list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1, 1);
                     }
                 }
             }
         }
-        if (((BaseUIClass)this).buttonTouch.Check_ButtonBack()) {
-            mode = (EM_MenuState)EM_MenuState.begin;
+        if (buttonTouch.Check_ButtonBack()) {
+            mode = EM_MenuState.begin;
         }
         return (int)mode;
     }
@@ -143,27 +142,26 @@ public class MenuCredit : BaseUIClass
         if (!(isCredit)) {
             hide_state = 1;
         }
-        Show((int)hide_state, (bool)false);
+        Show(hide_state, false);
         isCredit = !isCredit;
         int show_state = 0;
         if (!(isCredit)) {
             show_state = 1;
         }
-        Show((int)show_state, (bool)true);
+        Show(show_state, true);
         return;
     }
-    public virtual void Show(int state, bool visible)
+    public virtual void Show(int page, bool visible)
     {
-        int page = (int)state;
         if (page == 0) {
-            spriteCredits.SetVisible((bool)visible);
+            spriteCredits.SetVisible(visible);
         }
         else {
             if (page == 1) {
-                ((GM2GUITouchAI)((List<GM2GUITouchAI>)this.list_sprite_menu00)[15]).SetVisible((bool)visible);
-                int i = 16;
-                while (((i <= 32)? 1 : 0) != 0) {
-                    ((GM2GUITouchAI)((List<GM2GUITouchAI>)this.list_sprite_menu00)[i]).SetVisible((bool)visible);
+                list_sprite_menu00[(int)EM_MenuSprite00.logo].SetVisible(visible);
+                int i = (int)EM_MenuSprite00.credit01;
+                while (i <= (int)EM_MenuSprite00.credit17) {
+                    list_sprite_menu00[i].SetVisible(visible);
                     i++;
                 }
             }
@@ -172,8 +170,8 @@ public class MenuCredit : BaseUIClass
     }
     public virtual void ShowBase(bool visible)
     {
-        ((GM2GUITouchAI)((List<GM2GUITouchAI>)this.list_sprite_menu00)[5]).SetVisible((bool)visible);
-        bg_sprite.SetVisible((bool)visible);
+        list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetVisible(visible);
+        bg_sprite.SetVisible(visible);
         return;
     }
 }
