@@ -20,15 +20,15 @@ public class ManagerMenu : MonoBehaviour
     {
         string[] texNames = new string[1];
         texNames[0] = ("menu00");
-        name_tex = (string[])texNames;
+        name_tex = texNames;
         string[] plistNames = new string[1];
         plistNames[0] = ("menu00");
-        name_plist = (string[])plistNames;
+        name_plist = plistNames;
     }
     public virtual void Awake()
     {
         UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup + DateTime.Now.Second);
-        Application.targetFrameRate = (int)60;
+        Application.targetFrameRate = 60;
         return;
     }
     public virtual void Start()
@@ -37,28 +37,27 @@ public class ManagerMenu : MonoBehaviour
         info_tex = (new UnityScript.Lang.Array[1]);
         info_plist = (new UnityScript.Lang.Array[1]);
         int j = 0;
-        while (((j < 1)? 1 : 0) != 0) {
-            info_tex[j] = (UnityScript.Lang.Array)(new UnityScript.Lang.Array());
-            info_plist[j] = (UnityScript.Lang.Array)(new UnityScript.Lang.Array());
+        while (j < 1) {
+            info_tex[j] = new UnityScript.Lang.Array();
+            info_plist[j] = new UnityScript.Lang.Array();
             j++;
         }
-        ImageLoad.self.Read_tex((string)"menu00", (UnityScript.Lang.Array)((UnityScript.Lang.Array)info_tex[0]));
-        ImageLoad.self.Read_plist((string)"menu00", (UnityScript.Lang.Array)((UnityScript.Lang.Array)info_plist[0]));
-        Rect[] touchRectBuffer = new Rect[13];
-        Rect[] touchRect = (Rect[])touchRectBuffer;
-        ReadFile.ReadtTouchInfoFile((string)(MyDevice.DevicePath + "TexFile/menu"), (Rect[])touchRect);
-        touchRect = (Rect[])iPhoneConver.CGM2RectArray((Rect[])touchRect);
-        MyTouchRect[] _tr = (MyTouchRect[])MyTouchRect.ConverRect((Rect[])touchRect);
-        SelectUI[0] = new MenuBegin();
-        ((BaseUIClass)SelectUI[0]).Init((MyTouchRect[])_tr, (UnityScript.Lang.Array[])info_tex, (UnityScript.Lang.Array[])info_plist);
-        ((BaseUIClass)SelectUI[0]).CheckIn();
-        SelectUI[2] = new MenuCredit();
-        ((BaseUIClass)SelectUI[2]).Init((MyTouchRect[])_tr, (UnityScript.Lang.Array[])info_tex, (UnityScript.Lang.Array[])info_plist);
-        SelectUI[1] = new MenuOption();
-        ((BaseUIClass)SelectUI[1]).Init((MyTouchRect[])_tr, (UnityScript.Lang.Array[])info_tex, (UnityScript.Lang.Array[])info_plist);
-        SelectUI[3] = new MenuHelp();
-        ((BaseUIClass)SelectUI[3]).Init((MyTouchRect[])_tr, (UnityScript.Lang.Array[])info_tex, (UnityScript.Lang.Array[])info_plist);
-        SoundPlay.Self.Set_MusicVol((float)SoundManager.vol_music);
+        ImageLoad.self.Read_tex("menu00", info_tex[0]);
+        ImageLoad.self.Read_plist("menu00", info_plist[0]);
+        Rect[] touchRect = new Rect[(int)EM_MenuTouch.max];
+        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", touchRect);
+        touchRect = iPhoneConver.CGM2RectArray(touchRect);
+        MyTouchRect[] myTouchRects = MyTouchRect.ConverRect(touchRect);
+        SelectUI[(int)EM_MenuState.begin] = new MenuBegin();
+        SelectUI[(int)EM_MenuState.begin].Init(myTouchRects, info_tex, info_plist);
+        SelectUI[(int)EM_MenuState.begin].CheckIn();
+        SelectUI[(int)EM_MenuState.credits] = new MenuCredit();
+        SelectUI[(int)EM_MenuState.credits].Init(myTouchRects, info_tex, info_plist);
+        SelectUI[(int)EM_MenuState.option] = new MenuOption();
+        SelectUI[(int)EM_MenuState.option].Init(myTouchRects, info_tex, info_plist);
+        SelectUI[(int)EM_MenuState.help] = new MenuHelp();
+        SelectUI[(int)EM_MenuState.help].Init(myTouchRects, info_tex, info_plist);
+        SoundPlay.Self.Set_MusicVol(SoundManager.vol_music);
         SoundPlay.Self.PlayMusic();
         if (Global.showGiftPack) {
             PanelGiftPack.ShowPanel();
@@ -67,11 +66,11 @@ public class ManagerMenu : MonoBehaviour
     }
     public virtual void Update()
     {
-        int return_state = ((BaseUIClass)SelectUI[(int)State]).CheckButton();
-        if (!((BaseUIClass)SelectUI[(int)State]).Check_State((int)return_state)) {
-            ((BaseUIClass)SelectUI[(int)State]).CheckOut();
+        int return_state = SelectUI[(int)State].CheckButton();
+        if (!SelectUI[(int)State].Check_State(return_state)) {
+            SelectUI[(int)State].CheckOut();
             State = (EM_MenuState)return_state;
-            ((BaseUIClass)SelectUI[(int)State]).CheckIn();
+            SelectUI[(int)State].CheckIn();
         }
         return;
     }
@@ -80,7 +79,7 @@ public class ManagerMenu : MonoBehaviour
         if (!pause) {
             DEVICETYPE type = MyDevice.Type;
             if (type == DEVICETYPE.Android480x800) {
-                Screen.SetResolution((int)800, (int)480, (bool)true);
+                Screen.SetResolution(800, 480, true);
             }
         }
         return;
