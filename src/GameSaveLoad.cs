@@ -557,10 +557,10 @@ public class GameSaveLoad : MonoBehaviour
 				for (int j = 0; j < arrS.Length; ++j)
 				{
 					if (arrS[j].Length <= 0) break;
-					int num = SaveLoad.DeCode(arrSC[j]);
-					if (num != int.Parse(arrS[j])) break;
+					int score = SaveLoad.DeCode(arrSC[j]);
+					if (score != int.Parse(arrS[j])) break;
 
-					list[i][j] = num;
+					list[i][j] = score;
 				}
 			}
 
@@ -602,12 +602,12 @@ public class GameSaveLoad : MonoBehaviour
 	{
 		SAVEDATA.data.list_mission.Clear();
 		string strMission = SaveLoad.LoadDataSTRING(-1, 13, string.Empty);
-		string[] arrMisssion = strMission.Split(',');
+		string[] arrMission = strMission.Split(',');
 
-		for (int i = 0; i < arrMisssion.Length; ++i)
+		for (int i = 0; i < arrMission.Length; ++i)
 		{
-			if (arrMisssion[i].Length <= 0) return;
-			string[] arrInfo = arrMisssion[i].Split(';');
+			if (arrMission[i].Length <= 0) return;
+			string[] arrInfo = arrMission[i].Split(';');
 
 			MISSIONSAVEINFO info = new MISSIONSAVEINFO();
 			info.id_mission = int.Parse(arrInfo[0]);
@@ -766,10 +766,10 @@ public class GameSaveLoad : MonoBehaviour
 			{
 				if (arrStage[i].Length <= 0) return;
 
-				int num = SaveLoad.DeCode(arrStage[i]);
-				if (num != int.Parse(arrStageC[i])) continue;
+				int stage = SaveLoad.DeCode(arrStage[i]);
+				if (stage != int.Parse(arrStageC[i])) continue;
 
-				SAVEDATA.UnLockStage(new int[] { 0 }, new int[] { 0 }, num);
+				SAVEDATA.UnLockStage(new int[] { 0 }, new int[] { 0 }, stage);
 			}
 		}
 	}

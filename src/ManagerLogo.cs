@@ -14,29 +14,29 @@ public class ManagerLogo : MonoBehaviour {
 		
 		for(int a=0;a<10;a++)
 		{
-			Material ma=ImageLoad.self.Create_Material();
-			ma.mainTexture=ImageLoad.self.Get_Texture("Logo/","logo_"+(a+1));
-			Rect rr=new Rect(Screen.width*MyDevice.Gui_Rate/2,Screen.height*MyDevice.Gui_Rate/2,ma.mainTexture.width,ma.mainTexture.height);
-			GUIMgrInfo gg=ImageLoad.self.Create_SpriteList("corn"+"_"+a.ToString("00"),GUIManager.Layers._10Logo,rr,false,ma);
-			listCorn.Add(gg.list_sprite[0]);
+			Material mat=ImageLoad.self.Create_Material();
+			mat.mainTexture=ImageLoad.self.Get_Texture("Logo/","logo_"+(a+1));
+			Rect rect=new Rect(Screen.width*MyDevice.Gui_Rate/2,Screen.height*MyDevice.Gui_Rate/2,mat.mainTexture.width,mat.mainTexture.height);
+			GUIMgrInfo mgrInfo=ImageLoad.self.Create_SpriteList("corn"+"_"+a.ToString("00"),GUIManager.Layers._10Logo,rect,false,mat);
+			listCorn.Add(mgrInfo.list_sprite[0]);
 		}
 		
 		for(int a=0;a<12;a++)
 		{
-			Material ma=ImageLoad.self.Create_Material();
-			ma.mainTexture=ImageLoad.self.Get_Texture("Logo/",""+(a.ToString("00")));
-			Rect rr=new Rect(Screen.width*MyDevice.Gui_Rate/2,Screen.height*MyDevice.Gui_Rate/2,ma.mainTexture.width,ma.mainTexture.height);
-			GUIMgrInfo gg=ImageLoad.self.Create_SpriteList("bb"+"_"+a.ToString("00"),GUIManager.Layers._10Logo,rr,false,ma);
-			listBB.Add(gg.list_sprite[0]);
+			Material mat=ImageLoad.self.Create_Material();
+			mat.mainTexture=ImageLoad.self.Get_Texture("Logo/",""+(a.ToString("00")));
+			Rect rect=new Rect(Screen.width*MyDevice.Gui_Rate/2,Screen.height*MyDevice.Gui_Rate/2,mat.mainTexture.width,mat.mainTexture.height);
+			GUIMgrInfo mgrInfo=ImageLoad.self.Create_SpriteList("bb"+"_"+a.ToString("00"),GUIManager.Layers._10Logo,rect,false,mat);
+			listBB.Add(mgrInfo.list_sprite[0]);
 		}
 		
 		{
-			Material ma=ImageLoad.self.Create_Material();
-			ma.mainTexture=ImageLoad.self.Get_Texture("Logo/","BelvoTroLogo");
-			Rect rr=new Rect(Screen.width*MyDevice.Gui_Rate/2,Screen.height*MyDevice.Gui_Rate/2,ma.mainTexture.width,ma.mainTexture.height);
-			GUIMgrInfo gg=ImageLoad.self.Create_SpriteList("BelvoTroLogo",GUIManager.Layers._10Logo,rr,false,ma);
+			Material mat=ImageLoad.self.Create_Material();
+			mat.mainTexture=ImageLoad.self.Get_Texture("Logo/","BelvoTroLogo");
+			Rect rect=new Rect(Screen.width*MyDevice.Gui_Rate/2,Screen.height*MyDevice.Gui_Rate/2,mat.mainTexture.width,mat.mainTexture.height);
+			GUIMgrInfo mgrInfo=ImageLoad.self.Create_SpriteList("BelvoTroLogo",GUIManager.Layers._10Logo,rect,false,mat);
 			
-			logoSky=gg.list_sprite[0];
+			logoSky=mgrInfo.list_sprite[0];
 			
 			logoSky.SetAlpha(0);
 			logoSky.SetSize(0.8f,0.8f);
@@ -115,7 +115,7 @@ public class ManagerLogo : MonoBehaviour {
 	
 	bool ShowLogo(List<GM2GUITouchAI> list)
 	{
-		bool fin=true;
+		bool showing=true;
 		if(mytimeDelay.CheckEnd()==MyTimeState.End)
 		{
 			mytimeDelay.Start();
@@ -126,9 +126,9 @@ public class ManagerLogo : MonoBehaviour {
 				list[index++].SetVisible(true);
 			}
 			else
-				fin=false;
+				showing=false;
 		}
 		
-		return fin;
+		return showing;
 	}
 }

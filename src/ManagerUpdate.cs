@@ -24,8 +24,8 @@ public class ManagerUpdate : MonoBehaviour
     {
         Material mat = ImageLoad.self.Create_Material();
         mat.mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "update");
-        Rect after_rect = new Rect(GUIManager.sScreenWidth / 2, GUIManager.sScreenHeight / 2, mat.mainTexture.width, mat.mainTexture.height);
-        GUIMgrInfo mgrinfo = ImageLoad.self.Create_SpriteList("Update", GUIManager.Layers.UI6, after_rect, true, mat);
+        Rect rect = new Rect(GUIManager.sScreenWidth / 2, GUIManager.sScreenHeight / 2, mat.mainTexture.width, mat.mainTexture.height);
+        GUIMgrInfo mgrinfo = ImageLoad.self.Create_SpriteList("Update", GUIManager.Layers.UI6, rect, true, mat);
 
         Rect[] rectUpdate = new Rect[1];
         ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/update", rectUpdate);
@@ -41,13 +41,13 @@ public class ManagerUpdate : MonoBehaviour
 
         if (buttonTouch.touchState == TOUCHSTATE.down)
         {
-            int key = buttonTouch.touchIndex; ;
+            int key = buttonTouch.touchIndex;
             switch (key)
             {
                 case 0:
                     {
-                        MyAudio audioic = SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("button"), SoundManager.vol_sound, "touch");
-                        audioic.Set_EndCall(onClickEnd);
+                        MyAudio clickSound = SoundManager.CreateOnceAudio(SoundPlay.Self.Get_Sound("button"), SoundManager.vol_sound, "touch");
+                        clickSound.Set_EndCall(onClickEnd);
                         break;
                     }
             }

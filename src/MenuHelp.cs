@@ -61,15 +61,15 @@ public class MenuHelp : BaseUIClass
 		EM_MenuState state = (EM_MenuState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down) {
-			int x = buttonTouch.touchIndex;
-			if(x==4){
+			int button = buttonTouch.touchIndex;
+			if(button==4){
 				list_sprite_menu00[5].SetSize(1.2f,1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.sameup){
-			int x = buttonTouch.touchIndex;
-			if(x==4)
+			int button = buttonTouch.touchIndex;
+			if(button==4)
 			{
 				list_sprite_menu00[5].SetSize(1,1);
 				state = EM_MenuState.begin;
@@ -78,8 +78,8 @@ public class MenuHelp : BaseUIClass
 				state = EM_MenuState.begin;
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.anotherup){
-			int x = buttonTouch.touchIndex;
-			if(x==4)
+			int button = buttonTouch.touchIndex;
+			if(button==4)
 				list_sprite_menu00[5].SetSize(1,1);
 		}
 		

@@ -77,45 +77,45 @@ public class MenuOption : BaseUIClass
 		EM_MenuState state = (EM_MenuState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down) {
-			int x = buttonTouch.touchIndex;
-			if(x==4){
+			int button = buttonTouch.touchIndex;
+			if(button==4){
 				list_sprite[5].SetSize(1.2f,1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.sameup){
-			int x = buttonTouch.touchIndex;
-			if(x==4)
+			int button = buttonTouch.touchIndex;
+			if(button==4)
 			{
 				list_sprite[5].SetSize(1,1);
 				state = EM_MenuState.begin;
 			}
-			else if(x == 6  )
+			else if(button == 6  )
 				SoundPlay.Self.PlaySound("button");
 				
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.anotherup){
-			int x = buttonTouch.touchIndex;
-			if(x==4)
+			int button = buttonTouch.touchIndex;
+			if(button==4)
 				list_sprite[5].SetSize(1,1);
-			else if(x == 6)
+			else if(button == 6)
 				SoundPlay.Self.PlaySound("button");
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.move){
-			int distant = 0;
-			int x = buttonTouch.touchIndex;
-			if(x==5)
+			int distance = 0;
+			int button = buttonTouch.touchIndex;
+			if(button==5)
 			{
-				distant = Check_Dis((int)buttonTouch.touchRect[5].rect.x,(int)buttonTouch.touchDis.x);
-				buttonTouch.touchRect[5].rect.x +=  distant;
-				Set_vol_pos(9,distant);
+				distance = Check_Dis((int)buttonTouch.touchRect[5].rect.x,(int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[5].rect.x +=  distance;
+				Set_vol_pos(9,distance);
 				Set_Music();
 			}
-			else if(x == 6)
+			else if(button == 6)
 			{
-				distant = Check_Dis((int)buttonTouch.touchRect[6].rect.x,(int)buttonTouch.touchDis.x);
-				buttonTouch.touchRect[6].rect.x +=  distant;
-				Set_vol_pos(10,distant);
+				distance = Check_Dis((int)buttonTouch.touchRect[6].rect.x,(int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[6].rect.x +=  distance;
+				Set_vol_pos(10,distance);
 				Set_Sound();
 			}
 		}			
@@ -136,17 +136,17 @@ public class MenuOption : BaseUIClass
 	
 	private void Init_Range(){
 		x_min = (int)buttonTouch.touchRect[5].rect.x;
-		DEVICETYPE m=MyDevice.Type;
-		if(m==DEVICETYPE.iPhone4 || m==DEVICETYPE.iPhone5 ){
+		DEVICETYPE type=MyDevice.Type;
+		if(type==DEVICETYPE.iPhone4 || type==DEVICETYPE.iPhone5 ){
 			x_max = x_min + 316;     
 		}
-		else if(m==DEVICETYPE.iPhone || m==DEVICETYPE.Android320x480){
+		else if(type==DEVICETYPE.iPhone || type==DEVICETYPE.Android320x480){
 			x_max = x_min + 158;
 		}
-		else if(m==DEVICETYPE.iPad){
+		else if(type==DEVICETYPE.iPad){
 			x_max = x_min + 300;
 		}
-		else if(m==DEVICETYPE.Android480x800){
+		else if(type==DEVICETYPE.Android480x800){
 			x_max = x_min + 236;
 		}
 	}

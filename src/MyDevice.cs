@@ -9,8 +9,8 @@ public class MyDevice
 
     public static void DeviceCheck()
     {
-        int w = Mathf.Max(Screen.width, Screen.height);
-        Type = w == 480 ? DEVICETYPE.iPhone : w == 960 ? DEVICETYPE.iPhone4 : w == 1136 ? DEVICETYPE.iPhone5 : w == 1024 ? DEVICETYPE.iPad : DEVICETYPE.Android480x800;
+        int longSide = Mathf.Max(Screen.width, Screen.height);
+        Type = longSide == 480 ? DEVICETYPE.iPhone : longSide == 960 ? DEVICETYPE.iPhone4 : longSide == 1136 ? DEVICETYPE.iPhone5 : longSide == 1024 ? DEVICETYPE.iPad : DEVICETYPE.Android480x800;
         Gui_Rate = Type == DEVICETYPE.iPhone ? 2 : 1;
         DevicePath = Type + "/";
     }

@@ -99,8 +99,8 @@ public class MyGameCenter:MonoBehaviour
 		if(Global.bLite)
 			return;
 		
-		int ii=map*2+index;
-		GameCenterPlugin.reportScore(score,_LeaderBoardID[ii]);
+		int leaderBoardIndex=map*2+index;
+		GameCenterPlugin.reportScore(score,_LeaderBoardID[leaderBoardIndex]);
 	}
 	
 	public static void onReportScoreFinished(long score,string ID)

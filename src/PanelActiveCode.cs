@@ -73,11 +73,11 @@ public class PanelActiveCode : MonoBehaviour{
 	public virtual void Update(){
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down) {
-			int x = buttonTouch.touchIndex;
-			if(x==0)
+			int button = buttonTouch.touchIndex;
+			if(button==0)
 			{	SoundPlay.Self.PlaySound("button");
 			}
-			if(x==1)
+			if(button==1)
 				SoundPlay.Self.PlaySound("button");
 			
 			isTouchDown = true;
@@ -86,12 +86,12 @@ public class PanelActiveCode : MonoBehaviour{
 			if(!isTouchDown)
 				return;
 			
-			int x = buttonTouch.touchIndex;
-			if(x==0)
+			int button = buttonTouch.touchIndex;
+			if(button==0)
 			{
 				Close();
 			}
-			if(x==1)
+			if(button==1)
 			{
 				Close();
 				AlertViewPlugin.showEditView(string.Empty,MyTips.GetTip(40),

@@ -113,8 +113,8 @@ public class PanelGiftPack : MonoBehaviour
 	public virtual void Update(){
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down) {
-			int x = buttonTouch.touchIndex;
-			switch(x)
+			int button = buttonTouch.touchIndex;
+			switch(button)
 			{
 				case 4:
 					SoundPlay.Self.PlaySound("button");
@@ -140,8 +140,8 @@ public class PanelGiftPack : MonoBehaviour
 				return;
 			
 			selectTouch = buttonTouch.touchIndex;
-			int x = buttonTouch.touchIndex;
-			switch(x){
+			int button = buttonTouch.touchIndex;
+			switch(button){
 				case 4:
 					Close();
 					break;
