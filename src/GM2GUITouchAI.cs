@@ -109,12 +109,12 @@ public class GM2GUITouchAI : MonoBehaviour {
 		PosTarget.x = iX;
 		PosTarget.y = iY;
 
-		var _037_tmp= guiAI.Location;
-		_037_tmp.x = iX;
-		guiAI.Location = _037_tmp;
-		var _038_tmp= guiAI.Location;
-		_038_tmp.y = iY;
-		guiAI.Location = _038_tmp;
+		var locationWithX= guiAI.Location;
+		locationWithX.x = iX;
+		guiAI.Location = locationWithX;
+		var locationWithY= guiAI.Location;
+		locationWithY.y = iY;
+		guiAI.Location = locationWithY;
 	}
 	
 	public virtual  Vector2 GetPos(){
@@ -127,12 +127,12 @@ public class GM2GUITouchAI : MonoBehaviour {
 	}
 	
 	public virtual  void SetSize( float fx , float fy ){
-		var _039_tmp= guiAI.Scale;
-		_039_tmp.x = fx;
-		guiAI.Scale = _039_tmp;
-		var _040_tmp= guiAI.Scale;
-		_040_tmp.y =fy;
-		guiAI.Scale = _040_tmp;
+		var scaleWithX= guiAI.Scale;
+		scaleWithX.x = fx;
+		guiAI.Scale = scaleWithX;
+		var scaleWithY= guiAI.Scale;
+		scaleWithY.y =fy;
+		guiAI.Scale = scaleWithY;
 	}
 
 	public virtual  void SetVisible( bool visible ){
@@ -153,12 +153,12 @@ public class GM2GUITouchAI : MonoBehaviour {
 	}
 	
 	public virtual  void SetScale( float scaleX , float scaleY ){
-		var _043_tmp= guiAI.Scale;
-		_043_tmp.x = scaleX;
-		guiAI.Scale = _043_tmp;
-		var _044_tmp= guiAI.Scale;
-		_044_tmp.y = scaleY;
-		guiAI.Scale = _044_tmp;
+		var scaleWithX= guiAI.Scale;
+		scaleWithX.x = scaleX;
+		guiAI.Scale = scaleWithX;
+		var scaleWithY= guiAI.Scale;
+		scaleWithY.y = scaleY;
+		guiAI.Scale = scaleWithY;
 	}
 	
 	public virtual  Vector2 GetScale(){
@@ -201,9 +201,9 @@ public class GM2GUITouchAI : MonoBehaviour {
 	}
 	
 	public virtual  void SetAlpha( float alpha ){
-		var _047_tmp = guiAI.Tint;
-		_047_tmp.a = alpha;
-		guiAI.Tint = _047_tmp;
+		var tint = guiAI.Tint;
+		tint.a = alpha;
+		guiAI.Tint = tint;
 	}
 	
 	public virtual  float GetAlpha(){
@@ -277,15 +277,15 @@ public class GM2GUITouchAI : MonoBehaviour {
 				offsetTime -= Time.deltaTime;
 			}
 
-			float X = Mathf.SmoothDamp(guiAI.Location.x, PosTarget.x, ref xVelocity , offsetTime);
+			float x = Mathf.SmoothDamp(guiAI.Location.x, PosTarget.x, ref xVelocity , offsetTime);
 
-			var _053_tmp= guiAI.Location;
-			_053_tmp.x = X;
-			guiAI.Location = _053_tmp;
-			float Y = Mathf.SmoothDamp(guiAI.Location.y, PosTarget.y , ref yVelocity , offsetTime);
-			var _054_tmp = guiAI.Location;
-			_054_tmp.y =Y;
-			guiAI.Location = _054_tmp;
+			var locationWithX= guiAI.Location;
+			locationWithX.x = x;
+			guiAI.Location = locationWithX;
+			float y = Mathf.SmoothDamp(guiAI.Location.y, PosTarget.y , ref yVelocity , offsetTime);
+			var locationWithY = guiAI.Location;
+			locationWithY.y =y;
+			guiAI.Location = locationWithY;
 
 			if( Mathf.Abs( PosTarget.x - guiAI.Location.x ) <= 0.1f  && Mathf.Abs( PosTarget.y - guiAI.Location.y ) <= 0.1f ) { 
 				SetPos( PosTarget.x , PosTarget.y );
@@ -296,15 +296,15 @@ public class GM2GUITouchAI : MonoBehaviour {
 
 		if(bAlpha){
 			if( Mathf.Abs(Destalpha - guiAI.Tint.a) >= 0.1f ){
-				float a = Mathf.SmoothDamp(guiAI.Tint.a, Destalpha , ref deltaAlpha , this.alphaTime);
-				var _056_tmp= guiAI.Tint;
-				_056_tmp.a = a;
-				guiAI.Tint = _056_tmp;
+				float alpha = Mathf.SmoothDamp(guiAI.Tint.a, Destalpha , ref deltaAlpha , this.alphaTime);
+				var tint= guiAI.Tint;
+				tint.a = alpha;
+				guiAI.Tint = tint;
 			}else{
-				float a = Destalpha;
-				var _057_tmp= guiAI.Tint;
-				_057_tmp.a = a;
-				guiAI.Tint = _057_tmp;
+				float alpha = Destalpha;
+				var tint= guiAI.Tint;
+				tint.a = alpha;
+				guiAI.Tint = tint;
 				bAlpha = false;
 			}
 		}

@@ -76,12 +76,12 @@ public class GUIScaleAnimation : MonoBehaviour
 		AnimationTime.Set_Block( nowInfo.time );
 		AnimationTime.Start();
 		
-		var _002_tmp= mSprite.Scale;
-		_002_tmp.x = nowInfo.start_Size;
-		mSprite.Scale = _002_tmp;
-		var _003_tmp= mSprite.Scale;
-		_003_tmp.y = nowInfo.start_Size;
-		mSprite.Scale = _003_tmp;
+		var scaleWithX= mSprite.Scale;
+		scaleWithX.x = nowInfo.start_Size;
+		mSprite.Scale = scaleWithX;
+		var scaleWithY= mSprite.Scale;
+		scaleWithY.y = nowInfo.start_Size;
+		mSprite.Scale = scaleWithY;
 		
 		return true;
 	}
@@ -129,12 +129,12 @@ public class GUIScaleAnimation : MonoBehaviour
 			
 			float size = nowInfo.start_Size + ( nowInfo.dis_Size * ( 1 - perc ) ); 
 			
-			var _004_tmp= mSprite.Scale;
-			_004_tmp.x = size;
-			mSprite.Scale = _004_tmp;
-			var _005_tmp= mSprite.Scale;
-			_005_tmp.y =  mSprite.Scale.x;
-			mSprite.Scale = _005_tmp;
+			var scaleWithX= mSprite.Scale;
+			scaleWithX.x = size;
+			mSprite.Scale = scaleWithX;
+			var scaleWithY= mSprite.Scale;
+			scaleWithY.y =  mSprite.Scale.x;
+			mSprite.Scale = scaleWithY;
 			
 			if( 0 == perc ){
 				if( false == Get_Next() ){
@@ -474,21 +474,21 @@ public class GUISimpleScaleAnimation : MonoBehaviour
 		if( DelayTime.CheckEnd(false) == MyTimeState.End ){
 			DelayTime.Start();
 			if( true == bScale ){
-				var _037_tmp= mSprite.Scale;
-				_037_tmp.x = orgSize;
-				mSprite.Scale = _037_tmp;
-				var _038_tmp= mSprite.Scale;
-				_038_tmp.y = orgSize;
-				mSprite.Scale = _038_tmp;
+				var scaleWithX= mSprite.Scale;
+				scaleWithX.x = orgSize;
+				mSprite.Scale = scaleWithX;
+				var scaleWithY= mSprite.Scale;
+				scaleWithY.y = orgSize;
+				mSprite.Scale = scaleWithY;
 				
 				bScale = false;
 			}else{
-				var _039_tmp= mSprite.Scale;
-				_039_tmp.x = newSize;
-				mSprite.Scale = _039_tmp;
-				var _040_tmp= mSprite.Scale;
-				_040_tmp.y = newSize;
-				mSprite.Scale = _040_tmp;
+				var scaleWithX= mSprite.Scale;
+				scaleWithX.x = newSize;
+				mSprite.Scale = scaleWithX;
+				var scaleWithY= mSprite.Scale;
+				scaleWithY.y = newSize;
+				mSprite.Scale = scaleWithY;
 				
 				bScale = true;
 			}
@@ -531,16 +531,16 @@ public class GUITextAI : MonoBehaviour
 
 	public virtual void Set_PosX( float x )
 	{
-		var _043_tmp= textObj.Location;
-		_043_tmp.x = x;
-		textObj.Location = _043_tmp;
+		var location= textObj.Location;
+		location.x = x;
+		textObj.Location = location;
 	}
 
 	public virtual void Set_PosY( float y )
 	{
-		var _044_tmp= textObj.Location;
-		_044_tmp.y = y;
-		textObj.Location = _044_tmp;
+		var location= textObj.Location;
+		location.y = y;
+		textObj.Location = location;
 	}
 
 	public virtual Vector2 Get_Pos()
