@@ -130,7 +130,7 @@ public class ButtonTouch
     /// <param name="dis">移动距离.</param>
     public virtual bool MoveCheck(int dis)
     {
-        return ((this.downPos - this.touchPos).magnitude > dis) ? true : false;
+        return (this.downPos - this.touchPos).magnitude > dis;
     }
 
     /// <summary>
@@ -144,7 +144,6 @@ public class ButtonTouch
 
     public virtual void Check()
     {
-        int index;
         touchState = TOUCHSTATE.none;
 
         if (!ignoreLock && lockTouch)
@@ -162,8 +161,7 @@ public class ButtonTouch
             //判断手机触碰状态
             if (touch.phase == TouchPhase.Began)
             {
-                index = this.RectCheck(this.touchPos);
-                touchIndex = index;
+                touchIndex = this.RectCheck(this.touchPos);
                 this.downPos = touch.position;
                 touchState = TOUCHSTATE.down;
                 push_type = 0;
@@ -189,8 +187,7 @@ public class ButtonTouch
             this.touchPos = Input.mousePosition;            
             if (Input.GetMouseButtonDown(0))
             {
-                index = this.RectCheck(this.touchPos);
-                touchIndex = index;
+                touchIndex = this.RectCheck(this.touchPos);
 
                 this.downPos = this.touchPos;
                 touchState = TOUCHSTATE.down;
@@ -258,8 +255,6 @@ public class ButtonTouch
 
     public virtual void MultiCheck()
     {
-        ButtonTouch self = this;
-        
         if (!ignoreLock && lockTouch)
         {
             ReleaseMultiTouch();
@@ -307,7 +302,7 @@ public class ButtonTouch
 
             listThisTouch.Add(info);
         }
-        self.CheckTouchMiss();
+        CheckTouchMiss();
     }
 
     void CheckTouchMiss()

@@ -75,9 +75,7 @@ public class MyGameCenter:MonoBehaviour
 		if(Global.bLite)
 			return false;
 		
-		bool state=GameCenterPlugin.isPlayerAuthenticated();
-			
-		return state;
+		return GameCenterPlugin.isPlayerAuthenticated();
 	}
 	
 	public static void Set_LoggedCall(FunLoggedCall fun)

@@ -38,8 +38,7 @@ public class SoundManager : MonoBehaviour
 		aud.loop = playloop;
 		aud.volume = vol;
 		
-		var test_audio_sour = (MyAudio)obj.AddComponent(typeof(MyAudio));
-		return test_audio_sour;
+		return (MyAudio)obj.AddComponent(typeof(MyAudio));
 	}
 	
 	//建一個只有撥放一次，撥完就消失的物件
