@@ -34,10 +34,10 @@ namespace UnityEngine
         public float time;
         public float weight;
         public bool enabled;
-        internal AnimationClip clipRef;
+        internal AnimationClip clip;
         internal float fadeLength; // > 0 while fading out after a CrossFade
 
-        public float length => clipRef.length;
+        public float length => clip.length;
 
         internal AnimationState Copy() => (AnimationState)MemberwiseClone();
 
@@ -56,14 +56,14 @@ namespace UnityEngine
 
         public bool IsPlaying(string name) => this[name]?.enabled == true;
 
-        public AnimationClip GetClip(string name) => this[name]?.clipRef;
+        public AnimationClip GetClip(string name) => this[name]?.clip;
 
         public IEnumerator GetEnumerator() => states.GetEnumerator();
 
         public void AddClip(AnimationClip clip, string newName)
         {
             states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { name = newName, clipRef = clip });
+            states.Add(new AnimationState { name = newName, clip = clip });
         }
 
         // the others stop; a state already playing goes on without rewinding
@@ -133,7 +133,7 @@ namespace UnityEngine
             float len = s.length, t0 = s.time, t1 = t0 + dt * s.speed;
             s.time = t1;
             bool ends = t1 >= len;
-            foreach (var e in s.clipRef.events.ToList())
+            foreach (var e in s.clip.events.ToList())
                 if (e.time >= t0 && (e.time < t1 || ends && e.time <= len)) Fire(e);
             if (ends) s.Stop();
         }

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 
-        static string File => Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt");
+        static string FilePath => Path.Combine(EngineHost.DataFolder, "PlayerPrefs.txt");
 
         public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0) => prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
@@ -33,15 +33,15 @@ namespace UnityEngine
             foreach (var p in prefs)
                 text.Append(p.Key).Append('\t').Append(p.Value is int ? "int" : p.Value is float ? "float" : "string").Append('\t')
                     .Append(Escape(string.Format(CultureInfo.InvariantCulture, "{0:R}", p.Value))).Append('\n');
-            System.IO.File.WriteAllText(File + ".tmp", text.ToString());
-            System.IO.File.Move(File + ".tmp", File, true);
+            File.WriteAllText(FilePath + ".tmp", text.ToString());
+            File.Move(FilePath + ".tmp", FilePath, true);
         }
 
         internal static void Load()
         {
             prefs.Clear();
-            if (!System.IO.File.Exists(File)) return;
-            foreach (string line in System.IO.File.ReadAllLines(File).Where(l => l.Length > 0))
+            if (!File.Exists(FilePath)) return;
+            foreach (string line in File.ReadAllLines(FilePath).Where(l => l.Length > 0))
             {
                 string[] f = line.Split('\t', 3);
                 string v = Unescape(f[2]);
