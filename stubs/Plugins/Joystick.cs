@@ -71,8 +71,8 @@ public class Joystick : MonoBehaviour
                 Release();
             else if (!locked)
             {
-                Vector2 p = new Vector2((touch.position.x - zone.x) / zone.width * 2 - 1, (touch.position.y - zone.y) / zone.height * 2 - 1);
-                position = p.magnitude > 1 ? p.normalized : p;
+                Vector2 deflection = new Vector2((touch.position.x - zone.x) / zone.width * 2 - 1, (touch.position.y - zone.y) / zone.height * 2 - 1);
+                position = deflection.magnitude > 1 ? deflection.normalized : deflection;
             }
         }
     }
