@@ -101,7 +101,7 @@ public class BaseAI : MonoBehaviour
 		apinfo_now.depend = depend;
 		if (depend)
 		{
-			string combined_name = RuntimeServices.op_Addition(clip_name, animation_name_idx.ToString("00"));
+			string combined_name = clip_name + animation_name_idx.ToString("00");
 			if (myanimation.AnimationCheck(0, combined_name, "baseAI - AnimationPlay"))
 			{
 				clip_name = combined_name;
@@ -117,7 +117,7 @@ public class BaseAI : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		string combined_name = RuntimeServices.op_Addition(name, animation_name_idx.ToString("00"));
+		string combined_name = name + animation_name_idx.ToString("00");
 		if (myanimation.AnimationCheck(0, combined_name, "baseAI - AnimationPlay"))
 		{
 			name = combined_name;
@@ -136,8 +136,8 @@ public class BaseAI : MonoBehaviour
 		{
 			return false;
 		}
-		string whocheck2 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(whocheck, " : "), info_now.id);
-		return myanimation.AnimationClipNameCheck(index, clip_name, whocheck2);
+		string whocheck_id = whocheck + " : " + info_now.id;
+		return myanimation.AnimationClipNameCheck(index, clip_name, whocheck_id);
 	}
 
 	public virtual void Set_AnimationEndCall(int index, CompilerGenerated.AnimationEndCall fun)
@@ -248,10 +248,10 @@ public class BaseAI : MonoBehaviour
 		}
 		org_bullets = weaponinfo.bullets;
 		weaponskillinfo = WEAPONSKILLINFO.GetData(weaponinfo.list_skill[0]);
-		name_animation.atk = RuntimeServices.op_Addition("atk", weaponskillinfo.animation.ToString("00"));
-		name_animation.wait = RuntimeServices.op_Addition("wait", weaponinfo.animation_wait.ToString("00"));
-		name_animation.move = RuntimeServices.op_Addition("move", weaponinfo.animation_move.ToString("00"));
-		name_animation.run = RuntimeServices.op_Addition("run", weaponinfo.animation_run.ToString("00"));
+		name_animation.atk = "atk" + weaponskillinfo.animation.ToString("00");
+		name_animation.wait = "wait" + weaponinfo.animation_wait.ToString("00");
+		name_animation.move = "move" + weaponinfo.animation_move.ToString("00");
+		name_animation.run = "run" + weaponinfo.animation_run.ToString("00");
 	}
 
 	public virtual bool Skill_AffectRole(int area, BULLETSKILLINFO skillinfo, int effect_die_type, string effect_die, cBulletNeed bulletneed, Transform hit_bullet)
@@ -384,7 +384,7 @@ public class BaseAI : MonoBehaviour
 				list_durationskill[i].durationtime.Start();
 				if (skillinfo.blanktime > 0)
 				{
-					if (RuntimeServices.EqualityOperator(list_durationskill[i].intervaltime, null))
+					if (list_durationskill[i].intervaltime == null)
 					{
 						list_durationskill[i].intervaltime = new MYTIME();
 					}
@@ -471,7 +471,7 @@ public class BaseAI : MonoBehaviour
 			switch (list_durationskill[i].durationtime.CheckEnd(false))
 			{
 			default:
-				Debug.Log(RuntimeServices.op_Addition("Skill duration no start : ", list_durationskill[i].skill_affect_type));
+				Debug.Log("Skill duration no start : " + list_durationskill[i].skill_affect_type);
 				i++;
 				break;
 			case MyTimeState.End:
@@ -617,7 +617,7 @@ public class BaseAI : MonoBehaviour
 				if (behavior_id >= (int)EM_SKILL_BEHAVIOR.modelchange && behavior_id < (int)EM_SKILL_BEHAVIOR.assignAnimation)
 				{
 					RB_ModelChange modelChange = (RB_ModelChange)gameObject.AddComponent(typeof(RB_ModelChange));
-					modelChange.become_name = RuntimeServices.op_Addition(string.Empty, behavior_id);
+					modelChange.become_name = string.Empty + behavior_id;
 					rb = modelChange;
 				}
 				else if (behavior_id >= (int)EM_SKILL_BEHAVIOR.assignAnimation)

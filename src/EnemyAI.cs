@@ -3,7 +3,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -100,7 +99,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
 	public virtual EnemyAI Init(int id, int lv, UnityEngine.Vector3 create_point, float plus_speed_rate)
 	{
-		if (RuntimeServices.EqualityOperator(randomlist, null)) {
+		if (randomlist == null) {
 			randomlist = new MyRandomList();
 			randomlist.Init(100);
 		}
@@ -117,7 +116,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		this.baseAI.FirePointInit();
 		this.enemyroleinfo = ENEMYROLEINFO.GetData(id);
 		this.baseAI.key = sKey++;
-		this.gameObject.name = RuntimeServices.op_Addition(this.gameObject.name, RuntimeServices.op_Addition("_key#", this.baseAI.key));
+		this.gameObject.name = this.gameObject.name + "_key#" + this.baseAI.key;
 		this.size_pow2 = this.enemyroleinfo.size * this.enemyroleinfo.size;
 		if (create_point.x == -99) {
 			this.transform.position = this.GetEnemyCreatePos(this.enemyroleinfo.showtype);
@@ -326,7 +325,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 				this.baseAI.apinfo_now.speed = speed;
 				this.baseAI.apinfo_now.depend = dependAnimationIdx;
 				if (dependAnimationIdx) {
-					string combined_name = RuntimeServices.op_Addition(clip_name, this.baseAI.animation_name_idx.ToString("00"));
+					string combined_name = clip_name + this.baseAI.animation_name_idx.ToString("00");
 					if (this.baseAI.myanimation.AnimationCheck(0, combined_name, "enemyAI - AnimationPlay")) {
 						clip_name = combined_name;
 					}
@@ -821,7 +820,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 			if (this.next_state == EM_ENEMYSTATE.attack) {
 				UnityEngine.Debug.Log("*second atk");
 			}
-			string atkName = RuntimeServices.op_Addition("atk", weaponskillinfo.animation.ToString("00"));
+			string atkName = "atk" + weaponskillinfo.animation.ToString("00");
 			this.baseAI.myanimation.Set_Event(0, atkName, "Fire", weaponskillinfo.frame_fire, this.gameObject);
 			if (UnityBuiltins.parseInt(weaponskillinfo.effect_fire) > 0) {
 				this.baseAI.myanimation.Set_Event(0, atkName, "FireEffect", weaponskillinfo.frame_effect, this.gameObject);
@@ -841,10 +840,10 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		System.Collections.Generic.List<WEAPONSKILLINFO> list = this.now_action.list_weaponskillinfo;
 		WEAPONSKILLINFO result = null;
 		for (int i = 0; i < list.Count; i++) {
-			string atkName = RuntimeServices.op_Addition("atk", list[i].animation.ToString("00"));
-			if (list[i].frame_fire != frame_fire || RuntimeServices.op_Addition(RuntimeServices.op_Addition("0,", atkName), ",Fire") != name_fire) {
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*skill count : ", list.Count), ", skill index : "), i), ", skill id : "), list[i].id));
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*skill frame : ", list[i].frame_fire), ", check frame : "), frame_fire), ", atk name : "), atkName), ", check name : "), name_fire));
+			string atkName = "atk" + list[i].animation.ToString("00");
+			if (list[i].frame_fire != frame_fire || "0," + atkName + ",Fire" != name_fire) {
+				UnityEngine.Debug.Log("*skill count : " + list.Count + ", skill index : " + i + ", skill id : " + list[i].id);
+				UnityEngine.Debug.Log("*skill frame : " + list[i].frame_fire + ", check frame : " + frame_fire + ", atk name : " + atkName + ", check name : " + name_fire);
 			}
 			else {
 				result = list[i];
@@ -860,8 +859,8 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 		System.Collections.Generic.List<WEAPONSKILLINFO> list = this.now_action.list_effectinfo;
 		WEAPONSKILLINFO result = null;
 		for (int i = 0; i < list.Count; i++) {
-			string atkName = RuntimeServices.op_Addition("atk", list[i].animation.ToString("00"));
-			if (list[i].frame_effect != frame || RuntimeServices.op_Addition(RuntimeServices.op_Addition("0,", atkName), ",FireEffect") != name) {
+			string atkName = "atk" + list[i].animation.ToString("00");
+			if (list[i].frame_effect != frame || "0," + atkName + ",FireEffect" != name) {
 				continue;
 			}
 			result = list[i];
