@@ -73,15 +73,15 @@ public class PlayerAI : MonoBehaviour
 		changeMat1[0] = new Material(role_render[0].material);
 		changeMat1[1] = (Material)Resources.Load("UIMaterial/EmptyMat", typeof(Material));
 
-		GameObject HurtRender = Utility.Find_ChildGameObject(gameObject, "roleff_hdm");
-		hurt_render[0] = (Renderer)HurtRender.GetComponentInChildren(typeof(Renderer));
-		HurtRender.SetActiveRecursively(false);
-		list_hurtObj.Add( HurtRender );
+		GameObject hurtObj = Utility.Find_ChildGameObject(gameObject, "roleff_hdm");
+		hurt_render[0] = (Renderer)hurtObj.GetComponentInChildren(typeof(Renderer));
+		hurtObj.SetActiveRecursively(false);
+		list_hurtObj.Add( hurtObj );
 
-		HurtRender = Utility.Find_ChildGameObject(gameObject, "roleff_ldm");
-		hurt_render[1] = (Renderer)HurtRender.GetComponentInChildren(typeof(Renderer));
-		HurtRender.SetActiveRecursively(false);
-		list_hurtObj.Add( HurtRender );
+		hurtObj = Utility.Find_ChildGameObject(gameObject, "roleff_ldm");
+		hurt_render[1] = (Renderer)hurtObj.GetComponentInChildren(typeof(Renderer));
+		hurtObj.SetActiveRecursively(false);
+		list_hurtObj.Add( hurtObj );
 
 		changeMat2[0] = new Material(hurt_render[0].material);
 		changeMat2[1] = changeMat1[1];
@@ -1474,16 +1474,16 @@ public class PlayerAI : MonoBehaviour
 		pos.y = 0;
 		transform.position = pos;
 		
-		if (up) {
+		if (nudge_up) {
 			pos = transform.position;
 			pos.y = transform.position.y + 1e-07f;
 			transform.position = pos;
-			up = false;
+			nudge_up = false;
 		} else {
 			pos = transform.position;
 			pos.y = transform.position.y - 1e-07f;
 			transform.position = pos;
-			up = true;
+			nudge_up = true;
 		}
 		
 		if (MapInfo.self) {
@@ -1640,5 +1640,5 @@ public class PlayerAI : MonoBehaviour
 	private int idForPurchaseHero;
 	private bool canAskPurchase = true;
 	public bool isBuyHp = true;
-	public bool up=false;
+	public bool nudge_up=false;
 }
