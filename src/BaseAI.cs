@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;

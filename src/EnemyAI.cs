@@ -1,8 +1,5 @@
 using System;
-using System.IO;
-using System.Xml.Serialization;
 using System.Collections.Generic;
-using System.Diagnostics;
 using UnityScript.Lang;
 
 [Serializable]
