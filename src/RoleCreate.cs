@@ -16,7 +16,7 @@ public class RoleCreate : MonoBehaviour
     [NonSerialized]
     static public Hashtable ht_role_prefab = new Hashtable();
     [NonSerialized]
-    static Hashtable CreatedWeapon = new Hashtable(); //이미 만들어진 무기
+    static Hashtable ht_weapon_prefab = new Hashtable(); //이미 만들어진 무기
     #endregion
 
     #region 외부 사용
@@ -61,19 +61,19 @@ public class RoleCreate : MonoBehaviour
     {
         ROLEINFO data = ROLEINFO.GetData(id);  
         GameObject go=Model("Prefab/role/npc/" ,data.id_model,null);
-        EnemyAI ai=(EnemyAI)go.AddComponent(typeof(EnemyAI));
-        return ai.Init(id,lv,create_point, plus_speed_rate);
+        EnemyAI enemy=(EnemyAI)go.AddComponent(typeof(EnemyAI));
+        return enemy.Init(id,lv,create_point, plus_speed_rate);
     }
     //
     static public GameObject Weapon(int id)
     {
-        GameObject go = CreatedWeapon[id] as GameObject;
-        if(go==null)
+        GameObject prefab = ht_weapon_prefab[id] as GameObject;
+        if(prefab==null)
         {
-            go = (GameObject)Resources.Load("Prefab/weapon/" + id, typeof(GameObject));
-            CreatedWeapon[id]=go;
+            prefab = (GameObject)Resources.Load("Prefab/weapon/" + id, typeof(GameObject));
+            ht_weapon_prefab[id]=prefab;
         }
-        return (GameObject)Instantiate(go, new Vector3(0, 0, 0), Quaternion.identity);
+        return (GameObject)Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
     }
     static public CallAI Call(int id, Vector3 create_point)
     {
@@ -81,8 +81,8 @@ public class RoleCreate : MonoBehaviour
             prefab_call = (GameObject)Resources.Load("Prefab/role/call/call", typeof(GameObject));
         GameObject go = (GameObject)Instantiate(prefab_call, create_point, Quaternion.identity);
         go.name = "Call#" + id;
-        CallAI ca = (CallAI)go.GetComponent(typeof(CallAI));
-        return ca.Init(id);
+        CallAI call = (CallAI)go.GetComponent(typeof(CallAI));
+        return call.Init(id);
     }
     static public LittleCallAI LittleCall(int id,Vector3 create_point)
     {
@@ -90,8 +90,8 @@ public class RoleCreate : MonoBehaviour
             prefab_littlecall = (GameObject)Resources.Load("Prefab/role/call/littlecall", typeof(GameObject));
         GameObject go = (GameObject)Instantiate(prefab_littlecall, create_point, Quaternion.identity);
         go.name = "littleCall#" + id;
-        LittleCallAI lca = (LittleCallAI)go.GetComponent(typeof(LittleCallAI));
-        return lca.Init(id);
+        LittleCallAI littleCall = (LittleCallAI)go.GetComponent(typeof(LittleCallAI));
+        return littleCall.Init(id);
     }
     #endregion
 
