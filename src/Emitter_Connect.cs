@@ -98,8 +98,8 @@ public class Emitter_Connect : Emitter_Base, IEmitter
         checked
         {
           int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, checked(info.id_create.Length - 1))];
-          BulletAI item = ManagerBullet.Create(id_bullet, firepos, dir, bulletneed, shoot_role, emitter);
-          list_create.Add(item.gameObject);
+          BulletAI bulletAI = ManagerBullet.Create(id_bullet, firepos, dir, bulletneed, shoot_role, emitter);
+          list_create.Add(bulletAI.gameObject);
           break;
         }
       }

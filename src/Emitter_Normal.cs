@@ -26,8 +26,8 @@ public class Emitter_Normal : Emitter_Base, IEmitter
     {
       for (int i = 0; i < bulletCount; i++)
       {
-        BulletAI item = ManagerBullet.Create(id_bullet, startPos - shoot_bullet.right * info.array_blank * i, bulletneed, shoot_role, shoot_bullet, emitter);
-        list_create.Add(item.gameObject);
+        BulletAI bulletAI = ManagerBullet.Create(id_bullet, startPos - shoot_bullet.right * info.array_blank * i, bulletneed, shoot_role, shoot_bullet, emitter);
+        list_create.Add(bulletAI.gameObject);
       }
     }
   }
@@ -48,8 +48,8 @@ public class Emitter_Normal : Emitter_Base, IEmitter
     {
       for (int i = 0; i < bulletCount; i++)
       {
-        BulletAI item = ManagerBullet.Create(id_bullet, shoot_bullet.position, startAngle - info.array_angle * i, bulletneed, shoot_role, emitter);
-        list_create.Add(item.gameObject);
+        BulletAI bulletAI = ManagerBullet.Create(id_bullet, shoot_bullet.position, startAngle - info.array_angle * i, bulletneed, shoot_role, emitter);
+        list_create.Add(bulletAI.gameObject);
       }
     }
   }

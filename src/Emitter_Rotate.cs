@@ -22,8 +22,8 @@ public class Emitter_Rotate : Emitter_Base, IEmitter
     checked
     {
       int id_bullet = info.id_create[Mathf.Min(bulletneed.lv, info.id_create.Length - 1)];
-      BulletAI item = ManagerBullet.Create(id_bullet, shoot_bullet.position, angle_y, bulletneed, shoot_role, emitter);
-      list_create.Add(item.gameObject);
+      BulletAI bulletAI = ManagerBullet.Create(id_bullet, shoot_bullet.position, angle_y, bulletneed, shoot_role, emitter);
+      list_create.Add(bulletAI.gameObject);
       angle_y += info.array_angle;
     }
   }
