@@ -111,9 +111,9 @@ public class AnimationController : MonoBehaviour {
 				// pan
 				if (Input.GetMouseButton(0)) {
 					Ray ray = camera.ScreenPointToRay(Input.mousePosition);
-					Vector3 newVec3 = ray.origin - (ray.origin.y - animationObject.transform.position.y)/ray.direction.y*ray.direction;
-					animationObject.transform.LookAt( newVec3 );
-					Vector3 dest = newVec3 - animationObject.transform.position;
+					Vector3 targetPos = ray.origin - (ray.origin.y - animationObject.transform.position.y)/ray.direction.y*ray.direction;
+					animationObject.transform.LookAt( targetPos );
+					Vector3 dest = targetPos - animationObject.transform.position;
 					// Get the distance to the desired position
 					if (dest.sqrMagnitude > 1) {
 						animationObject.transform.Translate(dest.normalized * moveSpeed * Time.deltaTime, Space.World);
