@@ -90,40 +90,40 @@ public class MenuBegin : BaseUIClass
         buttonTouch.Check();
         if (buttonTouch.touchState == TOUCHSTATE.down) {
             int button = buttonTouch.touchIndex;
-            if (button == 0) {
+            if (button == (int)EM_MenuTouch.credits) {
                 list_sprite[(int)EM_MenuSprite00.button_credits].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
             }
             else {
-                if (button == 1) {
+                if (button == (int)EM_MenuTouch.option) {
                     list_sprite[(int)EM_MenuSprite00.button_option].SetSize(1.2f, 1.2f);
                     SoundPlay.Self.PlaySound("button");
                 }
                 else {
-                    if (button == 2) {
+                    if (button == (int)EM_MenuTouch.play) {
                         list_sprite[(int)EM_MenuSprite00.button_play].SetSize(1.2f, 1.2f);
                         SoundPlay.Self.PlaySound("button");
                     }
                     else {
-                        if (button == 7) {
+                        if (button == (int)EM_MenuTouch.facebook) {
                             list_sprite[(int)EM_MenuSprite00.button_facebook].SetSize(1.2f, 1.2f);
                         }
                         else {
-                            if (button == 9) {
+                            if (button == (int)EM_MenuTouch.esc) {
                                 list_sprite[(int)EM_MenuSprite00.button_esc].SetSize(1.2f, 1.2f);
                                 SoundPlay.Self.PlaySound("button");
                             }
                             else {
-                                if (button == 10) {
+                                if (button == (int)EM_MenuTouch.help) {
                                     list_sprite[(int)EM_MenuSprite00.button_help].SetSize(1.2f, 1.2f);
                                     SoundPlay.Self.PlaySound("button");
                                 }
                                 else {
-                                    if (button == 11) {
+                                    if (button == (int)EM_MenuTouch.iap) {
                                         SoundPlay.Self.PlaySound("button");
                                     }
                                     else {
-                                        if (button == 12) {
+                                        if (button == (int)EM_MenuTouch.active) {
                                             list_sprite[(int)EM_MenuSprite00.button_active].SetSize(1.2f, 1.2f);
                                             SoundPlay.Self.PlaySound("button");
                                         }
@@ -138,41 +138,41 @@ public class MenuBegin : BaseUIClass
         else {
             if (buttonTouch.touchState == TOUCHSTATE.sameup) {
                 int button = buttonTouch.touchIndex;
-                if (button == 0) {
+                if (button == (int)EM_MenuTouch.credits) {
                     list_sprite[(int)EM_MenuSprite00.button_credits].SetSize(1, 1);
                     mode = EM_MenuState.credits;
                 }
                 else {
-                    if (button == 1) {
+                    if (button == (int)EM_MenuTouch.option) {
                         list_sprite[(int)EM_MenuSprite00.button_option].SetSize(1, 1);
                         mode = EM_MenuState.option;
                     }
                     else {
-                        if (button == 2) {
+                        if (button == (int)EM_MenuTouch.play) {
                             list_sprite[(int)EM_MenuSprite00.button_play].SetSize(1, 1);
                             Application.LoadLevel("Scene_Lobby");
                         }
                         else {
-                            if (button == 7) {
+                            if (button == (int)EM_MenuTouch.facebook) {
                                 list_sprite[(int)EM_MenuSprite00.button_facebook].SetSize(1, 1);
                             }
                             else {
-                                if (button == 9) {
+                                if (button == (int)EM_MenuTouch.esc) {
                                     list_sprite[(int)EM_MenuSprite00.button_esc].SetSize(1, 1);
                                     onQuitGame(0);
                                 }
                                 else {
-                                    if (button == 10) {
+                                    if (button == (int)EM_MenuTouch.help) {
                                         list_sprite[(int)EM_MenuSprite00.button_help].SetSize(1, 1);
                                         mode = EM_MenuState.help;
                                     }
                                     else {
-                                        if (button == 11) {
+                                        if (button == (int)EM_MenuTouch.iap) {
                                             ManagerLobby.firstState = EM_LobbyState.iap;
                                             Application.LoadLevel("Scene_Lobby");
                                         }
                                         else {
-                                            if (button == 12) {
+                                            if (button == (int)EM_MenuTouch.active) {
                                                 PanelActiveCode.ShowPanel();
                                                 list_sprite[(int)EM_MenuSprite00.button_active].SetSize(1, 1);
                                             }
@@ -187,31 +187,31 @@ public class MenuBegin : BaseUIClass
             else {
                 if (buttonTouch.touchState == TOUCHSTATE.anotherup) {
                     int button = buttonTouch.touchIndex;
-                    if (button == 0) {
+                    if (button == (int)EM_MenuTouch.credits) {
                         list_sprite[(int)EM_MenuSprite00.button_credits].SetSize(1, 1);
                     }
                     else {
-                        if (button == 1) {
+                        if (button == (int)EM_MenuTouch.option) {
                             list_sprite[(int)EM_MenuSprite00.button_option].SetSize(1, 1);
                         }
                         else {
-                            if (button == 2) {
+                            if (button == (int)EM_MenuTouch.play) {
                                 list_sprite[(int)EM_MenuSprite00.button_play].SetSize(1, 1);
                             }
                             else {
-                                if (button == 7) {
+                                if (button == (int)EM_MenuTouch.facebook) {
                                     list_sprite[(int)EM_MenuSprite00.button_facebook].SetSize(1, 1);
                                 }
                                 else {
-                                    if (button == 9) {
+                                    if (button == (int)EM_MenuTouch.esc) {
                                         list_sprite[(int)EM_MenuSprite00.button_esc].SetSize(1, 1);
                                     }
                                     else {
-                                        if (button == 10) {
+                                        if (button == (int)EM_MenuTouch.help) {
                                             list_sprite[(int)EM_MenuSprite00.button_help].SetSize(1, 1);
                                         }
                                         else {
-                                            if (button == 12) {
+                                            if (button == (int)EM_MenuTouch.active) {
                                                 list_sprite[(int)EM_MenuSprite00.button_active].SetSize(1, 1);
                                             }
                                         }

@@ -106,7 +106,7 @@ public class MenuCredit : BaseUIClass
         buttonTouch.Check();
         if (buttonTouch.touchState == TOUCHSTATE.down) {
             int button = buttonTouch.touchIndex;
-            if (button == 4) {
+            if (button == (int)EM_MenuTouch.back) {
                 list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1.2f, 1.2f);
                 SoundPlay.Self.PlaySound("button");
             }
@@ -117,7 +117,7 @@ public class MenuCredit : BaseUIClass
         else {
             if (buttonTouch.touchState == TOUCHSTATE.sameup) {
                 int button = buttonTouch.touchIndex;
-                if (button == 4) {
+                if (button == (int)EM_MenuTouch.back) {
                     list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1, 1);
                     mode = EM_MenuState.begin;
                 }
@@ -125,7 +125,7 @@ public class MenuCredit : BaseUIClass
             else {
                 if (buttonTouch.touchState == TOUCHSTATE.anotherup) {
                     int button = buttonTouch.touchIndex;
-                    if (button == 4) {
+                    if (button == (int)EM_MenuTouch.back) {
                         list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1, 1);
                     }
                 }
