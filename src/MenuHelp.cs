@@ -51,7 +51,7 @@ public class MenuHelp : BaseUIClass
 	
 	public override void CheckOut(){
 		Show(false);
-		buttonTouch.Switch(4,false);
+		buttonTouch.Switch((int)EM_MenuTouch.back,false);
 		for(int i=0;i<mat.Length;i++)
 			mat[i].mainTexture = null;
 		ImageLoad.self.UnLoadRes();
@@ -62,16 +62,16 @@ public class MenuHelp : BaseUIClass
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down) {
 			int button = buttonTouch.touchIndex;
-			if(button==4){
-				list_sprite_menu00[5].SetSize(1.2f,1.2f);
+			if(button==(int)EM_MenuTouch.back){
+				list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1.2f,1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.sameup){
 			int button = buttonTouch.touchIndex;
-			if(button==4)
+			if(button==(int)EM_MenuTouch.back)
 			{
-				list_sprite_menu00[5].SetSize(1,1);
+				list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1,1);
 				state = EM_MenuState.begin;
 			}
 			else
@@ -79,8 +79,8 @@ public class MenuHelp : BaseUIClass
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.anotherup){
 			int button = buttonTouch.touchIndex;
-			if(button==4)
-				list_sprite_menu00[5].SetSize(1,1);
+			if(button==(int)EM_MenuTouch.back)
+				list_sprite_menu00[(int)EM_MenuSprite00.button_return].SetSize(1,1);
 		}
 		
 		if(buttonTouch.Check_ButtonBack())

@@ -48,9 +48,9 @@ public class MenuOption : BaseUIClass
 			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath+ "UITexture/"+Global.LocalPath ,"menu00");
 		}
 		Show(true);
-		buttonTouch.Switch(4,true);
-		buttonTouch.Switch(5,true);
-		buttonTouch.Switch(6,true);
+		buttonTouch.Switch((int)EM_MenuTouch.back,true);
+		buttonTouch.Switch((int)EM_MenuTouch.music,true);
+		buttonTouch.Switch((int)EM_MenuTouch.sound,true);
 		bg_sprite.SetColor(Color.gray);
 		if(bfirst)
 		{
@@ -64,9 +64,9 @@ public class MenuOption : BaseUIClass
 	public override void CheckOut(){
 		Show(false);
 		bg_sprite.SetVisible(false);
-		buttonTouch.Switch(4,false);
-		buttonTouch.Switch(5,false);
-		buttonTouch.Switch(6,false);
+		buttonTouch.Switch((int)EM_MenuTouch.back,false);
+		buttonTouch.Switch((int)EM_MenuTouch.music,false);
+		buttonTouch.Switch((int)EM_MenuTouch.sound,false);
 		mat[0].mainTexture = null;
 		mat[1].mainTexture = null;
 		SaveOption();
@@ -78,44 +78,44 @@ public class MenuOption : BaseUIClass
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down) {
 			int button = buttonTouch.touchIndex;
-			if(button==4){
-				list_sprite[5].SetSize(1.2f,1.2f);
+			if(button==(int)EM_MenuTouch.back){
+				list_sprite[(int)EM_MenuSprite00.button_return].SetSize(1.2f,1.2f);
 				SoundPlay.Self.PlaySound("button");
 			}
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.sameup){
 			int button = buttonTouch.touchIndex;
-			if(button==4)
+			if(button==(int)EM_MenuTouch.back)
 			{
-				list_sprite[5].SetSize(1,1);
+				list_sprite[(int)EM_MenuSprite00.button_return].SetSize(1,1);
 				state = EM_MenuState.begin;
 			}
-			else if(button == 6  )
+			else if(button == (int)EM_MenuTouch.sound  )
 				SoundPlay.Self.PlaySound("button");
 				
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.anotherup){
 			int button = buttonTouch.touchIndex;
-			if(button==4)
-				list_sprite[5].SetSize(1,1);
-			else if(button == 6)
+			if(button==(int)EM_MenuTouch.back)
+				list_sprite[(int)EM_MenuSprite00.button_return].SetSize(1,1);
+			else if(button == (int)EM_MenuTouch.sound)
 				SoundPlay.Self.PlaySound("button");
 		}
 		else if(buttonTouch.touchState == TOUCHSTATE.move){
 			int distance = 0;
 			int button = buttonTouch.touchIndex;
-			if(button==5)
+			if(button==(int)EM_MenuTouch.music)
 			{
-				distance = Check_Dis((int)buttonTouch.touchRect[5].rect.x,(int)buttonTouch.touchDis.x);
-				buttonTouch.touchRect[5].rect.x +=  distance;
-				Set_vol_pos(9,distance);
+				distance = Check_Dis((int)buttonTouch.touchRect[(int)EM_MenuTouch.music].rect.x,(int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[(int)EM_MenuTouch.music].rect.x +=  distance;
+				Set_vol_pos((int)EM_MenuSprite00.button_music,distance);
 				Set_Music();
 			}
-			else if(button == 6)
+			else if(button == (int)EM_MenuTouch.sound)
 			{
-				distance = Check_Dis((int)buttonTouch.touchRect[6].rect.x,(int)buttonTouch.touchDis.x);
-				buttonTouch.touchRect[6].rect.x +=  distance;
-				Set_vol_pos(10,distance);
+				distance = Check_Dis((int)buttonTouch.touchRect[(int)EM_MenuTouch.sound].rect.x,(int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[(int)EM_MenuTouch.sound].rect.x +=  distance;
+				Set_vol_pos((int)EM_MenuSprite00.button_sound,distance);
 				Set_Sound();
 			}
 		}			
@@ -126,16 +126,16 @@ public class MenuOption : BaseUIClass
 	}
 	
 	public virtual void Show( bool visible ){
-		list_sprite[7].SetVisible(visible);
-		list_sprite[8].SetVisible(visible);
-		list_sprite[9].SetVisible(visible);
-		list_sprite[10].SetVisible(visible);
-		list_sprite[5].SetVisible(visible);
+		list_sprite[(int)EM_MenuSprite00.bar_music].SetVisible(visible);
+		list_sprite[(int)EM_MenuSprite00.bar_sound].SetVisible(visible);
+		list_sprite[(int)EM_MenuSprite00.button_music].SetVisible(visible);
+		list_sprite[(int)EM_MenuSprite00.button_sound].SetVisible(visible);
+		list_sprite[(int)EM_MenuSprite00.button_return].SetVisible(visible);
 		bg_sprite.SetVisible(visible);
 	}
 	
 	private void Init_Range(){
-		x_min = (int)buttonTouch.touchRect[5].rect.x;
+		x_min = (int)buttonTouch.touchRect[(int)EM_MenuTouch.music].rect.x;
 		DEVICETYPE type=MyDevice.Type;
 		if(type==DEVICETYPE.iPhone4 || type==DEVICETYPE.iPhone5 ){
 			x_max = x_min + 316;     
@@ -153,14 +153,14 @@ public class MenuOption : BaseUIClass
 	
 	private void Init_Sound(){
 		int x =(int)(SoundManager.vol_sound*(x_max-x_min));
-		buttonTouch.RectReset(6,new Vector2(x,0));
-		Set_vol_pos(10,x);
+		buttonTouch.RectReset((int)EM_MenuTouch.sound,new Vector2(x,0));
+		Set_vol_pos((int)EM_MenuSprite00.button_sound,x);
 	}
 	
 	private void Init_Music(){
 		int x =(int)(SoundManager.vol_music*(x_max-x_min));
-		buttonTouch.RectReset(5,new Vector2(x,0));
-		Set_vol_pos(9,x);
+		buttonTouch.RectReset((int)EM_MenuTouch.music,new Vector2(x,0));
+		Set_vol_pos((int)EM_MenuSprite00.button_music,x);
 	}
 	
 	private int Check_Dis(int rect_x,int dis){
@@ -175,12 +175,12 @@ public class MenuOption : BaseUIClass
 	}
 	
 	private void Set_Music(){
-		SoundManager.vol_music = GetVol((int)buttonTouch.touchRect[5].rect.x);
+		SoundManager.vol_music = GetVol((int)buttonTouch.touchRect[(int)EM_MenuTouch.music].rect.x);
 		SoundPlay.Self.Set_MusicVol(SoundManager.vol_music);
 	}
 	
 	private void Set_Sound(){
-		SoundManager.vol_sound = GetVol((int)buttonTouch.touchRect[6].rect.x);
+		SoundManager.vol_sound = GetVol((int)buttonTouch.touchRect[(int)EM_MenuTouch.sound].rect.x);
 		SoundPlay.Self.Set_SoundVol(SoundManager.vol_sound);
 	}
 	
