@@ -28,7 +28,7 @@ public class Emitter_Spread : Emitter_Base, IEmitter
     int createCount = (checked(info.count + bulletneed.lv * info.lvup_count));
     if (createCount > spreadPos.transform.childCount)
     {
-      Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*Emitter_Spread Lanch error : emitter id = ", info.id), " create count is too big."));
+      Debug.LogError("*Emitter_Spread Lanch error : emitter id = " + info.id + " create count is too big.");
       createCount = spreadPos.transform.childCount;
     }
     Vector3[] positions = new Vector3[spreadPos.transform.childCount];

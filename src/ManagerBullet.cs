@@ -25,19 +25,19 @@ public class ManagerBullet : MonoBehaviour
     }
     if (RuntimeServices.EqualityOperator(ht_bullet_model[modelName], null))
     {
-      ht_bullet_model[modelName] = ((GameObject) Resources.Load(RuntimeServices.op_Addition("Prefab/bullet/", modelName), typeof(GameObject)));
+      ht_bullet_model[modelName] = ((GameObject) Resources.Load("Prefab/bullet/" + modelName, typeof(GameObject)));
     }
     GameObject model = (ht_bullet_model[modelName] as GameObject);
     BulletAI bulletAI;
     if (model == null)
     {
-      Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*ManagerBullet Create error : bullet model ", ((object) info.id_model)), " doesn\'t exist."));
+      Debug.LogError("*ManagerBullet Create error : bullet model " + info.id_model + " doesn\'t exist.");
       bulletAI = null;
     }
     else
     {
       GameObject bulletObj = ((GameObject) UnityEngine.Object.Instantiate(model, firepos, Quaternion.identity));
-      bulletObj.name = RuntimeServices.op_Addition("bullet#", id_bullet);
+      bulletObj.name = "bullet#" + id_bullet;
       BulletAI newBulletAI = ((BulletAI) bulletObj.AddComponent(typeof(BulletAI)));
       newBulletAI.Init(info, bulletneed, shooter, emitter);
       if (info.look_camera)
