@@ -358,15 +358,15 @@ public class GUIMoveLine : BaseGUIMove
 	
 	public override Vector2 Update (){
 		Vector2 move = Vector2.zero;
-		float w_magnitude = will_move.magnitude;
+		float remaining = will_move.magnitude;
 		
-		if( w_magnitude > 0 ){
-			float d = Time.deltaTime;
-			if( 0 == d ) d = 0.03f;
+		if( remaining > 0 ){
+			float deltaTime = Time.deltaTime;
+			if( 0 == deltaTime ) deltaTime = 0.03f;
 			
-			move = will_move.normalized * speed * d ;
+			move = will_move.normalized * speed * deltaTime ;
 			
-			if( speed * d < w_magnitude ){
+			if( speed * deltaTime < remaining ){
 				this.v2_now += move ;
 				will_move -= move ;
 			}else{

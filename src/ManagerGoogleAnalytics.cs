@@ -180,8 +180,8 @@ public class ManagerGoogleAnalytics : MonoBehaviour
 	//일일 게임 진행 시간
 	public static void Send_Analytics_DailyGameTime()
 	{
-	        int t_time = GAMETIMEINFO.info.daily/60;
-	        GoogleAnalytics.TrackEvent("Average Time", "Daily game time", "Game Time", t_time ) ;
+	        int minutes = GAMETIMEINFO.info.daily/60;
+	        GoogleAnalytics.TrackEvent("Average Time", "Daily game time", "Game Time", minutes ) ;
 	}
 	
 	//일일 게임 진행 시간  (사람 수)

@@ -138,17 +138,17 @@ public class MenuCredit : BaseUIClass
     }
     public virtual void ChangeCredit()
     {
-        int hide_state = 0;
+        int hidePage = 0;
         if (!(isCredit)) {
-            hide_state = 1;
+            hidePage = 1;
         }
-        Show(hide_state, false);
+        Show(hidePage, false);
         isCredit = !isCredit;
-        int show_state = 0;
+        int showPage = 0;
         if (!(isCredit)) {
-            show_state = 1;
+            showPage = 1;
         }
-        Show(show_state, true);
+        Show(showPage, true);
         return;
     }
     public virtual void Show(int page, bool visible)
