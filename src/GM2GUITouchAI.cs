@@ -62,9 +62,8 @@ public class GM2GUITouchAI : MonoBehaviour {
 	}
 	
 	public virtual void  SetDestPosX( float dest_x , float offsettime , bool decreas ){
-		float cur_move_pos;
-		cur_move_pos = dest_x - guiAI.Location.x;
-		SetPosOffset(cur_move_pos,0,offsettime,decreas);
+		float offsetX = dest_x - guiAI.Location.x;
+		SetPosOffset(offsetX,0,offsettime,decreas);
 	}
 
 	public virtual  void SetDestPos( Vector2 dest , float offsettime , bool decreas ){

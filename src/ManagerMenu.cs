@@ -8,7 +8,7 @@ public class ManagerMenu : MonoBehaviour
 {
     public List<GM2GUITouchAI>[] SpriteAI;
     private EM_MenuState State = EM_MenuState.begin;
-    private BaseUIClass[] SelectUI = (new BaseUIClass[4]);
+    private BaseUIClass[] SelectUI = new BaseUIClass[(int)EM_MenuState.max];
     private ManagerText mgr_text = new ManagerText();
     private bool isAndroidCheck;
     public UnityScript.Lang.Array[] info_tex;
